@@ -1,0 +1,9 @@
+public interface IClosePurchaseFunc
+{
+	/// <summary>
+	/// Meant to be paired with RemoveClosePurchaseFunc.
+	/// </summary>
+	void AddClosePurchaseFunc();
+
+	void RemoveClosePurchaseFunc();
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public interface IOldNGUIBase
+{
+	void create(string nameID, bool createFinish);
+
+	void destroy();
+
+	/// <summary>
+	/// Read-only through this interface; implementers decide how it changes.
+	/// </summary>
+	bool visible { get; }
+
+	void EscapeHandle();
+}

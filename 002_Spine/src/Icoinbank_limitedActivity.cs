@@ -1,0 +1,4 @@
+public interface Icoinbank_limitedActivity
+{
+	void test();
+}

@@ -1,0 +1,4 @@
+public interface Icoinbank_normal
+{
+	void test();
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Monopoly
+{
+	/// <summary>
+	/// Powers of two so factors combine; LowAsset | ThreeIsland is 5.
+	/// </summary>
+	[Flags]
+	internal enum MusicSpeedFactors : short
+	{
+		None = 0,
+		LowAsset = 1,
+		RoundLimit = 2,
+		ThreeIsland = 4
+	}
+}

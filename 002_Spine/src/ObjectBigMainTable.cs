@@ -1,0 +1,9 @@
+using UnityEngine;
+using HeavyDutyInspector;
+
+/// <summary>
+/// Large variant of the machine tile; shares the ObjectMainTable view fields.
+/// </summary>
+public class ObjectBigMainTable : ObjectMainTable
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Panel object for the download overlay; it has no widgets of its own.
+/// </summary>
+public class PanelDownload : UIBasePanel
+{
+
+}

@@ -1,0 +1,19 @@
+public class PlayerDataRegister : EventRegister
+{
+    private static PlayerDataRegister _instance = null;
+
+    public const int UpdateType_AvaterFrame = 0;
+
+    public static PlayerDataRegister Instance
+    {
+        get
+        {
+            // Created lazily on first access; every later call returns this instance.
+            if (_instance == null)
+            {
+                _instance = new PlayerDataRegister();
+            }
+            return _instance;
+        }
+    }
+}

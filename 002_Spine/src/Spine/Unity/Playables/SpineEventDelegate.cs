@@ -1,0 +1,7 @@
+namespace Spine.Unity.Playables
+{
+	/// <summary>
+	/// Event resolves to Spine.Event through the enclosing Spine namespace.
+	/// </summary>
+	public delegate void SpineEventDelegate(Event e);
+}

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+
+public class NotationEditorDef
+{
+    /// <summary>
+    /// The negative note types are editor-only markers. Bulbs only act on OnOff, On and Off; FromTo
+    /// currently does nothing.
+    /// </summary>
+    public static readonly int NoteType_None = -1;
+    public static readonly int NoteType_Choice = -2;
+    public static readonly int NoteType_ClearLine = -3;
+    public static readonly int NoteType_End = -4;
+
+    public static readonly int NoteType_OnOff = 0;
+    public static readonly int NoteType_On = 1;
+    public static readonly int NoteType_Off = 2;
+    public static readonly int NoteType_FromTo = 3;
+
+    public static readonly uint NoteStrong_Level = 9;
+
+    /// <summary>
+    /// These defaults are overwritten by ParsePattern, which starts from zero rather than from
+    /// them.
+    /// </summary>
+    public static readonly float DEFAULT_SPEED = 0.06f;
+    public static readonly uint DEFAULT_COLOR = 0;
+    public static readonly float DEFAULT_ALPHA = 1f;
+    public static readonly float DEFAULT_TIME_TO_MAX = 0.1f;
+    public static readonly float DEFAULT_TIME_TO_KEEP = 0.05f;
+    public static readonly float DEFAULT_TIME_TO_MIN = 0.1f;
+    public static readonly uint DEFAULT_STRONG_FROM = 0;
+    public static readonly uint DEFAULT_STRONG_TO = NoteStrong_Level;
+    public static readonly float DEFAULT_OFFSET = 0f;
+}
+
+public class Pattern
+{
+    public int nNoteType = NotationEditorDef.NoteType_None;
+    public uint nColor = NotationEditorDef.DEFAULT_COLOR;
+    public float fAlpha = NotationEditorDef.DEFAULT_ALPHA;
+    public float fTimeToMax = NotationEditorDef.DEFAULT_TIME_TO_MAX;
+    public float fTimeToKeep = NotationEditorDef.DEFAULT_TIME_TO_KEEP;
+    public float fTimeToMin = NotationEditorDef.DEFAULT_TIME_TO_MIN;
+    public uint nStrongFrom = NotationEditorDef.DEFAULT_STRONG_FROM;
+    public uint nStrongTo = NotationEditorDef.DEFAULT_STRONG_TO;
+    public float fOffset = NotationEditorDef.DEFAULT_OFFSET;
+}
+
+public class LightEvent
+{
+    public int id;
+    public int light_num;
+    public int beat_num;
+    public float beat;
+    public bool loop;
+    public Dictionary<int, Dictionary<int, uint>> notation;
+    public Dictionary<uint, Pattern> patterns;
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// One light pattern row, held as raw text and numbers; nothing here parses the notation or the
+/// pattern.
+/// </summary>
+public class cs_pachislot_light_data_xml
+{
+    private int _id;
+    private int _light_num;
+    private int _beat_num;
+    private float _beat;
+    private int _loop;
+    private string _notation;
+    private string _pattern;
+
+    public cs_pachislot_light_data_xml(
+        int id,
+        int light_num,
+        int beat_num,
+        float beat,
+        int loop,
+        string notation,
+        string pattern
+    )
+    {
+        this._id = id;
+        this._light_num = light_num;
+        this._beat_num = beat_num;
+        this._beat = beat;
+        this._loop = loop;
+        this._notation = notation;
+        this._pattern = pattern;
+    }
+
+    /// <summary>
+    /// Read-only getters, so a pattern cannot change after it is loaded.
+    /// </summary>
+    public int ID { get { return _id; } }
+    public int LIGHT_NUM { get { return _light_num; } }
+    public int BEAT_NUM { get { return _beat_num; } }
+    public float BEAT { get { return _beat; } }
+    public int LOOP { get { return _loop; } }
+    public string NOTATION { get { return _notation; } }
+    public string PATTERN { get { return _pattern; } }
+}
