@@ -1,5 +1,4 @@
 using System;
-using UserProfile;
 
 class DefActType
 {

@@ -1,4 +1,3 @@
-using UserSystem;
 
 class DefMsgSource
 {

@@ -1,4 +1,3 @@
-using OSA = TableManager.OsaMatch;
 
 class DefNewsAction
 {

@@ -1,4 +1,3 @@
-using UserSystem;
 
 /// <summary>
 /// 刮刮樂遊戲刮開方式

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 
-using SlotXmlSetting = TableManager.DataMgr;
-using UserProfile;
-using GameLobby;
 
 public class DefVIP
 {

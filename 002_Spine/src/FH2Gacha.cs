@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using FH2EventStruct;
-using FH2Define;
 using Holoville.HOTween;
 using Holoville.HOTween.Plugins;
 

@@ -1,8 +1,6 @@
-using EventStruct;
 using UnityEngine;
 using System.Collections;
 using Holoville.HOTween;
-using XmlData;
 using System.Collections.Generic;
 /// <summary>
 /// Drives one octopus part (IDs 25, 26 or 27) by rotating its start point around the centre by the

@@ -2,6 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+[ExecuteInEditMode]
+[AddComponentMenu("NGUI/FenmeRel/FenmeRel_UITweenAnimation")]
 public class FenmeRel_UITweenAnimation : MonoBehaviour
 {
     //分成兩個動畫, 一個是畫面出現時用的

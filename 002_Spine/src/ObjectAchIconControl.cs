@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Ultimate;
 
 public class ObjectAchIcon : UIBaseObject
 {

@@ -3,24 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Holds the prefab references for the achievement screen; the two source templates are cloned at
-/// runtime, never shown directly.
-/// </summary>
-public class ObjectAchievements : UIBaseObject
-{
-    /////////// UI變數 ///////////
-
-    [Comment("成就種類", CommentType.Define)]
-    public UjScrollView ScrollViewAchKind;
-    [Comment("成就", CommentType.Define)]
-    public UjScrollView ScrollViewAch;
-    [Comment("成就大分離", CommentType.Define)]
-    public GameObject SourceKind;
-    [Comment("成就小分離", CommentType.Define)]
-    public GameObject SourceSubSortBar;
-}
-
-/// <summary>
 /// 成就詳細介面
 /// </summary>
 public class ObjectAchievementsControl : UIBaseObjectControl

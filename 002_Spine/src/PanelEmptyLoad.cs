@@ -1,7 +1,3 @@
-using MultiUI.SPU.util;
-using MultiUI.Systems.GameModule.Def;
-using MultiUI.Systems.NetModule;
-using Services;
 
 /// <summary>
 /// View half of the empty loading panel; it carries no fields, so all behaviour lives in its

@@ -1,4 +1,3 @@
-using Services;
 
 /// <summary>
 /// 給UI抓流程用的loading(不要顯示)

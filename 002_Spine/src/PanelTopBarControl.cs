@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using cs_ios_iap;
-using DataProto;
-using LobbyProto;
 using UnityEngine;
 
 /// <summary>

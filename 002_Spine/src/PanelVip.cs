@@ -1,5 +1,3 @@
-using DataProto;
-using LobbyProto;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using SlotXmlSetting = TableManager.DataMgr;
 
 class DefShopPageGroup
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
-using GameHotTween;
 
-using GameMessage;
-using GameResource;
 
 
 /// <summary>

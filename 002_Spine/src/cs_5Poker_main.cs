@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using Holoville.HOTween;
-using RestSDK;
 
 /// <summary>
 /// 5Poker - 遊戲主程式

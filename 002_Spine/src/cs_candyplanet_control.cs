@@ -3,10 +3,7 @@ using Holoville.HOTween;
 using Holoville.HOTween.Core;
 using Holoville.HOTween.Plugins;
 using TcpNet;
-using DataStruct;
 using System.Collections;
-using GameStateControl;
-using GlobalInformation;
 
 /// <summary>
 /// Candy Planet version of the game control. It overrides the combo free-spin packet, the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using TcpProto;
 using System.Collections.Generic;
 using BestHTTP;
 

@@ -5,14 +5,14 @@ using System.Collections;
 /// Limited-event coin bank. Every call is forwarded to its NGUI panel.
 /// </summary>
 public class cs_coinbank_limitedActivity : cs_coinbank_base,Icoinbank_limitedActivity{
-	private cs_ngui_coinbank_limitedActivity _ngui_coinbank_limitedActivity;
+	private cs_ngui_coinbank_normal _ngui_coinbank_limitedActivity;
 
 	public cs_coinbank_limitedActivity()
 	{
-		_ngui_coinbank_limitedActivity = new cs_ngui_coinbank_limitedActivity("lobby_main");
+		_ngui_coinbank_limitedActivity = new cs_ngui_coinbank_normal("lobby_main");
 	}
 
-	public cs_ngui_coinbank_limitedActivity getNguiCoinBankA{
+	public cs_ngui_coinbank_normal getNguiCoinBankA{
 		get{
 			return _ngui_coinbank_limitedActivity;
 		}

@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
-using IXREVEX_SDK.Platform;
 using UnityEngine;
 
 public class cs_facebook_object : ISocialPlatform

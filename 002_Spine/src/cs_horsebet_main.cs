@@ -16,7 +16,7 @@ public class cs_horsebet_main : cs_proc_base
 	private cs_ngui_InAppPurchase _cs_ngui_InAppPurchase;
 	private cs_ngui_horseracing_bet _Panelbet;
 	private bool _isTournament;
-	private cs_ngui_tournament_inGame _cs_ngui_tournament_inGame;
+	private cs_ngui_tournament_inFishHunterGame _cs_ngui_tournament_inGame;
 	private PanelNewsControl _cs_ngui_news;
 	private cs_ngui_login_type _cs_ngui_login_type;
 	private cs_ngui_phone_login _cs_ngui_phone_login;
@@ -62,7 +62,7 @@ public class cs_horsebet_main : cs_proc_base
 		}
 	}
 
-	public cs_ngui_tournament_inGame getNguiTournamentInGame
+	public cs_ngui_tournament_inFishHunterGame getNguiTournamentInGame
 	{
 		get
 		{
@@ -122,7 +122,7 @@ public class cs_horsebet_main : cs_proc_base
 		if (GameConfig.TOURNAMENT_LOBBY && _isTournament)
 		{
 			int tournamentID = cs_main.getInstance.getCsHorseRacing.TournamentID;
-			_cs_ngui_tournament_inGame = new cs_ngui_tournament_inGame(tournamentID, 16);
+			_cs_ngui_tournament_inGame = new cs_ngui_tournament_inFishHunterGame(tournamentID, 16);
 			_cs_ngui_tournament_inGame.create(DefNguiNameID.TOURNAMENT_INGAME, true);
 			_cs_ngui_tournament_inGame.setPosition(-1300f, 0f);
 			_cs_ngui_tournament_inGame.setScale(0.95f, 1f);

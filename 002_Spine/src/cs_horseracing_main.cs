@@ -7,7 +7,6 @@ using Holoville.HOTween;
 using Holoville.HOTween.Core;
 using Game.Core.Data;
 using Game.Racing;
-using DataContainer.Play;
 using Game.Core.Scene;
 
 /// <summary>

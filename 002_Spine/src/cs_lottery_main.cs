@@ -3,7 +3,6 @@ using TcpNet;
 using System;
 using System.Collections;
 using Holoville.HOTween;
-using Game.Lottery;
 using Game.Core.Data;
 using Game.Core.Common;
 

@@ -1,4 +1,3 @@
-using MessageDefine;
 using System.Diagnostics;
 using System.Security.Cryptography;
 using TcpNet;
@@ -6,19 +5,8 @@ using TouchScript;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using DataCenter;
-using Game.UI.Blackmarket;
-using Game.UI.DigitalOutput;
-using Game.UI.Loading;
-using Game.UI.Lobby;
-using Game.Util;
-using FuncCode;
 using Firebase.Analytics;
 using Facebook.Unity;
-using Kernel;
-using Game.UI.NoticeBoard;
-using BasicDataSettingTW;
-using Game.UI.LoginPopup;
 
 public partial class cs_main : cs_proc_base
 {

@@ -1,4 +1,3 @@
-using AdvertisingSource;
 using MyCard;
 using P31RestKit;
 using System;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Timers;
 using TcpNet;
-using UEvent = cs_toast_msg_manager.Event;
 using UnityEngine;
 using UnityEngine.Networking;
 using Firebase;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using cs_blackjack4;
 using Firebase.Analytics;
-using Gaia.iOSNative.P31;
 using Gaia.Analytics.Gallop;
 using Gaia.Analytics.Gallop.Networking;
 /// <summary>

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using LitJson;
 using P31RestKit;
 using BestHTTP;
-using com.BraviVo.ViewFrame;
 using TcpNet;
 using Firebase;
 using Firebase.RemoteConfig;
@@ -13,7 +12,6 @@ using Firebase.Messaging;
 using Firebase.Analytics;
 using FreeMyCard_SDK_For_Unity;
 using Facebook.Unity;
-using Game.UI;
 using Game.Gamble;
 using Game.Core.Common;
 

@@ -4,9 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using P31RestKit;
 using System;
-using cnet_block_chain_gift_system;
 using UnityAsyncAwaitUtil;
-using IAPFullProcess;
 
 /// <summary>
 /// 遊戲的接收端

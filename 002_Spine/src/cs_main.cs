@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using TcpNet;
 using P31RestKit;
-using mygooglemaped;
 using System;
 using System.IO;
 using LitJson;
@@ -11,7 +10,6 @@ using System.Threading.Tasks;
 using Firebase;
 using Firebase.Analytics;
 using FirebaseWrapper;
-using GamesLobby;
 
 
 /// <summary>

@@ -47,10 +47,10 @@ public class cs_mario_main : cs_proc_base
     protected bool _isUnionsBattle;
 
     //Tournament inGame
-    private cs_ngui_tournament_inGame _cs_ngui_tournament_inGame;
+    private cs_ngui_tournament_inFishHunterGame _cs_ngui_tournament_inGame;
     private cs_ngui_unionsbattle_inGame _cs_ngui_unionsbattle_inGame;
 
-    public cs_ngui_tournament_inGame getNguiTournamentInGame
+    public cs_ngui_tournament_inFishHunterGame getNguiTournamentInGame
     {
         get { return _cs_ngui_tournament_inGame; }
     }
@@ -322,7 +322,7 @@ public class cs_mario_main : cs_proc_base
         if (_isTournament)
         {
             int _table_type_get = _slot_data.getTournamentType;
-            _cs_ngui_tournament_inGame = new cs_ngui_tournament_inGame(_table_type_get, _playerSelfData.game_id);
+            _cs_ngui_tournament_inGame = new cs_ngui_tournament_inFishHunterGame(_table_type_get, _playerSelfData.game_id);
             _cs_ngui_tournament_inGame.create(DefNguiNameID.TOURNAMENT_INGAME);
         }
 

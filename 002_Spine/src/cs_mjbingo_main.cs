@@ -1,4 +1,3 @@
-using com.alravik.bingo;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -42,7 +41,7 @@ public class cs_mjbingo_main : cs_proc_base
     cs_bossfight_data _cs_bossfight_data;
     cs_ngui_unionsbattle_inGame _cs_ngui_unionsbattle_inGame;
     cs_ngui_paytable _cs_ngui_paytable;
-    cs_ngui_tournament_inGame _cs_ngui_tournament_inGame;
+    cs_ngui_tournament_inFishHunterGame _cs_ngui_tournament_inGame;
     cs_ngui_club _cs_ngui_club;
     cs_ngui_login_type _cs_ngui_login_type;
     cs_ngui_phone_login _cs_ngui_phone_login;
@@ -76,7 +75,7 @@ public class cs_mjbingo_main : cs_proc_base
 
     public cs_ngui_paytable getNguiPayTable { get { return _cs_ngui_paytable; } }
 
-    public cs_ngui_tournament_inGame getNguiTournamentInGame { get { return _cs_ngui_tournament_inGame; } }
+    public cs_ngui_tournament_inFishHunterGame getNguiTournamentInGame { get { return _cs_ngui_tournament_inGame; } }
 
     public cs_ngui_club getNguiClub { get { return _cs_ngui_club; } }
 
@@ -521,7 +520,7 @@ public class cs_mjbingo_main : cs_proc_base
             if (_isTournament && _cs_ngui_tournament_inGame == null)
             {
                 _tournament_id = cs_xml_data.getInstance.getTournamentIDByGameType(4);
-                _cs_ngui_tournament_inGame = new cs_ngui_tournament_inGame(_tournament_id, 20);
+                _cs_ngui_tournament_inGame = new cs_ngui_tournament_inFishHunterGame(_tournament_id, 20);
                 _cs_ngui_tournament_inGame.create(DefNguiNameID.TOURNAMENT_INGAME, true);
                 _cs_ngui_tournament_inGame.setPosition(0, 10);
             }

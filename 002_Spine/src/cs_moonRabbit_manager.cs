@@ -1,4 +1,3 @@
-using Com.Belberen.Slots.Common;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using TcpNet;
-using Game.UI.PlayerProfile.Model;
-using Game.UI.PlayerProfile;
 
 public class cs_net_object_data_loader
 {

@@ -1,12 +1,5 @@
 using System.Net.Sockets;
 using SocketIO;
-using NetWork;
-using FlashWork;
-using HttpWebClient;
-using LobbyClient;
-using PlayerFramwork;
-using Protocol;
-using LibByte;
 
 using TcpNet;
 

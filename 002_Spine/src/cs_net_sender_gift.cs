@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Net.Sockets;
 using SocketIO;
-using NetWork;
-using FlashWork;
-using PlayerFramwork;
-using Protocol;
 using TcpNet;
 
 

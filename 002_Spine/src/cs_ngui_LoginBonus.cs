@@ -4,9 +4,7 @@ using System.Timers;
 
 using UnityEngine;
 
-using Welsafen.Fox.Proto;
 
-using NetMessageDefine;
 
 using Holoville.HOTween;
 

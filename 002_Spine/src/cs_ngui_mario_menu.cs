@@ -4,7 +4,6 @@ using System.Collections;
 using System.Security.Cryptography;
 using UnityEngine;
 using Holoville.HOTween;
-using GameConfigs;
 
 public class cs_ngui_mario_menu : cs_ngui_base
 {

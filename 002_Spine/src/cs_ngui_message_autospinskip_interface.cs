@@ -1,6 +1,11 @@
 using UnityEngine;
 
-public interface cs_ngui_message_autospinskip_interface {
-	void rejectAutoSpinSkip ();
-	void checkAutoSpinSkip ();
+/// <summary>
+/// Pairs a check with a reject so a pending auto-spin skip can be declined.
+/// </summary>
+public interface cs_ngui_message_autospinskip_interface
+{
+	void rejectAutoSpinSkip();
+
+	void checkAutoSpinSkip();
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using Holoville.HOTween;
 using UnityEngine;
-using GameStateLogicComponents;
 public class cs_ngui_nineSquare_other_menu : cs_ngui_base
 {
 	private GameObject _btn_auto;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TORTELIO.NguiManager;
 
 using Holoville.HOTween;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Holoville.HOTween;
-using LobbyTableObs = Subject_LobbyTable_UI;
 
 /// <summary>
 /// Regular-machine lobby page: a two-row grid scrolled sideways one panel width at a time, with a

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using LobbyTableObs = Subject_LobbyTable_UI;
 
 /// <summary>
 /// VIP lobby page: one row of three machines per page, with VIP level tags and jackpot counters on

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using MultiLanguage;
 using Holoville.HOTween;
 
 public class cs_ngui_slot_other_menu :

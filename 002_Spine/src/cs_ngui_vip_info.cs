@@ -4,7 +4,6 @@ using System;
 
 using UnityEngine;
 
-using GameResource;
 
 /// <summary>
 /// VIP panel: a top bar with the current and next level and pay progress, plus level benefit cards

@@ -3,9 +3,7 @@ using System;
 
 using UnityEngine;
 
-using GameMessage;
 
-using GameResource;
 
 /// <summary>
 /// Web page panel; its close button removes the web view through the game's web service.

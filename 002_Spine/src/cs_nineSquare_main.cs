@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameUtility.CImage;
 using Holoville.HOTween;
 using UnityEngine;
 
@@ -51,7 +50,7 @@ public class cs_nineSquare_main : cs_proc_base
 	private cs_ngui_5Poker_gamble _cs_ngui_vpkGamble;
 	protected cs_ngui_paytable _cs_ngui_paytable;
 	private PanelNewsControl _cs_ngui_news;
-	private cs_ngui_tournament_inGame _cs_ngui_tournament_inGame;
+	private cs_ngui_tournament_inFishHunterGame _cs_ngui_tournament_inGame;
 	private cs_ngui_club _cs_ngui_club;
 	private cs_ngui_unionsbattle_inGame _cs_ngui_unionsbattle_inGame;	//Unionsbattle
 	private cs_ngui_login_type _cs_ngui_login_type;
@@ -145,7 +144,7 @@ public class cs_nineSquare_main : cs_proc_base
 		get { return this._cs_ngui_news; }
 	}
 
-	public cs_ngui_tournament_inGame getNguiTournamentInGame
+	public cs_ngui_tournament_inFishHunterGame getNguiTournamentInGame
 	{
 		get { return this._cs_ngui_tournament_inGame; }
 	}
@@ -271,7 +270,7 @@ public class cs_nineSquare_main : cs_proc_base
 			{
 				int type = _machineConfig.tournamentType;
 
-				_cs_ngui_tournament_inGame = new cs_ngui_tournament_inGame(type, gameID);
+				_cs_ngui_tournament_inGame = new cs_ngui_tournament_inFishHunterGame(type, gameID);
 				_cs_ngui_tournament_inGame.create(DefNguiNameID.TOURNAMENT_INGAME, true);
 				switch (_gameSlotsID)
 				{

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Kernel;
-using Game.Play.Rank;
-using Game.UI.NoticeBoard;
-using Game.UI.PlayerProfile.Model;
 using Game.Play.AutoBet;
-using Game.Utility;
 using Game.Play.Gamble;
 /// <summary>
 /// State shared by the local player and other players at the table.

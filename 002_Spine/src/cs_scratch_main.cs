@@ -36,7 +36,7 @@ public class cs_scratch_main : cs_proc_base
 	private cs_ngui_InAppPurchase 		_cs_ngui_InAppPurchase;
 	private cs_ngui_activity_money_rebound 	_cs_ngui_activity_money_rebound;
 	private cs_ngui_club				_cs_ngui_club;
-	private cs_ngui_tournament_inGame		_cs_ngui_tournament_inGame;
+	private cs_ngui_tournament_inFishHunterGame		_cs_ngui_tournament_inGame;
 	private cs_ngui_unionsbattle_inGame		_cs_ngui_unionsbattle_inGame;
 	private cs_ngui_login_type			_cs_ngui_login_type;
 	private cs_ngui_phone_login			_cs_ngui_phone_login;
@@ -140,7 +140,7 @@ public class cs_scratch_main : cs_proc_base
 			return _cs_ngui_club;
 		}
 	}
-	public cs_ngui_tournament_inGame getNguiTournamentInGame {
+	public cs_ngui_tournament_inFishHunterGame getNguiTournamentInGame {
 		get {
 			return _cs_ngui_tournament_inGame;
 		}
@@ -470,7 +470,7 @@ public class cs_scratch_main : cs_proc_base
 			if(_isTournament && _cs_ngui_tournament_inGame == null)
 			{
 				_tournament_id = cs_xml_data.getInstance.getTournamentIdByScratchID(_curScratchID);
-				_cs_ngui_tournament_inGame = new cs_ngui_tournament_inGame(_tournament_id, 15);
+				_cs_ngui_tournament_inGame = new cs_ngui_tournament_inFishHunterGame(_tournament_id, 15);
 				_cs_ngui_tournament_inGame.create(DefNguiNameID.TOURNAMENT_INGAME);
 				_cs_ngui_news.SetPosition(-200, 286);
 				_cs_ngui_news.SetScale(1f, 0.8f);

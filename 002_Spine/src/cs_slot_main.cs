@@ -132,7 +132,7 @@ public class cs_slot_main : cs_proc_base, IGameMain
 		}
 	}
 
-	public cs_ngui_tournament_inGame getNguiTournamentInGame
+	public cs_ngui_tournament_inFishHunterGame getNguiTournamentInGame
 	{
 		get
 		{
@@ -327,7 +327,7 @@ public class cs_slot_main : cs_proc_base, IGameMain
 		if (GameConfig.TOURNAMENT_LOBBY && this._isTournament)
 		{
 			int tournamentType = this._machineConfig.tournamentType;
-			this._cs_ngui_tournament_inGame = new cs_ngui_tournament_inGame(tournamentType, this._playerSelfData.game_id);
+			this._cs_ngui_tournament_inGame = new cs_ngui_tournament_inFishHunterGame(tournamentType, this._playerSelfData.game_id);
 			this._cs_ngui_tournament_inGame.create(DefNguiNameID.TOURNAMENT_INGAME, true);
 			if (!this._isShowDefaultBg)
 			{
@@ -3630,7 +3630,7 @@ public class cs_slot_main : cs_proc_base, IGameMain
 
 	private PanelNewsControl _cs_ngui_news;
 
-	private cs_ngui_tournament_inGame _cs_ngui_tournament_inGame;
+	private cs_ngui_tournament_inFishHunterGame _cs_ngui_tournament_inGame;
 
 	private cs_ngui_club _cs_ngui_club;
 

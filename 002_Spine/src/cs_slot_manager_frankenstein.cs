@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using SlotRequest;
-using MachineConfig;
-using MachineData;
-using CommonDataList;
 
 public class cs_slot_manager_frankenstein : cs_slot_manager
 {

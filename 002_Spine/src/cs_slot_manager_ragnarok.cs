@@ -37,7 +37,7 @@ public class cs_slot_manager_ragnarok : cs_slot_manager
         this._boyAniStep = 0;
         this._totalAniStep = 0;
         this.news_org_pos = cs_slot_main.getInstance.getNguiNews.UIObj.transform.localPosition;
-        cs_ngui_tournament_inGame nguiTournamentInGame = cs_slot_main.getInstance.getNguiTournamentInGame;
+        cs_ngui_tournament_inFishHunterGame nguiTournamentInGame = cs_slot_main.getInstance.getNguiTournamentInGame;
         if (nguiTournamentInGame != null)
         {
             this.tournament_org_pos = cs_slot_main.getInstance.getNguiTournamentInGame.panelGameObj.transform.localPosition;

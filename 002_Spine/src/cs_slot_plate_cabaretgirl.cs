@@ -1,7 +1,6 @@
 using UnityEngine;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
-using SLOTGAME;
 
 /// <summary>
 /// Reel tile that spins by dropping from its home spot to the bottom, jumping to the ready spot

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
-using SLOTGAME;
 /// <summary>
 /// Fever tile that turns about the Y axis in 90-degree steps, with four icon faces; face 1 is the
 /// one that ends up in front.

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 // === Slots vip
-using OnePieceEffect;
-using OnePieceLib;
 
 
 /// <summary>

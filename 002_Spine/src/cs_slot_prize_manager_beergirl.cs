@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 // === Slots vip
-using OnePieceEffect;
-using OnePieceLib;
 
 /// <summary>
 /// Prize layer manager for a machine with 20 cells in groups of four, where a group that is all

@@ -3,10 +3,7 @@ using UnityEngine;
 using Holoville.HOTween.Core;
 using Holoville.HOTween;
 
-using debug = cs_global_debug;
 using pdata = cs_player_self_data;
-using m_table_Info_Files = cs_player_self_data.m_table_Info_Files;
-using m_player_buy_buffer = cs_player_self_data.m_player_buy_buffer;
 
 
 /// <summary>

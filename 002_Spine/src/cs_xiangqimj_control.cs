@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Collections;
 
 using System;
-using NetStruct;
 using TcpNet;
 
 using UnityEngine;

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using TcpNet;
-using NetStruct;
 using System;
 
 // 電子遊戲主流程
@@ -47,8 +46,8 @@ public class cs_xiangqimj_main : cs_proc_base
     public bool IsTournament { get { return _isTournament; } }
     private int _tournament_id = 0;                                         //記錄_tournament_id
     private float _UpdateTournamentUITimer = 0.0f;                          //Tournament Timer
-    private cs_ngui_tournament_inGame _cs_ngui_tournament_inGame = null;    //tournament_inGame Class
-    public cs_ngui_tournament_inGame GetNguiTournamentInGame { get { return _cs_ngui_tournament_inGame; } }
+    private cs_ngui_tournament_inFishHunterGame _cs_ngui_tournament_inGame = null;    //tournament_inGame Class
+    public cs_ngui_tournament_inFishHunterGame GetNguiTournamentInGame { get { return _cs_ngui_tournament_inGame; } }
 
     // Union's Battle
     protected bool _isUnionsBattle = false;                                       //記錄_unionsbattle_id
@@ -361,7 +360,7 @@ public class cs_xiangqimj_main : cs_proc_base
                 {
                     // 錦標賽 Infomartion
                     _tournament_id = cs_xml_data.getInstance.getTournamentIDByGameType(6);
-                    _cs_ngui_tournament_inGame = new cs_ngui_tournament_inGame(_tournament_id, 22);
+                    _cs_ngui_tournament_inGame = new cs_ngui_tournament_inFishHunterGame(_tournament_id, 22);
                     _cs_ngui_tournament_inGame.create(DefNguiNameID.TOURNAMENT_INGAME, true);
                     _cs_ngui_tournament_inGame.setPosition(6f, 6f);
                 }

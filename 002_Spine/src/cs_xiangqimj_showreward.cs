@@ -4,9 +4,6 @@ using Holoville.HOTween;
 using Holoville.HOTween.Core;
 using Holoville.HOTween.Plugins;
 using TcpNet;
-using DataStruct;
-using GameStateControl;
-using GlobalInformation;
 using System.Xml.Serialization;
 
 /// <summary>

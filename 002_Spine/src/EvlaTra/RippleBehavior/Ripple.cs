@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using EvlaTra.SignBehavior;
 using Holoville.HOTween;
 using Holoville.HOTween.Core.Easing;
 using Holoville.HOTween.Core;
