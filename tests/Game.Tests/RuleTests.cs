@@ -3,9 +3,13 @@ using Xunit;
 public class RuleTests
 {
     [Fact]
-    public void FormatTimeSplitsSecondsIntoHoursMinutesSeconds()
+    public void ServerBitArrayReadsFlagNAsBitNMod32OfWordNDiv32()
     {
-        Assert.Equal("1時2分5秒", 3725.ExFormatTime());
-        Assert.Equal("0秒", 0.ExFormatTime());
+        var bits = new ServerBitArray();
+        bits.SetRawDataValue(1, 1u << 3);
+        Assert.True(bits.GetBit(35));
+        Assert.False(bits.GetBit(34));
+        Assert.False(bits.GetBit(3));
+        Assert.Equal(2, bits.GetRawDataNum());
     }
 }
