@@ -16,7 +16,10 @@ namespace HeavyDutyInspector {
 		Error,
 		Info,
 		None,
-		Warning
+		Warning,
+		Define,
+		Information,
+		NO_INSPECTOR
 	}
 
 	/// <summary>

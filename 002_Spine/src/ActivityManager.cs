@@ -227,7 +227,7 @@ public class ActivityManager
                 _actEvtBase = _evtUnionsBattleRank != null ? _evtUnionsBattleRank : _evtUnionsBattleRank = new UnionsBattleEvent(nActNo);
                 break;
             case 18: // 登入活動(新手)
-                LoginBonusData bonusData = cs_main.getInstance.GetLoginBonusManager.GetLoginBonusData(1);
+                cs_LoginBonusBaseData bonusData = cs_main.getInstance.GetLoginBonusManager.GetLoginBonusData(1);
                 if(null == bonusData)
                 {
                     cs_main.getInstance.GetLoginBonusManager.FirstTimeToOpenBeginnerWnd();

@@ -471,7 +471,7 @@ public class cs_fishhunter_control : GameControlBase
             arg2.Add(0);//mode = 0;
             arg2.Add(2040);
             arg2.Add(false); //IsTop
-            cs_main.getInstance.getCsMM.addMessage((int)MessageManager.ENUM_MESSAGE_TYPE.MT_call_script
+            cs_main.getInstance.getCsMM.addMessage((int)cs_message_manager.ENUM_MESSAGE_TYPE.MT_call_script
                                                , arg2
                                                , MsgUniqueType.NORMAL
                                                , null);

@@ -12,4 +12,11 @@ internal class DefLoginType
   /// A count of the types above, not a login type. Keep it one past the highest value.
   /// </summary>
   public const int LOGIN_WEB_TYPE_NUM = 7;
+
+  // Login kinds of the login screen's LoginEvent, one per web type.
+  public const int FACEBOOK = LOGIN_WEB_TYPE_FACEBOOK;
+  public const int CONSOLE = LOGIN_WEB_TYPE_CONSOLE;
+  public const int EXTERNAL = LOGIN_WEB_TYPE_EXTERNAL_ACC;
+  public const int WECHAT = LOGIN_WEB_TYPE_WECHAT;
+  public const int SIWA = LOGIN_WEB_TYPE_SIGN_IN_WITH_APPLE;
 }

@@ -2,7 +2,6 @@ using Holoville.HOTween;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public class FH2BackgroundManager
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Coin-flip bonus: 12 coins hide prizes, and the first prize turned up MATCH_TO_WIN times ends the

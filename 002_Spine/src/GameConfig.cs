@@ -105,6 +105,99 @@ public class GameConfig
 
 	public const int TEMPO_IN_EAST = 3;
 
+	// Game ids sent with RTS_FC2C_MOVETABLE (the same numbers as DefGameID).
+	public const int GAME_ID_LOBBY = DefGameID.LOBBY;
+	public const int GAME_ID_SLOT = DefGameID.SLOT;
+	public const int GAME_ID_BLACKJACK = DefGameID.BLACKJACK;
+	public const int GAME_ID_ROULETTE = DefGameID.ROULETTE;
+	public const int GAME_ID_MARIO = DefGameID.SMALLMARIO;
+	public const int GAME_ID_9XBAR = DefGameID.NINESQUARE;
+	public const int GAME_ID_5POKER = DefGameID.FIVEPOKER;
+	public const int GAME_ID_MATCH3 = DefGameID.MATCH3;
+	public const int GAME_ID_BINGO = DefGameID.BINGO;
+	public const int GAME_ID_PACHI = DefGameID.PACHISLOT;
+	public const int GAME_ID_PAYLINEMAG = DefGameID.PAYLINEMAG;
+	public const int GAME_ID_CLASICMACHINE = DefGameID.CLASSIC;
+	public const int GAME_ID_HORSE_RACING = DefGameID.HORSERACING;
+	public const int GAME_ID_DIAMONDSTARDUST = DefGameID.MATCH4;
+	public const int GAME_ID_MONOPOLY_COMMANDER = DefGameID.MONOPOLY;
+	public const int GAME_ID_9XBAR2 = DefGameID.SHERLOCK;   // 福爾摩斯
+	public const int GAME_ID_FISH_HUNTER = DefGameID.FISHHUNTER;
+	public const int GAME_ID_FISH_HUNTER2 = DefGameID.FISHHUNTER2;
+	public const int GAME_ID_CLUSTER = DefGameID.CLUSTER;
+	public const int GAME_ID_SINGLE_SLOT_MACHINE = DefGameID.GAMEID_PROB_SLOT;
+
+	// Scene names (DefSceneName) chosen by game id.
+	public const string SCENE_LOBBY = DefSceneName.LOBBY;
+	public const string SCENE_IN_GAME = DefSceneName.IN_GAME;
+	public const string SCENE_IN_GAME_MATCH3 = DefSceneName.IN_GAME_MATCH3;
+	public const string SCENE_IN_GAME_PAYLINEMAG = DefSceneName.IN_GAME_PAYLINEMAG;
+	public const string SCENE_IN_GAME_DIAMONDSTARDUST = DefSceneName.IN_GAME_MATCH4;
+	public const string SCENE_IN_GAME_MARIO = DefSceneName.IN_GAME_MARIO;
+	public const string SCENE_IN_GAME_MAIN = DefSceneName.IN_GAME_NINESQUARE;
+	public const string SCENE_IN_GAME_SUPEREIGHT = DefSceneName.IN_GAME_SUPEREIGHT;
+	public const string SCENE_IN_GAME_BLACKJACK = DefSceneName.BLACKJACK;
+	public const string SCENE_IN_GAME_ROULETTE = DefSceneName.IN_GAME_ROULETTE;
+	public const string SCENE_IN_GAME_5POKER = DefSceneName.IN_GAME_5POKER;
+	public const string SCENE_IN_GAME_PACHISLOT = DefSceneName.IN_GAME_PACHISLOT;
+	public const string SCENE_IN_GAME_BINGO = DefSceneName.IN_GAME_BINGO;
+	public const string SCENE_IN_GAME_CLASSIC = DefSceneName.IN_GAME_Classic;
+	public const string SCENE_IN_GAME_SCRATCH = DefSceneName.IN_GAME_SCRATCH;
+	public const string SCENE_IN_GAME_HORSERACING = DefSceneName.IN_GAME_HORSERACING;
+	public const string SCENE_IN_GAME_MONOPOLY = DefSceneName.IN_GAME_MONOPOLY;
+	public const string SCENE_IN_GAME_FISHHUNTER = DefSceneName.IN_GAME_FISHHUNTER;
+	public const string SCENE_IN_GAME_FISHHUNTER2 = DefSceneName.IN_GAME_FISHHUNTER2;
+	public const string SCENE_IN_GAME_CLUSTER = DefSceneName.IN_GAME_CLUSTER;
+
+	// Loader coroutines of cs_load_main, run by cs_proc_manager.runScene.
+	public const string LOAD_SCENE = "loadScene";
+	public const string LOAD_SCENE_ASSETBUNDLE = "loadSceneWithAssetbundle";
+	public const string LOAD_PACHISLOT_ASSETBUNDLE = "loadPachislotWithAssetbundle";
+	public const string LOAD_BINGO_ASSETBUNDLE = "loadBingoWithAssetbundle";
+	public const string LOAD_WHR_ASSETBUNDLE = "loadHorseRacingWithAssetbundle";
+	public const string LOAD_SUPEREIGHT_ASSETBUNDLE = "loadSuperEightSceneWithAssetbundle";
+	public const string LOAD_MONOPOLY_ASSETBUNDLE = "loadMonopolySceneWithAssetbundle";
+	public const string LOAD_FISHHUNTER_ASSETBUNDLE = "loadFishHunterWithAssetbundle";
+	public const string LOAD_FISHHUNTER2_ASSETBUNDLE = "loadFishHunter2WithAssetbundle";
+
+	public const int SLOTS_GAME_PLAYER_MAX_SIZE = DefSlot.SLOTS_MAX_SEAT_NUM;
+
+	// String id of "no free seat, change table".
+	public const int MSG_NOTIFY_USER_2040 = 2040;
+
+	// Keys of cs_game_control.isAutoSpinSkip.
+	public enum AutoSpinBonusFlagKind
+	{
+		BIGWIN_INDEX = 11,
+		WAGER_INDEX = 12,
+		OTHER_INDEX = 8,
+	}
+
+	// Background music index of the audio manager (0 loading, 1 login, 2 lobby, 3 in game).
+	public enum Audio
+	{
+		OPENING = 3,
+	}
+
+	public enum LayerKind
+	{
+		Layer_NGUI_COMBO = DefUnityLayer.UILayer,
+	}
+
+	// InGameTableSubject codes: 1000 sit down (net id, seat id), 1001 stand up (seat id).
+	public enum SeatAction
+	{
+		SIT_DOWN = 1000,
+		STAND_UP = 1001,
+	}
+
+	// GameStateSubject codes: 1000 idle of a seat, 1001 spin (seat, auto, count).
+	public enum TableAction
+	{
+		SIT_DOWN = GameStateSubject.NotifyKind_Idle,
+		SPIN = GameStateSubject.NotifyKind_Spin,
+	}
+
 	public static int VERSION_TO_INT
 	{
 		get
@@ -120,6 +213,25 @@ public class GameConfig
 			}
 			return Convert.ToInt32(array[0]) * 10000 + Convert.ToInt32(array[1]) * 100 + Convert.ToInt32(array[2]);
 		}
+	}
+
+	/// <summary>
+	/// Root URL of the account and web service of ENVIRONMENT 2, read from the environment variable
+	/// GAME_WEB_SERVICE_ROOT; by default the service on this machine.
+	/// </summary>
+	public static readonly string LOCAL_WEB_SERVICE_ROOT = ReadSetting("GAME_WEB_SERVICE_ROOT", "http://127.0.0.1:18080/");
+
+	/// <summary>
+	/// Game server of the console login when the GM menu named none, read from GAME_SERVER_HOST and
+	/// GAME_SERVER_PORT; by default the server on this machine.
+	/// </summary>
+	public static readonly string LOCAL_GAME_SERVER_HOST = ReadSetting("GAME_SERVER_HOST", "127.0.0.1");
+	public static readonly int LOCAL_GAME_SERVER_PORT = int.Parse(ReadSetting("GAME_SERVER_PORT", "17401"));
+
+	private static string ReadSetting(string name, string fallback)
+	{
+		string value = Environment.GetEnvironmentVariable(name);
+		return string.IsNullOrEmpty(value) ? fallback : value;
 	}
 
 	public static string OUTSIDE_PATH
@@ -139,7 +251,7 @@ public class GameConfig
 			// Only this address has four placeholders ({2}, {3}), so callers formatting it must
 			// supply four arguments.
 			case 2:
-				return "https://mlv.gamestudio.example/account_binder_app/entry/version_switch.php?k={0}&p={1}&v={2}&d={3}";
+				return LOCAL_WEB_SERVICE_ROOT + "account_binder_app/entry/version_switch.php?k={0}&p={1}&v={2}&d={3}";
 			case 6:
 				return "https://lvfc2.gamestudio.example:442/accbinder77/account_binder_app/entry/service.php?k={0}&p={1}";
 			default:
@@ -159,7 +271,7 @@ public class GameConfig
 			case 1:
 				return "https://lvtest2.gamestudio.example/";
 			case 2:
-				return "https://lv.gamestudio.example/";
+				return LOCAL_WEB_SERVICE_ROOT;
 			case 3:
 				return "https://lvfc2.gamestudio.example:442/";
 			case 4:

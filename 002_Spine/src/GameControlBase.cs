@@ -41,6 +41,12 @@ public abstract class GameControlBase
             _responseCallbacks.Add(receiveType, new ResponseFun(pCallbackFunc));
         }
 
+        // The nine-square control registers its response ids as uint.
+        protected void SetCallbackFunc(uint receiveType, ResponseFun pCallbackFunc)
+        {
+            SetCallbackFunc((int)receiveType, pCallbackFunc);
+        }
+
         public virtual void OnSvrGameCtrlResponse(int game_ctrl_prtType, TcpNet.FlashResponseBase prt)
         {
             if (_responseCallbacks.ContainsKey(game_ctrl_prtType))

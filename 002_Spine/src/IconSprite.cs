@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Shows one frame from iconList, which may be swapped for localized sprites when the component

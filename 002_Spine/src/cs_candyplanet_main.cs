@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using BestHTTP;
 
 /// <summary>
 /// Candy Planet slot main screen. It adds free-spin tracking, a betting-balance check and its own

@@ -545,8 +545,8 @@ public class cs_classic_control : GameControlBase
         if (seat_id == my_player_data.SeatID)
         {
             // 我自己
-            if (cs_main.getInstance.getCsAudioM.hasMusic((int)cs_audio_mgr.MUSIC_TYPE.FS_BG_MUSIC))
-                cs_main.getInstance.getCsAudioM.playBGMusic((int)cs_audio_mgr.MUSIC_TYPE.FS_BG_MUSIC);
+            if (cs_main.getInstance.getCsAudioM.hasMusic((int)cs_audio_manager.MUSIC_TYPE.FS_BG_MUSIC))
+                cs_main.getInstance.getCsAudioM.playBGMusic((int)cs_audio_manager.MUSIC_TYPE.FS_BG_MUSIC);
             if (free_spin_info == 1)
             {
                 _endFreeSpin = true;

@@ -7,7 +7,7 @@ using TcpNet;
 /// Controls the player's cannon: aims at the pointer or a locked target, paces shots with a
 /// cooldown, and owns the bullet and capture-net pools.
 /// </summary>
-public class cs_fortControl : MonoBehaviour
+public class cs_fortControl : MonoBehaviour, cs_bullet_fort
 {
     Ray mouseRay1;
     RaycastHit rayHit;

@@ -1,5 +1,3 @@
-using MyCard;
-using P31RestKit;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -221,7 +219,7 @@ public partial class cs_main : cs_proc_base
                     ArrayList msg_data = new ArrayList();
                     msg_data.Add(2);
                     msg_data.Add("inGameLog 功能開啟");
-                    _cs_g_message_manager.addMessage((int)UIEnum.MessageManager.通知訊息_只有確認, msg_data);
+                    _cs_g_message_manager.addMessage((int)cs_message_manager.通知訊息_只有確認, msg_data);
                 }
             }
             else
@@ -235,7 +233,7 @@ public partial class cs_main : cs_proc_base
                     ArrayList msg_data = new ArrayList();
                     msg_data.Add(2);
                     msg_data.Add("位置錯誤!!");
-                    _cs_g_message_manager.addMessage((int)UIEnum.MessageManager.通知訊息_只有確認, msg_data);
+                    _cs_g_message_manager.addMessage((int)cs_message_manager.通知訊息_只有確認, msg_data);
                 }
             }
         }
@@ -781,7 +779,7 @@ public partial class cs_main : cs_proc_base
         // String 41 is the level-not-enough text, shown with an OK button.
         string strContentText = cs_xml_data.getInstance.getStr(41);
 
-        cs_main.getInstance.getCsMM.addMessage((int)UIEnum.MessageManager.通知訊息_只有確認,
+        cs_main.getInstance.getCsMM.addMessage((int)cs_message_manager.通知訊息_只有確認,
             new ArrayList { (int)MessageBoxButtonMode.MBBList.MBB_OK,
                                     strContentText
             });
@@ -954,7 +952,7 @@ public partial class cs_main : cs_proc_base
             messageBoxData.Add(errorMsgIndex);
             messageBoxData.Add(false);
 
-            _cs_g_message_manager.addMessage((int)UIEnum.MessageManager.通知訊息_只有確認, messageBoxData);
+            _cs_g_message_manager.addMessage((int)cs_message_manager.通知訊息_只有確認, messageBoxData);
         }
         else
         {
@@ -967,7 +965,7 @@ public partial class cs_main : cs_proc_base
             //strs - 特別用來解決例外的錯誤訊息的捕捉
             messageBoxData.Add(new object[] { ack });
 
-            _cs_g_message_manager.addMessage((int)UIEnum.MessageManager.通知訊息_只有確認, messageBoxData);
+            _cs_g_message_manager.addMessage((int)cs_message_manager.通知訊息_只有確認, messageBoxData);
         }
     }
 
@@ -1012,7 +1010,7 @@ public partial class cs_main : cs_proc_base
                                                             (int)StringDataDefine.网络连线中断,
                                                             false
                                                          };
-                _cs_g_message_manager.addMessage((int)UIEnum.MessageManager.通知訊息_連線訊息, messageBoxData);
+                _cs_g_message_manager.addMessage((int)cs_message_manager.通知訊息_連線訊息, messageBoxData);
                 MainStartCoroutine("ReConnectToServer");
             }
         }
@@ -1024,7 +1022,7 @@ public partial class cs_main : cs_proc_base
                                                             (int)StringDataDefine.严重的连线问题,
                                                             false
                                                          };
-                _cs_g_message_manager.addMessage((int)UIEnum.MessageManager.通知訊息_只有確認, messageBoxData);
+                _cs_g_message_manager.addMessage((int)cs_message_manager.通知訊息_只有確認, messageBoxData);
             }
         }
         _stateShowNetCloseMsgBox = true;
@@ -1110,7 +1108,7 @@ public partial class cs_main : cs_proc_base
                                                         (int)StringDataDefine.正在嘗試連線到遊戲主機,
                                                         true,
                                                         new object[] { _cs_reconncet_data.retryReConnectTimes } };
-            _cs_g_message_manager.addMessage((int)UIEnum.MessageManager.通知訊息_連線訊息, messageBoxData);
+            _cs_g_message_manager.addMessage((int)cs_message_manager.通知訊息_連線訊息, messageBoxData);
 
             MainStartCoroutine("ReConnectToServer");
         }
@@ -1119,7 +1117,7 @@ public partial class cs_main : cs_proc_base
             ArrayList messageBoxData = new ArrayList {  (int)MessageBoxButtonMode.MBBList.MBB_OK,
                                                         error_msg
             };
-            _cs_g_message_manager.addMessage((int)UIEnum.MessageManager.通知訊息_只有確認, messageBoxData);
+            _cs_g_message_manager.addMessage((int)cs_message_manager.通知訊息_只有確認, messageBoxData);
         }
         _isNetError = true;
     }

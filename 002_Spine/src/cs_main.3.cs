@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using Firebase.Analytics;
 using Gaia.Analytics.Gallop;
-using Gaia.Analytics.Gallop.Networking;
 /// <summary>
 /// 主程式
 /// </summary>

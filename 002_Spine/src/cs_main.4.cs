@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using P31RestKit;
-using BestHTTP;
 using TcpNet;
 using Firebase;
 using Firebase.RemoteConfig;

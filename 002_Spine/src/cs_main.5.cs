@@ -2,9 +2,7 @@ using UnityEngine;
 using TcpNet;
 using System.Collections;
 using System.Collections.Generic;
-using P31RestKit;
 using System;
-using UnityAsyncAwaitUtil;
 
 /// <summary>
 /// 遊戲的接收端
@@ -727,7 +725,7 @@ public partial class cs_main : cs_proc_base
                 // Super Ace themes map directly to a bet ID, offset from SuperAce_BET_00_1. For
                 // example, theme 3 gives SuperAce_BET_00_1 + 3. Other games look up the bet in the
                 // slot XML and keep 0 when no entry is found.
-                if (cGameID != (int)CurrencyExchangeFromWebGameType.PLAYGO_SUPERACE_SLOT)
+                if (cGameID != (int)Define.currency_exchange_from_web_game_type.PLAYGO_SUPERACE_SLOT)
                 {
                     cs_slots_data_xml xml = cs_xml_data.getInstance.getSlotData(data.dwThemeID);
                     if (xml != null)
@@ -1071,7 +1069,7 @@ public partial class cs_main : cs_proc_base
         }
         else
         {
-            setRemainSec(EVFactorData.SECONDS_IN_FOUR_HOURS);
+            setRemainSec(GameConfig.TIME_REWARD_INTERVAL_SEC);
         }
     }
 

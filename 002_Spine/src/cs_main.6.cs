@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using TcpNet;
-using P31RestKit;
 
 public partial class cs_main : cs_proc_base
 {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using Firebase.Analytics;
-using UnityEngine.SocialPlatforms;
 using Facebook.Unity;
 using UnityEngine.Networking;
 

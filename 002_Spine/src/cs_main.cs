@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using TcpNet;
-using P31RestKit;
 using System;
 using System.IO;
 using LitJson;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Firebase;
 using Firebase.Analytics;
-using FirebaseWrapper;
 
 
 /// <summary>

@@ -537,8 +537,17 @@ public class cs_net_sender
         TcpNet.cs_net_agent.getInstance.send(rq);
     }
 
+    /// <summary>
+    /// Client action types named in this class: asking whether third-party game packages can be
+    /// downloaded, and the tournament request (the action 41 the tournament windows send) with its
+    /// sub-request for the top of the ranking.
+    /// </summary>
+    public enum FunctionFlag { DOWNLOAD_3RDGAME_APK = 174 }
+    public enum ERROR_CODE_TYPE { REQUEST_TOURNE_INFO = 41 }
+    public enum tournament_type { GET_RANK_TOP = 4 }
+
     // 遊戲中傳送動作事件
-    public void sendClientAction(uint type, int valueA, int valueB)
+    public void sendClientAction(uint type, int valueA = 0, int valueB = 0)
     {
 		if (GameConfig.DEBUG)
 		{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Net.Sockets;
-using SocketIO;
 using TcpNet;
 
 

@@ -61,9 +61,17 @@ public class cs_net_sender_slots
     }
 
     /// <summary>
+    /// Slot action types named by the machine managers: stopping the auto spin.
+    /// </summary>
+    public class ACTION_CODE
+    {
+        public const int STOP_AUTO = 15;
+    }
+
+    /// <summary>
     /// 求 server 執行動作
     /// </summary>
-    public void sendAction(int type, int valueA, int valueB)
+    public void sendAction(int type, int valueA = 0, int valueB = 0)
     {
         if (GameConfig.DEBUG == true)
         {

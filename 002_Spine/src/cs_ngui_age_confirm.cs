@@ -57,15 +57,15 @@ public class cs_ngui_age_confirm : cs_ngui_base
   {
       if (suject.getSubjectKind() == SubjectKind.LOGIN)
       {
-          switch ((NotifyKind)notify_kind)
+          switch (notify_kind)
           {
-              case NotifyKind.END_ROTATE_SHUTTER_CLOSE_BG:
+              case LoginSubject.NotifyKind_End:
               { 
                  _inputBlocker.enabled = false;
               }
               break;
 
-              case NotifyKind.SHOW_AGE_CONFIRM:
+              case LoginSubject.NotifyKind_StartAgeConfirm:
               {
                   Show();
               }
@@ -142,7 +142,7 @@ public class cs_ngui_age_confirm : cs_ngui_base
 
                         // Other listeners continue login only on this notification, sent after the
                         // flag is saved.
-                        LoginSubject.Instance.SubjectNotify((int)NotifyKind.AGE_CONFIRMED, null);
+                        LoginSubject.Instance.SubjectNotify(LoginSubject.NotifyKind_AgeConfirmed, null);
                     }
                     
                 }

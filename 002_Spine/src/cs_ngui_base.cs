@@ -131,7 +131,7 @@ public abstract class cs_ngui_base : IOldNGUIBase
     /*######################################################################
 	 *  外部不要直接使用底下三個介面
 	 *####################################################################*/
-    public void create(string nameID, bool bCreateFinish)
+    public void create(string nameID, bool bCreateFinish = true)
     {
         _nameID = nameID;
         if (bCreateFinish)

@@ -254,7 +254,7 @@ public class cs_ngui_dailypurchase : cs_ngui_base, IClosePurchaseFunc
 	public cs_ngui_dailypurchase() : base(false, false, null)
 	{
 		_prefabName = "DailyPurchase/PanelDailyPurchase";
-		attachObesrvCb((NguiWndObserver)DailyPurchaseLimitObs.Instance);
+		attachObesrvCb((Observer)DailyPurchaseLimitObs.Instance);
 	}
 
 	protected override void V_Create()

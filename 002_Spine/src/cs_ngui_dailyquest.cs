@@ -677,7 +677,7 @@ public class cs_ngui_dailyquest : cs_ngui_base
                             _instance.Add((int)cs_ngui_chat.ChatMsgTag.LINK);
                             _instance.Add(_getMessage);
                             _instance.Add("dayquiz");
-                            cs_main.getInstance.getCsMM.addMessage((Int32)cs_message_mng.MSG_ORDER.CHAT_SYS_02, _instance);
+                            cs_main.getInstance.getCsMM.addMessage((Int32)cs_message_manager.MSG_ORDER.CHAT_SYS_02, _instance);
                             break;
 
                         case 4:
@@ -686,7 +686,7 @@ public class cs_ngui_dailyquest : cs_ngui_base
                             _instance.Add((int)cs_ngui_chat.ChatMsgTag.LINK);
                             _instance.Add(_getMessage);
                             _instance.Add("dayquiz");
-                            cs_main.getInstance.getCsMM.addMessage((Int32)cs_message_mng.MSG_ORDER.CHAT_SYS_02, _instance);
+                            cs_main.getInstance.getCsMM.addMessage((Int32)cs_message_manager.MSG_ORDER.CHAT_SYS_02, _instance);
                             break;
 
                         case 5:
@@ -697,7 +697,7 @@ public class cs_ngui_dailyquest : cs_ngui_base
 									string.Format(cs_xml_data.getInstance.getStr(PrizeXmlData.name_id))));
                             _instance.Add((int)cs_ngui_chat.ChatMsgTag.LINK);
                             _instance.Add(_getMessage);
-                            cs_main.getInstance.getCsMM.addMessage((Int32)cs_message_mng.MSG_ORDER.CHAT_ITEM_CARD, _instance);
+                            cs_main.getInstance.getCsMM.addMessage((Int32)cs_message_manager.MSG_ORDER.CHAT_ITEM_CARD, _instance);
                             break;
 
                         default:

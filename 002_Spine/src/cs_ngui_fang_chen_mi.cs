@@ -41,9 +41,9 @@ public class cs_ngui_fang_chen_mi : cs_ngui_base
     {
         if (suject.getSubjectKind() == SubjectKind.LOGIN)
         {
-            switch ((NotifyKind)notify_kind)
+            switch (notify_kind)
             {
-                case NotifyKind.END_ROTATE_SHUTTER_CLOSE_BG:
+                case LoginSubject.NotifyKind_End:
                     {
                         _inputBlocker.enabled = false;
                     }

@@ -1283,7 +1283,7 @@ public class cs_ngui_login : cs_ngui_base
         args.Add(DefAnimate.TYPE_SMALL);
         args.Add(DefMsgType.LOGGED_OUT);
         args.Add(false);
-        cs_main.getInstance.getCsMM.addMessage(MessageManager.LAYER_LOGIN_0, args);
+        cs_main.getInstance.getCsMM.addMessage(cs_message_manager.LAYER_LOGIN_0, args);
     }
 
     private void FindReplacementType(int currentLoginType)
@@ -1755,7 +1755,7 @@ public class cs_ngui_login : cs_ngui_base
         argv.Add(DefMessageDialog.MD_CONFIRM_TEXT);
         argv.Add(DefMsgType.NO_CONNECTION);
         argv.Add(false);
-        cs_main.getInstance.getCsMM.addMessage(MessageManager.LAYER_LOGIN_0, argv, MsgUniqueType.SYSTEM_MESSAGE);
+        cs_main.getInstance.getCsMM.addMessage(cs_message_manager.LAYER_LOGIN_0, argv, MsgUniqueType.SYSTEM_MESSAGE);
     }
 
     public override void EscapeHandle()

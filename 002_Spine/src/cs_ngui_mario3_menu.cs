@@ -406,7 +406,7 @@ public class cs_ngui_mario3_menu : cs_ngui_mario_menu
 		}
 		else if (e.evnetType == NguiEventType.onPress)
 		{
-			if (e.value)
+			if ((bool)e.value)
 			{
 				// Record the start X and start level at press time; the drag handler computes the
 				// new level relative to these, not incrementally.
@@ -417,7 +417,7 @@ public class cs_ngui_mario3_menu : cs_ngui_mario_menu
 					_dragStartVal = cs_mario_main.getInstance.Current_bet_level;
 					_dragHintHArr0.GetComponent<TweenAlpha>().enabled = true;
 					_dragHintHArr1.GetComponent<TweenAlpha>().enabled = true;
-					_dragHintH.SetActive(e.value);
+					_dragHintH.SetActive((bool)e.value);
 				}
 				else if (e.fromGameObj.Equals(_btn_auto) && _btn_auto.GetComponent<UIButtonColor>().isEnabled && _mario_control != null && !_mario_control.AutoSpinSwitch)
 				{
@@ -430,7 +430,7 @@ public class cs_ngui_mario3_menu : cs_ngui_mario_menu
 				// Both arrows take their RGB from arrow 0 with alpha set to 0, hiding them until
 				// the next press re-enables their alpha tweens.
 				_dragHintHArr1.GetComponent<UISprite>().color = new Color(_dragHintHArr0.GetComponent<UISprite>().color.r, _dragHintHArr0.GetComponent<UISprite>().color.g, _dragHintHArr0.GetComponent<UISprite>().color.b, 0f);
-				_dragHintH.SetActive(e.value);
+				_dragHintH.SetActive((bool)e.value);
 			}
 			else if (e.fromGameObj.Equals(_btn_auto) && _btn_auto.GetComponent<UIButtonColor>().isEnabled && _mario_control != null && !_mario_control.AutoSpinSwitch)
 			{

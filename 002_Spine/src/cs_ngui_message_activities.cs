@@ -1,7 +1,6 @@
 using LitJson;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 using Holoville.HOTween;
 using Holoville.HOTween.Core;

@@ -162,7 +162,7 @@ public class cs_ngui_select_table_fh2 : cs_ngui_base
 			args.Add( 1 ); // => Kind的preference為ItemKind.NORMAL
 			args.Add( 41 ); // => 道具圖示ngui_icon_item_lock FishHunter2
 			args.Add( false ); // => 是否銷毀
-			cs_main.getInstance.getCsMM.addMessage(cs_msg_manager.TIP, args, MsgUniqueType.TOURNAMENT);
+			cs_main.getInstance.getCsMM.addMessage(cs_message_manager.TIP, args, MsgUniqueType.TOURNAMENT);
 			
 			return;
 		}

@@ -238,14 +238,14 @@ public class cs_ngui_select_table_vip : cs_ngui_select_table_base
 			int vip_level = cs_player_self_data.getInstance.vip_level;
 			
 			cs_monthly_card_info tempCardInfo = null;
-			if(playerData.MCardInfoDic.ContainsKey(MessageManager.MONTHLY_CARD_TYPE_1)) {
-				tempCardInfo = playerData.MCardInfoDic[MessageManager.MONTHLY_CARD_TYPE_1];
+			if(playerData.MCardInfoDic.ContainsKey(cs_message_manager.MONTHLY_CARD_TYPE_1)) {
+				tempCardInfo = playerData.MCardInfoDic[cs_message_manager.MONTHLY_CARD_TYPE_1];
 				if(tempCardInfo.SlotLvLimitOff>0&&tempCardInfo.SlotLvLimitOff>player_level) {
 					player_level = tempCardInfo.SlotLvLimitOff;
 				}
 			}
-			if(playerData.MCardInfoDic.ContainsKey(MessageManager.MONTHLY_CARD_TYPE_0)) {
-				tempCardInfo = playerData.MCardInfoDic[MessageManager.MONTHLY_CARD_TYPE_0];
+			if(playerData.MCardInfoDic.ContainsKey(cs_message_manager.MONTHLY_CARD_TYPE_0)) {
+				tempCardInfo = playerData.MCardInfoDic[cs_message_manager.MONTHLY_CARD_TYPE_0];
 				if(tempCardInfo.SlotLvLimitOff>0&&tempCardInfo.SlotLvLimitOff>player_level) {
 					player_level = tempCardInfo.SlotLvLimitOff;
 				}

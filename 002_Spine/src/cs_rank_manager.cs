@@ -191,7 +191,7 @@ public class cs_rank_manager
 				{
 					ArrayList temp = new ArrayList ();
 					temp.Add (_dataRankPersonal [((int)cs_rank_def.RANK_COUNT.COUNT - 1)]._info [i]);
-					cs_main.getInstance.getCsMM.addMessage ((int)cs_messageManager.ENUM_MSG_ID.RankAward, temp, MsgUniqueType.NORMAL, null);
+					cs_main.getInstance.getCsMM.addMessage ((int)cs_message_manager.ENUM_MSG_ID.RankAward, temp, MsgUniqueType.NORMAL, null);
 				}
 			}
 		}

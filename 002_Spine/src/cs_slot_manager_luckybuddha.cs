@@ -556,7 +556,7 @@ public class cs_slot_manager_luckybuddha : cs_slot_manager
                         _isAddFreeSpinCount = false;
                         if (borad == 3)
                         {
-                            cs_main.getInstance.getCsAudioM.playBGMusic(cs_slot_audio_m.BackgroundMusic_FEATURE);
+                            cs_main.getInstance.getCsAudioM.playBGMusic(cs_audio_manager.BackgroundMusic_FEATURE);
                         }
                     }
                     break;
@@ -1739,15 +1739,15 @@ public class cs_slot_manager_luckybuddha : cs_slot_manager
 
                 if (now_layoutmode == 0)
                 {
-                    cs_main.getInstance.getCsAudioM.playBGMusic(cs_slot_audio_m.BackgroundMusic_NORMAL);
+                    cs_main.getInstance.getCsAudioM.playBGMusic(cs_audio_manager.BackgroundMusic_NORMAL);
                 }
                 else if (now_layoutmode == 1 || now_layoutmode == 3)
                 {
-                    cs_main.getInstance.getCsAudioM.playBGMusic(cs_slot_audio_m.BackgroundMusic_BONUS);
+                    cs_main.getInstance.getCsAudioM.playBGMusic(cs_audio_manager.BackgroundMusic_BONUS);
                 }
                 else if (now_layoutmode == 2)
                 {
-                    cs_main.getInstance.getCsAudioM.playBGMusic(cs_slot_audio_m.BackgroundMusic_FEATURE);
+                    cs_main.getInstance.getCsAudioM.playBGMusic(cs_audio_manager.BackgroundMusic_FEATURE);
                 }
             }
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Holoville.HOTween;
-using P31RestKit;
 
 /// <summary>
 /// Prize highlights for the luckyXmas machine: plain winning lines plus extra layers for five or

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Holoville.HOTween;
-using P31RestKit;
 
 /// <summary>
 /// Match-style machine: one shared layer holds plates keyed by cell, plus bomb and lightning

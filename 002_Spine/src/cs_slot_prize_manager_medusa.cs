@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Holoville.HOTween;
-using P31RestKit;
 
 /// <summary>
 /// Medusa machine. It keeps every plate and its cell so alignPosition can move them after cell

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 public partial class cs_xml_data
 {

@@ -1,0 +1,111 @@
+/// <summary>
+/// Ids used by cs_main's item card, jackpot, binding and activity handlers. The subject event codes
+/// are kept apart from the codes the subjects themselves declare (3000 and up).
+/// </summary>
+public class Define
+{
+    // Message ids of cs_g_message_manager.addMessage.
+    public class FunType
+    {
+        public const int FUN_MESSAGE_YN_NORMAL = (int)MessageId.NoCoinsPanel;
+        public const int FUN_GM_MESSAGE = 4;
+        public const int FUN_GETCOINTOWIINBACK = (int)MessageId.coinsToWinBack;
+        public const int FUN_UNIONSBATTLE = (int)MessageId.unionsbattle_pickinfo;
+    }
+
+    // First entry of a cs_ngui_message_0 content: 1 string id of the string table, 2 plain text.
+    public enum MsgMsgType
+    {
+        MSG_1POP = 1,
+        MSG_2POP_YN = 2,
+    }
+
+    public class CommonSubjectEvent
+    {
+        public const int CMN_DATERANK_DISABLE = 3000;
+        public const int JACKPOT_FIRE_EFFECT_OPEN = 3001;
+        public const int ITEMCARD_MYCARD_REFRESH = 3002;
+        public const int NGUI_PANEL_INFO_SETVALUE = 3003;
+        public const int CMN_DAILY_REWARD_DATA = 3004;
+    }
+
+    public class GameStateSubjectEvent
+    {
+        public const int M20X_0003 = 3020;
+        public const int M20X_0014 = 3021;
+    }
+
+    public class LobbyTableSubjectEvent
+    {
+        public const int CAN_ENTER_THE_TABLE = 3040;
+        public const int LOBBY_JACKPOT_UPDATE = 3041;
+        public const int LOBBY_FREE_UPDATE = 3042;
+    }
+
+    public class LoginSubjectEvent
+    {
+        public const int GET_BINDING_TOKEN_SUCESS = LoginSubject.NotifyKind_ReceivedBindToken;
+    }
+
+    public class PlayInfoSubjectEvent
+    {
+        public const int JACKPOT_COINS_UPDATE = 3060;
+        public const int SHOW_COIN_REWARD = 3061;
+    }
+
+    public class CollectBonusSubjectEvent
+    {
+        public const int GET_BONUS = 3080;
+    }
+
+    // Activity numbers of ActivityManager (17 union battle ranking, 18 beginner login bonus);
+    // battle royale and the lucky star have no activity page of their own.
+    public enum Activity_id
+    {
+        UNIONSBATTLE = 17,
+        LOGIN_BONUS = 18,
+        BATTLE_ROYALE = 20,
+        TOURNAMENT_LUCKY_STAR = 22,
+    }
+
+    // Game ids of the jackpot updates that come from the web games.
+    public enum currency_exchange_from_web_game_type
+    {
+        LOUNGE = 1,
+        FREE_WHEEL = 2,
+        MEGA888_SLOT = 3,
+        SUPER_ACE_SLOT = 4,
+        PLAYGO_JACKPOT_SLOT = 5,
+        PLAYGO_SUPERACE_SLOT = 6,
+        SUPER_EIGHT_SLOT = 7,
+        SUPER_TEN_SLOT = 8,
+        VOLCANO_TSUNAMI_SLOT = 9,
+        UNCHARTED_SEAS_SLOT = 10,
+    }
+
+    // Bet id of the first Super Ace theme; theme n has SuperAce_BET_00_1 + n.
+    public enum SuperACEBetID
+    {
+        SuperAce_BET_00_1 = 50000,
+    }
+
+    public class TableFunctionSubject
+    {
+        // Keys of cs_game_control.isAutoSpinSkip filled from the player's ex-flags.
+        public enum TableID
+        {
+            MEGA = 1,
+            FREE_WHEEL = 4,
+            CLASSIC_SLOT = 5,
+            MEGAJACKPOT_SLOT = 6,
+            SuperEight_SLOT = 11,
+            SuperTen_SLOT = 12,
+            PlAYGO_MEGAJACKPOT_SLOT = 13,
+            PlAYGO_SUPERACE_SLOT = 14,
+            SUPERACE_SLOT = 15,
+            VolcanoTsunami_SLOT = 17,
+            UnchartedSeas_SLOT = 18,
+            NEW_SLOT = 20,
+        }
+    }
+}

@@ -1,0 +1,24 @@
+/// <summary>
+/// Client action types of the activity requests, and the phases of an ad reward.
+/// </summary>
+public class cs_net_protocol
+{
+    public enum TYPE_REQUEST
+    {
+        ACCUMULATE_PAYMENT = 150,
+        AD_REWARD = 151,
+        LOGIN_BONUS_INFO = 152,
+        MARBLES_BUY = 153,
+        MARBLES_INFO = 154,
+        QUEST_FETCHUIDATA = 155,
+        ReqLevelBankAllInfo = 156,
+        SHOW_LUCKYBOX = 157,
+        UNION_BAT = 158,
+    }
+
+    public enum AD_REWARD_PHASE
+    {
+        BEGIN = 0,
+        END = 1,
+    }
+}
