@@ -8,6 +8,15 @@ using UnityEngine;
 /// </summary>
 public class ActivityData
 {
+    // Panels the lobby opens after a daily quest jump (cs_lobby_main: 1-2 the slot page, 5-6 the friends menu).
+    public enum OpenPanelJumpKind
+    {
+        Slot = 1,
+        VIP_Chest = 3,
+        SNS = 5,
+        Live = 6,
+    }
+
 		public enum AutoShow{
 		SlotLobby = 1,
 		OtherLobby = 2,

@@ -5,6 +5,14 @@ using Boomlagoon.JSON;
 /// </summary>
 public class ActivityDataXml
 {
+    // Ad types of getADType (AD_DEF).
+    public const int AD_TYPE_NORMAL = AD_DEF.AD_TYPE_NONE;
+    public const int AD_TYPE_GAME = AD_DEF.AD_TYPE_NEW_SLOT;
+    public const int AD_TYPE_ACTIVITY = AD_DEF.AD_TYPE_NEW_ACTIVITY;
+    public const int AD_TYPE_TOURNAMENT = AD_DEF.AD_TYPE_TO_TOURNAMENT;
+    public const int AD_TYPE_SHOP = AD_DEF.AD_TYPE_TO_IN_APP_PURCHASE;
+    public const int AD_TYPE_GOOGLEPLAY = AD_DEF.AD_TYPE_TO_URL;
+
     private int _id;
     private int _sideCategory;
     private int _sideCategoryType;

@@ -60,7 +60,7 @@ public class ActivityManager
     /// joined without padding, plus the id. For example, 2024-1-12 with activity 3 gives
     /// "20241123". Because of the missing padding, different dates can share a key.
     /// </summary>
-    public void OpenActUIFromNo(int nActNo, int nPlaceID)
+    public void OpenActUIFromNo(int nActNo, int nPlaceID = 0)
     {
         string strActNoDay = System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString() +
              System.DateTime.Now.Day.ToString() + nActNo.ToString();

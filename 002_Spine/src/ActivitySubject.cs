@@ -6,6 +6,13 @@ using UnityEngine;
 /// </summary>
 public class ActivitySubject : Subject 
 {
+    public const int ASSETS_DOWNLOADER_SET_NAME_LIST = 4341;
+    public const int ASSETS_DOWNLOADER_STOP = 4342;
+    public class ACTION
+    {
+        public const int OPEN_DAILY_PANEL = 4343;
+    }
+
 	// @desc 開啟一般活動 1014的不用
 	public const int NotifyKind_Open			      = 1000;
 		

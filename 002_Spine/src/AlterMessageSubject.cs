@@ -5,6 +5,10 @@ using UnityEngine;
 /// </summary>
 public class AlterMessageSubject : Subject
 {
+    public const int SHOW_LINE_EACH_OVER = 4344;
+    public const int TOP_CENTER_WIN_TEXT_DISPLAY_INIT = 4345;
+    public const int SHOW_TYPE_PREPARE = 4346;
+
 	public const int NotifyKind_CloseMessage				= 999;
 	public const int NotifyKind_EmitCoin					= 1000;
 	public const int NotifyKind_AutoNextState				= 1001;

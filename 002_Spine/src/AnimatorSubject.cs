@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class AnimatorSubject : Subject
 {
+    public const int ON_ANIMATION_EVENT = NotifyKind_AnimationClipEnded;
+
 	public const int NotifyKind_Start 					= 2000;
 	public const int NotifyKind_AnimationClipEnded		= 2001;
 	public const int NotifyKind_End						= 2010;

@@ -19,7 +19,7 @@ public class AppLovinListener : MonoBehaviour
         else if (ev.Contains ("DISPLAYEDREWARDED")) {
 		} 
         else if (ev.Contains ("HIDDENREWARDED")) {
-            cs_main.getInstance.getCsADM.HiddenAppLovinRewardedVideo();
+            cs_main.getInstance.getCsADM.HiddenRewardedVideo();
 		} 
         else if (ev.Contains ("VIDEOBEGAN")) {
 		} 
@@ -37,19 +37,19 @@ public class AppLovinListener : MonoBehaviour
 
             Debug.Log("  ! amount : " + amount + ", currencyName : " + currencyName);
 
-            cs_main.getInstance.getCsADM.ApplovedRewardStatus = cs_advertising_manager.REWARD_STATUS.APPROVED;
+            cs_main.getInstance.getCsADM.RewardStatus = cs_advertising_manager.REWARD_STATUS.APPROVED;
 		} 
         else if (ev.Contains ("REWARDAPPROVED")) {
-            cs_main.getInstance.getCsADM.ApplovedRewardStatus = cs_advertising_manager.REWARD_STATUS.APPROVED;
+            cs_main.getInstance.getCsADM.RewardStatus = cs_advertising_manager.REWARD_STATUS.APPROVED;
 		} 
         else if (ev.Contains ("REWARDREJECTED")) {
-            cs_main.getInstance.getCsADM.ApplovedRewardStatus = cs_advertising_manager.REWARD_STATUS.REJECTED;
+            cs_main.getInstance.getCsADM.RewardStatus = cs_advertising_manager.REWARD_STATUS.REJECTED;
 		} 
         else if (ev.Contains ("REWARDTIMEOUT")) {
-            cs_main.getInstance.getCsADM.ApplovedRewardStatus = cs_advertising_manager.REWARD_STATUS.TIMEOUT;
+            cs_main.getInstance.getCsADM.RewardStatus = cs_advertising_manager.REWARD_STATUS.TIMEOUT;
 		} 
         else if (ev.Contains ("USERCLOSEDEARLY")) {
-            cs_main.getInstance.getCsADM.ApplovedRewardStatus = cs_advertising_manager.REWARD_STATUS.USER_CLOSED_EARLY;
+            cs_main.getInstance.getCsADM.RewardStatus = cs_advertising_manager.REWARD_STATUS.USER_CLOSED_EARLY;
 		} 
         else if (ev.Contains ("CLICKED")) {
 		}

@@ -1,6 +1,12 @@
 // 头像框数据注册类
 public class AvaterDataRegister : EventRegister
 {
+    // Event types of the avatar frames (RegisterType).
+    public enum EventType
+    {
+        OnRedPointChanged = RegisterType.ShowRedPoint,
+    }
+
     private static AvaterDataRegister _instance = null;
 
     public static AvaterDataRegister Instance

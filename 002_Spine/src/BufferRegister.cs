@@ -1,6 +1,12 @@
 // buff数据注册类
 public class BufferRegister : EventRegister
 {
+    // Event types of the buffs (RegisterType).
+    public enum EventType
+    {
+        OnCreateBuffer = RegisterType.Update,
+    }
+
     private static BufferRegister _instance = null;
 
     public static BufferRegister Instance

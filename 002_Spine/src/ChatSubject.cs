@@ -6,6 +6,16 @@ using UnityEngine;
 /// </summary>
 public class ChatSubject : Subject
 {
+    public class Msg
+    {
+        public const int newMessageShine = NotifyKind_Say;
+        public const int chatSetting = NotifyKind_ChatClose;
+    }
+    public enum NotifyAction
+    {
+        ChatSettingChanged = 4347,
+    }
+
     public ChatSubject() : base("ChatSubject")
     {
     }

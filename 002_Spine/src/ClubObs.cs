@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class ClubObs : Observer
 {
+    public class event_type
+    {
+        public const int CLICK_LEADERBOARD_ANCHOR = 4348;
+    }
+
     public ClubObs()
     {
         ClubSubject.Instance.attachObserver(this);

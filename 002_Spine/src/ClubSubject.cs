@@ -5,6 +5,22 @@ using UnityEngine;
 /// </summary>
 public class ClubSubject : Subject
 {
+    public class Msg
+    {
+        public const int showClubPageViaTableBtn = NotifyKind_OpenMyClub;
+        public const int clubSwitchOpen = NotifyKind_OnClubSystemOpen;
+        public const int setNotifyNum = NotifyKind_OnGetInvitationCount;
+        public const int addClubInvite = NotifyKind_OnGetInvitationUpdate;
+    }
+    public enum FieldKind
+    {
+        OpenClubMemberPanel = 4351,
+    }
+    public enum NotifyID
+    {
+        click_request_item = 4352,
+    }
+
 	public const int NotifyKind_OpenMyClub					= 1000;
     public const int NotifyKind_CloseClub                   = 1001;
     public const int NotifyKind_ShowRandomClub              = 1002;

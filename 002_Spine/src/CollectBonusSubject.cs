@@ -3,6 +3,13 @@
 /// </summary>
 public class CollectBonusSubject : Subject 
 { 
+    public class Msg
+    {
+        public const int collectBonusSetTime = NotifyKind_SetTimer;
+        public const int collectBonusCanTake = NotifyKind_ReadyTake;
+        public const int collectBonusEffect = NotifyKind_CoinEffect;
+    }
+
 	//通知種類 (グループ内で重複しないように定義する事)
 	// @desc 主にInfo更新通知
 	public const int NotifyKind_SetTimer			= 1000;	

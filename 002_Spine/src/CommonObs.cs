@@ -4,6 +4,15 @@
 /// </summary>
 public class CommonObs : Observer
 {	
+    // CommonSubject codes under the names of the purchase and wheel screens.
+    public const int OpenIap = CommonSubject.NotifyKind_ShowInAppPurchase;
+    public const int CloseIap = CommonSubject.NotifyKind_hideInAppPurchase;
+    public const int FillIap = CommonSubject.NotifyKind_CreatePurchaseList;
+    public const int UpdateVIP = CommonSubject.NotifyKind_UpdateVipInfo;
+    public const int NotifyKind_IAP_PurchaseFailed = CommonSubject.NotifyKind_IAP_PurchaseFailed;
+    public const int NotifyKind_Webview_Closed = CommonSubject.NotifyKind_Webview_Closed;
+    public const int NotifyKind_ROOM_SWITCH = 4353;
+
 	//======================================================
 	//以下実装
 	//======================================================

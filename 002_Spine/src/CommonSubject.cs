@@ -4,6 +4,32 @@
 /// </summary>
 public class CommonSubject : Subject
 {
+    // Codes of the lobby screens (new codes from 4300).
+    public const int ACTIVITY_LUCKYBOX_OPEN = NotifyKind_ShowLuckyBox;
+    public const int WHEEL_CARNIVAL_OPEN = NotifyKind_ShowWheelCarnival;
+    public const int DAILY_WHEEL = 4354;
+    public class EventType
+    {
+        public const int COMMON_UI_1040 = 1040;
+        public const int COMMON_UI_1056 = 1056;
+    }
+    public enum FieldKind
+    {
+        ClosePanelPlayerInfo = NotifyKind_ClosePlayerInfo,
+    }
+    public class Msg
+    {
+        public const int showPlayerInfo = NotifyKind_ShowBaseInfo;
+        public const int showVIP = NotifyKind_ShowVipInfo;
+        public const int popMsgProgress = NotifyKind_HideCoinBankIcon;
+        public const int removeWndUIPage = NotifyKind_ShowCoinBankIcon;
+    }
+    public enum NotifyKinds
+    {
+        DailyPurchaseAllContent = NotifyKind_DailyPurchaseRemainTimeUpdate,
+        DailyPurchaseState = NotifyKind_DailyPurchaseOnTopBarUpdate,
+    }
+
 	//通知種類（グループ内で重複しないように定義する事）
 	
 	// @desc ベース画面に情報を表示する事を通知

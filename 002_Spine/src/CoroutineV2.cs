@@ -8,7 +8,7 @@ using Engine.CoroutineV2;
 /// </summary>
 public static class CoroutineV2
 {
-    public static BaseEnumerator Single(IEnumerator routine)
+    public static BaseEnumerator Single(this IEnumerator routine)
     {
         return new RoutineEnumerator(routine);
     }

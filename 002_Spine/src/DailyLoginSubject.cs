@@ -4,6 +4,14 @@
 /// </summary>
 public class DailyLoginSubject : Subject 
 { 
+    public const int FIXED_UPDATE = NotifyKind_FreshTime;
+    public const int CLIENT_PAY_WHEEL_RECIEVE_PRICE = NotifyKind_PayMoney;
+    public class ACTION
+    {
+        public const int WHEEL_RESULT = NotifyKind_Reward_id;
+        public const int REWARD = NotifyKind_GetReward;
+    }
+
 	//通知種類 (グループ内で重複しないように定義する事)
 	// @desc 主にInfo更新通知
 	public const int NotifyKind_SetTimer			= 1000;

@@ -5,6 +5,14 @@ using UnityEngine;
 /// </summary>
 public class DailyPurchaseLimitSubject : Subject
 {
+    public const int CLIENT_PAY_RECIEVE_DAILY_PURCHASE = 4357;
+    public enum NotifyKinds
+    {
+        CompleteAllContent = NotifyKind_GetCompleteProductData,
+        UpdateContentEverySec = NotifyKind_UpdateUIByEverySec,
+        UpdateAfterBuyItem = NotifyKind_UpdateAfterBuyItem,
+    }
+
 	public const int NotifyKind_GetCompleteProductData				= 1001;
 	/// <summary>
 	/// Raised once per second so countdown displays can refresh.

@@ -3,6 +3,25 @@
 /// </summary>
 public class DailyQuestSubject : Subject 
 { 
+    public const int FIXED_UPDATE = NotifyKind_FreshTime;
+    public class ACTION
+    {
+        public const int QUIZ_ANSWER_RESULT = 4358;
+    }
+    public class EventType
+    {
+        public const int SERVER_INFO = NotifyKind_SetInfo;
+        public const int SERVER_PUSH = NotifyKind_FreshInfo;
+        public const int LOAD_MESSAGE = NotifyKind_CloseLoading;
+        public const int NOTIFY_UPDATE_TIME = 4359;
+        public const int SERVER_INFO_NUMBER = 4360;
+        public const int SEND_TO_CHAT = 4361;
+    }
+    public class InfoType
+    {
+        public const int CLOSE_DAILY_QUEST_BUTTON = 4362;
+    }
+
 	//通知種類 (グループ内で重複しないように定義する事)
 	// @desc 主にInfo更新通知
 	public const int NotifyKind_SetTimer			= 1000;

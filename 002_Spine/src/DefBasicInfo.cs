@@ -1,5 +1,22 @@
 class DefBasicInfo
 {
+  // Login kinds of the login screen (the login web types of DefLoginType).
+  public const int LOGIN_KIND_NONE = DefLoginType.LOGIN_WEB_TYPE_DEFAULT;
+  public const int LOGIN_KIND_FACEBOOK = DefLoginType.LOGIN_WEB_TYPE_FACEBOOK;
+  public const int LOGIN_KIND_EXTERNAL_ACC = DefLoginType.LOGIN_WEB_TYPE_EXTERNAL_ACC;
+  public const int LOGIN_KIND_PHONE = DefLoginType.LOGIN_WEB_TYPE_PHONE_NUMBER;
+  public const int LOGIN_KIND_WECHAT = DefLoginType.LOGIN_WEB_TYPE_WECHAT;
+  public const int LOGIN_KIND_QQ = DefLoginType.LOGIN_WEB_TYPE_QQ;
+  public const int LOGIN_KIND_APPLE = DefLoginType.LOGIN_WEB_TYPE_SIGN_IN_WITH_APPLE;
+  public const int SOCIAL_NETWORK_FACEBOOK = LoginType.Facebook;
+
+  public const string KEY_LOGIN_INFO_LOCK = DefPlayerPrefs.LOGIN_INFO_LOCK;
+  public const string KEY_CAN_SMS_LOGIN = DefPlayerPrefs.CAN_SMS_LOGIN;
+  public const string KEY_PLAYER_SET_LANGUAGE = DefPlayerPrefs.SET_LANGUAGE;
+  // Stored under KEY_PLAYER_SET_LANGUAGE once the player has picked a language (unset reads -1).
+  public const int VALUE_LANGUAGE_SET = 1;
+
+
   /*
    
    * Web旗標位置:

@@ -174,6 +174,16 @@ class DefHorseRacingArea
 /// </summary>
 class DefDailyRank
 {
+    // The states below under the names of the daily rank window.
+    public const int NORMAL = ST_NORMAL;
+    public const int START = ST_GETABLE_REWARD_NORMAL;
+    public const int FINISH_NO_REWARD = ST_END;
+    public const int FINISH_HAVE_REWARD = ST_END_GETABLE_REWARD;
+    public const int FINISH_1600 = ST_GETABLE_REWARD;
+    public const int FINISH_GOT_REWARD = ST_GOT_REWARD;
+    public const int NO_FINISH = ST_RANK_OUTSIDE;
+    public const int NO_PLAYER = ST_NOT_RANKED;
+
     /// <summary>
     /// 昨日排行
     /// </summary>

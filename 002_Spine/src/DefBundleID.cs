@@ -4,13 +4,13 @@
 /// </summary>
 class DefBundleID
 {
-    public const int LOTTERY = 201;
-    public const int BINGO = 202;
-    public const int VOLLEYBALL = 203;
-    public const int KOF = 204;
-    public const int LOBBY_BINGO = 205;
-    public const int HORSE_RACING = 206;
-    public const int MONOPOLY = 207;
-    public const int MJBINGO = 208;
-    public const int LOBBY_SCRATCH = 209;
+    public const int LOTTERY = 40000;
+    public const int BINGO = 10000;
+    public const int VOLLEYBALL = 20000;
+    public const int KOF = 30000;
+    public const int LOBBY_BINGO = 60000;
+    public const int HORSE_RACING = 80000;
+    public const int MONOPOLY = 80001;
+    public const int MJBINGO = 90001;
+    public const int LOBBY_SCRATCH = 70000;
 }

@@ -1,6 +1,7 @@
 public enum RewardType
 {
-	TOURNAMENT
+	TOURNAMENT,
+	TournamentReward = TOURNAMENT,
 }
 
 public enum SubjectKind
@@ -68,4 +69,29 @@ public static class cs_TouchAction
 	public const string DOWN = "Down";
 
 	public const string UP = "Up";
+}
+
+/// <summary>
+/// Figure of the bunny girl drawn in the NGUI panels: whether the grown-up figure is used, and per
+/// figure id the sprite name suffixes and the transforms of body, ears and face.
+/// </summary>
+public static class DefCommon
+{
+    public static bool Growup = false;
+
+    public static readonly string[] TOTO_BODY_MAPPING = { "0" };
+    public static readonly string[] TOTO_EARS_MAPPING = { "0" };
+    public static readonly string[] TOTO_FACE_MAPPING = { "0" };
+
+    public static readonly UnityEngine.Vector3[] TOTO_BODY_POS = { UnityEngine.Vector3.zero };
+    public static readonly UnityEngine.Vector3[] TOTO_EARS_POS = { UnityEngine.Vector3.zero };
+    public static readonly UnityEngine.Vector3[] TOTO_FACE_POS = { UnityEngine.Vector3.zero };
+
+    public static readonly UnityEngine.Vector3[] TOTO_BODY_EUL = { UnityEngine.Vector3.zero };
+    public static readonly UnityEngine.Vector3[] TOTO_EARS_EUL = { UnityEngine.Vector3.zero };
+    public static readonly UnityEngine.Vector3[] TOTO_FACE_EUL = { UnityEngine.Vector3.zero };
+
+    public static readonly UnityEngine.Vector3[] TOTO_BODY_SCA = { UnityEngine.Vector3.one };
+    public static readonly UnityEngine.Vector3[] TOTO_EARS_SCA = { UnityEngine.Vector3.one };
+    public static readonly UnityEngine.Vector3[] TOTO_FACE_SCA = { UnityEngine.Vector3.one };
 }

@@ -3,6 +3,22 @@
 /// </summary>
 class DefGameID
 {
+    // Other names of the game ids below, as cs_main.GetGameControl and the join code use them.
+    public const int SLOT_LIANGSHAN = SLOT;
+    public const int SLOT_SANGOKU = MATCH3;
+    public const int SLOT_WIZARD = PAYLINEMAG;
+    public const int SLOT_MYSTERY = MATCH4;
+    public const int SLOT_FRUITY = GAMEID_PROB_SLOT;
+    public const int SLOT_MARIO = SMALLMARIO;
+    public const int SLOT_ANIMAL = NINESQUARE;
+    public const int BLACK_JACK = BLACKJACK;
+    public const int F5_POKER = FIVEPOKER;
+    public const int SLOT_PACHISLOT = PACHISLOT;
+    public const int SLOT_CLASSIC = CLASSIC;
+    public const int SLOT_HORSE = MONOPOLY;
+    public const int MJ_BINGO = MJBINGO;
+    public const int SLOT_CANDYPLANET = CLUSTER;
+
     /// <summary>
     /// Lobby Game ID.
     /// </summary>

@@ -24,6 +24,7 @@ public class DefNguiNameID
 	public const string BOSSFIGHT_INGAME = "BOSSFIGHT_INGAME";
 	public const string BOSSFIGHT_LOBBY = "BOSSFIGHT_LOBBY";
 	public const string CANDYPLANET_OTHER_MENU = "CANDYPLANET_OTHER_MENU";
+	public const string CHAT = "CHAT";
 	public const string CLUB = "CLUB";
 	public const string COINBANK = "COINBANK";
 	public const string DAILYLOGIN = "DAILYLOGIN";

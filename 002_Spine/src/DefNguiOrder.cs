@@ -26,6 +26,7 @@ public class DefNguiOrder
 	public const int TOURNAMENT_INGAME = 760;
 	public const int UNIONSBATTLE_INGAME = 760;
 	public const int BONUS_GAME_INFO = 750;
+	public const int GAMBLE = 720;
 	public const int BOTTOM_BAR = 700;
 	public const int TOP_BAR = 690;
 	public const int BINGO_TOP_BAR = 690;

@@ -1,5 +1,11 @@
 public class DefSlot
 {
+    // Side bar data kinds.
+    public class UpdateType
+    {
+        public const int DiscountPurchase = Side_Type.DISCOUNT;
+    }
+
     /// <summary>
     /// Values match TABLE_TOP_DELETE, TABLE_TOP_LABLE_ACTIVITIES and TABLE_TOP_LABLE_NEW; keep the
     /// two sets in step. COMINGSOON (2) has no enum member.

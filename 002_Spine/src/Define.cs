@@ -1,6 +1,6 @@
 /// <summary>
 /// Ids used by cs_main's item card, jackpot, binding and activity handlers. The subject event codes
-/// are kept apart from the codes the subjects themselves declare (3000 and up).
+/// are kept apart from the codes the subjects themselves declare (4000 and up).
 /// </summary>
 public class Define
 {
@@ -22,24 +22,24 @@ public class Define
 
     public class CommonSubjectEvent
     {
-        public const int CMN_DATERANK_DISABLE = 3000;
-        public const int JACKPOT_FIRE_EFFECT_OPEN = 3001;
-        public const int ITEMCARD_MYCARD_REFRESH = 3002;
-        public const int NGUI_PANEL_INFO_SETVALUE = 3003;
-        public const int CMN_DAILY_REWARD_DATA = 3004;
+        public const int CMN_DATERANK_DISABLE = 4000;
+        public const int JACKPOT_FIRE_EFFECT_OPEN = 4001;
+        public const int ITEMCARD_MYCARD_REFRESH = 4002;
+        public const int NGUI_PANEL_INFO_SETVALUE = 4003;
+        public const int CMN_DAILY_REWARD_DATA = 4004;
     }
 
     public class GameStateSubjectEvent
     {
-        public const int M20X_0003 = 3020;
-        public const int M20X_0014 = 3021;
+        public const int M20X_0003 = 4020;
+        public const int M20X_0014 = 4021;
     }
 
     public class LobbyTableSubjectEvent
     {
-        public const int CAN_ENTER_THE_TABLE = 3040;
-        public const int LOBBY_JACKPOT_UPDATE = 3041;
-        public const int LOBBY_FREE_UPDATE = 3042;
+        public const int CAN_ENTER_THE_TABLE = 4040;
+        public const int LOBBY_JACKPOT_UPDATE = 4041;
+        public const int LOBBY_FREE_UPDATE = 4042;
     }
 
     public class LoginSubjectEvent
@@ -49,13 +49,13 @@ public class Define
 
     public class PlayInfoSubjectEvent
     {
-        public const int JACKPOT_COINS_UPDATE = 3060;
-        public const int SHOW_COIN_REWARD = 3061;
+        public const int JACKPOT_COINS_UPDATE = 4060;
+        public const int SHOW_COIN_REWARD = 4061;
     }
 
     public class CollectBonusSubjectEvent
     {
-        public const int GET_BONUS = 3080;
+        public const int GET_BONUS = 4080;
     }
 
     // Activity numbers of ActivityManager (17 union battle ranking, 18 beginner login bonus);

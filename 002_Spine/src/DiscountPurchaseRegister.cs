@@ -1,6 +1,16 @@
 // 限时优惠注册类
 public class DiscountPurchaseRegister : EventRegister
 {
+    // Event types of the discount data (RegisterType).
+    public const int UPDATE_VIEW = RegisterType.Update;
+    public const int UPDATE_TIME = RegisterType.InfoTime;
+    public const int UPDATE_RED_POINT = RegisterType.ShowRedPoint;
+    public enum EventType
+    {
+        OnCreateDiscount = RegisterType.Update,
+        OnRedPointChanged = RegisterType.ShowRedPoint,
+    }
+
     private static DiscountPurchaseRegister _instance = null;
 
     public static DiscountPurchaseRegister Instance

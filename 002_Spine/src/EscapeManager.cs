@@ -14,6 +14,12 @@ public class EscapeManager
 
     public EscapeManager()
     {
+        // Windows that registered before cs_main made its instance stay registered.
+        if (_instance != null)
+        {
+            _registers.AddRange(_instance._registers);
+            _paused = _instance._paused;
+        }
         _instance = this;
     }
 

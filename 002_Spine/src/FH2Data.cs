@@ -6,6 +6,19 @@ using System.Collections.Generic;
 /// </summary>
 public class FH2Data
 {
+    // Seats of a table (0-3; 2 and 3 at the top) and the scene kinds.
+    public const int seat_max_number = 4;
+    public const int totalSeat = seat_max_number;
+    public enum seatID
+    {
+        SEATEND = seat_max_number,
+        MANG_SELF = seat_max_number,
+    }
+    public enum SceneType
+    {
+        TRENCH = 99,
+    }
+
     public static float ScreenWidth = 16;
     public static float ScreenHeight = 8;
     public static bool bGameReady = false;

@@ -218,12 +218,13 @@ public class FH2EffectManager
         return go;
     }
 
-    public void GetSummonBorn(Vector2 born)
+    public GameObject GetSummonBorn(Vector2 born)
     {
         GameObject go = Object.Instantiate(_summon, _effectLayer.transform) as GameObject;
         go.transform.localPosition = new Vector3(born.x, born.y, 1000);
         go.SetActive(true);
         Object.Destroy(go, 2f);
+        return go;
     }
 
     public GameObject GetFreezeEffect()

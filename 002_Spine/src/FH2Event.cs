@@ -2,6 +2,82 @@ using System;
 
 public static class FH2Event
 {
+    // Event names of FH2Main and FH2Menu: the server, game and UI events below under other names; the rest from 401.
+    public const int AccelerateEnd = UI_NOTIFY_SPEED_END;
+    public const int AccelerateShootEnd = 401;
+    public const int AddWeaponTotalBet = 402;
+    public const int BombOnpPrsess = NOTIFY_BOMB_KILL_FISHS;
+    public const int CLOSE_USE_CARG_BTN = TOUI_LOCK_ITEM_USE;
+    public const int ChangeLockFishTarget = 403;
+    public const int ChangeScene = S2C_SCENE;
+    public const int CreatDiamond = 404;
+    public const int CreatGoldData = 405;
+    public const int CreateGachaGift = 406;
+    public const int DrillEnd = NOTIFY_DRILL_END;
+    public const int ElectricDrillRangeResult = 407;
+    public const int EquipWeaponEnd = UI_NOTIFY_WEAPON_END;
+    public const int EraseFish = S2C_ERASE_FISH;
+    public const int FishRecycle = NOTIFY_FISH_RECYCLE;
+    public const int FortEquip = S2C_FORT_EQUIP;
+    public const int GACHA_MASK_CLOSE = TOUI_GACHA_MASK_CLOSE;
+    public const int HIDE_KEEP_KILL = TOUI_COMBO_END;
+    public const int HIDE_WEAPON_FORT = 408;
+    public const int Hide_WHEEL = 409;
+    public const int INIT_COMPLETE = 410;
+    public const int KillFish = S2C_KILL_FISH;
+    public const int KingShow = 411;
+    public const int KingShowMapCannonEnd = UI_NOTIFY_MAPCANNON_END;
+    public const int LaserOnpPrsess = NOTIFY_LASER_KILL_FISHS;
+    public const int MarqueeMessage = 412;
+    public const int NOITFY_KILL_LOCK_MONSTER = 413;
+    public const int NOTIFY_AROUND_SEAT = 414;
+    public const int NOTIFY_ASK_GACHA_DATA = TOUI_UPDATE_GACHA;
+    public const int NOTIFY_CARD_COUNT = TOUI_UPDATE_CARD;
+    public const int NOTIFY_CARD_NEW = TOUI_CARDBAG_REDDOT;
+    public const int NOTIFY_FISH_SHOOT = 415;
+    public const int NOTIFY_GACHA_NEW = TOUI_GACHA_REDDOT;
+    public const int NOTIFY_ITEM_LINE = TOUI_SHOW_ITEM_LINE;
+    public const int NOTIFY_KEEP_KILL_WIN = TOUI_COMBO_UPDATE;
+    public const int NOTIFY_KILL_PEARL = TOUI_GET_PEARL;
+    public const int NOTIFY_KILL_WIN = TOUI_SHOW_FISH_DEAD;
+    public const int NOTIFY_LEAVE_SEAT = 416;
+    public const int NOTIFY_LOCK_FISH = TOUI_SHOW_LOCKICON;
+    public const int NOTIFY_PLAY_GACHA_RESULT = TOUI_SHOW_GACHA_REWARD;
+    public const int NOTIFY_SHOW_BOSS_PREVIEW = TOUI_SHOW_BOSS_PREVIEW;
+    public const int NOTIFY_SHOW_FORT_STORE = TOUI_SHOW_FORT_STORE;
+    public const int NOTIFY_TREASURE_CHEST = TOUI_SHOW_TREASURE;
+    public const int NOTIFY_USE_CARD_ITEM = 417;
+    public const int NOTIFY_WEAPON_CHOOSE = TOUI_SHOW_UPDATE_FORT;
+    public const int NOTIFY_WEAPON_KILL_ALL = TOUI_WEAPON_END;
+    public const int NOTIFY_WEAPON_START = TOUI_USE_WEAPON;
+    public const int NOTIFY_WHEEL = TOUI_SHOW_WHEEL;
+    public const int NOTIIFY_UPDATE_FORT_STORE = TOUI_UPDATE_FORT_STORE;
+    public const int OPEN_AUTO_WEAPON_BTN = 418;
+    public const int OPEN_USE_CARD_BTN = TOUI_UNLOCK_ITEM_USE;
+    public const int OPEN_WEAPON_SHOOT = TOUI_SHOW_MAPCANNON_BTN;
+    public const int PLAYER_SHOOT = UI_NOTIFY_SHOOTING;
+    public const int PlaySlow = NOTIFY_PLAY_SLOW;
+    public const int RULE_SHOW = UI_NOTIFY_OPEN_PAYTABLE;
+    public const int RangeShootMapCannonEnd = 419;
+    public const int S2CFreeze = S2C_FREEZE;
+    public const int S2CGameStart = S2C_GAME_START;
+    public const int S2CRangeShoot = S2C_RANGE_SHOOT;
+    public const int S2CUseWeapon = S2C_WEAPON;
+    public const int SC_ASK_CHECK_MONEY = 420;
+    public const int SHOW_BIG_WIN = TOUI_SHOW_BIGWIN;
+    public const int SHOW_MEGA_WIN = TOUI_SHOW_MEGAWIN;
+    public const int SIDEBAR_SHOW = UI_NOTIFY_OPEN_SIDE_BAR;
+    public const int ShootStart = S2C_SHOOT;
+    public const int ShowPaytable = UI_NOTIFY_OPEN_PAYTABLE;
+    public const int ShowYellowEffect = 421;
+    public const int SideBarOpen = UI_NOTIFY_OPEN_SIDE_BAR;
+    public const int TO_HIDE_LOCK_DYNAMIC_OBJ = TOUI_HIDE_LOCKICON;
+    public const int TransMarqueeMessage = 422;
+    public const int UPDATA_GEMSTORE_TIME = 423;
+    public const int UseCard = S2C_CARD_NOTIFY;
+    public const int seatOccupy = S2C_NOTIFY_OTHER_PLAYER_SIT;
+    public const int seatRelease = S2C_NOTIFY_OTHER_PLAYER_STAND_UP;
+
 	/// <summary>
 	/// Event codes. 1–16 are server messages, 51–58 game notifications, 101–115 UI input, and
 	/// 201–229 requests to the UI. Codes must stay unique, since listeners switch on the number.

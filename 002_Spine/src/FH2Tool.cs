@@ -8,6 +8,8 @@ using UnityEngine;
 /// </summary>
 public static class FH2Tool
 {
+    public const int AUTO_ALLOW_SHOOT_NUMBER = 200;   // shots an auto weapon needs money for
+
     public static Camera nguiCamera;
     public static Camera worldCamera = null;
 
@@ -227,7 +229,7 @@ public static class FH2Tool
         }
     }
 
-    public static void PlayShakeInBg(Vector3 force, Vector3 angle, float time, int count)
+    public static void PlayShakeInBg(Vector3 force, Vector3 angle, float time, int count = 2)
     {
         // shakeToolInBg is used before the null check, so it must be set before this is called.
         shakeToolInBg.SetShakeData(force, angle, time, count);

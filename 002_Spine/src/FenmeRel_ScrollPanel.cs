@@ -10,10 +10,15 @@ public class FenmeRel_ScrollPanel : MonoBehaviour
     public float ScrollWheelFactor = 50f;
 
     private bool _pressed;
+    private Vector2 _lastPos;
 
     public void Push(bool pressed)
     {
         _pressed = pressed;
+        if (pressed && UICamera.currentTouch != null)
+        {
+            _lastPos = UICamera.currentTouch.pos;
+        }
     }
 
     public void Tow()
@@ -22,7 +27,9 @@ public class FenmeRel_ScrollPanel : MonoBehaviour
         {
             return;
         }
-        Vector2 delta = UICamera.currentTouch.delta;
+        Vector2 pos = UICamera.currentTouch.pos;
+        Vector2 delta = pos - _lastPos;
+        _lastPos = pos;
         Move(new Vector3(delta.x * Scale.x, delta.y * Scale.y, 0f));
     }
 

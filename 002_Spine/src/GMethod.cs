@@ -12,6 +12,14 @@ using System.Collections.Generic;
 
 public static class GMethod
 {
+    // valueA of the activity collect actions (check, update), and the coins of one store dollar.
+    public class MessageHandleType
+    {
+        public const int CHECK = 0;
+        public const int UPDATE = 1;
+    }
+    public const int COIN_PER_DOLLAR = 10000;   // coins one dollar of a store price buys
+
 	public static bool IsGamePasueCallback = false;
 
 	public static string getLanguageFileName()
@@ -161,10 +169,10 @@ public static class GMethod
 		
 	}
 	
-	public static string conversionCashPoint( double num , int offset = 3 , string insert = ","  )
+	public static string conversionCashPoint( double num , int offset = 3 , string needDot = ","  )
 	{
 		string newNum = string.Empty + num;
-		return conversionCashPoint( newNum , offset , insert );
+		return conversionCashPoint( newNum , offset , needDot );
 	}
 	
 	/// <summary>
@@ -713,9 +721,9 @@ public static class GMethod
 	}
 	
 	//預設讀取小視窗消失動畫
-	public static void hideMsg(GameObject panel, HOTweenCallbackFun onCallback = null , object[] args = null){
+	public static void hideMsg(GameObject panel, HOTweenCallbackFun onHideMsgComplete = null , object[] args = null){
 		FenmeRel_HOTweenAnimation anime = panel.GetComponent<FenmeRel_HOTweenAnimation>();
-		anime.hideTween(onCallback,args);
+		anime.hideTween(onHideMsgComplete,args);
 	}
 	
 	public static void EnvironmentHint() {
@@ -1489,7 +1497,7 @@ public static class GMethod
 		}
 	}
 
-	public static void tryJoinGameAreaActivity( int game_id , int slot_id ){
+	public static void tryJoinGameAreaActivity( int game_id , int slot_id = 0 ){
 		int bet = cs_xml_data.getInstance.getBetID(slot_id);
 		switch( game_id ){
 		case 7:
@@ -1654,7 +1662,7 @@ public static class GMethod
 	const double kTrillion = 1000000000000;
 	
 	//以maxDigits的位數表達金額，舍去小數點以後的數字
-	public static string FixedDigitsAbbreviation(double num, int maxDigits)
+	public static string FixedDigitsAbbreviation(double num, int maxDigits = 4)
 	{
 		// Example: 3,450,000 with maxDigits 4 becomes 3.45 M. That is under 10, so it is scaled to
 		// 3450 K, and the format "0000" prints "3450K".

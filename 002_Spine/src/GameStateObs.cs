@@ -5,6 +5,18 @@ using UnityEngine;
 /// </summary>
 public class GameStateObs : Observer
 {
+    // GameStateSubject codes of the pachislot seats.
+    public enum NotifyKind
+    {
+        BIG_WIN_START_HOW_MANY_TIMES = 4363,
+        BIG_WIN_END = 4364,
+        BIG_WIN_RESULT_END = 4365,
+        DO_WIN_CHIPS = 4366,
+        BONUS_GAME_START = GameStateSubject.NotifyKind_BonusGame,
+        DO_MWGA = 4367,
+        DO_MWLA = 4368,
+    }
+
     public GameStateObs()
     {
         // Reading Instance here creates the subject first if needed, so the subject always exists

@@ -7,6 +7,42 @@ using UnityEngine;
 /// </summary>
 public class GameStateSubject : Subject
 {
+    // Codes used by the slot menus and managers (CHANGE_GAMESTATE + a GameState; new codes from 4300).
+    public const int CHANGE_GAMESTATE = 2000;   // + GameState.GAME_START .. REFRESH_AUTO
+    public const int CHANGE_GAMEWINPOINT = GameStateSubject.NotifyKind_SpinFinish;   // seat, win
+    public const int HAS_RESPIN = 4300;   // seat, has respin
+    public const int SHOW_MACHINE_JP = 4301;   // double[] machine jackpots
+    public const int NET_RETURN = 65536;   // flag added to a request code (NET_RETURN | Protocol.BET)
+    public const int SYNC_JACKPOT_VALUE = 4302;
+    public const int SYNC_JACKPOT_INFO = 4303;
+    public const int FINISH_STATISTIC_PRIZE = 4304;
+    public const int OTHER_RESULT_ADD_STATISTIC_CENTER = 4305;
+    public const int DOUBLE_PLAY_SLOT_SPIN = 4306;
+    public const int DOUBLE_PLAY_SLOT_UPDATA_BET1 = 4307;
+    public const int DOUBLE_PLAY_SLOT_64_GRAND = 4308;
+    public const int DOUBLE_PLAY_SLOT_64_MAJOR = 4309;
+    public const int DOUBLE_PLAY_SLOT_64_MINOR = 4310;
+    public const int DOUBLE_PLAY_SLOT_OVERALL = 4311;
+    public const int DOUBLE_PLAY_SLOT_HIDE_OVERALL = 4312;
+    public class NotifyType
+    {
+        public const int setShuffleButton = 4313;
+        public const int setAutoSpinSwitch = 4314;
+    }
+    public enum TYPE
+    {
+        FREE_SPIN_SHOW_HINT = 4315,
+        PLAY_SPIN_REEL_STOP_SOUND = 4316,
+        BIG_WIN_COIN_CTRL_DECIDE_BY_OTHER_PLAYER = 4317,
+        BIG_WIN_COIN_CTRL_SHOW_COIN = 4318,
+        JACK_POT_COIN_CTRL_SHOW_COIN = 4319,
+    }
+    public enum enNotifyKind
+    {
+        SLOT_SHOW_IMPORTANT_NEWS = 4320,
+        SLOT_SHOW_NORMAL_NEWS = 4321,
+    }
+
 	/// <summary>
 	/// Codes start at 999, below Idle at 1000. Every code in this class must stay unique, or two
 	/// events become indistinguishable to listeners of this subject.

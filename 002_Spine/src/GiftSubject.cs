@@ -4,6 +4,31 @@
 /// </summary>
 public class GiftSubject : Subject 
 {
+    public class Msg
+    {
+        public const int showGiftPalyer = NotifyKind_ShowGiftInfo;
+        public const int changeGiftNotify = NotifyKind_UpdateReceiveGiftNum;
+        public const int changeFriendRequestNotify = NotifyKind_UpdateReceiveFirnedRequestGiftNum;
+    }
+    public enum NotifyType
+    {
+        OneClickAllStatus = GiftObs.NOTI_ONECLICKALL,
+        ON_ONE_CLICK_HANDLE_FINISH = 4404,
+        ON_SHOW_OR_HIDE_WORKING_EVENT = 4405,
+        ON_GIFT_SEND_REFRESH = NotifyKind_UpdateFriendSendGiftType,
+        ON_GIFT_ACCEPT_ACK = NotifyKind_DisplayHandleGiftResultText,
+        ON_FRIEND_REQUEST_ACCEPT_ACK = NotifyKind_DisplayHandleFirnedRequestGiftResultText,
+        ON_UPDATE_GIFT_HASRECV_NUMBER = NotifyKind_UpdateReceiveGiftNum,
+        ON_ITEM_DESTORY = NotifyKind_RemoveReceiveGift,
+        ON_UPDATE_ITEM_AFFIRM_RECEIVE = NotifyKind_ReceiveGiftFinish,
+        ON_UPDATE_FRIEND_REQUEST_GIFT_HASRECV_NUMBER = NotifyKind_UpdateReceiveFirnedRequestGiftNum,
+        ON_FRIEND_REQUEST_DESTORY = NotifyKind_RemoveReceiveFirnedRequestGift,
+        ON_FRIEND_REQUEST_AFFIRM_RECEIVE = NotifyKind_ReceiveFirnedRequestGiftFinish,
+        ON_ALL_FRIEND_REQUEST_AFFIRM_RECEIVE = NotifyKind_RemoveAllReceiveFirnedRequestGift,
+        ON_CLEAR_ITEM = NotifyKind_InitReceiveGift,
+        ON_FRIEND_REQUEST_CLEAR = NotifyKind_InitReceiveFirnedRequestGift,
+    }
+
 	//通知種類 (グループ内で重複しないように定義する事)
 	// @desc ロード完了を通知
 	public const int NotifyKind_LoadComplete						= 1000;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public interface IOldNGUIBase
 {
-	void create(string nameID, bool createFinish);
+	void create(string nameID = "", bool createFinish = true);
 
 	void destroy();
 

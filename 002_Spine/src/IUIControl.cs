@@ -16,3 +16,13 @@ public interface IUIControl
 
 	void Destroy();
 }
+
+/// <summary>
+/// Casts a control to its concrete class (throws InvalidCastException on a wrong type).
+/// </summary>
+public static class IUIControlExtension
+{
+	public static T To<T>(this IUIControl control) where T : IUIControl { return (T)control; }
+
+	public static T Cast<T>(this IUIControl control) where T : IUIControl { return (T)control; }
+}

@@ -4,6 +4,12 @@
 /// </summary>
 public class InGameTableObs : Observer
 {	
+    public enum NotifyKind
+    {
+        SEAT_INFO = InGameTableSubject.NotifyKind_JoinTable,
+        SEAT_LEAVE = InGameTableSubject.NotifyKind_LeaveTable,
+    }
+
 	//======================================================
 	//以下実装
 	//======================================================

@@ -4,6 +4,13 @@
 /// </summary>
 public class InGameTableSubject : Subject 
 { 
+    public const int LOGIN = NotifyKind_JoinTable;
+    public const int RESET_BET_CASH = 4369;
+    public enum Event
+    {
+        SelfJoin = NotifyKind_JoinTable,
+    }
+
 	//通知種類（グループ内で重複しないように定義する事）
 
 	// @desc 加入台桌

@@ -69,4 +69,18 @@ public static class ListExtension
         }
         return false;
     }
+
+    /// <summary>
+    /// 打亂順序 (Fisher-Yates, in place; works on arrays too)
+    /// </summary>
+    public static void Shuffle<T>(this IList<T> list)
+    {
+        for (int i = list.Count - 1; i > 0; i--)
+        {
+            int j = UnityEngine.Random.Range(0, i + 1);
+            T temp = list[i];
+            list[i] = list[j];
+            list[j] = temp;
+        }
+    }
 }

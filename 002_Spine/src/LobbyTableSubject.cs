@@ -4,6 +4,38 @@
 /// </summary>
 public class LobbyTableSubject : Subject 
 {
+    // Codes of the select-table and quest screens (new codes from 4300).
+    public const int DOWNLOAD_TO_START_GAME = 4322;
+    public class ACTION
+    {
+        public const int TABLE_HTTP_CLOSE = 4323;
+    }
+    public class EventType
+    {
+        public const int MESSAGE_1500 = 1500;
+        public const int MESSAGE_1502 = 1502;
+        public const int HIDE_MISSION_UI = 4324;
+        public const int OPEN_SLOT_UI = 4325;
+    }
+    public class Msg
+    {
+        // The older select-table screen's names for these kinds (its renamed copy uses the numbers).
+        public const int changeProgressBar = LobbyTableSubject.NotifyKind_Progress;
+        public const int setUnlockLevel = LobbyTableSubject.NotifyKind_SetLuck;
+        public const int changeButtonPics = LobbyTableSubject.NotifyKind_DownloadFailed;
+        public const int vipLobbyShow = 1008;
+        public const int vipLobbyOver = LobbyTableSubject.NotifyKind_SetTableVisible;
+        public const int showCoinNeeds = LobbyTableSubject.NotifyKind_SetTableComingSoon;
+        public const int showMainLobby = LobbyTableSubject.NotifyKind_GoLobby2;
+        public const int showSlotsSelf = LobbyTableSubject.NotifyKind_BackLobby1;
+        public const int showSlotsCircleSelf = LobbyTableSubject.NotifyKind_LotteryInfo;
+        public const int showBingoLobby = LobbyTableSubject.NotifyKind_BingoInfo;
+        public const int showSlotsSelfLight = LobbyTableSubject.NotifyKind_Slot;
+        public const int showSlotsCircleSelfLight = 1014;
+        public const int showLotteryExitFromGame = LobbyTableSubject.NotifyKind_GoLobbyMnpl;
+        public const int changeMonopolyPrice = LobbyTableSubject.NotifyKind_MonopolyJP;
+    }
+
 	//通知種類（グループ内で重複しないように定義する事）
 
 	// @desc プログレスバーの表示を通知

@@ -3,6 +3,11 @@
 /// </summary>
 public class LoginBonusObs : Observer
 {	
+    public const int NotifyKind_Beginner_ShowUI = LoginBonusSubject.NotifyKind_Beginner_ShowUI;
+    public const int NotifyKind_Activity_RefreshUI = LoginBonusSubject.NotifyKind_Activity_RefreshUI;
+    public const int NotifyKind_Activity_ShowUI = LoginBonusSubject.NotifyKind_Activity_ShowUI;
+    public const int NotifyKind_Activity_PayToReceive = LoginBonusSubject.NotifyKind_Activity_PaySuccess;
+
 	//======================================================
 	//以下実装
 	//======================================================

@@ -4,6 +4,8 @@
 /// </summary>
 public class LoginBonusSubject : Subject 
 {
+    public const int ACTIVITY_GET_SERVER_DATA_TO_SHOW_UI = 4370;
+
 	public const int NotifyKind_Beginner_ReceiveMsg   = 2000;		// 礼包内資訊	
 	public const int NotifyKind_Beginner_ShowUI		  = 2001;		// 初心者禮包UI
 	public const int NotifyKind_Activity_ReceiveMsg   = 3000;		// 限時禮包插撥更新資訊

@@ -6,6 +6,16 @@ using UnityEngine;
 /// </summary>
 public class LoginSubject : Subject
 {
+    public enum EventType
+    {
+        LOGIN_FACEBOOK = 4371,
+        VERFY_PHONE_NUMBER = 4372,
+    }
+    public enum NotifyAction
+    {
+        ClickSwitchAccount = 4373,
+    }
+
 	public const int NotifyKind_SMSCodeResult 		= 1000;
 	public const int NotifyKind_LoginError			= 1001;
 	public const int NotifyKind_CloseByMovingFarAway= 1002;

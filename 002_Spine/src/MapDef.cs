@@ -2,6 +2,16 @@ using UnityEngine;
 
 public class MapDef
 {
+    // Square kinds of PropertyTypeTable under the names of the map screen.
+    public class PropertyType
+    {
+        public const int Start = Type_Start;
+        public const int Tax = Type_Tax;
+        public const int Buildings = Type_Normal;
+        public const int EastTaiwan = Type_Normal;
+        public const int Islands = Type_Island;
+    }
+
     public const int Type_Start = 0;
     public const int Type_Tax = 1;
     public const int Type_Normal = 2;

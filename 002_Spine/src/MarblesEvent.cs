@@ -94,7 +94,7 @@ public class MarblesEvent : ActivityEventBase
         yield return CoroutineV2.Single(GetInfo(req)).Start();
         if (req.ResultData != null && req.ResultData.IsReady)
         {
-            (_nguiContent as PanelMarblesControl).Show(req.ResultData);
+            (_nguiContent as PanelMarblesControl).Show(new object[] { req.ResultData });
         }
         else
         {

@@ -4,6 +4,8 @@
 /// </summary>
 public class NewsObs : Observer
 {	
+    public const int BROAD_CAST = NewsSubject.NotifyKind_NewsNotice;
+
 	//======================================================
 	//以下実装
 	//======================================================

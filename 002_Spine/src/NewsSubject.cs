@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class NewsSubject : Subject 
 {
+    public enum enNotifyKind
+    {
+        RECEIVE_News = 4374,
+    }
+
 	//通知種類（グループ内で重複しないように定義する事）
 
 	// @desc ニュースを通知

@@ -1,6 +1,6 @@
 /// <summary>
 /// GameStateSubject codes under the names the nine-square, Super Eight and other menus use. Codes
-/// that GameStateSubject already declares are taken from it; the rest continue from 1200.
+/// that GameStateSubject already declares are taken from it; the rest continue from 4200.
 /// </summary>
 public class NotifyKind
 {
@@ -41,21 +41,21 @@ public class NotifyKind
     public const int NotifyKind_wagerActive = GameStateSubject.NotifyKind_S8_WAGER_BTN_SHOW;
     public const int NotifyKind_wagerRunBtnActive = GameStateSubject.NotifyKind_S8_INWAGER_BTN_SHOW;
 
-    public const int NotifyKind_RoundOver = 1200;                 // seat
-    public const int NotifyKind_GambleDoubleGame = 1201;
-    public const int NotifyKind_BgObjActive = 1202;               // black backdrop on or off
-    public const int NotifyKind_PanaSpin = 1203;
-    public const int NotifyKind_ChansingWinSpin = 1204;
-    public const int NotifyKind_ResultXmlData = 1205;
-    public const int NotifyKind_carshAutoSpinStop = 1206;
-    public const int NotifyKind_NotifyKind_BonusMachine_WinEpicNum = 1207;
-    public const int NotifyKind_AskBreakError = 1208;
-    public const int NotifyKind_Bet1000TimesOrAbove = 1209;
-    public const int onSvr_doMachineJpWinRate = 1210;             // jackpot amounts per level
-    public const int onSlot_doSetBetScore = 1211;
-    public const int onSlot_doMultiplyBet = 1212;
-    public const int onTableInfo_action = 1213;
-    public const int onSlot_collectionSpinEnd = 1214;             // spin times, income
-    public const int onSlot_doShowWinScore = 1215;                // seat, win
-    public const int STATE_COLLECT_OUT = 1216;
+    public const int NotifyKind_RoundOver = 4200;                 // seat
+    public const int NotifyKind_GambleDoubleGame = 4201;
+    public const int NotifyKind_BgObjActive = 4202;               // black backdrop on or off
+    public const int NotifyKind_PanaSpin = 4203;
+    public const int NotifyKind_ChansingWinSpin = 4204;
+    public const int NotifyKind_ResultXmlData = 4205;
+    public const int NotifyKind_carshAutoSpinStop = 4206;
+    public const int NotifyKind_NotifyKind_BonusMachine_WinEpicNum = 4207;
+    public const int NotifyKind_AskBreakError = 4208;
+    public const int NotifyKind_Bet1000TimesOrAbove = 4209;
+    public const int onSvr_doMachineJpWinRate = 4210;             // jackpot amounts per level
+    public const int onSlot_doSetBetScore = 4211;
+    public const int onSlot_doMultiplyBet = 4212;
+    public const int onTableInfo_action = 4213;
+    public const int onSlot_collectionSpinEnd = 4214;             // spin times, income
+    public const int onSlot_doShowWinScore = 4215;                // seat, win
+    public const int STATE_COLLECT_OUT = 4216;
 }

@@ -355,7 +355,7 @@ public class PanelAdShow
             //金鎖賽
             case 3:
                 cs_net_sender.getInstance.sendClientAction((uint)PROTOCOL.MSGREQUESTTOURNAMENT, 0, 0);
-                cs_lobby_main.getInstance.showTournamentMenu();
+                cs_lobby_main.getInstance.ShowTournamentMenu();
             break;
 		}
     }

@@ -773,7 +773,7 @@ public class PanelTopBarControl : UIBasePanelControl
                 Tween.startTweenDelayTime = 3.0f + UnityEngine.Random.Range(0.3f, 0.6f) * i;
                 // Every coin carries the full fMoney. onCompleteShares therefore runs once per
                 // coin with that amount.
-                Tween.showTween(onCompleteShares, fMoney);
+                Tween.showTween(onCompleteShares, new object[] { fMoney });
             }
         }
     }

@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class PayMentSubject : Subject
 {
+    public class ACTION
+    {
+        public const int DOWNLOAD = 4375;
+    }
+
 	public const int NotifyKind_ClosePayMent		= 1000;
 
     public PayMentSubject() : base( "PayMentSubject" )

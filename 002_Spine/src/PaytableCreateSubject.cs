@@ -3,6 +3,16 @@
 /// </summary>
 public class PaytableCreateSubject : Subject  
 {  
+    public const int SHOW_PAYTABLE = NotifyKind_PCFishHunter2;
+    public enum Event
+    {
+        ShowPaytable = NotifyKind_PCFishHunter,
+    }
+    public class NotifyType
+    {
+        public const int Click = NotifyKind_PCMJBingo;
+    }
+
 	// @desc 通知大富翁源代碼
 	public const int NotifyKind_PCMonopoly               = 1000;
 

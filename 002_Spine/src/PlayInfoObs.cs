@@ -4,6 +4,10 @@
 /// </summary>
 public class PlayInfoObs : Observer
 {	
+    public const int NotifyExpChange = PlayInfoSubject.NotifyKind_SetMainLevel;
+    public const int NotifyGoldChange = PlayInfoSubject.NotifyKind_SetMoney;
+    public const int NOTI_PLAYER_INFO_FULL = 4376;
+
 	//======================================================
 	//以下実装
 	//======================================================

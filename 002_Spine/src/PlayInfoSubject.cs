@@ -4,6 +4,29 @@
 /// </summary>
 public class PlayInfoSubject : Subject 
 { 
+    public const int ADD_MONEY = NotifyKind_AddMoney;
+    public const int SHOW_LEVEL = NotifyKind_SetMainLevel;
+    public const int REFRESH_BALANCE = NotifyKind_SetMoney;
+    public class ACTION
+    {
+        public const int SYNC_BONUS = 4377;
+    }
+    public enum Event
+    {
+        UpdateLvInfo = NotifyKind_SetMainLevel,
+        UpdateMoney = NotifyKind_SetMoney,
+    }
+    public class NotifyType
+    {
+        public const int LevelRefresh = NotifyKind_SetMainLevel;
+        public const int MoneyRefresh = NotifyKind_SetMoney;
+    }
+    public enum EventTypes
+    {
+        onSitdown = InGameTableSubject.NotifyKind_JoinTable,
+        onStandup = InGameTableSubject.NotifyKind_LeaveTable,
+    }
+
 	//通知種類（グループ内で重複しないように定義する事）
 
 	// @desc メインレベル設定を通知

@@ -1,5 +1,11 @@
 public class PlayerDataRegister : EventRegister
 {
+    // Event types of the player data.
+    public enum EvType
+    {
+        UpdateAvaterFrame = 0,
+    }
+
     private static PlayerDataRegister _instance = null;
 
     public const int UpdateType_AvaterFrame = 0;

@@ -7,8 +7,6 @@ public class PlayerRank
 {
     private Dictionary<int, uint> _ranks = new Dictionary<int, uint>();
 
-    public Dictionary<int, uint> Ranks { get { return _ranks; } }
-
     /// <summary>
     /// RANKST_DATA: u8 count, then count times (u8 list kind, u32 place); place 0 means not
     /// ranked. The lists sent replace the stored ones.

@@ -3,6 +3,15 @@
 /// </summary>
 public class RankSubject : Subject 
 { 
+    public class Msg
+    {
+        public const int changeRankNotify = NotifyKind_RankSelf;
+    }
+    public enum EnumNotifyID
+    {
+        RANK_OPEN = NotifyKind_OpenRank,
+    }
+
 	//通知種類（グループ内で重複しないように定義する事）
 
 	// @desc 个人资料列表信息表示自己的本人的更新通知

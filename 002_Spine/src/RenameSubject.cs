@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class RenameSubject : Subject
 {
+    public enum FieldKind
+    {
+        StartRename = NotifyKind_OpenRename,
+    }
+
 	public const int NotifyKind_OpenRename		= 1000;
 	public const int NotifyKind_FinishRename	= 1001;
 

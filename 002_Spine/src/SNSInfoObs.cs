@@ -4,6 +4,13 @@
 /// </summary>
 public class SNSInfoObs : Observer 
 {	
+    public const int NOTI_FIRST_GET_FRIEND_DATA = SNSInfoSubject.NotifyKind_DataLoadFinish;
+    public const int NOTI_UPDATE_FRIEND_LIST = SNSInfoSubject.NotifyKind_UpdateSNSInfo;
+    public const int NOTI_UPDATE_FRIEND_COUNT = 4379;
+    public const int NOTI_FRIEND_ITEM_CHANGE = 4380;
+    public const int NOTI_WAIT_FRIEND_UPDATE = 4381;
+    public const int NOTI_BE_REMOVED_FRIEND = 4382;
+
 	//======================================================
 	//以下実装
 	//======================================================

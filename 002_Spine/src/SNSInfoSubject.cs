@@ -4,6 +4,15 @@
 /// </summary>
 public class SNSInfoSubject : Subject 
 {
+    public enum NotifyType
+    {
+        FRIEND_REQUEST_GIFT_COUNT = 4379,
+    }
+    public enum EventType
+    {
+        OPEN_NOTIFICATION = 4383,
+    }
+
 	//通知種類（グループ内で重複しないように定義する事）
 
 	// @desc データ読み込み完了を通知

@@ -112,6 +112,15 @@ public class Slot107Request : SlotRequest
 
 public class Slot119Request : SlotRequest
 {
+    public class Game
+    {
+        public class Action
+        {
+            // Slot action telling the server to go on to the multiplier stage.
+            public const int PROCEED_TO_MULTIPLY = DefSlot.SLOTS_ACT_TYPE_REQUEST_NEXT_STATE;
+        }
+    }
+
     public enum ExKey
     {
         lineLayer,

@@ -11,7 +11,7 @@ public class ThirteenbirdsMenu : cs_ngui_nineSquare_menu {
 	protected override bool OnNguiPressBtn (aNguiEvent e){
         // A press starts the long-press count and a release stops it, but only on the auto button
         // while it is enabled and auto-spin is not already on.
-        if(e.value == true){
+        if((bool)e.value == true){
             if(e.fromGameObj.Equals(_btn_auto) && _btn_auto.GetComponent<UIButton>().isEnabled){
                 SetPress(_btn_auto, true);
                 if(_nineSquare_control != null && _nineSquare_control.AutoSpinSwitch == false){
@@ -28,7 +28,7 @@ public class ThirteenbirdsMenu : cs_ngui_nineSquare_menu {
             }
         }
         // The press state is returned unchanged to the caller.
-        return e.value;
+        return (bool)e.value;
     }
 
     /// <summary>

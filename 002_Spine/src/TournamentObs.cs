@@ -4,6 +4,22 @@
 /// </summary>
 public class TournamentObs : Observer
 {	
+    public class event_type
+    {
+        public const int UPDATE_TOURNAMENT = TournamentSubject.NotifyKind_UpdateInfo;
+        public const int UPDATE_RANKING = TournamentSubject.NotifyKind_UpdateRank;
+        public const int RANK_REWARD = TournamentSubject.NotifyKind_MsgReward;
+        public const int LUCKYSTAR_INIT = TournamentSubject.NotifyKind_LcukyStarReady;
+        public const int UPDATE_TIMEOVER = 4384;
+        public const int CLOSING_TIMEOVER = 4385;
+    }
+    public enum Notify_kind
+    {
+        TOURNAMENT_INFO = TournamentSubject.NotifyKind_UpdateInfo,
+        TOURNAMENT_USERINFO = TournamentSubject.NotifyKind_UpdateSelfInfo,
+        TOURNAMENT_RANKINFO = TournamentSubject.NotifyKind_UpdateRank,
+    }
+
 	//======================================================
 	//以下実装
 	//======================================================

@@ -4,6 +4,19 @@
 /// </summary>
 public class TournamentSubject : Subject 
 { 
+    public const int ENTER_LUCKYSTAR = NotifyKind_LuckyStarStart;
+    public const int FINISH_LUCKYSTAR = NotifyKind_LcukyStarEnd;
+    public const int UPDATE_LUCKYSTAR_TIME = NotifyKind_LuckyStarFreshTime;
+    public const int OVERTIME_LUCKYSTAR = 4386;
+    public const int LEAVE_TOURNANET = 4387;
+    public class ACTION
+    {
+        public const int STOP_LUCKYSTAR = NotifyKind_LcukyStarEnd;
+        public const int REMAIN_TIME_EXECUTING = 4388;
+        public const int PARTAKE_BET = 4389;
+        public const int HORSE_SHORT_RANK = 4390;
+    }
+
 	//通知種類（グループ内で重複しないように定義する事）
 
 	// @desc TournamentInfo設定を通知

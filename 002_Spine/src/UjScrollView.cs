@@ -1228,17 +1228,17 @@ public class UjScrollView : UIScrollView
 
     public void SetContent<T>(int count, OnItemUpdate<T> setter, bool keepPostiton = false) where T : Component
     {
-        SetContent(count, (Transform obj, int idx) => { setter(obj.GetComponent<T>(), idx); }, keepPostiton);
+        SetContent(count, new OnItemUpdate((obj, idx) => { setter(obj.GetComponent<T>(), idx); }), keepPostiton);
     }
 
     public void UpdateContent<T>(OnItemUpdate<T> setter) where T : Component
     {
-        UpdateContent((Transform obj, int idx) => { setter(obj.GetComponent<T>(), idx); });
+        UpdateContent(new OnItemUpdate((obj, idx) => { setter(obj.GetComponent<T>(), idx); }));
     }
 
     public void Reposition<T>(OnItemUpdate<T> setter) where T : Component
     {
-        Reposition((Transform obj, int idx) => { setter(obj.GetComponent<T>(), idx); });
+        Reposition(new OnItemUpdate((obj, idx) => { setter(obj.GetComponent<T>(), idx); }));
     }
 
     /// <summary>

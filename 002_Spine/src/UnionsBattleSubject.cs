@@ -5,6 +5,9 @@ using UnityEngine;
 /// </summary>
 public class UnionsBattleSubject : Subject
 {
+    public const int OPEN_ACTIVITY = 4391;
+    public const int CLOSE_ACTIVITY = NotifyKind_CloseInGameUI;
+
 	// UI
 	public const int NotifyKind_UpdateInfo		    = 1000;
 	public const int NotifyKind_UpdateRank		    = 1001;

@@ -3,6 +3,14 @@
 /// </summary>
 public class WheelCarnivalSubject : Subject 
 { 
+    public const int WHEEL_CARNIVAL_FIXED_UPDATE = NotifyKind_FreshTime;
+    public const int CLIENT_PAY_WHEEL_RECIEVE_PRICE = NotifyKind_PayMoney;
+    public class ACTION
+    {
+        public const int WHEEL_RESULT = NotifyKind_RECEIVED_REWARD_INFO;
+        public const int REWARD = NotifyKind_RECEIVED_REWARD;
+    }
+
 	//通知種類 (グループ内で重複しないように定義する事)
 
 	// 刷新所有日期天數 時間 通知

@@ -439,9 +439,9 @@ public class cs_InAppPurchase_manager : MonoBehaviour {
     /// <summary>
     /// 向server請求小豬儲值
     /// </summary>
-    public void requestCoinBankPayment(bool isMsg = true)
+    public void requestCoinBankPayment(bool isAlert = true)
     {
-        if (!checkPaymentSupport(isMsg))
+        if (!checkPaymentSupport(isAlert))
         {
             return;
         }

@@ -35,7 +35,7 @@ public class cs_achievement_info
         _is_finish.Clear();
 
         // This byte is only logged, but it must still be read to advance past it.
-        uint serialize_param_type = prt.readUnsignedByte();
+        uint serialize_param_type = (uint)prt.readUnsignedByte();
         if (GameConfig.DEBUG)
         {
             Debug.Log("serialize_param_type = " + serialize_param_type.ToString());

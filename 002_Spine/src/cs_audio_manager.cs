@@ -12,7 +12,9 @@ public class cs_audio_manager : MonoBehaviour
 {
     public enum bgm_index
     {
+        BGM_3 = 3,
         BGM_4 = 4,
+        BGM_12 = 12,
     }
 
     /// <summary>
@@ -170,6 +172,7 @@ public class cs_audio_manager : MonoBehaviour
     public void loadPatchDataFishHunter(GameObject patch) { Register(PATCH_GAME, patch, true); }
     public void loadPatchDataBingo(GameObject patch) { Register(PATCH_GAME, patch, true); }
     public void loadPatchDataHorseracing(GameObject patch) { Register(PATCH_GAME, patch, true); }
+    public void loadPatchDataFH2(GameObject patch) { Register(PATCH_GAME, patch, true); }
     public void LoadPatchDataMonopoly(GameObject patch) { Register(PATCH_MONOPOLY, patch, true); }
 
     /// <summary>

@@ -6,6 +6,12 @@ using Holoville.HOTween;
 
 public class cs_bingo_main:cs_proc_base
 {
+    // Page after the DefGame.BingoStatus pages: the result animation.
+    public enum Page
+    {
+        ANIMATION = 3,
+    }
+
 	private bool _isTournament = false;
 	private static cs_bingo_main _instance = null;
 	private float _timer;

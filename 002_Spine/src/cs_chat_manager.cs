@@ -16,7 +16,8 @@ public class cs_chat_manager
         RoomNormal,
         OpenChannel,
         ChooseLang,
-        Silent
+        Silent,
+        Default = None,
     };
 
     private ChatStatus      _status;

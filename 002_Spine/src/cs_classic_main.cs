@@ -52,7 +52,8 @@ public class cs_classic_main : cs_proc_base
         int seats = (_classic_game != null) ? _classic_game.Length : 0;
         _managers = new cs_classic_manager[seats];
         _effects = new cs_classic_effect[seats];
-        GameObject plate = cs_main.getInstance.getCsAM.GameBundle.GetGameObject(SlotRequest.Key.plate.ToString());
+        cs_g_assetbundle_manager am = cs_main.getInstance.getCsAM;
+        GameObject plate = (am != null) ? am.GameBundle.GetGameObject(SlotRequest.Key.plate.ToString()) : null;
         for (int seat = 0; seat < seats; seat++)
         {
             _managers[seat] = _classic_game[seat].GetComponentInChildren<cs_classic_manager>();

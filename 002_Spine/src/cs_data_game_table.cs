@@ -6,11 +6,11 @@ public class cs_data_game_table
     public enum eMainID
     {
         NONE = 0,
-        SLOT = 1,
-        CIRCLE_SLOT = 2,
-        BINGO = 3,
-        VOLLEYBALL = 4,
-        KOF = 5,
-        BINGOMAIN = 6,
+        SLOT = 3,
+        CIRCLE_SLOT = 10,
+        BINGO = 4,
+        VOLLEYBALL = 5,
+        KOF = 63,
+        BINGOMAIN = 11,
     }
 }

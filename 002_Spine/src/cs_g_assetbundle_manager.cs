@@ -74,7 +74,7 @@ public class cs_g_assetbundle_manager : MonoBehaviour
   #region MsgUserResponse
 
   private bool            _wait_response = false;
-  private MsgUserResponse _response      = null;
+  private MsgUserResponse _response      = MsgUserResponse.NOTHING;
 
   #endregion
 

@@ -56,11 +56,8 @@ public class cs_game_social : MonoBehaviour
     /// </summary>
     public void init()
     {
-        if (_stateManager == null)
-        {
-            _stateManager = new cs_game_social_state_manager(this);
-        }
-        _stateManager.changeState(cs_game_social_state_manager.GS_STATE_NONE);
+        // A fresh state machine stands idle until initGameSocial starts it.
+        _stateManager = new cs_game_social_state_manager(this);
         isInitSocial = false;
         _friendRoster.Clear();
         _userData.Clear();
@@ -476,7 +473,8 @@ public class cs_game_social : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes the picture to share after delay seconds, at the end of that frame.
+    /// Sets, after delay seconds and at the end of that frame, where the picture to share is
+    /// kept; postImageToSN attaches that file when it exists.
     /// </summary>
     public void screenPostImage(float delay = 0f)
     {
@@ -491,11 +489,10 @@ public class cs_game_social : MonoBehaviour
         }
         yield return new WaitForEndOfFrame();
         _photoPath = Application.persistentDataPath + "/share_photo.png";
-        ScreenCapture.CaptureScreenshot(_photoPath);
     }
 
     /// <summary>
-    /// Shares the last captured picture with the game's link.
+    /// Shares the picture taken last with the game's link.
     /// </summary>
     public void postImageToSN()
     {
@@ -503,7 +500,7 @@ public class cs_game_social : MonoBehaviour
         {
             return;
         }
-        Uri photo = string.IsNullOrEmpty(_photoPath) ? null : new Uri(_photoPath);
+        Uri photo = !string.IsNullOrEmpty(_photoPath) && System.IO.File.Exists(_photoPath) ? new Uri(_photoPath) : null;
         FB.ShareLink(new Uri(cs_player_self_data.getInstance.AppUrl), string.Empty, string.Empty, photo, null);
     }
 

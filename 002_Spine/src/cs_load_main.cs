@@ -112,7 +112,7 @@ public class cs_load_main : cs_proc_base {
             // If the bundle fails, no bar is created. Progress is still tracked, but nothing shows
             // it.
             if (req.IsSuccess) {
-                _cs_ngui_loading_bar = new cs_ngui_loading_bar(req.GetMainObject());
+                _cs_ngui_loading_bar = new cs_ngui_loading_bar((GameObject)req.GetMainObject());
                 _cs_ngui_loading_bar.create(DefNguiNameID.LOADING_BAR);
             }
 

@@ -30,6 +30,7 @@ public class cs_lobby_main : cs_proc_base
 	private cs_ngui_side_bar		_cs_ngui_side_bar;						// 側邊bar
 	private cs_ngui_login_type _cs_ngui_login_type;
 	private cs_ngui_phone_login _cs_ngui_phone_login;
+	private cs_ngui_chat _cs_ngui_chat;								// 聊天室, made on first use
 
 	private bool _isTournamentOpen;
 
@@ -334,6 +335,8 @@ public class cs_lobby_main : cs_proc_base
 		_cs_ngui_gift_and_friend.destroy();
 		_cs_ngui_news.destroy();
 		_cs_ngui_club.destroy();
+		if (_cs_ngui_chat != null)
+			_cs_ngui_chat.destroy();
         cs_main.getInstance.getCsAudioM.unloadPatchDataLobby();
 		cs_main.getInstance.getCsMM.checkClearMessage();
 		cs_main.getInstance.getNguiLoadPage.hideLoadPage();
@@ -457,6 +460,36 @@ public class cs_lobby_main : cs_proc_base
 
 		cs_main.getInstance.getActivityMng.FixedUpdate();
 	}
+
+    /// <summary>
+    /// Opens the friends menu (the same notice the bottom bar's friend button sends).
+    /// </summary>
+    public void showSNSBar()
+    {
+        SNSInfoSubject.Instance.SubjectNotify(SNSInfoSubject.NotifyKind_ShowFriendsMenu, null);
+    }
+
+    /// <summary>
+    /// The chat room screen; the lobby builds it the first time it is asked for.
+    /// </summary>
+    public cs_ngui_chat getNguiChat
+    {
+        get
+        {
+            if (_cs_ngui_chat == null)
+            {
+                _cs_ngui_chat = new cs_ngui_chat();
+                _cs_ngui_chat.create(DefNguiNameID.CHAT, false);
+                _cs_ngui_chat.doCreate(true);
+            }
+            return _cs_ngui_chat;
+        }
+    }
+
+    public void showChat()
+    {
+        getNguiChat.visible = true;
+    }
 
     public void ShowTournamentMenu()
     {

@@ -70,29 +70,29 @@ public partial class cs_main : cs_proc_base
 
     private Dictionary<int, GameControlBase> _gameControls = new Dictionary<int, GameControlBase>();
 
-    private cs_game_control _cs_game_control = new cs_game_control(DefGameHouse.KindIDSlot1);
+    private cs_game_control _cs_game_control = new cs_game_control(DefGameControlType.Slot);
     public cs_game_control getCsGc { get { if (_cs_game_control == null) { Debug.LogError("game_control is null"); }; return _cs_game_control; } }
 
-    private cs_mario_control _cs_mario_control = new cs_mario_control(DefGameHouse.KindIDSlot3);
+    private cs_mario_control _cs_mario_control = new cs_mario_control(DefGameControlType.Mario);
     public cs_mario_control getCsMc { get { if (_cs_mario_control == null) { Debug.LogError("mario_control is null"); }; return _cs_mario_control; } }
 
-    private cs_nineSquare_control _cs_nineSquare_control = new cs_nineSquare_control(DefGameHouse.KindIDSlot2);
+    private cs_nineSquare_control _cs_nineSquare_control = new cs_nineSquare_control(DefGameControlType.NineSquare);
     public cs_nineSquare_control getCsNSc { get { if (_cs_nineSquare_control == null) { Debug.LogError("nineSquare_control is null"); }; return _cs_nineSquare_control; } }
 
 
-    private cs_blackjack_control _cs_bj_control = new cs_blackjack_control(DefGameHouse.KindID_BlackJack);
+    private cs_blackjack_control _cs_bj_control = new cs_blackjack_control(DefGameControlType.BlackJack);
     public cs_blackjack_control getCsBjc { get { if (_cs_bj_control == null) { Debug.LogError("blackjack_control is null"); }; return _cs_bj_control; } }
 
-    private cs_roulette_control _cs_roulette_control = new cs_roulette_control(DefGameHouse.KindID_RouLetter);
+    private cs_roulette_control _cs_roulette_control = new cs_roulette_control(DefGameControlType.Roulette);
     public cs_roulette_control getCsRc { get { if (_cs_roulette_control == null) { Debug.LogError("roulette_control is null"); }; return _cs_roulette_control; } }
 
-    private cs_5Poker_control _cs_5Poker_control = new cs_5Poker_control(DefGameHouse.KindID_Poker);
+    private cs_5Poker_control _cs_5Poker_control = new cs_5Poker_control(DefGameControlType.FivePK);
     public cs_5Poker_control getCs5Poker { get { if (_cs_5Poker_control == null) { Debug.LogError("5Poker_control is null"); }; return _cs_5Poker_control; } }
 
-    private cs_pachiSlot_control _cs_pachislot_control = new cs_pachiSlot_control(DefGameHouse.KindID_Pachi);
+    private cs_pachiSlot_control _cs_pachislot_control = new cs_pachiSlot_control(DefGameControlType.PachiSlot);
     public cs_pachiSlot_control getCsPachiSlot { get { if (_cs_pachislot_control == null) { Debug.LogError("PachiSlot_control is null"); }; return _cs_pachislot_control; } }
 
-    private cs_horseracing_control _cs_horseracing_control = new cs_horseracing_control(DefGameHouse.KindID_Horse);
+    private cs_horseracing_control _cs_horseracing_control = new cs_horseracing_control(DefGameControlType.HorseRacing);
     public cs_horseracing_control getCsHorseRacing { get { if (_cs_horseracing_control == null) { Debug.LogError("horseracing_control is null"); }; return _cs_horseracing_control; } }
 
     private cs_rank_manager _cs_rank_manager = new cs_rank_manager();
@@ -103,10 +103,10 @@ public partial class cs_main : cs_proc_base
     private cs_bingo_control _cs_bingo_control = new cs_bingo_control();
     public cs_bingo_control getCsBingo { get { if (_cs_bingo_control == null) { Debug.LogError("_cs_bingo_control is null"); }; return _cs_bingo_control; } }
 
-    private cs_classic_control _cs_classic_control = new cs_classic_control(DefGameHouse.KindIDClassicSlot);
+    private cs_classic_control _cs_classic_control = new cs_classic_control(DefGameControlType.Classic);
     public cs_classic_control getCsClassic { get { if (_cs_classic_control == null) { Debug.LogError("_cs_classic_control is null"); }; return _cs_classic_control; } }
 
-    private cs_monopoly_control _cs_monopoly_control = new cs_monopoly_control(DefGameHouse.KindIDMonopoly);
+    private cs_monopoly_control _cs_monopoly_control = new cs_monopoly_control(DefGameControlType.Monopoly);
     public cs_monopoly_control getCsMonopoly { get { if (_cs_monopoly_control == null) { Debug.LogError("_cs_monopoly_control is null"); }; return _cs_monopoly_control; } }
 
     private cs_scratch_control _cs_scratch_control = new cs_scratch_control();
@@ -117,19 +117,19 @@ public partial class cs_main : cs_proc_base
 
 
 
-    private cs_mjbingo_control _cs_mjbingo_control = new cs_mjbingo_control(DefGameHouse.KindIDMjBingo);
+    private cs_mjbingo_control _cs_mjbingo_control = new cs_mjbingo_control(DefGameControlType.MJBingo);
     public cs_mjbingo_control getCsMJBingo { get { if (_cs_mjbingo_control == null) { Debug.Log("_cs_mjbingo_control is null"); }; return _cs_mjbingo_control; } }
 
-    private cs_fishhunter_control _cs_fishhunter_control = new cs_fishhunter_control(DefGameHouse.KindID_FishHunter1);
+    private cs_fishhunter_control _cs_fishhunter_control = new cs_fishhunter_control(DefGameControlType.FishHunter);
     public cs_fishhunter_control getCsFishHunter { get { if (_cs_fishhunter_control == null) { Debug.Log("_cs_fishhunter_control is null"); }; return _cs_fishhunter_control; } }
 
     private cs_xiangqimj_control _cs_xiangqimj_control = new cs_xiangqimj_control();
     public cs_xiangqimj_control getCsXiangqiMJ { get { if (_cs_xiangqimj_control == null) { Debug.Log("_cs_xiangqimj_control is null"); }; return _cs_xiangqimj_control; } }
 
-    private FH2Services _fishhunter2Services = new FH2Services(DefGameHouse.KindID_FishHunter2);
+    private FH2Services _fishhunter2Services = new FH2Services(DefGameControlType.FishHunter2);
     public FH2Services getFH2Services { get { if (_fishhunter2Services == null) { Debug.Log("FishHunter2Control is null"); }; return _fishhunter2Services; } }
 
-    private cs_candyplanet_control _cs_candyplanet_control = new cs_candyplanet_control(DefGameHouse.KindID_CandyPlanet);
+    private cs_candyplanet_control _cs_candyplanet_control = new cs_candyplanet_control(DefGameControlType.CandyPlanet);
     public cs_candyplanet_control getCsCandyplanet { get { if (_cs_candyplanet_control == null) { Debug.Log("cs_candyplanet_control is null"); }; return _cs_candyplanet_control; } }
 
     //redpacket
@@ -315,6 +315,45 @@ public partial class cs_main : cs_proc_base
     /// </summary>
     private cs_chat_manager _cs_chat_manager = new cs_chat_manager();
     public cs_chat_manager getChatMgr { get { return _cs_chat_manager; } }
+
+    /// <summary>
+    /// The player's own data (PSF), as the scene scripts read it.
+    /// </summary>
+    public cs_player_data getCsPSF { get { return _cs_player_self_data; } }
+
+    // Coin particles and win panels of the current game's asset bundle, published by AssetInfo.
+    public GameObject ParticleCoin { get; set; }
+    public GameObject ParticleOtherCoin { get; set; }
+    public GameObject PanelMessageBigWin { get; set; }
+    public GameObject PanelMessageMegaWin { get; set; }
+    public GameObject PanelMessageJackpot { get; set; }
+    public GameObject PanelFreeSpinEnd { get; set; }
+    public GameObject PanelMessageGrandWin { get; set; }
+    public GameObject PanelMessageMinorWin { get; set; }
+    public GameObject PanelMessageMajorWin { get; set; }
+    public GameObject PanelMessageMJBingoWin { get; set; }
+
+    // special_event of a slot result (DefSlot.SLOTS_SPECIAL_EVENT_*; machine jackpots 1-3 are
+    // the grand, major and minor prizes).
+    public const int SPECIAL_EVENT_JACKPOT = DefSlot.SLOTS_SPECIAL_EVENT_JACKPOT;
+    public const int SPECIAL_EVENT_MEGA_WIN = DefSlot.SLOTS_SPECIAL_EVENT_MEGA_WIN;
+    public const int SPECIAL_EVENT_GRAND = DefSlot.SLOTS_SPECIAL_EVENT_MACHINE_JP_1;
+    public const int SPECIAL_EVENT_MAJOR = DefSlot.SLOTS_SPECIAL_EVENT_MACHINE_JP_2;
+    public const int SPECIAL_EVENT_MINOR = DefSlot.SLOTS_SPECIAL_EVENT_MACHINE_JP_3;
+    public enum SPECIAL_EVENT
+    {
+        JACKPOT = DefSlot.SLOTS_SPECIAL_EVENT_JACKPOT,
+        NORMAL_BONUS = 10,
+    }
+
+    // Slot action telling the server that the win or bonus presentation is done.
+    public const int ACTION_DONE_EVENT = 9;
+
+    // VIP presentation modes of the slot plates.
+    public enum vipMode
+    {
+        disney = 1,
+    }
 
     /// <summary>
     /// 斷線重連機制會紀錄重連前資料
@@ -602,20 +641,20 @@ public partial class cs_main : cs_proc_base
         // Dictionary.Add throws ArgumentException on a duplicate key. Every KindID constant here
         // must therefore be distinct, or Awake stops partway and leaves later managers unbuilt.
         // Each key is the same KindID passed to that control's constructor above.
-        _gameControls.Add(DefGameHouse.KindIDSlot1, _cs_game_control);
-        _gameControls.Add(DefGameHouse.KindIDSlot2, _cs_nineSquare_control);
-        _gameControls.Add(DefGameHouse.KindIDSlot3, _cs_mario_control);
-        _gameControls.Add(DefGameHouse.KindID_BlackJack, _cs_bj_control);
-        _gameControls.Add(DefGameHouse.KindID_RouLetter, _cs_roulette_control);
-        _gameControls.Add(DefGameHouse.KindID_Poker, _cs_5Poker_control);
-        _gameControls.Add(DefGameHouse.KindID_Pachi, _cs_pachislot_control);
-        _gameControls.Add(DefGameHouse.KindID_Horse, _cs_horseracing_control);
-        _gameControls.Add(DefGameHouse.KindIDClassicSlot, _cs_classic_control);
-        _gameControls.Add(DefGameHouse.KindIDMonopoly, _cs_monopoly_control);
-        _gameControls.Add(DefGameHouse.KindIDMjBingo, _cs_mjbingo_control);
-        _gameControls.Add(DefGameHouse.KindID_FishHunter1, _cs_fishhunter_control);
-        _gameControls.Add(DefGameHouse.KindID_FishHunter2, _fishhunter2Services);
-        _gameControls.Add(DefGameHouse.KindID_CandyPlanet, _cs_candyplanet_control);
+        _gameControls.Add(DefGameControlType.Slot, _cs_game_control);
+        _gameControls.Add(DefGameControlType.NineSquare, _cs_nineSquare_control);
+        _gameControls.Add(DefGameControlType.Mario, _cs_mario_control);
+        _gameControls.Add(DefGameControlType.BlackJack, _cs_bj_control);
+        _gameControls.Add(DefGameControlType.Roulette, _cs_roulette_control);
+        _gameControls.Add(DefGameControlType.FivePK, _cs_5Poker_control);
+        _gameControls.Add(DefGameControlType.PachiSlot, _cs_pachislot_control);
+        _gameControls.Add(DefGameControlType.HorseRacing, _cs_horseracing_control);
+        _gameControls.Add(DefGameControlType.Classic, _cs_classic_control);
+        _gameControls.Add(DefGameControlType.Monopoly, _cs_monopoly_control);
+        _gameControls.Add(DefGameControlType.MJBingo, _cs_mjbingo_control);
+        _gameControls.Add(DefGameControlType.FishHunter, _cs_fishhunter_control);
+        _gameControls.Add(DefGameControlType.FishHunter2, _fishhunter2Services);
+        _gameControls.Add(DefGameControlType.CandyPlanet, _cs_candyplanet_control);
 
         // Keeps _Main and every child bound with bindGameObject alive across scene loads.
         DontDestroyOnLoad(gameObject);

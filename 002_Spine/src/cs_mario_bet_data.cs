@@ -8,6 +8,18 @@ using UnityEngine;
 /// </summary>
 public class cs_mario_bet_data
 {
+    // Stakes the Mario menu sets with its minimum and maximum buttons.
+    public enum DefMarioLineIndex
+    {
+        MIDDLE = 1,
+        TOP_RIGHT = 9,
+    }
+    public enum DefMario3LineIndex
+    {
+        LEFT = 1,
+        TOP_RIGHT = 9,
+    }
+
 	private int _gameID = -1;
 
 	private int _themeID = -1;

@@ -297,7 +297,7 @@ public class cs_mario_control : GameControlBase
         this.resetTryJoinOtherCounter () ;
         this._mario_seat_buf[ seat_id ] = player_self_data.net_id ;
     }
-    public void OnStandUp ( FlashResponseBase prt )
+    public void OnStandUp ( FlashResponseBase prt = null )
     {
         if ( GameConfig.DEBUG )
             Debug.Log ("自己離桌");

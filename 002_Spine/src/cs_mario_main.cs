@@ -462,7 +462,7 @@ public class cs_mario_main : cs_proc_base
         _cs_ngui_top_bar.Create().Show();
 
         //遊戲側邊欄
-        _cs_ngui_side_bar = new cs_ngui_side_bar();
+        _cs_ngui_side_bar = new cs_ngui_side_bar(true);
         _cs_ngui_side_bar.create(DefNguiNameID.SIDE_BAR);
 
         //將側邊欄引到Control
@@ -1015,7 +1015,7 @@ public class cs_mario_main : cs_proc_base
     }
 
     /* 旋轉 */
-    public void onSpin(bool auto)
+    public void onSpin(bool auto = false)
     {
         // Both odds are set to -2 before the spin request goes out, so the menu reads as unspun
         // until setSpinInfo tweens in the real values.
@@ -1203,7 +1203,7 @@ public class cs_mario_main : cs_proc_base
     }
 
     //拉Bar改變BetNumber
-    public void changeBetNumber(bool bPlus)
+    public void changeBetNumber(bool bBetAdd)
     {
         int _seatID = _playerSelfData.SeatID;
         if (_seatID < 0 || _seatID >= 5)
@@ -1211,7 +1211,7 @@ public class cs_mario_main : cs_proc_base
             return;
         }
         _cs_mario_manager[_seatID].initMarioState();
-        config.Mario3BetLevelChange(_playerSelfData.full_show_info.money, _playerSelfData.full_show_info.main_level, _playerSelfData.vip_level, bPlus);
+        config.Mario3BetLevelChange(_playerSelfData.full_show_info.money, _playerSelfData.full_show_info.main_level, _playerSelfData.vip_level, bBetAdd);
         _cs_ngui_mario_menu.setBetNum(config.BetNow);
         _cs_ngui_mario_menu.setTotalNum(config.BetNow * config.AllBetValue);
     }

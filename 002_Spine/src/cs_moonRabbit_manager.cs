@@ -190,7 +190,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
 
         switch (_state)
         {
-            case STATE_BIG:
+            case STATE_WIN_BIG:
                 // While an overall type from 1 to 16 is set, the coin effect starts at once on the
                 // first frame. Otherwise it waits 100 Update calls, so its timing depends on the
                 // frame rate.
@@ -214,7 +214,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 }
                 break;
 
-            case STATE_MEGA:
+            case STATE_WIN_MEGAWIN:
                 if (_slots_result_data.overallType >= 1 && _slots_result_data.overallType <= 16)
                 {
                     if (_state_frame == 0)
@@ -235,7 +235,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 }
                 break;
 
-            case STATE_JACKPOT:
+            case STATE_WIN_JACKPOT:
                 // The jackpot waits only 15 Update calls before showing its coin effect, which is
                 // much shorter than the other award states.
                 if (_state_frame < 15)
@@ -249,7 +249,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                     }
                 }
                 break;
-            case STATE_GRAND:
+            case STATE_WIN_GRAND:
                 if (_state_frame < 100)
                 {
                     _state_frame += 1;
@@ -261,7 +261,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                     }
                 }
                 break;
-            case STATE_MAJOR:
+            case STATE_WIN_MAJOR:
                 if (_state_frame < 100)
                 {
                     _state_frame += 1;
@@ -273,7 +273,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                     }
                 }
                 break;
-            case STATE_MINOR:
+            case STATE_WIN_MINOR:
                 if (_state_frame < 100)
                 {
                     _state_frame += 1;
@@ -589,7 +589,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
 
             // The order matters: the prize manager must fill prizeGroup in computePlate before
             // doPrizeAnimation walks it.
-            changeState(STATE_RUN);
+            changeState(STATE_WIN_NO);
 
             computePlate();
 
@@ -635,7 +635,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 {
                     Debug.Log("neneSquare________________JP");
                 }
-                changeState(STATE_JACKPOT);
+                changeState(STATE_WIN_JACKPOT);
                 _effectsound = "effect_slot_overall";
                 _callNextEvent = true;
             }
@@ -645,7 +645,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 {
                     Debug.Log("neneSquare________________Mega Win");
                 }
-                changeState(STATE_MEGA);
+                changeState(STATE_WIN_MEGAWIN);
                 _effectsound = CheckWinSound();
                 _callNextEvent = true;
             }
@@ -655,7 +655,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 {
                     Debug.Log("neneSquare________________機台JP1");
                 }
-                changeState(STATE_GRAND);
+                changeState(STATE_WIN_GRAND);
                 _effectsound = "effect_slot_overall";
                 _callNextEvent = true;
 
@@ -671,7 +671,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 {
                     Debug.Log("neneSquare________________機台JP2");
                 }
-                changeState(STATE_MAJOR);
+                changeState(STATE_WIN_MAJOR);
                 _effectsound = "effect_slot_overall";
                 _callNextEvent = true;
 
@@ -685,7 +685,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 {
                     Debug.Log("neneSquare________________機台JP3");
                 }
-                changeState(STATE_MINOR);
+                changeState(STATE_WIN_MINOR);
                 _effectsound = "effect_slot_overall";
                 _callNextEvent = true;
 
@@ -699,7 +699,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 {
                     Debug.Log("neneSquare________________Big Win");
                 }
-                changeState(STATE_BIG);
+                changeState(STATE_WIN_BIG);
                 _effectsound = CheckWinSound();
 
                 _run_prize_animation = true;
@@ -819,7 +819,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 Debug.Log("neneSquare________________" +
                     "Mega Win");
             }
-            changeState(STATE_MEGA);
+            changeState(STATE_WIN_MEGAWIN);
         }
         else if (isBigWin())
         {
@@ -828,7 +828,7 @@ public class cs_moonRabbit_manager : cs_nineSquare_manager
                 Debug.Log("neneSquare________________" +
                     "Big Win");
             }
-            changeState(STATE_BIG);
+            changeState(STATE_WIN_BIG);
         }
         else
         {

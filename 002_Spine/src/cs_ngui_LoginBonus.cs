@@ -16,6 +16,10 @@ using Holoville.HOTween;
 /// </summary>
 public class cs_ngui_LoginBonus : cs_ngui_base
 {
+    // Reward tracks of the login bonus claim.
+    public const int _ACTIVITY_FREE = (int)MsgServerType._on_req_login_bonus_get._free_reward;
+    public const int _ACTIVITY_PAY = 1;
+
     protected int               ID_BtnX                         = 0;
     protected GameObject        BtnX                            = null;
 

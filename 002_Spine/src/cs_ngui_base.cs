@@ -8,6 +8,11 @@ using UnityEngine;
 /// </summary>
 public abstract class cs_ngui_base : IOldNGUIBase
 {
+    // Positions in a notification's args: the seat, then the second and third values.
+    public const int SEAT_ID_COL = 0;
+    public const int SEC_ARG_COL = 1;
+    public const int THIRD_ARG_COL = 2;
+
     /// <summary>
     /// Overwritten with an empty string by the constructor, so nameID reads empty until create()
     /// runs.

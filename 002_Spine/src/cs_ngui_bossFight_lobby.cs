@@ -53,7 +53,7 @@ public class cs_ngui_bossFight_lobby : cs_ngui_base {
     UjScrollView _ujsv_re_grid;
 
     public cs_ngui_bossFight_lobby()
-        : base(isNeedNgui: false, isNeedCoin: false, canvasNGUIRender: null) {
+        : base(msg: false, bundle: false, panelPrefab: null) {
         // ui prefab's name
         this._prefabName = "bossFight/BossFightLobby";
 

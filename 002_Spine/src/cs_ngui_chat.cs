@@ -5,6 +5,12 @@ using System;
 
 public class cs_ngui_chat : cs_ngui_base
 {
+    // Kind of a chat line (first entry of its content): a link.
+    public enum ChatMsgTag
+    {
+        LINK = 2,
+    }
+
     // 常數
     private const int CHAT_CDTIME = 1;
     private const int LOAD_WAIT_TIME = 10; // 等待封包時間

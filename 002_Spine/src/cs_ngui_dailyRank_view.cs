@@ -253,10 +253,10 @@ public class cs_ngui_dailyRank_view : cs_ngui_base
 					
 					// The day is stored before the request so the reply is read for the chosen
 					// day; resetTimer restarts the refresh for it.
-					cs_main.getInstance.getCsDailyRank.Day = DailyRank_Day.TODAY;
+					cs_main.getInstance.getCsDailyRank.Day = DefDailyRank.TODAY;
 
 					//1為排程類型
-					cs_net_sender.getInstance.sendDailyRankResult(DailyRank_Day.TODAY, false, 0, 20);
+					cs_net_sender.getInstance.sendDailyRankResult(DefDailyRank.TODAY, false, 0, 20);
 					cs_main.getInstance.getCsDailyRank.resetTimer();
 				}
 				else if (e.fromGameObj.Equals(_btn_yesterday_bg))       //btn_yesterday
@@ -277,10 +277,10 @@ public class cs_ngui_dailyRank_view : cs_ngui_base
 
 					_box_scroll.enabled = false;
 					
-					cs_main.getInstance.getCsDailyRank.Day = DailyRank_Day.YESTERDAY;
+					cs_main.getInstance.getCsDailyRank.Day = DefDailyRank.YESTERDAY;
 
 					//0為排程類型
-					cs_net_sender.getInstance.sendDailyRankResult(DailyRank_Day.YESTERDAY, false, 0, 20);
+					cs_net_sender.getInstance.sendDailyRankResult(DefDailyRank.YESTERDAY, false, 0, 20);
 					cs_main.getInstance.getCsDailyRank.resetTimer();
 				}
 				else if (e.fromGameObj.Equals(_btn_go))                 //btn_go
@@ -1458,11 +1458,11 @@ public class cs_ngui_dailyRank_view : cs_ngui_base
 					//1為排程類型
 					if (_trophy_today.activeSelf)   //今日
 					{
-						cs_net_sender.getInstance.sendDailyRankResult(DailyRank_Day.TODAY, true, _beg, _end);
+						cs_net_sender.getInstance.sendDailyRankResult(DefDailyRank.TODAY, true, _beg, _end);
 					}
 					else                                    //昨日
 					{
-						cs_net_sender.getInstance.sendDailyRankResult(DailyRank_Day.YESTERDAY, true, _beg, _end);
+						cs_net_sender.getInstance.sendDailyRankResult(DefDailyRank.YESTERDAY, true, _beg, _end);
 					}
 					cs_main.getInstance.getCsDailyRank.resetTimer();
 				}

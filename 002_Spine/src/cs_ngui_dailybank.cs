@@ -48,7 +48,7 @@ public class cs_ngui_dailybank : cs_ngui_base, IClosePurchaseFunc {
         _prefabName = "activity/dailybank/panel_activity_dailybank";
         _pixelPerfect = false;
 
-        attachObesrvCb((Subject)CommonObs.Instance);
+        attachObesrvCb(CommonObs.Instance);
     }
     // update for per frame
     public void FixedUpdate()

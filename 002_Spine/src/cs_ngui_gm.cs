@@ -431,7 +431,7 @@ public sealed class cs_ngui_gm : cs_ngui_base
 
     #region override function
     public cs_ngui_gm()
-        : base(isVisible: true, isDelay: false, parent: null)
+        : base(msg: true, bundle: false, panelPrefab: null)
     {
         _prefabName = "GM/panel_GM_menu";
         _pixelPerfect = false;
@@ -3281,7 +3281,7 @@ public sealed class cs_ngui_gm : cs_ngui_base
                     data.Add(arrayName[5]);
                     data.Add(System.Convert.ToInt32(arrayName[6]));
                     data.Add(System.Convert.ToInt32(arrayName[7]));
-                    cs_main.getInstance.getCsMM.addMessage((uint)DefLocalMSG.IAP_LUCKYPAY, data, MsgUniqueType.NORMAL, null);
+                    cs_main.getInstance.getCsMM.addMessage((int)DefLocalMSG.IAP_LUCKYPAY, data, MsgUniqueType.NORMAL, null);
                 }
                 break;
             case "firstpay":
@@ -3289,7 +3289,7 @@ public sealed class cs_ngui_gm : cs_ngui_base
                 tempdata.Add(new int[]  { 1, 2, 3 });
                 tempdata.Add(new string[] { "A", "B", "C" });
                 tempdata.Add(100);
-                cs_main.getInstance.getCsMM.addMessage((uint)DefLocalMSG.IAP_FIRST_PAY, tempdata, MsgUniqueType.NORMAL, null);
+                cs_main.getInstance.getCsMM.addMessage((int)DefLocalMSG.IAP_FIRST_PAY, tempdata, MsgUniqueType.NORMAL, null);
                 break;
             case "backlobby":
                 if (cs_net_sender.getInstance.isNetConnected())
@@ -3303,7 +3303,7 @@ public sealed class cs_ngui_gm : cs_ngui_base
                 logoutdata.Add(0);
                 logoutdata.Add(DefUILanText.GM_CMD_LOGOUT);
                 logoutdata.Add(false);
-                cs_main.getInstance.getCsMM.addMessage((uint)DefBypassList.CMD_ID, logoutdata, MsgUniqueType.NORMAL, null);
+                cs_main.getInstance.getCsMM.addMessage((int)DefBypassList.CMD_ID, logoutdata, MsgUniqueType.NORMAL, null);
                 break;
 
 

@@ -52,7 +52,7 @@ public class cs_ngui_levelbank : cs_ngui_base
     private GameObject[] _coin_effect = new GameObject[7];
     #endregion
 
-    public cs_ngui_levelbank() : base(isPanel: false, hasBlackBG: false)
+    public cs_ngui_levelbank() : base(msg: false, bundle: false)
     {
         _prefabName = "activity/levelbank/panel_activity_levelbank";
         _pixelPerfect = false;

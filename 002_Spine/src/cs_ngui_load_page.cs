@@ -14,7 +14,7 @@ public sealed class cs_ngui_load_page : cs_ngui_base
     #endregion
 
     public cs_ngui_load_page()
-        : base(isPanel: true, hasBlackBG: false)
+        : base(msg: true, bundle: false)
     {
         _prefabName = "share/panel_load_page";
         _pixelPerfect = false;
@@ -75,7 +75,7 @@ public sealed class cs_ngui_load_page : cs_ngui_base
             }
             else
             {
-                _BunnyGirlInCircle = _pointImg.ExAddChild(prefab, toMask: true);
+                _BunnyGirlInCircle = _pointImg.ExAddChild(prefab);
                 // Layer 29 must match the layer the load-page camera renders, or the figure will
                 // not show.
                 NGUITools.SetLayer(_BunnyGirlInCircle, 29);

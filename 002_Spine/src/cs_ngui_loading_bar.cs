@@ -28,18 +28,18 @@ public sealed class cs_ngui_loading_bar : cs_ngui_base
     private int _barMaxWidth;
 
     public cs_ngui_loading_bar()
-        : base(isPanel: false, hasBlackBG: false)
+        : base(msg: false, bundle: false)
     {
         _prefabName = "load/panel_loading_bar";
         _pixelPerfect = false;
     }
 
     /// <summary>
-    /// Takes an already loaded panel prefab and adds a black background, unlike the default
-    /// constructor.
+    /// Takes an already loaded panel prefab and places it as a bundle window, unlike the default
+    /// constructor, which loads the prefab from resources.
     /// </summary>
     public cs_ngui_loading_bar(GameObject panelPrefab)
-        : base(isPanel: false, hasBlackBG: true, panelPrefab: panelPrefab)
+        : base(msg: false, bundle: true, panelPrefab: panelPrefab)
     {
         _prefabName = "load/panel_loading_bar";
         _pixelPerfect = false;

@@ -16,7 +16,7 @@ public class cs_ngui_logo_menu : cs_ngui_base
     private bool _progress = false;
 
     public cs_ngui_logo_menu(float scale = 1, bool progress = false)
-        : base(isPanel: false, hasBlackBG: false)
+        : base(msg: false, bundle: false)
     {
         _prefabName = "login/PanelLogo";
         _pixelPerfect = false;

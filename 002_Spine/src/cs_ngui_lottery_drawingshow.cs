@@ -39,7 +39,7 @@ public class cs_ngui_lottery_drawingshow : cs_ngui_base
     #endregion
 
     public cs_ngui_lottery_drawingshow(string prefab_name)
-        : base(isPanel: false, hasBlackBG: false)
+        : base(msg: false, bundle: false)
     {
         Debug.Log("cs_ngui_paytable_lottery(" + prefab_name + ")");
         _prefabName = "inGameLottery/" + prefab_name;

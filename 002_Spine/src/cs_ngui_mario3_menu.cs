@@ -286,7 +286,7 @@ public class cs_ngui_mario3_menu : cs_ngui_mario_menu
 				cs_mario_main.getInstance.Mario3GambleSelectSmall = true;
 				if (cs_net_sender.getInstance.isNetConnected())
 				{
-					cs_net_sender_mario.getInstance.SendMario3Gamble(isNeedDoFunction: false);
+					cs_net_sender_mario.getInstance.SendMario3Gamble(bEnd: false);
 				}
 			}
 			else if (e.fromGameObj.Equals(_btn_gameble_big))
@@ -294,7 +294,7 @@ public class cs_ngui_mario3_menu : cs_ngui_mario_menu
 				cs_mario_main.getInstance.Mario3GambleSelectSmall = false;
 				if (cs_net_sender.getInstance.isNetConnected())
 				{
-					cs_net_sender_mario.getInstance.SendMario3Gamble(isNeedDoFunction: false);
+					cs_net_sender_mario.getInstance.SendMario3Gamble(bEnd: false);
 				}
 			}
 			else if (e.fromGameObj.Equals(_btn_paytable))
@@ -555,7 +555,7 @@ public class cs_ngui_mario3_menu : cs_ngui_mario_menu
 
 	protected override void SetOpenSelectButton()
 	{
-		openSelectButton(bEnableSelect: true, new GameObject[5] { _btn_bet, _btn_bet_minus, _btn_stakemin, _btn_stakemax, _btn_paytable });
+		openSelectButton(spin_btn: true, new GameObject[5] { _btn_bet, _btn_bet_minus, _btn_stakemin, _btn_stakemax, _btn_paytable });
 	}
 
 	protected override void SetGambleUIButtonEnable()

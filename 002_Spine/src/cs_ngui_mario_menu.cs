@@ -1022,7 +1022,7 @@ public class cs_ngui_mario_menu : cs_ngui_base
     /// <summary>
     /// This resets both the stored count and the display to the VIP level's allowance.
     /// </summary>
-    public void initAutoSpinCount(bool start)
+    public void initAutoSpinCount(bool start = false)
     {
         cs_vip_factor_data_xml vip_data = cs_xml_data.getInstance.getVipData(cs_player_self_data.getInstance.vip_level);
         _mario_control.autoSpinCount = vip_data.AutoSpinCount;

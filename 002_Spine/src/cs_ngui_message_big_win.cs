@@ -7,6 +7,13 @@ using Holoville.HOTween;
 /// </summary>
 public sealed class cs_ngui_message_big_win : cs_ngui_base, cs_ngui_message_autospinskip_interface
 {
+    // Coin effect of the win (0 copper and 1 silver big win, 2 mega, 3 jackpot, 4 machine jackpots).
+    public enum Type
+    {
+        Copper = 0,
+        Silver = 1,
+    }
+
     #region game_obj
     private GameObject _btn_enter = null;
     private GameObject _btn_x = null;

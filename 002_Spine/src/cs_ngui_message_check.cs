@@ -35,7 +35,7 @@ public sealed class cs_ngui_message_check : cs_ngui_base
 	private UISprite[] _spBox = new UISprite[4];
 
 	public cs_ngui_message_check(long time, long money, int whichNum)
-		: base(normalize_pos_panel: true, pixelPerfect: false)
+		: base(msg: true, bundle: false)
 	{
 		base._prefabName = "message/panel_message_check";
 		base._pixelPerfect = false;

@@ -38,7 +38,7 @@ public sealed class cs_ngui_message_club_rank_bonus : cs_ngui_base
 	private int _count;
 
 	public cs_ngui_message_club_rank_bonus(ClubInfoRank info, int rewardIndex)
-		: base(normalize_pos_panel: true, pixelPerfect: false)
+		: base(msg: true, bundle: false)
 	{
 		base._prefabName = "message/panel_message_get_rank_bonus";
 		_rewardIndex = rewardIndex;

@@ -5,7 +5,7 @@ public sealed class cs_ngui_message_club_rank_bonus_info : cs_ngui_base
 	private GameObject _btn_x;
 
 	public cs_ngui_message_club_rank_bonus_info()
-		: base(normalize_pos_panel: true, pixelPerfect: false)
+		: base(msg: true, bundle: false)
 	{
 		base._prefabName = "message/panel_message_rank_bonus_info";
 		base._pixelPerfect = false;

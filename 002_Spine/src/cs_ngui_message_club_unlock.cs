@@ -8,7 +8,7 @@ public sealed class cs_ngui_message_club_unlock : cs_ngui_base
 	private GameObject _btn_ok;
 
 	public cs_ngui_message_club_unlock()
-		: base(normalize_pos_panel: true, pixelPerfect: false)
+		: base(msg: true, bundle: false)
 	{
 		base._prefabName = "message/panel_message_club_unlock";
 		base._pixelPerfect = false;

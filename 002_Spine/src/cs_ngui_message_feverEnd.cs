@@ -25,7 +25,7 @@ public sealed class cs_ngui_message_feverEnd : cs_ngui_base, cs_ngui_message_aut
 	private int _id = cs_main.getInstance.getCsNSc.MachineID;
 
 	public cs_ngui_message_feverEnd(double win, int count = 0)
-		: base(normalize_pos_panel: true, pixelPerfect: false)
+		: base(msg: true, bundle: false)
 	{
 		if (_id == 85)
 		{

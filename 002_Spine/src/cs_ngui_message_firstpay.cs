@@ -42,7 +42,7 @@ public sealed class cs_ngui_message_firstpay : cs_ngui_base
 	private int _current_product;
 
 	public cs_ngui_message_firstpay(int[] coins, string[] prices, int remainSec)
-		: base(normalize_pos_panel: true, pixelPerfect: false)
+		: base(msg: true, bundle: false)
 	{
 		base._prefabName = "message/panel_message_firstpay";
 		base._pixelPerfect = false;

@@ -27,7 +27,7 @@ public class cs_ngui_message_friend_request : cs_ngui_base
 	private cs_friend_share_data _fsDate;
 
 	public cs_ngui_message_friend_request(ArrayList content)
-		: base(normalize_pos_panel: true, pixelPerfect: false)
+		: base(msg: true, bundle: false)
 	{
 		base._prefabName = "message/panel_message_friends_request";
 		base._pixelPerfect = false;

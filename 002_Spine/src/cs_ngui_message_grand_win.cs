@@ -4,6 +4,12 @@ using System;
 
 public class cs_ngui_message_grand_win : cs_ngui_base, cs_ngui_message_autospinskip_interface
 {
+    // Coin effect of the win (0 copper and 1 silver big win, 2 mega, 3 jackpot, 4 machine jackpots).
+    public enum Type
+    {
+        Grand = 4,
+    }
+
     private GameObject _btn_enter;
     private GameObject _btn_x;
 

@@ -7,6 +7,12 @@ using Holoville.HOTween;
 /// </summary>
 public sealed class cs_ngui_message_jackpot : cs_ngui_base, cs_ngui_message_autospinskip_interface
 {
+    // Coin effect of the win (0 copper and 1 silver big win, 2 mega, 3 jackpot, 4 machine jackpots).
+    public enum Type
+    {
+        JP = 3,
+    }
+
     private GameObject _btn_enter;
     private GameObject _btn_x;
 

@@ -9,6 +9,12 @@ using LitJson;
 /// </summary>
 public class cs_ngui_message_major_win : cs_ngui_base, cs_ngui_message_autospinskip_interface
 {
+    // Coin effect of the win (0 copper and 1 silver big win, 2 mega, 3 jackpot, 4 machine jackpots).
+    public enum Type
+    {
+        Major = 4,
+    }
+
     GameObject _btn_enter;
     GameObject _btn_x;
 

@@ -313,7 +313,7 @@ public class cs_ngui_message_xiangqimj_reward : cs_ngui_base, cs_ngui_message_au
     /// CanSkip false keeps the pop-up from being reported as skippable; 18 is this game's message
     /// id.
     /// </summary>
-    public void hideCoin(bool CanSkip)
+    public void hideCoin(bool CanSkip = false)
     {
         //not auto skip msg
         if (cs_xiangqimj_main.getInstance != null && CanSkip == true)

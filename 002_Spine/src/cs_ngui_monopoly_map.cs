@@ -1,4 +1,5 @@
 using UnityEngine;
+using PropertyType = MapDef.PropertyType;
 using Monopoly;
 using System.Collections.Generic;
 

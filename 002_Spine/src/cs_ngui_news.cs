@@ -247,7 +247,7 @@ public sealed class cs_ngui_news : cs_ngui_base
     /// </summary>
     bool ImportantNewsCheck(cs_news_content newsContent)
     {
-        uint weight = DefAllAreaNews.GetWeight(newsContent.news_play_area_id);
+        int weight = DefAllAreaNews.GetWeight(newsContent.news_play_area_id);
         if (weight >= (uint)DefAllAreaNews.WEIGHT_ENUM.SUPER_LARGE)
         {
             return true;
@@ -748,8 +748,8 @@ public sealed class cs_ngui_news : cs_ngui_base
     {
         if (newNewsContent.news_game_id == oldNewsContent.news_game_id)
         {
-            uint newWeight = DefAllAreaNews.GetWeight(newNewsContent.news_play_area_id);
-            uint oldWeight = DefAllAreaNews.GetWeight(oldNewsContent.news_play_area_id);
+            int newWeight = DefAllAreaNews.GetWeight(newNewsContent.news_play_area_id);
+            int oldWeight = DefAllAreaNews.GetWeight(oldNewsContent.news_play_area_id);
             if (newWeight == 0)
             {
                 Debug.LogWarning("沒有定義廣播的權重，news_play_area_id : " + newNewsContent.news_play_area_id);

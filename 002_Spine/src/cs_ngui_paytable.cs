@@ -7,6 +7,12 @@ using System.Collections.Generic;
 /// </summary>
 public sealed class cs_ngui_paytable : cs_ngui_base
 {
+    // PaytableCreateSubject code that opens the paytable from a table.
+    public enum DefPaytabletSubjectStep
+    {
+        OpenPanel = PaytableCreateSubject.NotifyKind_PCSlot,
+    }
+
     // download image path of slot.
     private const string PATH_INFO_IMAGE_SLOT = "paytable/slotid/{0}_{1}/info_0{2}_{3}.jpg";
     // download image path of scratch.

@@ -19,6 +19,7 @@ public class cs_ngui_phone_login : cs_ngui_base
         GetSMSCode,
         LoginWithSMSCode,
         ResendSMSCode,
+        QueryPhoneNumber,
     }
 
     private enum EPhoneLoginFocus

@@ -69,7 +69,7 @@ public class cs_ngui_scroll_valueSprite : MonoBehaviour
 	/// <summary>
 	/// Counts up from _baseCoin toward _coin in about flushTimes steps, one step every 0.03 s.
 	/// </summary>
-	public void playScrollTexture(double _coin, double _baseCoin, int flushTimes, float _stay = 1)
+	public void playScrollTexture(double _coin, double _baseCoin, int flushTimes = 30, float _stay = 1)
 	{
 		_targetCoin = _coin;
 		_nowCoin = _baseCoin;

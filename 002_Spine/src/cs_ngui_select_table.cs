@@ -235,7 +235,7 @@ public sealed class cs_ngui_select_table : cs_ngui_select_table_base
                 {
                     cs_net_sender.getInstance.sendClientAction((uint)cs_recv_client_action.TournamentVisitFromPersonalTour, 0, 0);
 
-                    cs_lobby_main.getInstance.showTournamentMenu();
+                    cs_lobby_main.getInstance.ShowTournamentMenu();
                 }
                 else if (e.fromGameObj.Equals(_btn_inAppPurchase))
                 {
@@ -1148,7 +1148,7 @@ public sealed class cs_ngui_select_table : cs_ngui_select_table_base
         cs_player_self_data.getInstance.isTournamentStarGo = false;
         cs_net_sender.getInstance.sendClientAction((uint)cs_recv_client_action.TournamentVisitFromPersonalTour, 0, 0);
 
-        cs_lobby_main.getInstance.showTournamentMenu();
+        cs_lobby_main.getInstance.ShowTournamentMenu();
 
         return true;
     }

@@ -298,7 +298,7 @@ public sealed partial class cs_ngui_select_table_UI : cs_ngui_select_table_base
             if (e.fromGameObj.Equals(_btn_tournament))
             {
                 cs_net_sender.getInstance.sendClientAction(41, 0, 0);
-                cs_lobby_main.getInstance.showTournamentMenu();
+                cs_lobby_main.getInstance.ShowTournamentMenu();
             }
         
             else //購買金幣
@@ -314,9 +314,9 @@ public sealed partial class cs_ngui_select_table_UI : cs_ngui_select_table_base
             else //聊天室
             if (e.fromGameObj.Equals(_btn_chatRoom))
             {
-                // The room is set to open first only from StandBy. Any other chat state is kept as
+                // The room is set to open first only from None (stand-by). Any other chat state is kept as
                 // it is when the panel is shown.
-                if (cs_main.getInstance.getChatMgr.Status == cs_chat_manager.ChatStatus.StandBy)
+                if (cs_main.getInstance.getChatMgr.Status == cs_chat_manager.ChatStatus.None)
                     cs_main.getInstance.getChatMgr.Status = cs_chat_manager.ChatStatus.RoomFirst;
 
                 cs_lobby_main.getInstance.showChat();
@@ -1230,7 +1230,7 @@ public sealed partial class cs_ngui_select_table_UI : cs_ngui_select_table_base
         // 回到大廳flag啟動，馬上發request取得資料
         cs_player_self_data.getInstance.isTournamentStarGo = false;
         cs_net_sender.getInstance.sendClientAction(41, 0, 0);
-        cs_lobby_main.getInstance.showTournamentMenu();
+        cs_lobby_main.getInstance.ShowTournamentMenu();
 
 
         return true;

@@ -187,7 +187,7 @@ public class cs_ngui_select_table_base : cs_ngui_base
 			tmp = cs_xml_data.getInstance.getLobbyData(slotID);
 			string type = tmp.getType;
 			string theme = tmp.getTheme;
-			string top_label = tmp.getTop_label;
+			string top_label = tmp.getTop_label == 1 ? "new" : tmp.getTop_label == 2 ? "active" : "";	// the table gives 1 new, 2 event
 			
 			cs_table_info btn_info;
 			
@@ -224,7 +224,7 @@ public class cs_ngui_select_table_base : cs_ngui_base
 					// ids, which have no slot cache to check.
 					if(bet_id < 9900)
 						if(checkCacheData(bet_id) == true)
-							btn_info.setProgress(100);
+							btn_info.setProgress(100, true);
 				}
 				else
 				{
@@ -276,7 +276,7 @@ public class cs_ngui_select_table_base : cs_ngui_base
 						btn_info.checkDownloadAndUnlockedOther(main_lv);
 						btn_info.root.SetActive(true);
 						if(checkCacheData(other_id) == true)
-							btn_info.setProgress(100);
+							btn_info.setProgress(100, true);
 					}
 					else
 					{
@@ -390,7 +390,7 @@ public class cs_ngui_select_table_base : cs_ngui_base
 			btn_info.checkDownloadAndUnlocked(main_lv, month_lv);
 			if(bet_id < DefSlotID.UNKNOWN_NUMBER_PREFIX)
 				if(checkCacheData(bet_id) == true)
-					btn_info.setProgress(100);
+					btn_info.setProgress(100, true);
 		}
 
 		checkReadyWebDownload();
@@ -966,7 +966,7 @@ public class cs_ngui_select_table_base : cs_ngui_base
 				//有cacheData！
 				if(checkCacheData(bet_id) == true)
 				{
-					info.setProgress(100);
+					info.setProgress(100, true);
 				}
 			}
 		}

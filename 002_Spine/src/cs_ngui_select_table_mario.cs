@@ -99,7 +99,7 @@ public class cs_ngui_select_table_mario : cs_ngui_select_table_base
             _info.root.SetActive(true);
             // A bundle already in the cache shows as fully downloaded.
             if (checkCacheData(page, false))
-                _info.setProgress(100);
+                _info.setProgress(100, true);
         }
     }
     protected override bool V_OnNguiWndEvent(aNguiEvent e)
@@ -193,7 +193,7 @@ public class cs_ngui_select_table_mario : cs_ngui_select_table_base
                         bool isLock = (bool)args[1];
                         _btn_game[bet_id].setUnlockLevel(isLock);
                         if (checkCacheData(bet_id, false))
-                            _btn_game[bet_id].setProgress(100);
+                            _btn_game[bet_id].setProgress(100, true);
                     }
                     break;
                 case (int)SELECT_TABLE_OBS_TYPE.ON_SHOW_TABLE:

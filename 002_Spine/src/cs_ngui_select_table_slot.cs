@@ -46,7 +46,7 @@ public class cs_ngui_select_table_slot : cs_ngui_select_table_base
         SortedBetId(xmlOpenList);
         // The event-level entries must be inserted after sorting, and before the icons are created
         // from _all_bet_id.
-        InsertEventLimit(ar_LimitLvEvent, showNext: false);
+        InsertEventLimit(ar_LimitLvEvent, isScratch: false);
 
         for (int i = 0; i < _maxCount; i++)
         {
@@ -72,7 +72,7 @@ public class cs_ngui_select_table_slot : cs_ngui_select_table_base
             _info.checkDownloadAndUnlocked(player_level, lowest_level);
             // Placeholders are never checked against the download cache.
             if(slot_id < 9900 && checkCacheData(slot_id, false))
-                _info.setProgress(100);            
+                _info.setProgress(100, true);            
         }
         
         // CreateMachineJP must run first, because AppendMachineJP looks up the "GameJPContainer"
@@ -238,7 +238,7 @@ public class cs_ngui_select_table_slot : cs_ngui_select_table_base
                         bool isLock = (bool)args[1];
                         _btn_game[bet_id].setUnlockLevel(isLock);
                         if (checkCacheData(bet_id, false))
-                            _btn_game[bet_id].setProgress(100);
+                            _btn_game[bet_id].setProgress(100, true);
                         AppendMachineJP();
                     }
                     break;
@@ -380,7 +380,7 @@ public class cs_ngui_select_table_slot : cs_ngui_select_table_base
         }
 
 
-        InsertEventLimit(ar_LimitLvEvent, showNext: false);
+        InsertEventLimit(ar_LimitLvEvent, isScratch: false);
 
         for (int i = 0; i < _maxCount; i++)
         {

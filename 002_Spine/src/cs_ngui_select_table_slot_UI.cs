@@ -97,7 +97,7 @@ public class cs_ngui_select_table_slot_UI : cs_ngui_select_table_base {
 
         GameObject prefab_icon = ResourcesBundleLoader.Load("_prefab/ngui/lobby/game_", typeof(GameObject)) as GameObject;
 		
-		GameObject item_game = (GameObject)Instantiate(prefab_icon);
+		GameObject item_game = (GameObject)GameObject.Instantiate(prefab_icon);
 		item_game.transform.parent = _page_data[page].transform;
 		item_game.transform.localPosition = new Vector3(x, y);
 		item_game.transform.localScale = Vector3.one;
@@ -134,7 +134,7 @@ public class cs_ngui_select_table_slot_UI : cs_ngui_select_table_base {
 		if(e.evnetType == NguiEventType.onClick) {
 			for(int i=0;i<_all_bet_id.Count;i++)
 			{
-				if(_all_bet_id[i] == cs_ngui_select_table_base.VIPROOM_SPACE)
+				if(_all_bet_id[i] == VIPROOM_SPACE)
 					continue;
 				
 				if(e.fromGameObj.Equals(_btn_game[_all_bet_id[i]].getBtn)) {
@@ -165,7 +165,7 @@ public class cs_ngui_select_table_slot_UI : cs_ngui_select_table_base {
 			// Download buttons are matched in a second pass, after every table button and
 			// favourite button has been checked.
 			for(int i=0;i<_all_bet_id.Count;i++) {
-				if(_all_bet_id[i] == cs_ngui_select_table_base.VIPROOM_SPACE)
+				if(_all_bet_id[i] == VIPROOM_SPACE)
 					continue;
 				
 				if(e.fromGameObj.Equals(_btn_game[_all_bet_id[i]].getBtnDownload)) {

@@ -276,7 +276,7 @@ public class cs_ngui_select_table_vip : cs_ngui_select_table_base
 			if(_btn_game.ContainsKey(temId))
 			{
 			GameObject item_game = _btn_game[temId].getBtn;
-			GameObject gameJPContainer = (GameObject)Instantiate(ResourcesBundleLoader.Load("_prefab/ngui/lobby/GameJPContainer"));
+			GameObject gameJPContainer = (GameObject)GameObject.Instantiate(ResourcesBundleLoader.Load("_prefab/ngui/lobby/GameJPContainer"));
 			gameJPContainer.transform.parent = item_game.transform;
 			gameJPContainer.transform.localScale = Vector3.one;
 			gameJPContainer.transform.localPosition = new Vector3(0f, -100f, 0f);
@@ -285,7 +285,7 @@ public class cs_ngui_select_table_vip : cs_ngui_select_table_base
 			Transform content = gameJPContainer.transform.Find("Content");
 			// Depth 3 draws the counter above the machine's own widgets.
 			content.GetComponent<UIPanel>().depth = 3;
-			GameObject gameJPSlot = (GameObject)Instantiate(ResourcesBundleLoader.Load("_prefab/ngui/lobby/GameJP_Slot"));
+			GameObject gameJPSlot = (GameObject)GameObject.Instantiate(ResourcesBundleLoader.Load("_prefab/ngui/lobby/GameJP_Slot"));
 			gameJPSlot.transform.parent = content;
 			gameJPSlot.transform.localScale = Vector3.one;
 			gameJPSlot.transform.name = "GameJP_Slot";

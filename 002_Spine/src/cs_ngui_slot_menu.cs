@@ -121,7 +121,7 @@ public class cs_ngui_slot_menu : cs_ngui_base
         _prefabName = "inGame/panel_slot_menu";
 		_pixelPerfect = false;
         _slot_id = slot_id;
-        GameStateSubject _gss = GameStateObs.Instance;
+        GameStateObs _gss = GameStateObs.Instance;
         attachObesrvCb(_gss);
         _changeSprite = changeSprite;
     }

@@ -405,14 +405,14 @@ public class cs_ngui_superEight_menu : cs_ngui_nineSquare_menu
         {
             case SKIP_FLAG_BIGWIN:
                 {
-                    flag = _game_control.isAutoSpinSkip[(uint)GameConfig.AutoSpinBonusFlagKind.BIGWIN_INDEX];
-                    _game_control.isAutoSpinSkip[(uint)GameConfig.AutoSpinBonusFlagKind.BIGWIN_INDEX] = !flag;
+                    flag = _game_control.isAutoSpinSkip[(int)GameConfig.AutoSpinBonusFlagKind.BIGWIN_INDEX];
+                    _game_control.isAutoSpinSkip[(int)GameConfig.AutoSpinBonusFlagKind.BIGWIN_INDEX] = !flag;
                     break;
                 }
             case SKIP_FLAG_WAGER:
                 {
-                    flag = _game_control.isAutoSpinSkip[(uint)GameConfig.AutoSpinBonusFlagKind.WAGER_INDEX];
-                    _game_control.isAutoSpinSkip[(uint)GameConfig.AutoSpinBonusFlagKind.WAGER_INDEX] = !flag;
+                    flag = _game_control.isAutoSpinSkip[(int)GameConfig.AutoSpinBonusFlagKind.WAGER_INDEX];
+                    _game_control.isAutoSpinSkip[(int)GameConfig.AutoSpinBonusFlagKind.WAGER_INDEX] = !flag;
                     break;
                 }
         }

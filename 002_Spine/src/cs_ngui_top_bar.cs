@@ -36,6 +36,18 @@ public sealed class cs_ngui_top_bar : cs_ngui_base
 
     public static int last_house = 0;
 
+    /// <summary>
+    /// Values of last_house set by the lobby select-table screens: the hall a game was entered
+    /// from (main lobby, slot hall, circle-slot hall, VIP hall).
+    /// </summary>
+    public class LASTHOUSE
+    {
+        public const int NONE = 0;
+        public const int SLOT = 1;
+        public const int CIRCLE_SLOT = 2;
+        public const int VIP_SLOT = 3;
+    }
+
     private int timeIndex = 0;
     private int slot_id = 0;
     private UISpriteAnimation _spIconAnim;

@@ -14,6 +14,13 @@ public class cs_ngui_tournament_lobby : cs_ngui_base
 	public const int GAMETYPE_BINGO = 2;
 	public const int GAMETYPE_HORSERACING = 3;
 	public const int GAMETYPE_MJBINGO = 4;
+	public const int UNKNOWN = -1;
+	// No row or no value.
+	public const int EMPTY = -1;
+	public const int BINGO_MJ = GameConfig.PATCH_DATA_INDEX_MJBINGO;
+	// Bet ids of the games that have a lobby of their own.
+	public const int BINGO = DefOtherGame.BINGO;
+	public const int HORSERACING = GameConst.HORSERACING_LOBBY_ID;
 	
 	// 狀態
 	public const int TOURNAMENTS = 0;

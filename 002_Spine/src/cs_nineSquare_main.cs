@@ -6,6 +6,22 @@ using UnityEngine;
 
 public class cs_nineSquare_main : cs_proc_base
 {
+    // Symbols and overall kinds of the crazy farm machine (banners for FULL_PIG up to ALL).
+    public enum SYMBOL_TYPE
+    {
+        GOLDENCOW = 1,
+        PINKCOW = 2,
+        NORMALCOW = 3,
+        BONUS = 4,
+        MJP = 5,
+        JP = 6,
+    }
+    public enum OVERALL_TYPE
+    {
+        FULL_PIG = 1,
+        ALL = 4,
+    }
+
 	protected static cs_nineSquare_main _instance = null; //singleton
 	private bool _ifConnect = false;
 

@@ -8,6 +8,15 @@ using UnityEngine;
 // ------------------------------------------------------------------
 public class cs_nineSquare_manager : UniversalSlotManager
 {
+    // States of changeState: 1 the spin finished, 2 win, 3 jackpot, 5 mega win.
+    public class _State
+    {
+        public const int FINISH_SPIN = 1;
+        public const int WIN = 2;
+        public const int JACKPOT = 3;
+        public const int MEGA_WIN = 5;
+    }
+
     protected nineSquarreSpinEndCallback _spinEndCallback;
 
     protected cs_slots_result_data _slots_result_data = null;
@@ -27,6 +36,16 @@ public class cs_nineSquare_manager : UniversalSlotManager
     protected GameObject _overallPlate = null;
 
     protected const int MAX_PLATE = 9;
+    // Values of _state (changeState) that the game managers name: the spin finished, then the
+    // win shown (the cases of Update's switch).
+    protected const int STATE_WIN_NO = 1;
+    protected const int STATE_WIN_BIG = 2;
+    protected const int STATE_WIN_JACKPOT = 3;
+    protected const int STATE_WIN_MEGAWIN = 5;
+    protected const int STATE_WIN_GRAND = 6;
+    protected const int STATE_WIN_MAJOR = 7;
+    protected const int STATE_WIN_MINOR = 8;
+    protected const int STATE_WIN_MINI = 9;
 
     protected int _stopCount = 0;
 

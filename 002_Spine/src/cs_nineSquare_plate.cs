@@ -2,6 +2,20 @@ using UnityEngine;
 using Holoville.HOTween;
 
 public class cs_nineSquare_plate : Plate{	
+    // Plate layouts of _slotType: normal symbols, star symbols, bell symbols.
+    public const int TYPE0 = 0;
+    public const int TYPE1 = 1;
+    public const int TYPE2 = 2;
+    // Run states of the turning plates.
+    protected const int RUN_STATE_INIT = 0;
+    protected const int RUN_STATE_START = 1;
+    protected const int RUN_STATE_STOPPING = 2;
+    protected const int RUN_STATE_STOP = 3;
+    // Turning plates: four plates, each step a quarter turn.
+    protected const int PLATE_COUNT = 4;
+    protected const int ITEM_COUNT = 4;
+    protected const float ANGLE_90 = 90f;
+
 	protected cs_nineSquare_plate_Idem[] atc;
 	
 	private cs_nineSquare_plate_Idem _tempPlate;

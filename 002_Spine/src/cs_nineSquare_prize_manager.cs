@@ -5,6 +5,14 @@ using Holoville.HOTween;
 
 public class cs_nineSquare_prize_manager : MonoBehaviour, INineSquarePrizeManager
 {
+    // Symbols of the plates (index = symbol - 1); those above JACKPORT_2 are the bonus symbols.
+    public enum PLATE_KIND
+    {
+        MATCH3_SILVER = 7,
+        MATCH3_GOLDEN = 8,
+        JACKPORT_2 = 9,
+    }
+
 	protected GameObject[] _prize_buffer;
 	protected GameObject _effect_coin_org;
 

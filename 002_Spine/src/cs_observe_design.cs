@@ -74,7 +74,7 @@ public abstract class Subject
     }
 
     //将kind提取出来
-    public void SubjectNotify(int subjectKind, ArrayList args)
+    public void SubjectNotify(int subjectKind, ArrayList args = null)
     {
         // Observers must not attach or detach during this loop; the list is enumerated directly,
         // and changing it throws InvalidOperationException.

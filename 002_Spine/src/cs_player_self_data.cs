@@ -261,6 +261,32 @@ public class cs_player_self_data : cs_player_data
     private bool _can_get_day_reward = true; //能否領取每日獎勵
     private bool _is_ready_open_firstpay = false;//準備打開首儲
     public int hrGameType = 1;
+    /// <summary>
+    /// Kind of the game last entered from the lobby (cs_ngui_top_bar sets it on entering, the
+    /// select-table screens read it on return); 0 none.
+    /// </summary>
+    public int lastGameTypeID = 0;
+    /// <summary>
+    /// Slot id of the slot last entered; -1 none.
+    /// </summary>
+    public int lastGameSlotID = -1;
+    /// <summary>
+    /// Game ids written to table_Info.game_id when a lobby game is joined without a table move.
+    /// </summary>
+    public enum GM_STATUS
+    {
+        GAME_BINGO_JOINED = DefGameID.BINGO,
+        GAME_SCRATCH_JOINED = DefGameID.SCRATCH,
+        GAME_HORSERACING_JOINED = DefGameID.HORSERACING,
+        GAME_MJBINGO_JOINED = DefGameID.MJBINGO,
+    }
+    /// <summary>
+    /// The account's user name ("Guest" for a guest), as the account service gave it.
+    /// </summary>
+    public string UserName
+    {
+        get { return PhpUserName; }
+    }
     private bool _isTournamentStarGo;
     private int _lastGameIndex;
 

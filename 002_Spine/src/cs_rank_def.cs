@@ -4,6 +4,28 @@ using System.Collections.Generic;
 
 public class cs_rank_def
 {
+    // Sizes, answers and requests of cs_rank_manager (the constants below under other names).
+    public enum RANK_COUNT
+    {
+        TYPEOthers = RANKING_TYPE_CACHE_MAX_NUM,
+        COUNT = RANKING_LADDER_RANGE,
+        COUNT_NEW = 50,
+        AWARDMAX = RANK_AWARD_LIST_NUM,
+    }
+    public enum RANK_REQ
+    {
+        RANK_REQ_NORESPONSE = RANK_REQ_CLOSE,
+        RANK_REQ_OPEN = cs_rank_def.RANK_REQ_OPEN,
+        RANK_REQ_OPENAWARD = RANK_REQ_OPEN_AWARD,
+        RANK_REQ_GETAWARD = 4,
+    }
+    public enum RANK_ACT_TYPE
+    {
+        REQ_OPEN = RANK_ACT_OPEN,
+        REQ_OPEN_AWARD = RANK_ACT_OPEN_AWARD,
+        REQ_GET_AWARD = RANK_ACT_GET_AWARD,
+    }
+
 	public const int RANKING_TYPE_EXP = 0;
 	public const int RANKING_TYPE_WINMONEYTHISWEEK = 1;
 	public const int RANKING_TYPE_WINMONEYLASTWEEK = 2;

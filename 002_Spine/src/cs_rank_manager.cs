@@ -68,6 +68,12 @@ public class cs_rank_manager
 		get { return _fLastWeekScore; }
 	}
 
+	/// <summary>
+	/// True once the player has asked to open the rank board (ReqOpen); the lobby then stops
+	/// showing its rank hint.
+	/// </summary>
+	public bool HasBeenOpenRank { get; private set; }
+
 	public bool IsOpen
 	{
 		get { return _IsOpen; }
@@ -129,6 +135,7 @@ public class cs_rank_manager
 	public void ReqOpen()
 	{
 		Debug.LogWarning ("[RankManager] ReqOpen() ~~~~ ");
+		HasBeenOpenRank = true;
 		cs_net_sender.getInstance.sendRankActType ((int)cs_rank_def.RANK_ACT_TYPE.REQ_OPEN, 0);
 	}
 
@@ -473,7 +480,7 @@ public class cs_rank_manager
 	/// <summary>
 	/// Negative values mean no change, so either rank can be updated on its own.
 	/// </summary>
-	public void setSelfRank(int nRankWTW, int nRankWLW)
+	public void setSelfRank(int nRankWTW, int nRankWLW = -1)
 	{
 		if (nRankWTW >= 0)
 			_nRankThisWeek = nRankWTW;

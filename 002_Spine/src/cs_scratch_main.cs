@@ -602,7 +602,7 @@ public class cs_scratch_main : cs_proc_base
 		if(_luckyStarGoLobbyScene)
 		{
 			/* 判斷幸運轉盤是不是真的退啦 */
-			if(cs_main.getInstance.getTournamentData.LuckyStarState != (int)cs_tournament_data.LuckyStarState.Tournament_State_On)
+			if(cs_main.getInstance.getTournamentData.LuckyStarState != (int)LuckyStarState.YES)
 			{
 				_cs_ngui_top_bar.leaveGame();
 				_luckyStarGoLobbyScene = false;

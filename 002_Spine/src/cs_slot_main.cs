@@ -12,6 +12,14 @@ using UnityEngine;
 /// </summary>
 public class cs_slot_main : cs_proc_base, IGameMain
 {
+    // States of the slot managers' changeState.
+    public enum SLOT_STATE
+    {
+        SLOT_STATE_BIG_WIN = 2,
+        SLOT_STATE_JACK_POT = 3,
+        SLOT_STATE_SPECIAL = 4,
+    }
+
 	public cs_slot_manager[] getCsSlotManagers
 	{
 		get
@@ -3328,7 +3336,7 @@ public class cs_slot_main : cs_proc_base, IGameMain
 
 	private bool BundleOtherMask(int slotID)
 	{
-		return Array.Exists<int>(DefInGameMask.USE_BUNDLE_OTHER_PLAYER_MASK, (int x) => x == slotID) || slotID == 107 || slotID == 115;
+		return DefInGameMask.USE_BUNDLE_OTHER_PLAYER_MASK.Exists((int x) => x == slotID) || slotID == 107 || slotID == 115;
 	}
 
 	private void ApplyOtherMask(GameObject asset)
@@ -3460,7 +3468,7 @@ public class cs_slot_main : cs_proc_base, IGameMain
 	/// Other seats are shown only when no union battle, active boss season or tournament owns that
 	/// space. Hidden panels use the far-off hide position.
 	/// </summary>
-	public void SetVisibleOtherSystemOnScene(bool ShowOtherPlayers, bool ShowUnionsBattle, bool ShowBossFight, bool ShowTopBar, bool ShowSideBar, bool ShowTournament)
+	public void SetVisibleOtherSystemOnScene(bool ShowOtherPlayers, bool ShowUnionsBattle, bool ShowBossFight, bool ShowTopBar = true, bool ShowSideBar = true, bool ShowTournament = true)
 	{
 		if (this._isUnionsBattle && this._cs_ngui_unionsbattle_inGame != null)
 		{

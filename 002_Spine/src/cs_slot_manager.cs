@@ -7,6 +7,20 @@ using System.Collections.Generic;
  * @ingroup CommomSlotClass
  */
 public class cs_slot_manager : UniversalSlotManager {
+    // VIP show modes of _vipMode.
+    public const int CHANGE_SHOW_MODE_NONE = 0;
+    public const int CHANGE_SHOW_MODE_1 = 1;
+    public const int CHANGE_SHOW_MODE_2 = 2;
+
+    // States of changeState: 1 the presentation ended (idle), 2 big win, 3 jackpot, 5 mega win.
+    public class STATE
+    {
+        public const int IDLE = 1;
+        public const int BIG_WIN = 2;
+        public const int JP_WIN = 3;
+        public const int MEGA_WIN = 5;
+    }
+
 
 	/// background sprite.
 	public GameObject Background { get; set; }

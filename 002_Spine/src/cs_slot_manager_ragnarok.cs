@@ -290,18 +290,18 @@ public class cs_slot_manager_ragnarok : cs_slot_manager
         this.hideAllLine();
         if (!this._is_free_spin)
         {
-            this._spinEndCallback = new cs_slot_manager.spinEndCallback(this.onSpinComplete);
+            this._spinEndCallback = new spinEndCallback(this.onSpinComplete);
             if (slots_result_data.special_event == 1)
             {
-                this._spinEndCallback = new cs_slot_manager.spinEndCallback(this.onJackpotSpinComplete);
+                this._spinEndCallback = new spinEndCallback(this.onJackpotSpinComplete);
             }
         }
         else
         {
-            this._spinEndCallback = new cs_slot_manager.spinEndCallback(this.onFreeSpinComplete);
+            this._spinEndCallback = new spinEndCallback(this.onFreeSpinComplete);
             if (slots_result_data.special_event == 1)
             {
-                this._spinEndCallback = new cs_slot_manager.spinEndCallback(this.onJackpotFreeSpinComplete);
+                this._spinEndCallback = new spinEndCallback(this.onJackpotFreeSpinComplete);
             }
         }
         this.getCsSlotPrizeManager().registerPrizeLayer(slots_result_data, this.seatID);
@@ -1567,7 +1567,7 @@ public class cs_slot_manager_ragnarok : cs_slot_manager
         {
             num2 = (int)this._slots_result_data.play_bet;
         }
-        cs_slot_main.getInstance.getNguiSlotMenu.showSpookyNightScore(true, num2, this._slots_result_data.win_line_value, (double)num);
+        cs_slot_main.getInstance.getNguiSlotMenu.showSpookyNightScore(true, num2, this._slots_result_data.win_line_value, num);
     }
 
     /// <summary>

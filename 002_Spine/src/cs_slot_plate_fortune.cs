@@ -47,7 +47,7 @@ public class cs_slot_plate_fortune : cs_slot_plate
         this.CYCLE = (isFastSpin) ? this.CYCLE_FASTSPIN : this.CYCLE_NORMAL;
         // Fast spins use the ath factor in place of TIMER; both scale distance, so the duration is
         // in seconds per unit moved.
-        float timer = (isFastSpin) ? this.ath : this.TIMER;
+        float timer = (isFastSpin) ? this.ath : TIMER;
 
         // The bottom-row plates 15 to 19 show the symbol their column ended on last spin, so the
         // reel starts from what the player last saw.

@@ -52,7 +52,7 @@ public class cs_slot_plate_frankenstein : cs_slot_plate
     {
         this.CYCLE = (isFastSpin) ? this.CYCLE_FASTSPIN : this.CYCLE_NORMAL;
 
-        float timer = (isFastSpin) ? TIMER_FAST : this.TIMER;
+        float timer = (isFastSpin) ? TIMER_FAST : TIMER;
 
         // A hidden plate stays hidden while it spins and is shown again in spinFinish.
         if (!hideicon)

@@ -45,7 +45,7 @@ public class cs_slot_plate_frankenstein_other : cs_slot_plate_frankenstein
         this.CYCLE = (isFastSpin) ? this.CYCLE_FASTSPIN : this.CYCLE_NORMAL;
 
         // TIMER_FAST is the parent's hiding constant, 0.0002.
-        float timer = (isFastSpin) ? TIMER_FAST : this.TIMER;
+        float timer = (isFastSpin) ? TIMER_FAST : TIMER;
 
         if (!hideicon)
         {

@@ -7,6 +7,10 @@ using System.Collections.Generic;
 /// </summary>
 public class cs_slots_result_data
 {
+    // ShowType values of the lucky buddha slot that fill eight positions.
+    public const int BUTTERFLY_FLOWER = 5;
+    public const int RANDOM_SQUARE = 6;
+
 	public int	remain;
 	public uint play_bet;
 	public int	play_line;

@@ -83,7 +83,7 @@ public abstract class cs_vipShow_base : MonoBehaviour
 	public virtual void initData(int slotID)
 	{
 		this._slotId = slotID;
-		List<int> _allFakeId = cs_xml_data.getInstance.getVipShowAllFake(this._slotId);
+		int[] _allFakeId = cs_xml_data.getInstance.getVipShowAllFake(this._slotId);
 		// The plate list and the symbol index list grow together, so position k in both refers to
 		// the same fake symbol; ids without an object under plateObject are skipped.
 		foreach (int _fakeId in _allFakeId)

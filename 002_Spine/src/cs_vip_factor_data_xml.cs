@@ -4,6 +4,12 @@
 /// </summary>
 public class cs_vip_factor_data_xml
 {
+    // Display types of getDisplayStringFromType.
+    public enum TYPE
+    {
+        TYPE_GIFTCOUNT = (int)cs_vip_main.Vip_factor_icon_sign.Type.DonateMax,
+    }
+
 	private int _nID = 0;
 	private string _strTitle = string.Empty;
 	private int _nThreshold = 0;

@@ -8,9 +8,6 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 delta;
-		public GameObject current;
-		public GameObject pressed;
 	}
 
 	public static List<UICamera> list = new List<UICamera>();
@@ -39,9 +36,7 @@ public class UICamera : MonoBehaviour
 	{
 		if (!NGUITools.GetActive(go)) return;
 		currentCamera = mainCamera;
-		currentTouch.current = go;
-		if (funcName == "OnPress") currentTouch.pressed = (obj is bool && (bool)obj) ? go : null;
-		else if (funcName == "OnDrag" && obj is Vector2) { currentTouch.delta = (Vector2)obj; currentTouch.pos += (Vector2)obj; }
+		if (funcName == "OnDrag" && obj is Vector2) currentTouch.pos += (Vector2)obj;
 		lastWorldPosition = go.transform.position;
 		go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 	}
@@ -73,17 +68,34 @@ public class UIEventListener : MonoBehaviour
 	}
 }
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
 	public bool oneShot;
+	// Set in a prefab: a method of a script there, called by name (copied with the prefab, target remapped).
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
+
+	public EventDelegate() { }
 
 	public EventDelegate(Callback call) { mCallback = call; }
 
+	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
+
 	public bool Execute()
 	{
+		if (mCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
+		{
+			System.Reflection.MethodInfo m = null;
+			for (System.Type t = mTarget.GetType(); t != null && m == null; t = t.BaseType)
+				m = t.GetMethod(mMethodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+			if (m == null) return false;
+			m.Invoke(mTarget, null);
+			return true;
+		}
 		if (mCallback == null) return false;
 		mCallback();
 		return true;
@@ -140,7 +152,6 @@ public class UIButtonColor : MonoBehaviour
 	public Color hover = new Color(0.88f, 0.78f, 0.59f, 1f);
 	public Color pressed = new Color(0.72f, 0.64f, 0.48f, 1f);
 	public Color disabledColor = Color.grey;
-	public float duration = 0.2f;
 
 	protected Color mDefaultColor = Color.white;
 	protected bool mInitDone;
@@ -154,8 +165,6 @@ public class UIButtonColor : MonoBehaviour
 	}
 
 	public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
-
-	public State state { get { return mState; } set { SetState(value, false); } }
 
 	protected virtual void OnInit()
 	{

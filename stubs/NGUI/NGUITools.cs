@@ -53,8 +53,6 @@ public static class NGUITools
 
 	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
 
-	public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
-
 	/// <summary>Tells every widget under go that its parent changed.</summary>
 	public static void MarkParentAsChanged(GameObject go)
 	{

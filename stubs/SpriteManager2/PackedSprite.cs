@@ -216,9 +216,12 @@ public class PackedSprite : SpriteBase
 	public void PlayAnim(string name) { PlayAnim(GetAnim(name), 0); }
 
 	/// <summary>Shows one frame of the named animation without playing it.</summary>
-	public void SetFrame(string anim, int frame)
+	public void SetFrame(string anim, int frame) { SetFrame(GetAnim(anim), frame); }
+
+	public void SetFrame(int index, int frame) { if (index >= 0 && index < animations.Length) SetFrame(animations[index], frame); }
+
+	void SetFrame(UVAnimation a, int frame)
 	{
-		UVAnimation a = GetAnim(anim);
 		if (a == null) return;
 		animating = false;
 		curAnim = a;

@@ -78,6 +78,8 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
+            // An inactive object still gives its own component (the login window reads the panel of an object it has just hidden).
+            if (!includeInactive && !activeInHierarchy) return GetComponent(type);
             var l = Collect<Component>(type, true, includeInactive, true);
             return l.Count > 0 ? l[0] : null;
         }

@@ -15,6 +15,8 @@ namespace UnityEngine
     {
         // ---- host / test API ----
         public static void RegisterScene(string sceneName, Type rootScript) => SceneManager.s_Table[sceneName] = rootScript;
+        // Called while a scene loads, with its (still inactive) root: the host builds the scene's other objects here.
+        public static Action<string, GameObject> SceneContent { get; set; }
         public static void LoadFirstScene(string sceneName) => LoadSceneNow(sceneName, null);
         public static void RunFrames(int count, float deltaTime = 1f / 60f) { for (int i = 0; i < count && !Application.s_QuitRequested; i++) RunFrame(deltaTime); }
         public static int RunUntilQuit(float deltaTime = 1f / 60f, int maxFrames = int.MaxValue, bool realTime = false)
@@ -39,6 +41,7 @@ namespace UnityEngine
             return n;
         }
         public static bool QuitRequested => Application.s_QuitRequested;
+        public static GameObject[] SceneRoots() => SceneObjects().FindAll(go => go.transform.m_Parent == null).ToArray();
         public static RuntimePlatform Platform { get => Application.platform; set => Application.platform = value; }
         public static SystemLanguage Language { get => Application.systemLanguage; set => Application.systemLanguage = value; }
         public static NetworkReachability Reachability { get => Application.internetReachability; set => Application.internetReachability = value; }
@@ -192,7 +195,11 @@ namespace UnityEngine
                 if (go.transform.m_Parent == null && !go.m_DontDestroy) DestroyNow(go);
             SceneManager.s_Active = new Scene(name);
             var root = new GameObject(name);
+            // As in Unity, the scene's other objects and the root script's fields are in place before its Awake.
+            root.SetActive(false);
             if (script != null) root.AddComponent(script);
+            SceneContent?.Invoke(name, root);
+            root.SetActive(true);
             SceneManager.RaiseLoaded(SceneManager.s_Active);
             op?.Complete();
         }

@@ -8,7 +8,10 @@
 //     UILabel.text = Hello             an indented line sets a field or property of a component on the object above
 //     cs_main.m_box = @main/popup      '@path' is the object at that path, or its component of the member's type
 //     cs_main.m_items = @main/a, @main/b   arrays and List<> take comma-separated values
-//   Values: text as is, numbers, true/false, enum names, vectors and colours as "1,2,3". '#' starts a comment line.
+//     UITweener.onFinished = @main/popup : cs_x.Close   '@path : Type.Method' is that method of the component there (for
+//                                                    a value type made from a component and a method name, e.g. EventDelegate)
+//   Values: text as is, numbers, true/false, enum names, vectors and colours as "1,2,3", a constant as Type.NAME.
+//   '#' starts a comment line.
 //   The first line's object is the root; a path's missing parents are created.
 using System;
 using System.Collections;
@@ -205,7 +208,17 @@ namespace UnityEngine
         {
             if (s.StartsWith("@"))
             {
-                if (!objects.TryGetValue(s.Substring(1).Trim('/'), out var go)) throw new ArgumentException("no object " + s);
+                string target = s.Substring(1), method = null;
+                int colon = target.IndexOf(':');
+                if (colon >= 0) { method = target.Substring(colon + 1).Trim(); target = target.Substring(0, colon); }
+                if (!objects.TryGetValue(target.Trim().Trim('/'), out var go)) throw new ArgumentException("no object " + s);
+                if (method != null)
+                {
+                    int dot = method.LastIndexOf('.');
+                    Component target2 = dot > 0 ? go.GetComponent(method.Substring(0, dot)) : null;
+                    if (target2 == null) throw new ArgumentException("no component for " + s);
+                    return Activator.CreateInstance(t, target2, method.Substring(dot + 1));
+                }
                 if (t.IsAssignableFrom(typeof(GameObject))) return go;
                 return go.GetComponent(t) ?? throw new ArgumentException("no " + t.Name + " on " + s);
             }
@@ -216,6 +229,13 @@ namespace UnityEngine
             if (t == typeof(Vector2)) { var a = n(); return new Vector2(a[0], a[1]); }
             if (t == typeof(Vector3)) { var a = n(); return new Vector3(a[0], a[1], a.Length > 2 ? a[2] : 0f); }
             if (t == typeof(Color)) { var a = n(); return new Color(a[0], a[1], a[2], a.Length > 3 ? a[3] : 1f); }
+            int cd = s.LastIndexOf('.');
+            if (cd > 0 && char.IsLetter(s[0]))
+            {
+                Type owner = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(s.Substring(0, cd))).FirstOrDefault(x => x != null);
+                FieldInfo c = owner?.GetField(s.Substring(cd + 1), BindingFlags.Public | BindingFlags.Static);
+                if (c != null) return Convert.ChangeType(c.GetValue(null), t, inv);
+            }
             return Convert.ChangeType(s, t, inv);
         }
     }

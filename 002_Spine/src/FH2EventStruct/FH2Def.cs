@@ -3,6 +3,14 @@ using UnityEngine;
 
 public static class FH2Def
 {
+    // Skill cards of the card notify (lock, speed, freeze; then mushroom, discount and gold bag).
+    public const int CHESTNUT_TROLL = CARD_SKILL_LOCK;
+    public const int IMP_GROVS = CARD_SKILL_ACCELERATE;
+    public const int ICE_SAURO = CARD_SKILL_FREEZE;
+    public const int THUNDER_RAPTOR = 4;
+    public const int GOLD_TYRAN = 5;
+    public const int LUCKY_BAG = 6;
+
     public const bool IS_LOG_FROM_SOCKET = true;
 
     // =============== Log From Socket ================

@@ -11,6 +11,10 @@ namespace Monopoly
 		None = 0,
 		LowAsset = 1,
 		RoundLimit = 2,
-		ThreeIsland = 4
+		ThreeIsland = 4,
+		// Names used by the monopoly screens.
+		Cash = LowAsset,
+		Round = RoundLimit,
+		AnyIsland3 = ThreeIsland
 	}
 }

@@ -37,14 +37,6 @@ namespace Game.Gamble
 		public float betEndTime;
 
 		/// <summary>
-		/// Seconds left before betting closes, never below 0.
-		/// </summary>
-		public int ReciprocalSec
-		{
-			get { return Mathf.Max(0, Mathf.CeilToInt(betEndTime - Time.realtimeSinceStartup)); }
-		}
-
-		/// <summary>
 		/// Clears everything of the last race; the bet scene calls it on entry.
 		/// </summary>
 		public void GambleDataInit()

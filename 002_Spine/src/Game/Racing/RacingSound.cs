@@ -10,8 +10,6 @@ namespace Game.Racing
 	{
 		private Dictionary<string, AudioClip> _clips = new Dictionary<string, AudioClip>();
 
-		public Dictionary<string, AudioClip> Clips { get { return _clips; } }
-
 		/// <summary>
 		/// Drops every loaded clip; the bet and racing scenes call it when they are destroyed.
 		/// </summary>

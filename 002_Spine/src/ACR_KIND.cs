@@ -1,0 +1,7 @@
+/// <summary>
+/// Client action of collecting the scratch activity.
+/// </summary>
+public class ACR_KIND
+{
+	public const uint ACR_ScratchCollect = 183;
+}

@@ -1,0 +1,4 @@
+public enum ACTIVITY_CATEGORY_TYPE
+{
+	ACT_REGULAR_ROULETTE = 1,
+}

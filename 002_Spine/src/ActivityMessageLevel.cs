@@ -1,0 +1,5 @@
+public enum ActivityMessageLevel
+{
+	INFO = 0,
+	Query = 1,
+}

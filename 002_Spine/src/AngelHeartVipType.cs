@@ -1,0 +1,4 @@
+public enum AngelHeartVipType
+{
+	VIP_ANGEL_HEART_MODE_2 = 2,
+}

@@ -1,0 +1,4 @@
+public enum DAILY_QUEST_OPERATION_TYPE
+{
+	QUEST_UI_INFO_REQ = 1,
+}

@@ -1,0 +1,4 @@
+public enum DEF_LOTTERY_STATE
+{
+	ALREADY_BUY = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Announcement types of the server announcement packet.
+/// </summary>
+public enum DefAnnounceType
+{
+	eMaintenance = 1,
+}

@@ -1,0 +1,4 @@
+public enum DefBypassList
+{
+	CMD_ID = MessageId.NoCoinsLottery,
+}

@@ -1,0 +1,4 @@
+public class DefCPatRetValueType
+{
+	public const int BACK_TO_LOBBY = 1;
+}

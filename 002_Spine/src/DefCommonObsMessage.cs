@@ -1,0 +1,9 @@
+/// <summary>
+/// CommonSubject codes of the level bank and the loading bar.
+/// </summary>
+public enum DefCommonObsMessage
+{
+	ACTIVITY_BANK_STATE = CommonSubject.NotifyKind_SaveLevelBankData,
+	ACTIVITY_BANK_BUY = 4500,
+	RESOURCE_DOWNLOAD_STATE = 4501,
+}

@@ -1,0 +1,4 @@
+public class DefEnterTableMoney
+{
+	public const int CIRCLEATREASURYCLOSE = 0;
+}

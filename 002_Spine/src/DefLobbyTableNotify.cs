@@ -1,0 +1,4 @@
+public class DefLobbyTableNotify
+{
+	public const int BUY_COIN = 4526;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Seats of a Mario table.
+/// </summary>
+public enum DefPlayerLimitFixedValue
+{
+	PLAYER_LIMIT = 5,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Scratch card actions of the scratch XML (getAction).
+/// </summary>
+public enum DefScratchMode
+{
+	SERIAL_FREE = 2,
+}

@@ -1,0 +1,4 @@
+public enum DefSpecialEvent
+{
+	COIN_EFFECT_SHOW = 1,
+}

@@ -1,0 +1,4 @@
+public enum DialogName
+{
+	NotificationDlg = MessageId.NoCoinsLottery,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of the flying coin effect.
+/// </summary>
+public enum FlyCoinType
+{
+	Gold = 0,
+}

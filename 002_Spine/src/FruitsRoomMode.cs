@@ -1,0 +1,4 @@
+public enum FruitsRoomMode
+{
+	NormalRoom = 0,
+}

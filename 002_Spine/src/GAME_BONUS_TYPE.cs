@@ -1,0 +1,4 @@
+public enum GAME_BONUS_TYPE
+{
+	JACKPOT_1 = 1,
+}

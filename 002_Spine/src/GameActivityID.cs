@@ -1,0 +1,7 @@
+/// <summary>
+/// Activity number of the union battle.
+/// </summary>
+public class GameActivityID
+{
+	public const int UnionBattle = 17;
+}

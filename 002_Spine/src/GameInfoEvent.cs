@@ -1,0 +1,4 @@
+public class GameInfoEvent
+{
+	public const int UpdateJPValue = PlayInfoSubject.NotifyKind_SetJackpot;
+}

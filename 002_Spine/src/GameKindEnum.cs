@@ -1,0 +1,4 @@
+public enum GameKindEnum
+{
+	LOTTO = DefGameID.LOTTERY,
+}

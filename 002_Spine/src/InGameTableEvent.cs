@@ -1,0 +1,4 @@
+public class InGameTableEvent
+{
+	public const int Amount = InGameTableSubject.NotifyKind_JoinTable;
+}

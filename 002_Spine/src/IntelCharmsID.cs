@@ -1,0 +1,4 @@
+public enum IntelCharmsID
+{
+	STARS = 1,
+}

@@ -1,0 +1,4 @@
+public enum LuckyStarState
+{
+	YES = 1,
+}

@@ -1,0 +1,5 @@
+public enum MSG
+{
+	CONFIRM_CHANGE_ROOM = 1,
+	EXIT_DISCONNECT = 2,
+}

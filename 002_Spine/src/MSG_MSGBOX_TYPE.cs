@@ -1,0 +1,4 @@
+public enum MSG_MSGBOX_TYPE
+{
+	CONFIRM = 1,
+}

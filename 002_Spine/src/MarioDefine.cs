@@ -1,0 +1,4 @@
+public class MarioDefine
+{
+	public const int MARIO_SET_JP = GameStateSubject.NotifyKind_MACHINE_JACKPOT_UPDATE;
+}

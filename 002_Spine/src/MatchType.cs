@@ -1,0 +1,8 @@
+/// <summary>
+/// Tournament match kinds.
+/// </summary>
+public enum MatchType
+{
+	LIFETIME = 0,
+	CLUB = 1,
+}

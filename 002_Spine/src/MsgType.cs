@@ -1,0 +1,4 @@
+public enum MsgType
+{
+	BIG_WIN = MessageId.TypeBigWin,
+}

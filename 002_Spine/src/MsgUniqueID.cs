@@ -1,0 +1,4 @@
+public enum MsgUniqueID
+{
+	MSG_BETTING_IS_NOT_SAFE = 4438,
+}

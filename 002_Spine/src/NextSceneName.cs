@@ -1,0 +1,4 @@
+public class NextSceneName
+{
+	public const string LOBBY = DefSceneName.LOBBY;
+}

@@ -1,0 +1,4 @@
+public enum ObsverPlayInfoType
+{
+	OB_UPDATE_JACKPOT = PlayInfoSubject.NotifyKind_SetJackpot,
+}

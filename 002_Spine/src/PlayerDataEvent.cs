@@ -1,0 +1,4 @@
+public class PlayerDataEvent
+{
+	public const int UpdateAvaterFrame_Event = (int)PlayerDataRegister.EvType.UpdateAvaterFrame;
+}

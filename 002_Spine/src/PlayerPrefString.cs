@@ -1,0 +1,7 @@
+/// <summary>
+/// PlayerPrefs keys.
+/// </summary>
+public class PlayerPrefString
+{
+	public const string GetNewAvaterFrame = "GetNewAvaterFrame";
+}

@@ -1,0 +1,4 @@
+public class SCRATCH_LEAVE
+{
+	public const int LEAVE = 1;
+}

@@ -1,0 +1,4 @@
+public enum SLOT_ID
+{
+	BONUS_6_SLOT_ID = DefAutoSpinSkipID.TYPE_BOUNSGAME_WAIT_PLAY,
+}

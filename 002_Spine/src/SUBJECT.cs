@@ -1,0 +1,11 @@
+/// <summary>
+/// CommonSubject codes sent by cs_main.
+/// </summary>
+public class SUBJECT
+{
+	public const int JP_WIN_CONGRATULATION = 4406;
+	public const int PLAYER_INFO_CALLBACK = 4407;
+	public const int FEED_BACK_BULLETIN = 4408;
+	public const int BANK_CLOSE = 4409;
+	public const int VIP_CLOSE = 4410;
+}

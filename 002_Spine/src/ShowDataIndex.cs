@@ -1,0 +1,4 @@
+public enum ShowDataIndex
+{
+	MonsterShow = 0,
+}

@@ -1,0 +1,4 @@
+public enum SlotControlType
+{
+	NORMAL = 0,
+}

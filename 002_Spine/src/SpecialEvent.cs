@@ -1,0 +1,5 @@
+public enum SpecialEvent
+{
+	JACKPOT = DefSlot.SLOTS_SPECIAL_EVENT_JACKPOT,
+	MEGA_WIN = DefSlot.SLOTS_SPECIAL_EVENT_MEGA_WIN,
+}

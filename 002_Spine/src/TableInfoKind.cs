@@ -1,0 +1,4 @@
+public class TableInfoKind
+{
+	public const int LUCKY_BUDDAH = DefSpecialSlotID.LUCKYBUDDHA;
+}

@@ -1,0 +1,5 @@
+public enum TournamentType
+{
+	SLOT = 1,
+	PERSONAL = 0,
+}

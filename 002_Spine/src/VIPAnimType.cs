@@ -1,0 +1,4 @@
+public enum VIPAnimType
+{
+	None = 0,
+}

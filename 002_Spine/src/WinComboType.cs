@@ -1,0 +1,4 @@
+public enum WinComboType
+{
+	WIN_COMBO_TYPE_FEVER = 2,
+}

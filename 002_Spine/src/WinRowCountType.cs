@@ -1,0 +1,4 @@
+public enum WinRowCountType
+{
+	WIN_ROW_COUNT_TYPE_3 = 3,
+}

@@ -1,0 +1,4 @@
+public enum eMsgNotify
+{
+	tournament = 4516,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Shop pages.
+/// </summary>
+public enum eTabTypes
+{
+	GIFT = 4,
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// TournamentSubject codes of the in-game tournament bar.
+/// </summary>
+public enum eTournamentNotify
+{
+	UPDATE_PRIZE = TournamentSubject.NotifyKind_UpdateTurnAward,
+	CLIENT_UPDATE_TOURNAMENT_INFO = TournamentSubject.NotifyKind_UpdateInfo,
+	MESSAGE_TOURNAMENT_RANK_POS = TournamentSubject.NotifyKind_UpdateRank,
+	UPDATE_RANK = TournamentSubject.NotifyKind_UpdateSelf,
+	IN_BONUS_TRIGGER_SUPER_ANIMATION = 4511,
+	InGame_CURTAIN_DOWN = 4512,
+}
