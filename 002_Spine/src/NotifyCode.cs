@@ -5,7 +5,7 @@ public enum NotifyCode
 {
 	NEWS_NEW_NOTIFY = NewsSubject.NotifyKind_NewsNotice,
 	RANK_MAIN_PLAYER_INFO = CommonSubject.NotifyKind_OnReturnRankInfo,
-	LOBBY_TABLE_REFRSH_ONE = 4411,
+	LOBBY_TABLE_REFRSH_ONE = LobbyTableSubject.NotifyKind_SetTableVisible,
 	LOBBY_TABLE_VIP_SET_VIP = 4412,
 	DAILY_LOGIN_COUNT_DOWN = DailyLoginSubject.NotifyKind_SetTimer,
 	DAILY_LOGIN_INFO = DailyLoginSubject.NotifyKind_SetInfo,

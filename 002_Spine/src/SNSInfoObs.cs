@@ -4,7 +4,7 @@
 /// </summary>
 public class SNSInfoObs : Observer 
 {	
-    public const int NOTI_FIRST_GET_FRIEND_DATA = SNSInfoSubject.NotifyKind_DataLoadFinish;
+    public const int NOTI_FIRST_GET_FRIEND_DATA = SNSInfoSubject.NotifyKind_ShowFriendsMenu;
     public const int NOTI_UPDATE_FRIEND_LIST = SNSInfoSubject.NotifyKind_UpdateSNSInfo;
     public const int NOTI_UPDATE_FRIEND_COUNT = 4379;
     public const int NOTI_FRIEND_ITEM_CHANGE = 4380;

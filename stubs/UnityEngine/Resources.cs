@@ -12,7 +12,8 @@
 //                                                    a value type made from a component and a method name, e.g. EventDelegate)
 //   Values: text as is, numbers, true/false, enum names, vectors and colours as "1,2,3", a constant as Type.NAME.
 //   '#' starts a comment line.
-//   The first line's object is the root; a path's missing parents are created.
+//   The first line's object is the root; a path's missing parents are created. A file with no object line (only
+//   comments) makes Resources.Load return null: that asset does not exist.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -74,7 +75,8 @@ namespace UnityEngine
                 var go = o as GameObject;
                 o = go != null && typeof(Component).IsAssignableFrom(systemTypeInstance) ? go.GetComponent(systemTypeInstance) : null;
             }
-            o = o ?? Placeholder(systemTypeInstance, path);
+            // A prefab text that names no object says the asset is absent (code that probes numbered assets stops there).
+            if (o == null && !File.Exists(file)) o = Placeholder(systemTypeInstance, path);
             s_Cache[key] = o;
             return o;
         }

@@ -122,6 +122,7 @@ namespace UnityEngine
             Transform t = this;
             foreach (var part in n.Split('/'))
             {
+                if (part.Length == 0) continue; // "a/b/" finds b (the side bar binds its scroll view so)
                 Transform next = null;
                 foreach (var c in t.m_Children) if (c.gameObject.m_Name == part) { next = c; break; }
                 if (next == null) return null;

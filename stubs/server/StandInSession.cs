@@ -1,0 +1,460 @@
+// Stand-in of the game server: one client connection, in the game's own packet format
+// (TcpNet.FlashRequestWithStr in, TcpNet.FlashResponseBase out), with the ids of the game's tables.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml.Linq;
+using TcpNet;
+
+/// <summary>
+/// A received body: u16 cmd | u8 string count | payload | string table (a u16 length+1 per string,
+/// then each string in UTF-8 with a NUL); payload strings are u32 indexes into the table.
+/// </summary>
+public sealed class StandInPacket
+{
+    private readonly byte[] _b;
+    public int Pos;
+    public readonly int Cmd, StrCount;
+
+    public StandInPacket(byte[] body)
+    {
+        _b = body;
+        Cmd = U16();
+        StrCount = U8();
+    }
+
+    public int U8() { return _b[Pos++]; }
+    public int U16() { Pos += 2; return BitConverter.ToUInt16(_b, Pos - 2); }
+    public int I16() { Pos += 2; return BitConverter.ToInt16(_b, Pos - 2); }
+    public int I32() { Pos += 4; return BitConverter.ToInt32(_b, Pos - 4); }
+    public long I64() { Pos += 8; return BitConverter.ToInt64(_b, Pos - 8); }
+
+    /// <summary>An inline string: u16 length, then the bytes (writeStringSerial).</summary>
+    public string Serial()
+    {
+        int n = U16();
+        Pos += n;
+        return Encoding.UTF8.GetString(_b, Pos - n, n);
+    }
+
+    /// <summary>The string table; call once every payload field has been read.</summary>
+    public string[] Strings()
+    {
+        int[] len = new int[StrCount];
+        for (int i = 0; i < StrCount; i++) len[i] = U16();
+        string[] s = new string[StrCount];
+        for (int i = 0; i < StrCount; i++)
+        {
+            s[i] = Encoding.UTF8.GetString(_b, Pos, Math.Max(0, len[i] - 1));
+            Pos += len[i];
+        }
+        return s;
+    }
+}
+
+/// <summary>A packet to the client: u16 body length | u16 prt | payload, little-endian.</summary>
+public sealed class StandInReply
+{
+    private readonly MemoryStream _ms = new MemoryStream();
+    private readonly BinaryWriter _w;
+
+    public StandInReply(RTSFlag prt)
+    {
+        _w = new BinaryWriter(_ms);
+        _w.Write((ushort)0);
+        _w.Write((ushort)prt);
+    }
+
+    public StandInReply U8(int v) { _w.Write((byte)v); return this; }
+    public StandInReply U16(int v) { _w.Write((ushort)v); return this; }
+    public StandInReply I32(int v) { _w.Write(v); return this; }
+    public StandInReply U32(uint v) { _w.Write(v); return this; }
+    public StandInReply U64(ulong v) { _w.Write(v); return this; }
+    public StandInReply F64(double v) { _w.Write(v); return this; }
+    public StandInReply Bytes(byte[] v) { _w.Write(v); return this; }
+    public StandInReply Zero(int count) { _w.Write(new byte[count]); return this; }
+
+    public byte[] Frame()
+    {
+        byte[] frame = _ms.ToArray();
+        BitConverter.GetBytes((ushort)(frame.Length - 2)).CopyTo(frame, 0);
+        return frame;
+    }
+}
+
+/// <summary>
+/// One client of the game server: the login, the replies the loading screen and the lobby wait
+/// for, the move to a table and the slot join. A request it does not know is logged and left
+/// unanswered.
+/// </summary>
+public sealed class StandInSession
+{
+    // CLIENT_ACTION types: join a game area (cs_net_sender.sendTryJoinGameByArea) and the avatar
+    // frames (AvaterDatas.AvaterFrameClientAction, valueA 0 = all frames).
+    private const int ActionJoinArea = 15, ActionAvaterFrames = 90;
+    // Require type of cs_game_control.onSvr_require that seats a player.
+    private const int SlotRequireSitDown = 1;
+    // Scatter point data follows the join of this slot (cs_game_control.onSvr_joinGameResponse).
+    private const int SlotWithScatterPoints = 119;
+
+    // Game ids of the machines' type (slots.xml mac_type), as GMethod.tryJoinGameArea maps them;
+    // any other type is a video slot.
+    private static readonly Dictionary<int, int> GameOfMachineType = new Dictionary<int, int>
+    {
+        { 3, DefGameID.SMALLMARIO }, { 4, DefGameID.NINESQUARE }, { 24, DefGameID.NINESQUARE }, { 29, DefGameID.NINESQUARE },
+        { 13, DefGameID.NINESQUARE }, { 15, DefGameID.SHERLOCK }, { 16, DefGameID.SHERLOCK }, { 5, DefGameID.MATCH3 },
+        { 19, DefGameID.MATCH3 }, { 26, DefGameID.MATCH3 }, { 33, DefGameID.MATCH3 }, { 6, DefGameID.PACHISLOT },
+        { 2, DefGameID.CLASSIC }, { 11, DefGameID.CLASSIC }, { 23, DefGameID.CLASSIC }, { 30, DefGameID.CLASSIC },
+        { 32, DefGameID.CLASSIC }, { 7, DefGameID.PAYLINEMAG }, { 9, DefGameID.MATCH4 }, { 31, DefGameID.CLUSTER },
+        { 34, DefGameID.GAMEID_PROB_SLOT },
+    };
+    // The controls of cs_main.GetGameControl whose join this server answers.
+    private static readonly int[] SlotControlGames = { DefGameID.SLOT, DefGameID.MATCH3, DefGameID.PAYLINEMAG, DefGameID.MATCH4, DefGameID.GAMEID_PROB_SLOT };
+    private static readonly int[] NineSquareGames = { DefGameID.NINESQUARE, DefGameID.SHERLOCK };
+
+    private readonly StandInServer _server;
+    private readonly TcpClient _client;
+    private readonly NetworkStream _stream;
+    private readonly uint _netId;
+    private readonly Random _random = new Random();
+    private StandInAccount _account;
+    private uint _tableId;
+    private int _gameId, _playArea;
+
+    public StandInSession(StandInServer server, TcpClient client, uint netId)
+    {
+        _server = server;
+        _client = client;
+        _stream = client.GetStream();
+        _netId = netId;
+    }
+
+    public void Close() { _client.Close(); }
+
+    private void Log(string line) { _server.Log("net " + _netId + ": " + line); }
+
+    public void Run()
+    {
+        byte[] head = new byte[2];
+        try
+        {
+            while (ReadFully(head))
+            {
+                byte[] body = new byte[BitConverter.ToUInt16(head, 0)];
+                if (!ReadFully(body)) break;
+                StandInPacket p = new StandInPacket(body);
+                try { Handle(p); }
+                catch (ArgumentException) { Log("short packet, cmd " + p.Cmd); }
+                catch (IndexOutOfRangeException) { Log("short packet, cmd " + p.Cmd); }
+            }
+        }
+        catch (IOException) { }
+        catch (ObjectDisposedException) { }
+        finally { _server.LeaveSeats(_tableId, _netId); }
+        Log("closed");
+    }
+
+    private bool ReadFully(byte[] buf)
+    {
+        for (int got = 0, n; got < buf.Length; got += n)
+            if ((n = _stream.Read(buf, got, buf.Length - got)) <= 0) return false;
+        return true;
+    }
+
+    private void Send(StandInReply reply)
+    {
+        byte[] frame = reply.Frame();
+        lock (_stream) _stream.Write(frame, 0, frame.Length);
+    }
+
+    private void Unanswered(StandInPacket p, string what)
+    {
+        string name = Enum.IsDefined(typeof(NET_CMD), (ushort)p.Cmd) ? ((NET_CMD)p.Cmd).ToString() : "cmd " + p.Cmd;
+        Log("no answer to " + name + (what == null ? "" : " " + what));
+    }
+
+    private void Handle(StandInPacket p)
+    {
+        if (_account == null && p.Cmd != (int)NET_CMD.CS_LOGIN_REQUEST && p.Cmd != (int)NET_CMD.CS_LOGIN_REQUEST_BY_TOKEN && p.Cmd != (int)NET_CMD.CS_DUMMY_REQUEST)
+        {
+            Unanswered(p, "before login");
+            return;
+        }
+        switch (p.Cmd)
+        {
+            case (int)NET_CMD.CS_LOGIN_REQUEST:
+            {
+                // i16 web type, str UID, str app version, str auth code, u8 GM flag, u8, i32 x3, i16 device
+                int webType = p.I16();
+                p.Pos += 12 + 2 + 12 + 2;
+                string[] s = p.Strings();
+                // A console (developer) login names its account; any other type brings a token.
+                Login(webType == DefLoginType.LOGIN_WEB_TYPE_CONSOLE
+                    ? _server.AccountFor("uid:" + s[0], webType, s[0], null)
+                    : _server.ByToken(s[2]), "web type " + webType + " uid " + s[0]);
+                break;
+            }
+            case (int)NET_CMD.CS_LOGIN_REQUEST_BY_TOKEN:
+            {
+                string token = p.Serial();
+                Login(_server.ByToken(token), "token");
+                break;
+            }
+            case (int)NET_CMD.CS_S_LOGIN:
+                // The five packets cs_login_receive_checker waits for, then the activity list the
+                // loading screen waits for (none).
+                Send(Self());
+                Send(Achievements());
+                Send(new StandInReply(RTSFlag.RTS_FC2C_SHOPALLITEM));
+                Send(new StandInReply(RTSFlag.RTS_FC2C_FRIEND_ROSTER).U32(0));
+                Send(AccountBinding());
+                Send(new StandInReply(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(0));
+                break;
+            case (int)NET_CMD.CS_RE_LOGIN:
+                Send(Self());
+                Send(Achievements());
+                break;
+            case (int)NET_CMD.CS_DUMMY_REQUEST:
+                Send(new StandInReply(RTSFlag.RTS_FC2C_LIFEPACKET));
+                break;
+            case (int)NET_CMD.CS_CLIENT_ACTION:
+                ClientAction(p, p.I16(), p.I32(), p.I32());
+                break;
+            case (int)NET_CMD.CS_REQUEST_DESK_LIST:
+                DeskList(p.U8(), p.U8(), p.U8(), p.U8(), p.U8());
+                break;
+            case (int)NET_CMD.NET_MACHINE_JACKPOT_INFO:
+            {
+                int game = p.U8(), theme = p.U8(), tempo = p.U8();
+                // The lobby reads the theme (slot id) back, then big-win and win counts and the pool.
+                Send(new StandInReply(RTSFlag.RTS_FC2C_GET_MACHINE_JACKPOT_INFO).U8(theme).U8(0).U8(0).F64(_server.Jackpot(game, theme, tempo)));
+                break;
+            }
+            case (int)NET_CMD.NET_MACHINE_FAVAORITE:
+                Favourites(p.U8(), p.I64(), p.I32(), p.I32());
+                break;
+            case ProtocolSend.CMD_ALL_BUFFER_DATA:
+                Send(new StandInReply(RTSFlag.RTS_FC2C_BUFFER_DATAS).U16(0));
+                break;
+            case ProtocolSend.CMD_ALL_DISCOUNT_DATA:
+                Send(new StandInReply(RTSFlag.RTS_FC2C_DISCOUNTPURCHASE_GETALL).U16(0));
+                break;
+            case (int)CMD.CMD_GAME:
+                GameControl(p, p.U8(), p.I16());
+                break;
+            default:
+                Unanswered(p, null);
+                break;
+        }
+    }
+
+    private void Login(StandInAccount account, string who)
+    {
+        if (account == null)
+        {
+            Log("login refused (" + who + "): unknown token");
+            Close();
+            return;
+        }
+        _account = account;
+        Log(string.Format("login {0} account {1} \"{2}\"", who, account.Id, account.Name));
+    }
+
+    #region login packets
+    private StandInReply Self()
+    {
+        byte[] uid = Encoding.UTF8.GetBytes(_account.Uid), nick = Encoding.UTF8.GetBytes(_account.Name);
+        return new StandInReply(RTSFlag.RTS_FC2C_SELF)
+            .U32(_netId).U8(0).U32(_account.Id).U16(_account.WebType).U16(uid.Length).U16(nick.Length)
+            .I32(0).I32(0)                 // points, bonus points
+            .F64(0).U16(1).U16(0).U32(0)   // exp, level, title, flag
+            .F64(_account.Money).F64(0)    // money, chips
+            .U32(0).F64(_account.Money).F64(0) // achievement points, most money held, biggest win
+            .Zero(2 * (2 + 5 + 3))         // tournament best, special and recent achievements
+            .Zero(8 * 14)                  // wins per game this week
+            .U8(0).U8(0).U16(0)            // fan page, profile image, avatar frame
+            .Zero(2 * 20)                  // doll data
+            .U8(_gameId).U16(_playArea).F64(0) // table, total got
+            .U8(1).F64(0).U32(0)           // vip level, total paid, item card
+            .Bytes(uid).Bytes(nick);
+    }
+
+    private StandInReply Achievements()
+    {
+        // Every achievement id present, none done.
+        return new StandInReply(RTSFlag.RTS_FC2C_ACHIEVEMENTDATA).U32(_netId).U32(_account.Id).U8(0)
+            .U16(_server.AchievementWords).Zero(4 * _server.AchievementWords);
+    }
+
+    private StandInReply AccountBinding()
+    {
+        // The guest account, then the five bind slots (Facebook, phone, WeChat, QQ, Apple): none bound.
+        return new StandInReply(RTSFlag.RTS_FC2C_ACCBINDDATA)
+            .U64(_account.WebType == DefLoginType.LOGIN_WEB_TYPE_EXTERNAL_ACC ? _account.Id : 0UL).U16(5).Zero(2 * 5);
+    }
+    #endregion
+
+    #region lobby
+    private void ClientAction(StandInPacket p, int type, int a, int b)
+    {
+        if (type == ActionJoinArea)
+        {
+            // a = (game << 16) | (arena << 12) | (tempo << 8) | bet; b = a chosen table or 0/-1.
+            MoveTable(b > 0 ? (uint)b : (uint)a, a >> 16, a & 0xFFFF);
+        }
+        else if (type == ActionAvaterFrames && a == 0)
+        {
+            Send(new StandInReply(RTSFlag.RTS_FC2C_AVATER_FRAME_DATAS).U16(0).U8(0));
+        }
+        else if (type == DefProtocol.CPAT_GAME_2_LOBBY)
+        {
+            MoveTable(0, DefGameID.LOBBY, 0);
+        }
+        else
+        {
+            Unanswered(p, string.Format("type {0} ({1}, {2})", type, a, b));
+        }
+    }
+
+    /// <summary>
+    /// Moves the player to a table of this same server: an empty server name and port 0 make the
+    /// client log in again here (CS_RE_LOGIN) and load the game's scene.
+    /// </summary>
+    private void MoveTable(uint table, int game, int playArea)
+    {
+        _server.LeaveSeats(_tableId, _netId);
+        _tableId = table;
+        _gameId = game;
+        _playArea = playArea;
+        Log(string.Format("to table {0}: game {1}, play area {2:X}", table, game, playArea));
+        Send(new StandInReply(RTSFlag.RTS_FC2C_MOVETABLE).U32(table).U8(game).U16(playArea).U16(0).U16(0).U16(0));
+    }
+
+    private static int GameOf(XElement slot)
+    {
+        int game;
+        return GameOfMachineType.TryGetValue(StandInServer.Int(slot, "mac_type"), out game) ? game : DefGameID.SLOT;
+    }
+
+    /// <summary>The bet (table) id of a slot row as the join packs it; Mario's are 200 lower.</summary>
+    private static int BetOf(XElement slot)
+    {
+        int bet = StandInServer.Int(slot, "bet");
+        return GameOf(slot) == DefGameID.SMALLMARIO && bet > 200 ? bet - 200 : bet;
+    }
+
+    /// <summary>
+    /// The tables of a game (update 1): one per slot machine of that game in slots.xml, or one
+    /// table for the other games. Update 0 means the client leaves the lobby.
+    /// </summary>
+    private void DeskList(int update, int game, int area, int tempo, int bet)
+    {
+        if (update == 0) return;
+        if (game == DefGameID.SLOT || GameOfMachineType.ContainsValue(game))
+        {
+            foreach (XElement slot in _server.Slots)
+                if (GameOf(slot) == game && (bet == 0 || BetOf(slot) == bet))
+                    SendTable(game, area, tempo, BetOf(slot));
+        }
+        else
+        {
+            SendTable(game, area, tempo, bet == 0 ? 1 : bet);
+        }
+    }
+
+    private void SendTable(int game, int area, int tempo, int bet)
+    {
+        int playArea = (area << 12) | (tempo << 8) | (bet & 0xFF);
+        // The lowest bet of the table from betsetting.xml, as a mantissa and a power of ten.
+        XElement row = _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game && StandInServer.Int(r, "bet_id") == bet)
+            ?? _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game);
+        int mantissa = row == null ? 100 : Math.Max(1, StandInServer.Int(row, "bet")), power = 0;
+        while (mantissa > 255 || (mantissa >= 10 && mantissa % 10 == 0)) { mantissa /= 10; power++; }
+        Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATE_GAMETABLE_LIST)
+            .U8(1).U8(game).U8(area).U8(tempo).U8(bet).U16(5).U32((uint)((game << 16) | playArea)).U8(0)
+            .U8(game).U16(playArea).U8(mantissa).U16(mantissa * 100).U8(power).U8(Math.Min(mantissa * 10, 255)).U16(mantissa * 1000).U8(0));
+    }
+
+    /// <summary>Favourite games: 1 asks, 2 adds (game, theme), 3 deletes by serial; the list is sent back.</summary>
+    private void Favourites(int op, long serial, int game, int theme)
+    {
+        List<long[]> list = _account.Favourites;
+        lock (list)
+        {
+            if (op == 2 && !list.Any(f => f[1] == game && f[2] == theme)) list.Add(new long[] { list.Count == 0 ? 1 : list.Max(f => f[0]) + 1, game, theme });
+            if (op == 3) list.RemoveAll(f => f[0] == serial);
+            StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GETFAVORITEGAMEINFO).I32(list.Count);
+            foreach (long[] f in list) r.U32(_account.Id).U32((uint)f[0]).U32((uint)f[1]).U32((uint)f[2]);
+            Send(r);
+        }
+    }
+    #endregion
+
+    #region game control
+    /// <summary>Game control head: u8 game id, i16 sub-command, then the slot action's i16 type, i32 a, i32 b.</summary>
+    private void GameControl(StandInPacket p, int game, int sub)
+    {
+        bool slotControl = SlotControlGames.Contains(game), nineSquare = NineSquareGames.Contains(game), classic = game == DefGameID.CLASSIC;
+        if (sub != (int)slot.protocol.SLOT_ACTION || !(slotControl || nineSquare || classic))
+        {
+            Unanswered(p, string.Format("game {0} sub {1}", game, sub));
+            return;
+        }
+        int type = p.I16(), a = p.I32(), b = p.I32();
+        if (type == DefProtocol.MgID_SlotsFunc.JOIN)
+            Join(game, slotControl, nineSquare);
+        else if (type == cs_define_server.REQUEST_TYPE_SITDOWN)
+            SitDown(game, a, slotControl ? SlotRequireSitDown : nineSquare ? (int)RequestCode.sitDownFinish : cs_define_server.FUNC_REQUIRE_TYPE_SITDOWN);
+        else if (classic && type == cs_define_server.REQUEST_TYPE_GO_HALL)
+            MoveTable(0, DefGameID.LOBBY, 0);
+        else
+            Unanswered(p, string.Format("game {0} action {1} ({2}, {3})", game, type, a, b));
+    }
+
+    private static StandInReply CtrlHead(int game, int ctrl)
+    {
+        return new StandInReply(RTSFlag.RTS_FC2C_GameCtrlHead).U8(game).U16(ctrl);
+    }
+
+    /// <summary>
+    /// The join of a slot table: u8 reels | u8 bet count | u32 x5 seats | u32 bets | u8 machines |
+    /// per machine u8 size + symbols | the start win types (or nine-square's fever counts).
+    /// </summary>
+    private void Join(int game, bool slotControl, bool nineSquare)
+    {
+        XElement slot = _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
+        int reels = slot == null ? 5 : StandInServer.Int(slot, "reel"), rows = slot == null ? 3 : StandInServer.Int(slot, "row");
+        int symbols = slot == null ? 10 : Math.Max(1, StandInServer.Int(slot, "symbol"));
+        List<uint> bets = _server.BetSettings.Where(r => StandInServer.Int(r, "gameid") == game).Select(r => (uint)StandInServer.Int(r, "bet")).ToList();
+        if (bets.Count == 0) bets = _server.BetSettings.Select(r => (uint)StandInServer.Int(r, "bet")).Distinct().OrderBy(v => v).ToList();
+
+        StandInReply r = CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_JOIN_GAME_RESPONSE).U8(reels).U8(bets.Count);
+        foreach (uint seat in _server.SeatsOf(_tableId)) r.U32(seat);
+        foreach (uint bet in bets) r.U32(bet);
+        r.U8(1).U8(reels * rows);
+        for (int i = 0; i < reels * rows; i++) r.U8(_random.Next(symbols));
+        if (nineSquare)
+            r.U8(0).U8(0); // fever stars and bells
+        else
+            r.U8(1).U8(0); // no win to show at the start
+        if (slotControl && slot != null && StandInServer.Int(slot, "id") == SlotWithScatterPoints)
+            r.U8(1).U8(0);
+        Send(r);
+    }
+
+    private void SitDown(int game, int wanted, int sitDownType)
+    {
+        uint[] seats;
+        int seat = _server.TakeSeat(_tableId, wanted, _netId, out seats);
+        if (seat < 0)
+        {
+            Log("table " + _tableId + " is full");
+            return;
+        }
+        Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_REQUIRE).U16(sitDownType).I32((int)_netId).I32(seat));
+    }
+    #endregion
+}
