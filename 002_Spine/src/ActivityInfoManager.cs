@@ -10,9 +10,9 @@ public class ActivityInfoManager
         public const int BOSS = ActivityDef.ACT_BOSS_WAR;
         public const int UNIONS_BATTLE = ActivityDef.ACT_UNIONSBATTLE;
         public const int MARBLES = ActivityDef.ACT_MARBLES;
-        public const int DAILYRANK = ActivityDef.ACT_NUM;
-        public const int MONEYREBOUND = ActivityDef.ACT_NUM + 1;
-        public const int FS_COIN = ActivityDef.ACT_NUM + 2;
-        public const int FS_SILVER = ActivityDef.ACT_NUM + 3;
+        public const int DAILYRANK = ActivityDef.ACT_GAMBLEGODFIGHT;
+        public const int MONEYREBOUND = ActivityDef.ACT_PAYACCUMULATE;
+        public const int FS_COIN = ActivityDef.ACT_NUM;
+        public const int FS_SILVER = ActivityDef.ACT_NUM + 1;
     }
 }

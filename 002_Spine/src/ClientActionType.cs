@@ -4,6 +4,6 @@
 public enum ClientActionType
 {
     CT_LEAVE_HORSE_GAME = 159,
-    CT_TABLE_OPERATION = 160,
+    CT_TABLE_OPERATION = (int)eGameAction.ON_CLICK_RETURN_BUTTON, // with eGameState.TABLE: leave the table (the scratch exit sends the same 9, 3)
     CT_LOBBY_BUFF_EARN = 161,
 }

@@ -1,4 +1,5 @@
 public class CommonSubjectEnum
 {
-	public const int SHOW_PLAYER_INFO_CALLBACK = SUBJECT.PLAYER_INFO_CALLBACK;
+	// The bag opened from a message (the player's account id); a notice of its own, not the profile reply.
+	public const int SHOW_PLAYER_INFO_CALLBACK = 4407;
 }

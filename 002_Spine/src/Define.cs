@@ -25,8 +25,8 @@ public class Define
         public const int CMN_DATERANK_DISABLE = 4000;
         public const int JACKPOT_FIRE_EFFECT_OPEN = 4001;
         public const int ITEMCARD_MYCARD_REFRESH = 4002;
-        public const int NGUI_PANEL_INFO_SETVALUE = 4003;
-        public const int CMN_DAILY_REWARD_DATA = 4004;
+        public const int NGUI_PANEL_INFO_SETVALUE = CommonSubject.NotifyKind_OnReturnBaseInfo;
+        public const int CMN_DAILY_REWARD_DATA = CommonSubject.NotifyKind_ShowDayReward;
     }
 
     public class GameStateSubjectEvent
@@ -49,13 +49,13 @@ public class Define
 
     public class PlayInfoSubjectEvent
     {
-        public const int JACKPOT_COINS_UPDATE = 4060;
+        public const int JACKPOT_COINS_UPDATE = PlayInfoSubject.NotifyKind_SetJackpot;
         public const int SHOW_COIN_REWARD = 4061;
     }
 
     public class CollectBonusSubjectEvent
     {
-        public const int GET_BONUS = 4080;
+        public const int GET_BONUS = CollectBonusSubject.NotifyKind_CoinEffect;
     }
 
     // Activity numbers of ActivityManager (17 union battle ranking, 18 beginner login bonus);

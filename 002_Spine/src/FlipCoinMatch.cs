@@ -8,7 +8,7 @@ using UnityEngine;
 /// game. The order of prizes is fixed in Init, so what a coin shows depends only on when it is
 /// flipped, not where it sits.
 /// </summary>
-public class FlipCoinMatch : cs_AbstractBonusGameSimplifyBase
+public class FlipCoinMatch : cs_AbstractBonusGameBase
 {
     public int PRIZE_COUNT = 4;
     public int MATCH_TO_WIN = 3;

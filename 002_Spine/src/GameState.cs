@@ -1,7 +1,9 @@
 /// <summary>
 /// Slot game states and game state notices (int values, used with casts as enum members would be).
-/// The states from GAME_START to REFRESH_AUTO are sent added to GameStateSubject.CHANGE_GAMESTATE;
-/// the others are GameStateSubject notify kinds of their own. A seat's new score (seat id, win) is
+/// The states from GAME_START to REFRESH_AUTO are sent added to GameStateSubject.CHANGE_GAMESTATE,
+/// giving the numbers the candy planet menu handles as literals (1000 a new game, the idle machine,
+/// 1001 .. 1005, 1007 .. 1009, 1093, 1094, 1113); the others are GameStateSubject notify kinds of
+/// their own. A seat's new score (seat id, win) is
 /// the spin-finish notice 999 that cs_slot_manager sends at the same point.
 /// </summary>
 public class GameState
@@ -12,12 +14,12 @@ public class GameState
     public const int FREESPIN_ENTERING = 4;
     public const int FREESPIN_LEAVE = 5;
     public const int FREESPIN_START = 6;
-    public const int FREESPIN_ADD = 7;
+    public const int FREESPIN_ADD = 114;
     public const int GAME_FREESPIN_LIMIT = 8;
     public const int GAME_BETTING_LIMIT = 9;
     public const int MACHINE_ERROR = 10;
-    public const int FREESPIN_TOTAL_WIN = 11;
-    public const int REFRESH_AUTO = 12;
+    public const int FREESPIN_TOTAL_WIN = 94;
+    public const int REFRESH_AUTO = 95;
 
     public const int UPDATE_STATE_SCORE = GameStateSubject.NotifyKind_SpinFinish;
     public const int GameStatePolarisSeatUpdateChips = GameStateSubject.NotifyKind_SpinFinish;

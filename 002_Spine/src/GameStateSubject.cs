@@ -8,7 +8,7 @@ using UnityEngine;
 public class GameStateSubject : Subject
 {
     // Codes used by the slot menus and managers (CHANGE_GAMESTATE + a GameState; new codes from 4300).
-    public const int CHANGE_GAMESTATE = 2000;   // + GameState.GAME_START .. REFRESH_AUTO
+    public const int CHANGE_GAMESTATE = NotifyKind_SpinFinish;   // + GameState.GAME_START (= NotifyKind_Idle) .. REFRESH_AUTO
     public const int CHANGE_GAMEWINPOINT = GameStateSubject.NotifyKind_SpinFinish;   // seat, win
     public const int HAS_RESPIN = 4300;   // seat, has respin
     public const int SHOW_MACHINE_JP = 4301;   // double[] machine jackpots

@@ -13,7 +13,7 @@ public class LoginSubject : Subject
     }
     public enum NotifyAction
     {
-        ClickSwitchAccount = 4373,
+        ClickSwitchAccount = NotifyKind_RequestShowUI,
     }
 
 	public const int NotifyKind_SMSCodeResult 		= 1000;

@@ -72,8 +72,13 @@ public class cs_ngui_bingo_lobby : cs_ngui_base
 
 	protected override void V_OnNguiBridge(Subject suject, int notify_kind, ArrayList args)
 	{
+		// The lobby's bingo entry (LobbyTableScript MainMenu_EnterBingo, the same code) hides the table list: the
+		// hall opens in its place.
 		if (suject.getSubjectKind() == SubjectKind.LOBBY_TABLE && notify_kind == Bingo_NotifyType.S2C_Bingo_Information_After_EnterScene)
+		{
+			_panelGameObj.SetActive(true);
 			showGroups();
+		}
 		else if (suject.getSubjectKind() == SubjectKind.GAME_STATE && notify_kind == Bingo_NotifyType.S2C_Bingo_Info_Lobby)
 		{
 			int index = groupIndex((int)args[0]);

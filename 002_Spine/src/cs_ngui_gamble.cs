@@ -125,13 +125,14 @@ public class cs_ngui_gamble : cs_ngui_base
 
 	/// <summary>
 	/// Start (credit), result (won, may gamble again, credit) and end (credit) of the double game,
-	/// from the slot control (ObServerType) or the Mario control (EntityDefine).
+	/// from the slot control (ObServerType) or, in Mario, the Mario control (EntityDefine), whose
+	/// numbers the slot games use for other notices (e.g. 999, a seat's spin win).
 	/// </summary>
 	protected override void V_OnNguiBridge(Subject suject, int notify_kind, ArrayList args)
 	{
 		if (suject.getSubjectKind() != SubjectKind.GAME_STATE)
 			return;
-		if (notify_kind == (int)ObServerType.OB_GAMBLE_START || notify_kind == (int)EntityDefine.NOTIFY_SUBJECT_OPEN_DOUBLE)
+		if (notify_kind == (int)ObServerType.OB_GAMBLE_START || (isMario() && notify_kind == (int)EntityDefine.NOTIFY_SUBJECT_OPEN_DOUBLE))
 		{
 			Reset();
 			_bank = (double)args[0];
@@ -142,7 +143,7 @@ public class cs_ngui_gamble : cs_ngui_base
 			anim_state = animation_state_intro;
 			GameStateSubject.Instance.SubjectNotify(NOTIFY_GAMBLE_EFFECT, new ArrayList { true, false });
 		}
-		else if (notify_kind == (int)ObServerType.OB_GAMBLE_INFO || notify_kind == (int)EntityDefine.NOTIFY_SUBJECT_CLOSE_DOUBLE)
+		else if (notify_kind == (int)ObServerType.OB_GAMBLE_INFO || (isMario() && notify_kind == (int)EntityDefine.NOTIFY_SUBJECT_CLOSE_DOUBLE))
 		{
 			_win = (bool)args[0];
 			_canGamble = (bool)args[1];
@@ -150,7 +151,7 @@ public class cs_ngui_gamble : cs_ngui_base
 			frame = 0;
 			anim_state = _win ? animation_state_success : animation_state_failure;
 		}
-		else if (notify_kind == (int)ObServerType.OB_GAMBLE_END || notify_kind == (int)EntityDefine.NOTIFY_SUBJECT_EARN_MONEY)
+		else if (notify_kind == (int)ObServerType.OB_GAMBLE_END || (isMario() && notify_kind == (int)EntityDefine.NOTIFY_SUBJECT_EARN_MONEY))
 		{
 			_bank = (double)args[0];
 			showBank();

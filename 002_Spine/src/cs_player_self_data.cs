@@ -585,7 +585,7 @@ public class cs_player_self_data : cs_player_data
 
 	#region Today Tops
 
-	public PlayerRank PlayerRank { get; private set; }
+	public PlayerRank PlayerRank { get; private set; } = new PlayerRank();
 
 	public PlayerAutoBet PlayerAutoBet { get; private set; }
 

@@ -7,7 +7,7 @@ public class cs_vip_factor_data_xml
     // Display types of getDisplayStringFromType.
     public enum TYPE
     {
-        TYPE_GIFTCOUNT = (int)cs_vip_main.Vip_factor_icon_sign.Type.DonateMax,
+        TYPE_GIFTCOUNT = (int)cs_vip_main.Vip_factor_icon_sign.Type.GiftSend,
     }
 
 	private int _nID = 0;

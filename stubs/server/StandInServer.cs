@@ -190,6 +190,11 @@ public sealed class StandInServer
         lock (_lock) return token != null && _tokens.TryGetValue(token, out a) ? a : null;
     }
 
+    public StandInAccount ById(uint id)
+    {
+        lock (_lock) return _accounts.Values.FirstOrDefault(a => a.Id == id);
+    }
+
     private bool DropToken(string token)
     {
         lock (_lock) return token != null && _tokens.Remove(token);

@@ -95,10 +95,23 @@ public sealed class StandInSession
     // CLIENT_ACTION types: join a game area (cs_net_sender.sendTryJoinGameByArea) and the avatar
     // frames (AvaterDatas.AvaterFrameClientAction, valueA 0 = all frames).
     private const int ActionJoinArea = 15, ActionAvaterFrames = 90;
+    // A player's profile (PanelPlayerInfoControl: valueA the account, valueB DATA_TYPE.PROFILE = 0).
+    private const int ActionPlayerInfo = 10, PlayerInfoProfile = 0;
+    // The return button (eGameAction.ON_CLICK_RETURN_BUTTON) at a table (valueA eGameState.TABLE): back to the lobby.
+    private const int ActionReturnButton = 9, ReturnFromTable = 3;
     // Require type of cs_game_control.onSvr_require that seats a player.
     private const int SlotRequireSitDown = 1;
     // Scatter point data follows the join of this slot (cs_game_control.onSvr_joinGameResponse).
     private const int SlotWithScatterPoints = 119;
+    // Slot action types (DefSlot.SLOTS_ACT_TYPE_*, APIProtocol.Value): the client asks for the machine's
+    // next state when its scene starts, and when its reels stop it asks for a bonus event (no win shown
+    // line by line) or reports the result; the answer is the idle machine (this server plays no bonus).
+    private const int SlotActionNextState = 9, SlotActionCheckBonus = 10, SlotActionResult = 11;
+    // The first symbols of a machine are the wild, the scatter and the bonus (the pay table's special
+    // rows); paytableN of slots.xml pays symbol N + 3.
+    private const int FirstPayingSymbol = 4;
+    // UPDATEDATA types (cs_net_object_data_loader): 1 = money.
+    private const int UpdateMoney = 1;
 
     // Game ids of the machines' type (slots.xml mac_type), as GMethod.tryJoinGameArea maps them;
     // any other type is a video slot.
@@ -122,7 +135,8 @@ public sealed class StandInSession
     private readonly Random _random = new Random();
     private StandInAccount _account;
     private uint _tableId;
-    private int _gameId, _playArea;
+    private int _gameId, _playArea, _seat = -1;
+    private double _pendingWin;
 
     public StandInSession(StandInServer server, TcpClient client, uint netId)
     {
@@ -229,6 +243,12 @@ public sealed class StandInSession
             case (int)NET_CMD.NET_MACHINE_JACKPOT_INFO:
             {
                 int game = p.U8(), theme = p.U8(), tempo = p.U8();
+                // The lobby asks for a fixed list of machines; one this server's slots.xml does not have is not known.
+                if (!_server.Slots.Any(s => StandInServer.Int(s, "id") == theme))
+                {
+                    Unanswered(p, "machine " + theme);
+                    break;
+                }
                 // The lobby reads the theme (slot id) back, then big-win and win counts and the pool.
                 Send(new StandInReply(RTSFlag.RTS_FC2C_GET_MACHINE_JACKPOT_INFO).U8(theme).U8(0).U8(0).F64(_server.Jackpot(game, theme, tempo)));
                 break;
@@ -266,20 +286,35 @@ public sealed class StandInSession
     #region login packets
     private StandInReply Self()
     {
-        byte[] uid = Encoding.UTF8.GetBytes(_account.Uid), nick = Encoding.UTF8.GetBytes(_account.Name);
-        return new StandInReply(RTSFlag.RTS_FC2C_SELF)
-            .U32(_netId).U8(0).U32(_account.Id).U16(_account.WebType).U16(uid.Length).U16(nick.Length)
-            .I32(0).I32(0)                 // points, bonus points
-            .F64(0).U16(1).U16(0).U32(0)   // exp, level, title, flag
-            .F64(_account.Money).F64(0)    // money, chips
-            .U32(0).F64(_account.Money).F64(0) // achievement points, most money held, biggest win
-            .Zero(2 * (2 + 5 + 3))         // tournament best, special and recent achievements
-            .Zero(8 * 14)                  // wins per game this week
-            .U8(0).U8(0).U16(0)            // fan page, profile image, avatar frame
+        return ShowInfo(new StandInReply(RTSFlag.RTS_FC2C_SELF).U32(_netId), _account)
             .Zero(2 * 20)                  // doll data
             .U8(_gameId).U16(_playArea).F64(0) // table, total got
             .U8(1).F64(0).U32(0)           // vip level, total paid, item card
-            .Bytes(uid).Bytes(nick);
+            .Bytes(Encoding.UTF8.GetBytes(_account.Uid)).Bytes(Encoding.UTF8.GetBytes(_account.Name));
+    }
+
+    /// <summary>A player's show info (cs_net_object_data_loader.readPlayerFullShowInfo), from the state to the avatar frame.</summary>
+    private static StandInReply ShowInfo(StandInReply r, StandInAccount a)
+    {
+        return r.U8(0).U32(a.Id).U16(a.WebType).U16(Encoding.UTF8.GetByteCount(a.Uid)).U16(Encoding.UTF8.GetByteCount(a.Name))
+            .I32(0).I32(0)                 // points, bonus points
+            .F64(0).U16(1).U16(0).U32(0)   // exp, level, title, flag
+            .F64(a.Money).F64(0)           // money, chips
+            .U32(0).F64(a.Money).F64(0)    // achievement points, most money held, biggest win
+            .Zero(2 * (2 + 5 + 3))         // tournament best, special and recent achievements
+            .Zero(8 * 14)                  // wins per game this week
+            .U8(0).U8(0).U16(0);           // fan page, profile image, avatar frame
+    }
+
+    /// <summary>
+    /// A player's profile (CLIENT_ACTION 10, valueB DATA_TYPE.PROFILE): the show info with UID and name, then the
+    /// ranking history (RANK_PLAYERINFO: the account, a count, then per entry u16 main type, u16 sub type, u32 rank
+    /// this week, u8): one entry, the global level ranking, unranked (the client adds the biggest win after it).
+    /// </summary>
+    private void PlayerInfo(StandInAccount a)
+    {
+        Send(ShowInfo(new StandInReply(RTSFlag.RTS_FC2C_PLAYERINFO), a).Bytes(Encoding.UTF8.GetBytes(a.Uid)).Bytes(Encoding.UTF8.GetBytes(a.Name)));
+        Send(new StandInReply(RTSFlag.RTS_FC2C_RANK_PLAYERINFO).U32(a.Id).I32(1).U16(0).U16(0).U32(0).U8(0));
     }
 
     private StandInReply Achievements()
@@ -305,11 +340,15 @@ public sealed class StandInSession
             // a = (game << 16) | (arena << 12) | (tempo << 8) | bet; b = a chosen table or 0/-1.
             MoveTable(b > 0 ? (uint)b : (uint)a, a >> 16, a & 0xFFFF);
         }
+        else if (type == ActionPlayerInfo && b == PlayerInfoProfile && _server.ById((uint)a) != null)
+        {
+            PlayerInfo(_server.ById((uint)a));
+        }
         else if (type == ActionAvaterFrames && a == 0)
         {
             Send(new StandInReply(RTSFlag.RTS_FC2C_AVATER_FRAME_DATAS).U16(0).U8(0));
         }
-        else if (type == DefProtocol.CPAT_GAME_2_LOBBY)
+        else if (type == DefProtocol.CPAT_GAME_2_LOBBY || (type == ActionReturnButton && a == ReturnFromTable && _gameId != DefGameID.LOBBY))
         {
             MoveTable(0, DefGameID.LOBBY, 0);
         }
@@ -398,6 +437,14 @@ public sealed class StandInSession
     private void GameControl(StandInPacket p, int game, int sub)
     {
         bool slotControl = SlotControlGames.Contains(game), nineSquare = NineSquareGames.Contains(game), classic = game == DefGameID.CLASSIC;
+        if (game == DefGameID.SLOT && (sub == (int)slot.protocol.SLOT_SPIN || sub == (int)slot.protocol.SLOT_SPINEX))
+        {
+            // u8 lines, u32 bet per line, u8 coins, u8 by auto spin, then (SPINEX) u8 fast spin.
+            int lines = p.U8(), bet = p.I32(), coins = p.U8();
+            p.U8();
+            Spin(game, lines, (uint)bet, coins, sub == (int)slot.protocol.SLOT_SPINEX && p.U8() != 0);
+            return;
+        }
         if (sub != (int)slot.protocol.SLOT_ACTION || !(slotControl || nineSquare || classic))
         {
             Unanswered(p, string.Format("game {0} sub {1}", game, sub));
@@ -410,6 +457,15 @@ public sealed class StandInSession
             SitDown(game, a, slotControl ? SlotRequireSitDown : nineSquare ? (int)RequestCode.sitDownFinish : cs_define_server.FUNC_REQUIRE_TYPE_SITDOWN);
         else if (classic && type == cs_define_server.REQUEST_TYPE_GO_HALL)
             MoveTable(0, DefGameID.LOBBY, 0);
+        else if (game == DefGameID.SLOT && type == SlotActionNextState && _seat >= 0)
+            Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
+        else if (game == DefGameID.SLOT && (type == SlotActionCheckBonus || type == SlotActionResult) && _seat >= 0)
+        {
+            // The spin's win is paid once its reels have stopped; then the machine is idle again.
+            if (_pendingWin > 0) { _account.Money += _pendingWin; Send(MoneyUpdate()); }
+            _pendingWin = 0;
+            Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
+        }
         else
             Unanswered(p, string.Format("game {0} action {1} ({2}, {3})", game, type, a, b));
     }
@@ -435,7 +491,7 @@ public sealed class StandInSession
         foreach (uint seat in _server.SeatsOf(_tableId)) r.U32(seat);
         foreach (uint bet in bets) r.U32(bet);
         r.U8(1).U8(reels * rows);
-        for (int i = 0; i < reels * rows; i++) r.U8(_random.Next(symbols));
+        for (int i = 0; i < reels * rows; i++) r.U8(1 + _random.Next(symbols)); // symbols count from 1
         if (nineSquare)
             r.U8(0).U8(0); // fever stars and bells
         else
@@ -454,7 +510,66 @@ public sealed class StandInSession
             Log("table " + _tableId + " is full");
             return;
         }
+        _seat = seat;
         Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_REQUIRE).U16(sitDownType).I32((int)_netId).I32(seat));
+    }
+
+    private StandInReply MoneyUpdate()
+    {
+        // u32 net id, u32 account, u16 type, i32, i32, f64 value
+        return new StandInReply(RTSFlag.RTS_FC2C_UPDATEDATA).U32(_netId).U32(_account.Id).U16(UpdateMoney).I32(0).I32(0).F64(_account.Money);
+    }
+
+    /// <summary>
+    /// A video slot's spin: the bet (per line x lines x coins) is taken, the reels stop on random paying
+    /// symbols (this stand-in plays no wild, scatter or bonus), and each played row line (line 0 the top
+    /// row, 1 the middle, 2 the bottom) pays when the reels from the left show one symbol three or more
+    /// times and the machine's pay table lists it: "5,4,3:500,100,20" pays 500, 100 or 20 times the line
+    /// bet for 5, 4 or 3. The win is paid when the client reports the reels stopped.
+    /// </summary>
+    private void Spin(int game, int lines, uint bet, int coins, bool fast)
+    {
+        XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
+        double lineBet = (double)bet * Math.Max(1, coins), total = lineBet * lines;
+        if (machine == null || _seat < 0 || lines < 1 || total > _account.Money)
+        {
+            // Not seated, no such machine or not enough money: no spin, the machine stays idle.
+            Log(string.Format("spin refused: bet {0} x {1} lines x {2}", bet, lines, coins));
+            if (_seat >= 0) Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
+            return;
+        }
+        int reels = StandInServer.Int(machine, "reel"), rows = StandInServer.Int(machine, "row"), symbols = StandInServer.Int(machine, "symbol");
+        int[] cells = new int[reels * rows]; // plate id = reel * rows + row, as the client lays them out
+        for (int i = 0; i < cells.Length; i++) cells[i] = FirstPayingSymbol + _random.Next(Math.Max(1, symbols - FirstPayingSymbol + 1));
+        var wins = new List<int[]>(); // line, symbol, plate ids...
+        double win = 0;
+        for (int row = 0; row < Math.Min(rows, lines); row++)
+        {
+            int symbol = cells[row], count = 1;
+            while (count < reels && cells[count * rows + row] == symbol) count++;
+            string table = (string)machine.Attribute("paytable" + (symbol - FirstPayingSymbol + 1));
+            if (count < 3 || table == null) continue;
+            string[] part = table.Split(':');
+            int at = Array.IndexOf(part[0].Split(','), count.ToString());
+            if (at < 0) continue;
+            win += lineBet * double.Parse(part[1].Split(',')[at], System.Globalization.CultureInfo.InvariantCulture);
+            wins.Add(new[] { row, symbol }.Concat(Enumerable.Range(0, count).Select(reel => reel * rows + row)).ToArray());
+        }
+        _account.Money -= total;
+        _pendingWin = win;
+        Send(MoneyUpdate());
+        StandInReply r = CtrlHead(game, fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN)
+            .U8(_seat).U32(bet).U8(lines).U8(coins).U8(cells.Length);
+        foreach (int c in cells) r.U8(c);
+        r.F64(win).U8(0).U8(0).U8(0).U8(wins.Count); // special event, bonus, scatter, win lines
+        foreach (int[] w in wins)
+        {
+            r.U8(w[0]).U8(w[1]).U8(w.Length - 2);
+            for (int i = 2; i < w.Length; i++) r.U8(w[i]);
+        }
+        r.U32(0).U8(0).U8(0); // no VIP show, no multiplied pay, no show types
+        Send(r);
+        Log(string.Format("spin: bet {0} x {1} lines x {2}, win {3}", bet, lines, coins, win));
     }
     #endregion
 }

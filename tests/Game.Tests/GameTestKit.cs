@@ -15,6 +15,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using TcpNet;
@@ -34,6 +35,7 @@ public static class GameTestKit
 
     static GameTestKit()
     {
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) => { if (s_Dir != null) try { Directory.Delete(s_Dir, true); } catch (IOException) { } };
         Application.logMessageReceived += (text, stack, type) =>
         {
             if (type == LogType.Error || type == LogType.Exception || type == LogType.Assert) lock (Errors) Errors.Add(text);
@@ -55,28 +57,64 @@ public static class GameTestKit
             Environment.SetEnvironmentVariable("GAME_WEB_SERVICE_ROOT", "http://127.0.0.1:" + server.HttpPort + "/");
             Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", server.TcpPort.ToString());
+            var root = new Uri(GameConfig.LOCAL_WEB_SERVICE_ROOT);
+            if (root.Port != server.HttpPort)
+            {
+                // An earlier test fixed the settings first: serve on the ports they name.
+                server.Stop();
+                server = new StandInServer(root.Port, GameConfig.LOCAL_GAME_SERVER_PORT, DataDir) { Log = line => { } };
+                server.Start();
+            }
             return s_Server = server;
         }
     }
 
-    /// <summary>A clean engine and a new player: no objects, clock 0, empty saved data in a fresh working folder.</summary>
-    public static void Reset()
+    /// <summary>
+    /// A clean engine and a new player: no objects, clock 0, empty saved data in a fresh working folder; with
+    /// keepSavedData the program restarts on the same device (the last run's saved data stays).
+    /// </summary>
+    public static void Reset(bool keepSavedData = false)
     {
         _ = Server;
         PlayerLoopHost.Reset();
         PlayerLoopHost.ResourcesRoot = ResourcesDir;
-        if (s_Dir != null) try { Directory.Delete(s_Dir, true); } catch (IOException) { }
-        s_Dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(s_Dir);
-        Directory.SetCurrentDirectory(s_Dir);
+        if (!keepSavedData || s_Dir == null)
+        {
+            if (s_Dir != null) try { Directory.Delete(s_Dir, true); } catch (IOException) { }
+            s_Dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(s_Dir);
+            Directory.SetCurrentDirectory(s_Dir);
+        }
         PlayerLoopHost.Reset();
+        // What the game keeps in statics for the life of the process: each test is a fresh start of the program.
+        SetStatic(typeof(cs_main), "_proc_manager", new cs_proc_manager());
+        SetStatic(typeof(AvaterDatas), "_reqAllFrameData", null);
+        SetStatic(typeof(AvaterDatas), "_reqSelectFrame", null);
+        // A request left pending by the last run (e.g. a periodic refresh during a long wait) would make the next
+        // GetAllData return without asking.
+        SetStatic(typeof(BufferDatas), "_reqAllData", null);
+        SetStatic(typeof(DiscountPurchaseDatas), "_reqAllData", null);
+        Type slotIds = typeof(cs_main).Assembly.GetType("DefSlotID");
+        foreach (string list in new[] { "SERVER_OPEN_MACHINE", "SERVER_OPEN_VIP_MACHINE" })
+            ((System.Collections.IList)slotIds.GetField(list).GetValue(null)).Clear();
+        // The observer singletons keep the callbacks the last run's objects attached (the first name attached wins).
+        foreach (Observer o in s_Observers.Value) ((System.Collections.IDictionary)s_Callbacks.GetValue(o)).Clear();
         lock (Errors) Errors.Clear();
     }
 
+    static readonly FieldInfo s_Callbacks = typeof(Observer).GetField("_registCB", BindingFlags.Instance | BindingFlags.NonPublic);
+    static readonly Lazy<Observer[]> s_Observers = new Lazy<Observer[]>(() => typeof(Observer).Assembly.GetTypes()
+        .Where(t => typeof(Observer).IsAssignableFrom(t) && !t.IsAbstract)
+        .Select(t => t.GetProperty("Instance", BindingFlags.Static | BindingFlags.Public)?.GetValue(null) as Observer)
+        .Where(o => o != null).ToArray());
+
+    static void SetStatic(Type type, string field, object value) =>
+        type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
+
     /// <summary>Starts as the program does: the host's scene table, then the first scene, or only cs_main.Create() when scene is null.</summary>
-    public static cs_main Boot(string scene = "_Login")
+    public static cs_main Boot(string scene = "_Login", bool keepSavedData = false)
     {
-        Reset();
+        Reset(keepSavedData);
         GameHost.Setup();
         if (scene != null) GameHost.Start(scene); else cs_main.Create();
         PlayerLoopHost.RunFrame(Frame);
@@ -124,6 +162,15 @@ public static class GameTestKit
     /// A new player through the guest login against the shared stand-in server, into the lobby: the setup
     /// other jobs start from (the login itself is LoginJobTests' job).
     /// </summary>
+    /// <summary>The server's list of running activities (GETACTIVITYINFO: i32 n, per id i32 id, u8 shown, u8 kind, i32 red dots).</summary>
+    public static void Activities(params int[] ids)
+    {
+        var p = new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(ids.Length);
+        foreach (int id in ids) p.I32(id).U8(1).U8(0).I32(0);
+        Feed(p);
+        Run(2);
+    }
+
     public static cs_main GuestLoginToLobby()
     {
         Boot("_Login");
@@ -136,6 +183,38 @@ public static class GameTestKit
         RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 60);
         return cs_main.getInstance;
     }
+
+    // ---- entering a game table (slot and table game jobs) ----
+    /// <summary>
+    /// Enters a table as the lobby does, with cap as the game server: entry sends CLIENT_ACTION 15, cap moves the
+    /// player there on this same server (MOVETABLE with the game and play area the request packs) and answers the
+    /// CS_RE_LOGIN that follows with the SELF and ACHIEVEMENTDATA the loading screen waits for. Returns the request's
+    /// packed area ((game &lt;&lt; 16) | (arena &lt;&lt; 12) | (tempo &lt;&lt; 8) | bet) and table.
+    /// </summary>
+    public static (int Area, int Table) EnterTable(NetCapture cap, Action entry, uint tableId = 7)
+    {
+        cap.Clear();
+        entry();
+        StandInPacket ca = cap.WaitForAction(15);
+        int area = ca.I32(), table = ca.I32();
+        cap.Send(MoveTable(tableId, area >> 16, area & 0xFFFF));
+        cap.WaitFor((int)NET_CMD.CS_RE_LOGIN);
+        cs_player_self_data me = cs_player_self_data.getInstance;
+        uint acc = me.full_show_info.accID;
+        cap.Send(NetCapture.Self(acc, 2, acc.ToString(), "Tester", me.full_show_info.money));
+        int words = Server.AchievementWords;
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_ACHIEVEMENTDATA).U32(1).U32(acc).U8(0).U16(words).Zero(4 * words));
+        return (area, table);
+    }
+
+    public static Pkt MoveTable(uint table, int game, int playArea) =>
+        new Pkt(RTSFlag.RTS_FC2C_MOVETABLE).U32(table).U8(game).U16(playArea).U16(0).U16(0).U16(0);
+
+    /// <summary>A game's reply under RTS_FC2C_GameCtrlHead: u8 game, i16 control id, then the fields.</summary>
+    public static Pkt Ctrl(int game, int ctrl) => new Pkt(RTSFlag.RTS_FC2C_GameCtrlHead).U8(game).U16(ctrl);
+
+    public static void WaitForScene(string scene, double seconds = 20) =>
+        RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == scene, "scene " + scene, seconds);
 }
 
 /// <summary>A server packet body in the server's layout: u16 prt, then the fields, little-endian.</summary>
@@ -156,6 +235,8 @@ public sealed class Pkt
     public Pkt Zero(int count) { _w.Write(new byte[count]); return this; }
     /// <summary>u16 byte length, then the UTF-8 bytes (FlashResponseBase.readString).</summary>
     public Pkt Str(string s) { byte[] b = Encoding.UTF8.GetBytes(s); return U16(b.Length).Bytes(b); }
+    /// <summary>A fixed-size text field: the UTF-8 bytes, zero-padded to size (readUTFBytesCheckZero).</summary>
+    public Pkt Fixed(string s, int size) { byte[] b = new byte[size]; Encoding.UTF8.GetBytes(s).CopyTo(b, 0); return Bytes(b); }
     public byte[] Body => _ms.ToArray();
     /// <summary>The frame on the wire: u16 body length, then the body.</summary>
     public byte[] Frame() { byte[] b = Body; return BitConverter.GetBytes((ushort)b.Length).Concat(b).ToArray(); }
@@ -173,6 +254,7 @@ public sealed class NetCapture : IDisposable
     TcpClient _client;
     public int Port { get; }
     public bool ClientClosed { get; private set; }
+    public bool AnswerHeartbeat = true;
 
     public NetCapture()
     {
@@ -193,6 +275,8 @@ public sealed class NetCapture : IDisposable
                 byte[] body = new byte[BitConverter.ToUInt16(head, 0)];
                 if (!ReadFully(s, body)) break;
                 lock (_bodies) _bodies.Add(body);
+                // A server answers the heartbeat, so the agent's life-packet time-out does not drop the connection.
+                if (AnswerHeartbeat && BitConverter.ToUInt16(body, 0) == (ushort)NET_CMD.CS_DUMMY_REQUEST) Send(new Pkt(RTSFlag.RTS_FC2C_LIFEPACKET));
             }
         }
         catch (Exception) { }
@@ -238,7 +322,69 @@ public sealed class NetCapture : IDisposable
     }
 
     public void Clear() { lock (_bodies) _bodies.Clear(); }
-    public void Send(Pkt packet) { byte[] f = packet.Frame(); _client.GetStream().Write(f, 0, f.Length); }
+
+    /// <summary>
+    /// A new player into the lobby with this capture as the game server: the game connects here the way
+    /// cs_web_service does after the account login (token login; patch URL = the stand-in's data), and gets the
+    /// login packets and the replies the loading screen waits for. Every request it sends is kept here.
+    /// </summary>
+    public static NetCapture LoginToLobby(uint accId = 123456, string nick = "Tester", double money = 1000000, Pkt avaterFrames = null)
+    {
+        GameTestKit.Boot("_Login");
+        var cap = new NetCapture();
+        int webType = 2; // DefLoginType.LOGIN_WEB_TYPE_EXTERNAL_ACC (guest)
+        cs_player_self_data.getInstance.PatchURL = GameTestKit.Server.PatchUrl;
+        cs_main.getInstance.getCsAM.setPatchUrl(GameTestKit.Server.PatchUrl);
+        cs_player_self_data.getInstance.WebType = webType;
+        cs_net_sender.getInstance.connectToServerByPELMEVOToken("127.0.0.1", cap.Port, "test-token", webType);
+        cap.WaitFor((int)NET_CMD.CS_S_LOGIN);
+        cap.Send(Self(accId, webType, accId.ToString(), nick, money));
+        int words = GameTestKit.Server.AchievementWords;
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_ACHIEVEMENTDATA).U32(1).U32(accId).U8(0).U16(words).Zero(4 * words));
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_SHOPALLITEM));
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_FRIEND_ROSTER).U32(0));
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_ACCBINDDATA).I64(accId).U16(5).Zero(2 * 5));
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(0));
+        cap.WaitFor((int)NET_CMD.CS_CLIENT_ACTION, p => p.I16() == 90, 30);
+        cap.Send(avaterFrames ?? new Pkt(RTSFlag.RTS_FC2C_AVATER_FRAME_DATAS).U16(0).U8(0));
+        cap.WaitFor(ProtocolSend.CMD_ALL_BUFFER_DATA);
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_BUFFER_DATAS).U16(0));
+        cap.WaitFor(ProtocolSend.CMD_ALL_DISCOUNT_DATA);
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_DISCOUNTPURCHASE_GETALL).U16(0));
+        GameTestKit.RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 30);
+        return cap;
+    }
+
+    /// <summary>RTS_FC2C_SELF of a player at level 1 in the lobby.</summary>
+    public static Pkt Self(uint accId, int webType, string uid, string nick, double money)
+    {
+        byte[] u = Encoding.UTF8.GetBytes(uid), n = Encoding.UTF8.GetBytes(nick);
+        return new Pkt(RTSFlag.RTS_FC2C_SELF).U32(1).U8(0).U32(accId).U16(webType).U16(u.Length).U16(n.Length)
+            .I32(0).I32(0).F64(0).U16(1).U16(0).U32(0)  // points, bonus points, exp, level, title, flag
+            .F64(money).F64(0).U32(0).F64(money).F64(0) // money, chips, achievement points, most held, biggest win
+            .Zero(2 * 10).Zero(8 * 14)                  // best and recent achievements, week wins
+            .U8(0).U8(0).U16(0).Zero(2 * 20)            // fan page, profile image, avatar frame, doll
+            .U8(0).U16(0).F64(0).U8(1).F64(0).U32(0)    // game, play area, total got, vip, total paid, item card
+            .Bytes(u).Bytes(n);
+    }
+    public void Send(Pkt packet) => SendBytes(packet.Frame());
+    public void SendBytes(byte[] bytes) { lock (_listener) _client.GetStream().Write(bytes, 0, bytes.Length); }
     public void CloseClient() => _client?.Close();
     public void Dispose() { _client?.Close(); _listener.Stop(); }
+}
+
+/// <summary>
+/// The notifications a game observer (a Subject's Obs, e.g. CommonObs.Instance) receives while this is attached:
+/// what a window would be told, for jobs whose window has no prefab here. Dispose detaches.
+/// </summary>
+public sealed class Heard : IDisposable
+{
+    readonly Observer _obs;
+    readonly string _name = "test-" + Guid.NewGuid().ToString("N");
+    public readonly List<(int Kind, System.Collections.ArrayList Args)> Notes = new List<(int, System.Collections.ArrayList)>();
+    public Heard(Observer obs) { _obs = obs; obs.AttachOpCb(_name, (s, kind, args) => Notes.Add((kind, args))); }
+    public bool Has(int kind) => Notes.Exists(n => n.Kind == kind);
+    /// <summary>The arguments of the last notification of this kind (fails if there was none).</summary>
+    public System.Collections.ArrayList Of(int kind) { Assert.True(Has(kind), "no notification " + kind); return Notes.FindLast(n => n.Kind == kind).Args; }
+    public void Dispose() => _obs.DetachOpCb(_name);
 }

@@ -1,0 +1,268 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Text;
+using TcpNet;
+using UnityEngine;
+using Xunit;
+using static GameTestKit;
+
+/// <summary>
+/// Jobs of social play and competition: the lobby's buttons and windows, the requests they send, and cs_main's
+/// handlers fed with the server's replies in the layout their readers read.
+/// </summary>
+public class SocialJobTests
+{
+
+    static void Activities(params int[] ids)
+    {
+        var p = new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(ids.Length);
+        foreach (int id in ids) p.I32(id).U8(1).U8(0).I32(0);
+        Feed(p);
+        Run(2);
+    }
+
+    // One received gift as GiftHead sub 1/8 carries it: f64 id, u32 sender, u16 reason, u16 shop, u16 item, u16 count,
+    // u64 coins, u64 time left, the sender (name[129], u16 web type, uid[129], u16 level, u64 money, u16 sort level,
+    // u16 mail flags, u16 frame), then the message (u16 length, bytes).
+    static Pkt Gift(Pkt p, double id, uint sender, int reason, int item)
+    {
+        return p.F64(id).U32(sender).U16(reason).U16(0).U16(item).U16(1).I64(1000).I64(86400)
+            .Fixed("Friend" + sender, (int)FriendInfoDef.NAME_MAX_BYTES).U16(2).Fixed(sender.ToString(), (int)GameSocialDef.USER_WEB_UID_BYTES_MAX)
+            .U16(5).I64(5000).U16(1).U16(0).U16(0).Str("hi");
+    }
+
+    [Fact]
+    public void GiftBoxListsReceivedGiftsAndFriendInvitesAndCountsThem()
+    {
+        using var net = NetCapture.LoginToLobby();
+        Click("ButtonFriend");
+        RunUntil(() => Shown("PanelGiftAndFriend(Clone)"), "the gift and friend window");
+        using var heard = new Heard(GiftObs.Instance);
+        // Sub 1, the full list: u8 clear, u16 n, the gifts. A coin gift (reason 6), a daily gift of an item of type 300
+        // (reason 1), a friend invite (reason 7), and an item the tables do not know (dropped).
+        var p = new Pkt(RTSFlag.RTS_FC2C_GiftHead).U16(1).U8(1).U16(4);
+        Gift(p, 11, 501, 6, 601); Gift(p, 12, 502, 1, 601); Gift(p, 13, 503, 7, 601); Gift(p, 14, 504, 6, 999);
+        Feed(p);
+        cs_gift_system gifts = cs_main.getInstance.getCsGy;
+        Assert.Equal(new[] { 11.0, 12.0 }, gifts.getMapRecvGiftData.Keys.OrderBy(k => k));
+        Assert.Equal(new[] { 13.0 }, gifts.getMapRecvFriendRequestGiftData.Keys);
+        Assert.Equal("Friend501", gifts.getMapRecvGiftData[11].senderName);
+        Assert.Equal(2, (int)heard.Of((int)GiftSubject.NotifyType.ON_UPDATE_GIFT_HASRECV_NUMBER)[0]);
+        Run(2);
+        Assert.True(Find("ButtonFriend/GiftNotify").activeSelf);
+
+        // Sub 8, an update: u16 deleted, u16 added, the deleted ids, then the added gifts.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GiftHead).U16(8).U16(1).U16(0).F64(12));
+        Assert.Equal(new[] { 11.0 }, gifts.getMapRecvGiftData.Keys);
+    }
+
+    [Fact]
+    public void FacebookShareWithoutSignInStillCollectsTheDailyReward()
+    {
+        using var net = NetCapture.LoginToLobby();
+        Assert.False(cs_main.getInstance.getCsGs.isFacebookLogin());
+        Feed(new Pkt(RTSFlag.RTS_FC2C_DAYREWARD_RESULT).U8(1).U8(0).U8(0).U8(0).U32(0).U8(1).U8(1).U8(1).U8(1)
+            .U32(1000).U32(0).U32(0).U32(0).U32(0).U32(1000).U8(0).U32(1000).I32(2).I32(2).I32(5));
+        for (int i = 0; i < 4; i++) Click("panel_day_reward(Clone)/level_1/button_item_" + i);
+        RunUntil(() => Shown("panel_day_reward(Clone)/level_2/button_share"), "the reward summary");
+        net.Clear();
+        Click("level_2/button_share");
+        net.WaitForAction(12);
+        Run(2);
+        Assert.Null(Find("panel_day_reward(Clone)"));
+    }
+
+    [Fact]
+    public void ChatJoinsARoomKeepsItsLinesAndFollowsSilenceAndLevel()
+    {
+        using var net = NetCapture.LoginToLobby();
+        cs_chat_manager chat = cs_main.getInstance.getChatMgr;
+        // The player's flags (u8 n, one byte each): chat not stopped.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_PLAYER_EX_FLAGS_DATA).U8(15).Zero(15));
+        Assert.False(chat.IsStopChat);
+
+        // Entered a room: i16 ack, u8 channel type (9 = room), i32 language, i32 room.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_CHANNEL_ENTER).U16(0).U8((int)CMD_FLASH.C_CID_ROOM).I32(1).I32(2));
+        Assert.Equal(1, chat.Language);
+        Assert.Equal(2, chat.RoomID);
+
+        // A line: u8 channel, u8 face, u16 frame, u16 login type, u32 account, i16 x3 lengths, name, text, uid.
+        using var heard = new Heard(ChatObs.Instance);
+        byte[] name = Encoding.UTF8.GetBytes("Ann"), text = Encoding.UTF8.GetBytes("hello all"), uid = Encoding.UTF8.GetBytes("77");
+        Pkt line = new Pkt(RTSFlag.RTS_FC2C_CHAT).U8((int)CMD_FLASH.C_CID_ROOM).U8(3).U16(0).U16(2).U32(77)
+            .U16(name.Length).U16(text.Length).U16(uid.Length).Bytes(name).Bytes(text).Bytes(uid);
+        Feed(line);
+        cs_chat_data got = chat.RecvDate_N.GetChatBuf.Last();
+        Assert.Equal("hello all", got.Content);
+        Assert.Equal(77, got.AccID);
+        Assert.True(chat.IsIconShine);
+        Assert.True(heard.Has(1001));
+
+        Feed(new Pkt(RTSFlag.RTS_FC2C_SILENT).U32(30));
+        Assert.Equal(30, (int)heard.Of(BattleProtoType.ProtoType_Get_Silent_Time)[0]);
+        Feed(new Pkt(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.CHENNEL_SAY_LEVEL).I32(5).I32(0));
+        Assert.Equal(5, chat.MinChatLv);
+
+        // The player turned chat off (flag 3): lines are no longer kept.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_PLAYER_EX_FLAGS_DATA).U8(15).Zero(3).U8(1).Zero(11));
+        int kept = chat.RecvDate_N.GetChatBuf.Count;
+        Feed(line);
+        Assert.Equal(kept, chat.RecvDate_N.GetChatBuf.Count);
+    }
+
+    [Fact]
+    public void ClubWindowAsksForClubsToJoinAndFastJoins()
+    {
+        using var net = NetCapture.LoginToLobby();
+        net.Clear();
+        Click("ButtonClub");
+        RunUntil(() => Shown("panel_club(Clone)"), "the club window");
+        net.WaitFor((int)NET_CMD.CS_CLUB_RANDOM_CLUBID);
+        Click("page_join/button_fast_join");
+        net.WaitFor((int)NET_CMD.CS_CLUB_FAST_JOIN);
+    }
+
+    [Fact]
+    public void UnionsBattleStateTeamsAndPoolsAreRead()
+    {
+        using var net = NetCapture.LoginToLobby();
+        Activities(ActivityDef.ACT_UNIONSBATTLE);
+        Assert.True(Shown("ButtonUnionsBattle"));
+        cs_unionsbattle_control battle = cs_main.getInstance.getCsUnionsBattle;
+        // u8 block, then the block: 1 state (u8 x3), 3 teams (u8 n, u8 colour each), 4 own team, 7 pools (u64 daily,
+        // u64 time, u8 n, u64 per team).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(1).U8(2).U8(1).U8(0));
+        Feed(new Pkt(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(3).U8(2).U8(4).U8(7));
+        Feed(new Pkt(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(4).U8(1));
+        using var heard = new Heard(UnionsBattleObs.Instance);
+        Feed(new Pkt(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(7).I64(900).I64(300).U8(2).I64(100).I64(200));
+        Assert.Equal(2, battle.UnionsBattleState);
+        Assert.Equal(2, battle.UnionsBattleNumberNow);
+        Assert.Equal(1, battle.UnionsBattleMyTeam);
+        Assert.True(heard.Has((int)cs_UnionsBattleDefine.SubjectEventType.SHOW_UIINFO));
+
+        net.Clear();
+        Click("ButtonUnionsBattle");
+        Assert.Equal(ActivityDef.ACT_UNIONSBATTLE, net.WaitForAction(72).I32());
+    }
+
+    [Fact]
+    public void TournamentMenuOpensAndTheRankingAndLeaderAreRead()
+    {
+        using var net = NetCapture.LoginToLobby();
+        net.Clear();
+        Click("ButtonTournament");
+        RunUntil(() => Shown("PanelTournamentMenu(Clone)"), "the tournament menu");
+        net.WaitForAction(41);
+
+        // u16 type, u8 n, per row f64 score, i32 rank, i32 used and total spins, u8 kind (1 = a player: u32 id,
+        // u16 login type, uid[129], u8 image, u16 frame, u16 name length, name).
+        Pkt Player(Pkt p, uint id, string name) { byte[] n = Encoding.UTF8.GetBytes(name); return p.U32(id).U16(2).Fixed(id.ToString(), 129).U8(1).U16(0).U16(n.Length).Bytes(n); }
+        Pkt Row(Pkt p, double score, int rank, uint id, string name) => Player(p.F64(score).I32(rank).I32(3).I32(10).U8(1), id, name);
+        Feed(Row(Row(new Pkt(RTSFlag.RTS_FC2C_TOURNAMENT_RANK).U16(2).U8(2), 900, 1, 8, "Top"), 500, 2, 9, "Second"));
+        cs_tournament_data data = cs_main.getInstance.getTournamentData;
+        Assert.Equal(2, data.tournamentRankInfo.Length);
+        Assert.Equal("Second", data.tournamentRankInfo[1].PersonData.ShowName);
+        Assert.Equal("9", data.tournamentRankInfo[1].PersonData.ShowUID);
+
+        // The tournament's own info: u16 type, u64 score, i32 time left, f64 bet, u8 kind, then the leader.
+        using var heard = new Heard(TournamentObs.Instance);
+        Feed(Player(new Pkt(RTSFlag.RTS_FC2C_TOURNAMENT_INFO).U16(2).I64(1500).I32(600).F64(100).U8(1), 8, "Top"));
+        ArrayList info = heard.Of((int)NotifyCode.UPDATE_MAIN);
+        Assert.Equal(600, data.tournamentTime);
+        Assert.Equal("Top", ((cs_tournament_person_data)info[5]).ShowName);
+    }
+
+    [Fact]
+    public void LeaderboardAsksForTheLadderAndKeepsItsRows()
+    {
+        using var net = NetCapture.LoginToLobby();
+        net.Clear();
+        Click("Content/ButtonLeaderboard");
+        net.WaitForAction(27);
+        // u16 main type, u16 sub type, i32 seconds left, u16 uid size, u16 name size, u16 n, per row u32 id, name,
+        // u16 level, u8 image, u16 frame, u32 club, u16 login type, uid, f64 score, u32 rank, u32 move, u32 colour,
+        // u16 pattern, u16 banner.
+        var p = new Pkt(RTSFlag.RTS_FC2C_RANK_LADDER).U16((int)cs_rank_def.MAIN_TYPE.REGIONAL).U16(2).I32(3600).U16(16).U16(32).U16(2);
+        for (uint i = 1; i <= 2; i++)
+            p.U32(100 + i).Fixed("P" + i, 32).U16(10).U8(0).U16(0).U32(0).U16(2).Fixed("u" + i, 16).F64(5000 * (3 - i)).U32(i).U32(0).U32(0).U16(0).U16(0);
+        Feed(p);
+        cs_rank_manager rank = cs_main.getInstance.getCsRM;
+        Assert.Equal(2, rank.GetPlayerCount(cs_rank_def.MAIN_TYPE.REGIONAL, 2));
+        cs_rank_player_info first = rank.AllRankData[cs_rank_def.MAIN_TYPE.REGIONAL][2]._info[0];
+        Assert.Equal(101, first._nAccID);
+        Assert.Equal("P1", first._sNickName);
+        Assert.Equal(10000.0, first._fScore);
+    }
+
+    [Fact]
+    public void DailyRankButtonShowsWhileTheBoardRunsAndTheBoardIsRead()
+    {
+        using var net = NetCapture.LoginToLobby();
+        Activities(ActivityDef.ACT_GAMBLEGODFIGHT);
+        Assert.True(Shown("ButtonDailyRank"));
+        using var heard = new Heard(ActivityObs.Instance);
+        // u32 time, u16 board, u8 tasks, u16 rows, u16 own rank, u64 own value, u64 prize, u8 state, u16 version,
+        // u16 first index; per task u16 game, u8 n, u16 themes; per row u32 account, u16 login type, uid[129],
+        // u8 image, u16 frame, u64 reward, u64 money, u8 guest.
+        var p = new Pkt(RTSFlag.RTS_FC2C_DAILYBOARDINFO).U32(3600).U16(1).U8(1).U16(2).U16(2).I64(800).I64(0).U8(1).U16(1).U16(0)
+            .U16(3).U8(1).U16(2);
+        for (uint i = 1; i <= 2; i++) p.U32(300 + i).U16(2).Fixed("w" + i, 129).U8(0).U16(0).I64(1000 / i).I64(9000 / i).U8(0);
+        Feed(p);
+        cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
+        Assert.Equal(50, board.getDailyRankDataList().Count);
+        Assert.Equal(302u, (uint)board.getDailyRankData(1).AccId);
+        Assert.Equal(2, board.myRank);
+        Assert.True(heard.Has(1028));
+
+        net.Clear();
+        Click("ButtonDailyRank");
+        Assert.Equal(ActivityDef.ACT_GAMBLEGODFIGHT, net.WaitForAction(72).I32());
+    }
+
+    [Fact]
+    public void VipTopLevelComesFromTheServerAndIsAtLeastOne()
+    {
+        using var net = NetCapture.LoginToLobby();
+        Feed(new Pkt(RTSFlag.RTS_FC2C_SET_VIP_MAX_LEVEL).U32(0));
+        Assert.Equal(1, cs_main.getInstance.getVipMaxLv);
+        Feed(new Pkt(RTSFlag.RTS_FC2C_SET_VIP_MAX_LEVEL).U32(8));
+        Assert.Equal(8, cs_main.getInstance.getVipMaxLv);
+    }
+
+    [Fact]
+    public void NewsOfAllAreasReachTheMarqueeAndOthersAreDropped()
+    {
+        using var net = NetCapture.LoginToLobby();
+        StandInPacket ask = net.WaitForAction(22);
+        Assert.Equal(1, ask.I32());
+        using var heard = new Heard(NewsObs.Instance);
+        int tempo = cs_player_self_data.getInstance.GetLocaleTempo();
+        // u16 n, per item u64 expiry, u32 table, u8 game, u16 area, u32 account, u16 type, u32 A, u32 B, u16 length, text.
+        Pkt News(Pkt p, int game, int area, int a, string text) { byte[] t = Encoding.UTF8.GetBytes(text); return p.I64(0).U32(0).U8(game).U16(area).U32(9).U16(1).U32((uint)a).U32(0).U16(t.Length).Bytes(t); }
+        var pkt = new Pkt(RTSFlag.RTS_FC2C_UPDATE_NEWS).U16(4);
+        News(pkt, 0, (int)PlayAreaID.MACHINE_JACKPOT, 0, "jackpot");
+        News(pkt, 3, (int)PlayAreaID.MACHINE_JACKPOT, 0, "one game only");
+        News(pkt, 0, 99, tempo + 1, "other tempo");
+        News(pkt, 0, 99, tempo, "same tempo");
+        Feed(pkt);
+        var shown = heard.Notes.Where(n => n.Kind == (int)NotifyCode.NEWS_NEW_NOTIFY).Select(n => ((cs_news_content)n.Args[0]).news_param_str);
+        Assert.Equal(new[] { "jackpot", "same tempo" }, shown);
+    }
+
+    [Fact]
+    public void JackpotMarqueeFollowsTheServersJackpotAndMachinePools()
+    {
+        using var net = NetCapture.LoginToLobby();
+        Assert.Contains(net.Received, p => p.Cmd == (int)NET_CMD.CS_JACKPOT_INFO_REQUEST);
+        // u8 game, u8 theme, f64 value.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_UPDATEJACKPOTCOINS).U8((int)Define.currency_exchange_from_web_game_type.MEGA888_SLOT).U8(0).F64(123456789));
+        RunUntil(() => (Label("Carousel/JP/LabelJP") ?? "").Contains("123,456,789"), "the jackpot on the top bar");
+
+        using var heard = new Heard(LobbyTableObs.Instance);
+        // A machine's pool: u8 theme, u8 big wins, u8 wins, f64 pool.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GET_MACHINE_JACKPOT_INFO).U8(7).U8(1).U8(4).F64(5000));
+        Assert.Equal(new object[] { 7, 1, 4, 5000.0 }, heard.Of(LobbyTableSubject.NotifyKind_MachineJP).ToArray());
+    }
+}
