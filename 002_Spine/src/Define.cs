@@ -1,6 +1,6 @@
 /// <summary>
-/// Ids used by cs_main's item card, jackpot, binding and activity handlers. The subject event codes
-/// are kept apart from the codes the subjects themselves declare (4000 and up).
+/// Ids used by cs_main's item card, jackpot, binding and activity handlers. A subject event code is
+/// the notify kind its listening window handles, or else a code of its own (4000 and up).
 /// </summary>
 public class Define
 {

@@ -12,6 +12,7 @@ public enum PlayAreaID
 	MACHINE_FOGYEAR_HIGH,
 	MACHINE_RED_WHITE_HIGH,
 	MACHINE_RUBYSLIPPER_HIGH,
+	LOTTERY = 10,	// the lottery's news carries its draw time in seconds (cs_main.onUpdateNews)
 	MACHINE_RUBYSLIPPER_HIGH_2,
 	VIP_MACHINE_SNOW,
 	VIP_MACHINE_HELL,
@@ -19,5 +20,4 @@ public enum PlayAreaID
 	VIP_MACHINE_HEAVEN_AND_HELL,
 	MACHINE_JACKPOT,
 	HORSERACE_ODDS,
-	LOTTERY,
 }

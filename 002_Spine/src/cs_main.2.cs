@@ -286,6 +286,7 @@ public partial class cs_main : cs_proc_base
             case DefGameID.SLOT_MARIO:
                 return _cs_mario_control;
             case DefGameID.SLOT_ANIMAL:
+            case DefGameID.SHERLOCK: // the second nine-square game (machine types 15 and 16)
             case DefGameID.LOTTERY:
                 return _cs_nineSquare_control;
             case DefGameID.BLACK_JACK:

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using TcpNet;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -297,11 +296,11 @@ public class SlotJobTests
         Assert.Equal(GameConfig.LOAD_SUPEREIGHT_ASSETBUNDLE, Main.getPM.action_type);
         JoinAndSit(cap, GameConfig.GAME_ID_9XBAR, (int)RequestCode.sitDownFinish, new uint[] { 100 }, new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }, nineSquare: true);
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_SUPEREIGHT);
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<cs_superEight_main>());
+        cs_superEight_main super8 = UnityEngine.Object.FindObjectOfType<cs_superEight_main>();
+        Assert.NotNull(super8);
         Assert.True(Main.getCsNSc.isSitDown);
 
         // The server opens the wager (double-up) for this seat with its income: the scene may then send the wager.
-        cs_superEight_main super8 = UnityEngine.Object.FindObjectOfType<cs_superEight_main>();
         cap.Clear();
         cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_9XBAR, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_ENTER_WAGER).U8(0).F64(1200));
         GameTestKit.RunUntil(() => super8.EnableActWager && super8.EnableWagerBank, "the wager opening");

@@ -1,0 +1,363 @@
+using System;
+using System.Linq;
+using TcpNet;
+using Xunit;
+
+/// <summary>
+/// The table, card and other games, each entered the way the lobby enters it (the table data's or panel's join call,
+/// or the game's own loader), then the first step of play through the game's senders and reply handlers. The test is
+/// the game server (NetCapture).
+/// </summary>
+public class TableGameJobTests
+{
+    static cs_main Main => cs_main.getInstance;
+    static cs_player_self_data Me => cs_player_self_data.getInstance;
+
+    /// <summary>A game-control request (u8 game, i16 sub-command) of this game, positioned after the sub-command.</summary>
+    static StandInPacket WaitForGameCmd(NetCapture cap, int game, int sub, Func<StandInPacket, bool> more = null)
+    {
+        StandInPacket p = cap.WaitFor(ProtocolSend.CMD_GAME_CTRL_HEAD, q => q.U8() == game && q.I16() == sub && (more == null || more(q)));
+        p.U8(); p.I16();
+        return p;
+    }
+
+    [Fact]
+    public void BlackjackAsksForTheTableAndSeatsOnlyWithTheBuyIn()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        // The live-dealer room list joins blackjack room 1 (cs_ngui_select_table2); blackjack always asks for the
+        // intermediate room, whatever the locale's tempo.
+        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_BLACKJACK, 1, 0));
+        Assert.Equal((GameConfig.GAME_ID_BLACKJACK << 16) | (1 << 12) | (1 << 8) | 1, area);
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BLACKJACK);
+        Assert.Same(cs_blackjack_main.getInstance, Main.getPM.objProcNow);
+
+        // The table scene asks for the table (BJ_CS_ACTION, action 6 = info); the answer: tempo, limits, seats.
+        const int action = 1, info = 6, sitDown = 1;
+        StandInPacket ask = WaitForGameCmd(cap, GameConfig.GAME_ID_BLACKJACK, action, q => q.I16() == info);
+        Func<double, Pkt> table = buyIn => GameTestKit.Ctrl(GameConfig.GAME_ID_BLACKJACK, cs_blackjack_control.ProtocolBlackjackRecv.INFO)
+            .U8(1).U8(15).F64(100).F64(10000).F64(buyIn).F64(buyIn * 10).U32(0).U32(0).U32(444).U32(0).U32(0);
+        cs_blackjack_main bj = cs_blackjack_main.getInstance;
+
+        // Above the player's money (1,000,000) the seat is not asked for; at 50,000 it is.
+        cap.Send(table(2000000));
+        GameTestKit.RunUntil(() => Main.getCsBjc.GameInfo.minBuyin == 2000000, "the table info");
+        cap.Clear();
+        bj.sendActivePacketToServer(sitDown, 3, 0);
+        cap.Send(table(50000));
+        GameTestKit.RunUntil(() => Main.getCsBjc.GameInfo.minBuyin == 50000, "the second table info");
+        Assert.DoesNotContain(cap.Received, p => p.Cmd == ProtocolSend.CMD_GAME_CTRL_HEAD);
+        bj.sendActivePacketToServer(sitDown, 3, 0);
+        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_BLACKJACK, action, q => q.I16() == sitDown);
+        sit.I16();
+        Assert.Equal(3, sit.I32());
+        Assert.Equal(444u, Main.getCsBjc.getNetIdFromSeatId[2]);
+
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_BLACKJACK, cs_blackjack_control.ProtocolBlackjackRecv.SIT_DOWN).U32(Me.net_id).U8(3));
+        GameTestKit.RunUntil(() => Main.getCsBjc.isSitDown, "the seat");
+        Assert.Equal(3, Me.SeatID);
+    }
+
+    [Fact]
+    public void RouletteJoinSeatsThePlayerAndTheBetIsSent()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_ROULETTE, 2, 0));
+        Assert.Equal((GameConfig.GAME_ID_ROULETTE << 16) | (1 << 12) | (1 << 8) | 2, area);
+
+        // The loading screen joins (REQ_JOIN_GAME); the answer lists the six seats, and the first free one is asked for.
+        const int action = 5, sitDown = 7;
+        WaitForGameCmd(cap, GameConfig.GAME_ID_ROULETTE, action, q => q.I16() == DefProtocol.MgID_RT_Action.REQ_JOIN_GAME);
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_ROULETTE, cs_roulette_control.ProtocolRouletteRecv.JOIN).U32(11).U32(12).U32(0).U32(0).U32(0).U32(0));
+        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_ROULETTE, action, q => q.I16() == sitDown);
+        sit.I16();
+        Assert.Equal(2, sit.I32());
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_ROULETTE, cs_roulette_control.ProtocolRouletteRecv.SIT_DOWN).U8(2));
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_ROULETTE);
+        Assert.True(Main.getCsRc.isSitDown);
+        Assert.Equal(2, Me.SeatID);
+        Assert.Equal(0, Main.getCsRc.getUIIdFromSeatID(2)); // the player's own wheel is slot 0
+        Assert.Equal(4, Main.getCsRc.getUIIdFromSeatID(0));
+
+        // A bet of 500 on area 17 (FISH_CS_BET: u8 area, u32 value).
+        cs_net_sender_roulette.getInstance.SendBet(17, 500);
+        StandInPacket bet = WaitForGameCmd(cap, GameConfig.GAME_ID_ROULETTE, fish_code.protocol_game.fish_game_type_client_to_gs.FISH_CS_BET);
+        Assert.Equal(17, bet.U8());
+        Assert.Equal(500, bet.I32());
+    }
+
+    [Fact]
+    public void FivePokerInitSeatsThePlayerAndTheFinalDealIsRanked()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        // FivePokerTableData joins table 1 of game 9.
+        var (area, _) = GameTestKit.EnterTable(cap, () => DatasManager.Get<GameTableDatas>().GetData(30000).GotoTable());
+        Assert.Equal(GameConfig.GAME_ID_5POKER, area >> 16);
+        Assert.Equal(1, area & 0xFF);
+
+        // The loading screen asks for the table (sub 1); the answer: bet levels, seats, limit, bases, each seat's
+        // cards, the bonus state.
+        WaitForGameCmd(cap, GameConfig.GAME_ID_5POKER, 1);
+        Pkt init = GameTestKit.Ctrl(GameConfig.GAME_ID_5POKER, cs_5Poker_control.Protocol5PokerRecv.INIT).U8(2)
+            .U32(91).U32(0).U32(0).U32(0).U32(0).U32(5).U32(100).U32(500);
+        for (int seat = 0; seat < 5; seat++) init.U8(0).U8(13).Zero(5);
+        cap.Send(init.U8(0).Zero(6));
+        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_5POKER, 2);
+        Assert.Equal(1, sit.U8());
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_5POKER, cs_5Poker_control.Protocol5PokerRecv.SIT_DOWN).U8(1));
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_5POKER);
+        cs_5Poker_control pk = Main.getCs5Poker;
+        Assert.True(pk.isSitDown);
+
+        // Begin at bet level 100, then the server's final deal: four kings and a two, 2,500 won.
+        cs_net_sender_5Poker.getInstance.sendReqBegin(100, 0);
+        StandInPacket begin = WaitForGameCmd(cap, GameConfig.GAME_ID_5POKER, 4);
+        Assert.Equal(100, begin.I32());
+        int[] hand = { 13, 26, 39, 52, 2 };
+        Pkt deal = GameTestKit.Ctrl(GameConfig.GAME_ID_5POKER, cs_5Poker_control.Protocol5PokerRecv.DEAL).U8(1);
+        foreach (int c in hand) deal.U8(c);
+        cap.Send(deal.F64(2500).U8(0).U8(0));
+        GameTestKit.RunUntil(() => pk.get5PokerCardData[0][0] == 13, "the deal");
+        Assert.Equal(hand, pk.get5PokerCardData[0]);
+        Assert.Equal(6, pk.get5pokerRewardType[0]); // DefFivePokerReward.Four_Of_A_Kind
+    }
+
+    [Fact]
+    public void FishHunterJoinSeatsThePlayerAndAcknowledgesTheState()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        // FishHunterTableData joins table 1 of game 21.
+        var (area, _) = GameTestKit.EnterTable(cap, () => DatasManager.Get<GameTableDatas>().GetData(100001).GotoTable());
+        Assert.Equal(GameConfig.GAME_ID_FISH_HUNTER, area >> 16);
+
+        // The loading screen joins (ACTION JOIN_GAME); the answer: the four seats; the first free one is asked for and
+        // the server seats the player (REQUIRE 1).
+        const int action = ProtocolFishHunterSend.GAMECMD_FISHHUNTER_ACTION;
+        WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER, action, q => q.I16() == ProtocolFishHunterAction_Sub.GAMECMD_ACT_JOIN_GAME);
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER, 7).U32(31).U32(0).U32(0).U32(0));
+        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER, action, q => q.I16() == ProtocolFishHunterAction_Sub.GAMECMD_ACT_FISHHUNTER_SIT);
+        sit.I16();
+        Assert.Equal(1, sit.I32());
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER, 8).I32(1).I32((int)Me.net_id).I32(1));
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_FISHHUNTER);
+        Assert.True(Main.getCsFishHunter.isSitDown);
+        Assert.Equal(1, Me.SeatID);
+
+        // A shot at bet 2, and the server's table state, which the client acknowledges (REQUIRE 0, state).
+        cap.Clear();
+        cs_net_sender_fishhunter.getInstance.sendShoot(2);
+        StandInPacket shot = WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER, action, q => q.I16() == ProtocolFishHunterAction_Sub.GAMECMD_ACT_FISHHUNTER_SHOOT);
+        shot.I16();
+        Assert.Equal(2, shot.I32());
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER, 3).I32(4).I32(0));
+        StandInPacket ack = WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER, action, q => q.I16() == ProtocolFishHunterAction_Sub.GAMECMD_ACT_FISHHUNTER_REQUIRE);
+        ack.I16();
+        Assert.Equal(new[] { 0, 4 }, new[] { ack.I32(), ack.I32() });
+    }
+
+    [Fact]
+    public void FishHunter2SeatsOnTheSitResultAndTakesTheServerClock()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        // The FH2 room list (cs_ngui_select_table_fh2) joins game 23 at the chosen bullet bet.
+        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_FISH_HUNTER2, 2, 0));
+        Assert.Equal(GameConfig.GAME_ID_FISH_HUNTER2, area >> 16);
+        Assert.Equal(GameConfig.LOAD_FISHHUNTER2_ASSETBUNDLE, Main.getPM.action_type);
+
+        // The server seats the player (SIT_RESULT, seats counted from 1, 0 = refused); the loading screen then opens
+        // the scene.
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER2, FH2Services.ProtocolFH2Recv.GAMEPRT_FISH2_SIT_RESULT).U8(3));
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_FISHHUNTER2);
+        Assert.True(Main.getFH2Services.isSitDown);
+        Assert.Equal(2, FH2Data.GetSeatID());
+
+        // The game start gives the server's clock the shots are stamped with; a shot at a point carries it.
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER2, FH2Services.ProtocolFH2Recv.GAMEPRT_FISH2_GAME_START).I64(987654321).Zero(200));
+        GameTestKit.RunUntil(() => FH2Data.serverTimeStamp == 987654321, "the game start");
+        NetSenderFH2.getInstance.sendShootPoint(2, 100, 200, 1, FH2Data.serverTimeStamp);
+        StandInPacket shot = WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER2, ProtocolFH2Send.GAMECMD_FISH2_SHOOT);
+        Assert.Equal(new[] { 2, 2, 100, 200, 1 }, new[] { shot.I32(), shot.U8(), shot.I16(), shot.I16(), shot.I32() });
+        Assert.Equal(987654321L, shot.I64());
+    }
+
+    static GameTableData Table(int id) => DatasManager.Get<GameTableDatas>().GetData(id);
+
+    [Fact]
+    public void BingoHallEntersTheRoomAndTheCardsAreCovered()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        // The bingo table opens the bingo hall; its room button sets the bet group and loads the bingo scene.
+        Table(60000).GotoTable();
+        GameTestKit.Run(2);
+        cap.Clear();
+        GameTestKit.Click("panel_bingo_lobby(Clone)/group_0/button_enter", 5);
+        StandInPacket set = cap.WaitFor(ProtocolSend.CMD_GET_BINGO_INFO);
+        Assert.Equal(new[] { 0, 1 }, new[] { set.U8(), set.U8() }); // SET_BET_ID, bingo room 1
+        Assert.Equal(1, Main.getCsBingo.BetSelection);
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BINGO);
+
+        // One card (rows 1-5, 6-10, ..., the centre free) arrives with 3, 8, 18 and 23 already drawn: with the free
+        // centre, column 3 (3, 8, 13=free, 18, 23) is a line.
+        Pkt card = new Pkt(RTSFlag.RTS_FC2C_BINGO_GET_CARD).I32(1).I64(0).I32(5).U8(1).U8(1).U8(4).I64(0).I64(9001);
+        for (int cell = 0; cell < 25; cell++) card.U8(cell == 12 ? 0 : cell + 1).U8(0);
+        card.U8(3).U8(8).U8(18).U8(23);
+        cap.Send(card);
+        GameTestKit.RunUntil(() => Main.getCsBingo.PlayCards.Count == 1, "the card");
+        Assert.Equal(0, Main.getCsBingo.GetBingoCardIndexByCardID(9001));
+        Assert.Equal(1, Main.getCsBingo.GetLineCount(0));
+        Assert.True(Main.getCsBingo.IsCovered(0, 17));
+        Assert.False(Main.getCsBingo.IsCovered(0, 0));
+    }
+
+    [Fact]
+    public void MahjongBingoJoinsAndTakesTheSpin()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        Table(90001).GotoTable();
+        GameTestKit.WaitForScene("_InGameMJBingo");
+        Assert.Equal(20, Me.table_Info.game_id);
+        // The join (MSG_MJBINGO: i16 join, i16 1, u8 the locale's tempo).
+        StandInPacket join = cap.WaitFor(ProtocolSend.CMD_MJBINGO_CTRL, q => q.I16() == cs_mjbingo_control.ProtocolMJBingoRecv.JOIN);
+        join.I16();
+        Assert.Equal(1, join.I16());
+        Assert.Equal(Me.GetLocaleTempo(), join.U8());
+
+        cs_net_sender_mjbingo.getInstance.sendSpin(300, false);
+        StandInPacket spin = cap.WaitFor(ProtocolSend.CMD_MJBINGO_CTRL, q => q.I16() == fish_code.protocol_game_mjbingo.fish_game_type_client_to_gs.MJB_SPIN);
+        spin.I16();
+        Assert.Equal(300, spin.I32());
+        // The result (GET_MJBINGO_CONTROL, SPIN): bet, free tickets, the plate, the win and no bonus blocks; the round
+        // is then closed by NEXT_STATUS.
+        Pkt r = new Pkt(RTSFlag.RTS_FC2C_GET_MJBINGO_CONTROL).U16(cs_mjbingo_control.ProtocolMJBingoRecv.SPIN).U32(300).I32(0).U8(4).U8(1).U8(2).U8(3).U8(4)
+            .F64(600).U8(0).U8(0).U8(0).U8(0);
+        cap.Send(r);
+        GameTestKit.RunUntil(() => Main.getCsMJBingo.isSpin, "the spin");
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_GET_MJBINGO_CONTROL).U16(cs_mjbingo_control.ProtocolMJBingoRecv.NEXT_STATUS).U16(1));
+        GameTestKit.RunUntil(() => !Main.getCsMJBingo.isSpin, "the next round");
+    }
+
+    [Fact]
+    public void XiangqiMahjongJoinsAndTakesTheWinnerList()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        Table(110001).GotoTable();
+        GameTestKit.WaitForScene("_InGameXiangqiMJ");
+        StandInPacket join = cap.WaitFor(ProtocolSend.CMD_XIANGQIMJ_CTRL, q => q.I16() == ProtocolXiangqiMJSend.GAMECMD_XIANGQIMJ_JOIN);
+
+        // The join answer: the game, then the last winners (net id, win).
+        using var heard = new Heard(GameStateObs.Instance);
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_GET_XIANGQIMJ_CONTROL).U16(2).U16(22).I32(2).U32(71).I32(5000).U32(72).I32(800));
+        GameTestKit.RunUntil(() => heard.Has(NoticeType.GetWinnerLst), "the winner list");
+        var args = heard.Of(NoticeType.GetWinnerLst);
+        Assert.Equal(2, args[0]);
+        Assert.Equal(new uint[] { 71, 72 }, (uint[])args[1]);
+        Assert.Equal(new[] { 5000, 800 }, (int[])args[2]);
+
+        cs_net_sender_xiangqimj.getInstance.SendSpin(200, false);
+        StandInPacket spin = cap.WaitFor(ProtocolSend.CMD_XIANGQIMJ_CTRL, q => q.I16() == ProtocolXiangqiMJSend.GAMECMD_XIANGQIMJ_SPIN);
+        spin.I16();
+        Assert.Equal(200, spin.I32());
+    }
+
+    [Fact]
+    public void HorseBettingShowsTheServersOddsAndTakesTheBets()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        Table(80000).GotoTable();
+        GameTestKit.WaitForScene("_InGameHorseBet");
+        Assert.Equal(GameConfig.GAME_ID_HORSE_RACING, Me.table_Info.game_id);
+
+        // A new race opens (STARTHORSERACING 1); the odds of the six horses and the 15 pairs come in hundredths.
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_STARTHORSERACING).U8(1));
+        Pkt odds = new Pkt(RTSFlag.RTS_FC2C_GAMBLEODDS);
+        for (int i = 0; i < 21; i++) odds.U16(150 + i * 100);
+        cap.Send(odds);
+        Game.Gamble.GambleData gamble = Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance;
+        GameTestKit.RunUntil(() => gamble.odds.ContainsKey("5|6") && gamble.odds["5|6"] == 21.5, "the odds");
+        Assert.Equal(1.5, gamble.odds["1"]);
+        Assert.Equal(7.5, gamble.odds["1|2"]);
+
+        // The player's tickets as the server keeps them: two on horse 3, one on the pair 2|5.
+        int before = gamble.betQuantity;
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_BETDATA).U8(1).U8(2).U8(3).U8(25).U8(2).U8(1));
+        GameTestKit.RunUntil(() => gamble.betQuantity == before + 3, "the bets");
+    }
+
+    [Fact]
+    public void MonopolySettingsLetThePlayerJoinAndRollTheDice()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        // The Monopoly table asks for the rooms (CLIENT_ACTION 69); the answer: 4 rooms, none running, then their rule
+        // flags, free plays and item chances.
+        cap.Clear();
+        Table(80001).GotoTable();
+        cap.WaitForAction(69);
+        Pkt settings = new Pkt(RTSFlag.RTS_FC2C_MONOPOLYSETTINGS).U8(4).U8(0);
+        for (int i = 0; i < 4; i++) settings.I32(i + 1);
+        for (int i = 0; i < 4; i++) settings.I32(10 * i);
+        for (int i = 0; i < 4; i++) settings.I32(5);
+        cap.Send(settings);
+        GameTestKit.RunUntil(() => Main.getCsMonopoly.TableBetInfos[3].nFreePlayTimes == 30, "the rooms");
+
+        // The room list (cs_ngui_select_table_mnpl) joins room 2.
+        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_MONOPOLY_COMMANDER, 2, 0));
+        Assert.Equal(GameConfig.GAME_ID_MONOPOLY_COMMANDER, area >> 16);
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MONOPOLY);
+
+        cs_net_sender_monopoly.getInstance.SendRollDice();
+        StandInPacket roll = cap.WaitFor(ProtocolSend.CMD_GAME_CTRL_HEAD, q => q.U8() == GameConfig.GAME_ID_MONOPOLY_COMMANDER && q.I16() == fish_code.protocol_game.fish_game_type_client_to_gs.MONO_ACTION);
+        roll.U8(); roll.I16();
+        Assert.Equal(fish_code.cmd_monopoly_client_to_gs.CMD_CLIENT_ROLLDICE, roll.I16());
+    }
+
+    [Fact]
+    public void ScratchCardJoinsAndTakesTheResult()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        cap.Clear();
+        Table(70000).GotoTable();
+        cap.WaitFor((int)NET_CMD.CS_REQUEST_SCRATCH_ALL_INFO);
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_SCRATCH);
+
+        // Card 3 is joined at the locale's tempo; the answer: its bets, each with the cards owned, the bonus progress
+        // and the prize table.
+        cs_net_sender.getInstance.sendJoinScratch(3, 1);
+        StandInPacket join = cap.WaitFor((int)NET_CMD.CS_SCRATCH_JOIN);
+        Assert.Equal(3, join.I32());
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_SCRATCH_JOIN).I32(3).U8(1).U32(100).I32(4).I32(1).U8(2).U8(1).F64(5000).U8(2).F64(200));
+        GameTestKit.RunUntil(() => Main.getCsScratch.getScratchInGameData.scratchID == 3, "the card");
+        Assert.Equal(new uint[] { 100 }, Main.getCsScratch.getScratchInGameData.betBuffer);
+
+        cs_net_sender.getInstance.sendAskScratchResult(3, 100, false);
+        StandInPacket ask = cap.WaitFor((int)NET_CMD.CS_SCRATCH_REQUEST_RESULT);
+        Assert.Equal(new[] { 3, 100 }, new[] { ask.I32(), ask.I32() });
+        // The result: one card used (3 left), prize type 2 won.
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_SCRATCH_RESULT).I32(3).U32(100).I32(3).I32(2).I32(0).U8(1).U8(2));
+        GameTestKit.RunUntil(() => Main.getCsScratch.getScratchResultData != null, "the result");
+        Assert.Equal(new[] { 2 }, Main.getCsScratch.getScratchResultData.prizeType);
+        Assert.Equal(3, Main.getCsScratch.getScratchInGameData.getBetData(100).amount);
+    }
+
+    [Fact]
+    public void LotteryTicketIsSentAndTheRoundInfoKept()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        Table(40000).GotoTable();
+        GameTestKit.WaitForScene("_InGameLottery");
+        Assert.Equal(63, Me.table_Info.game_id);
+
+        // The round: betting open (2), 300 s left, the jackpot and its limit.
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_LOTTERYINFO).U8(2).I32(300).I64(123456).I64(999999));
+        GameTestKit.RunUntil(() => Main.getCsLo._nType == 2, "the round info");
+        Assert.Equal(300, Main.getCsLo._nLastTime);
+        Assert.Equal(123456, Main.getCsLo._nRewardJP);
+
+        // A ticket of six numbers (command 50: u32 time stamp, u8 count, the numbers).
+        cs_lottery_main lottery = UnityEngine.Object.FindObjectOfType<cs_lottery_main>();
+        lottery.SendNumber(77, 6, new[] { 3, 9, 14, 22, 35, 41 });
+        StandInPacket ticket = cap.WaitFor(50);
+        Assert.Equal(77, ticket.I32());
+        Assert.Equal(6, ticket.U8());
+        Assert.Equal(new[] { 3, 9, 14, 22, 35, 41 }, Enumerable.Range(0, 6).Select(_ => ticket.U8()).ToArray());
+    }
+}
