@@ -35,14 +35,21 @@ public class FriendItemUI
 		_labelLevel = t.Find("LabelLevel").GetComponent<UILabel>();
 		_labelMoney = t.Find("LabelMoney").GetComponent<UILabel>();
 		LongPressController = ButtonFriendFace.GetComponent<FenmeRel_LongPressController>();
-		ObjectFace face = ButtonFriendFace.GetComponentInChildren<ObjectFace>(true);
+		_friendFace = BindFace(ButtonFriendFace);
+	}
+
+	/// <summary>
+	/// The face under a row's face button: one left there by an earlier build of the row is
+	/// reused, else a new one is created. Also used by FriendRequestItemUI.
+	/// </summary>
+	internal static ObjectFaceControl BindFace(GameObject button)
+	{
+		ObjectFace face = button.GetComponentInChildren<ObjectFace>(true);
 		if (face != null)
-			_friendFace = (ObjectFaceControl)face.UIControl;
-		else
-		{
-			_friendFace = new ObjectFaceControl(ButtonFriendFace, ObjectFaceControl.GotoType.None);
-			_friendFace.Create();
-		}
+			return (ObjectFaceControl)face.UIControl;
+		ObjectFaceControl control = new ObjectFaceControl(button, ObjectFaceControl.GotoType.None);
+		control.Create();
+		return control;
 	}
 
 	public uint AccID { get; private set; }

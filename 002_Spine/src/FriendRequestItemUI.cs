@@ -19,15 +19,7 @@ public class FriendRequestItemUI
 		ButtonFriendFace = t.Find("Buttons/ButtonFriendFace").gameObject;
 		_labelName = t.Find("LabelName").GetComponent<UILabel>();
 		_labelLevel = t.Find("LabelLevel").GetComponent<UILabel>();
-		// A face left under the button by an earlier build of the row is reused.
-		ObjectFace face = ButtonFriendFace.GetComponentInChildren<ObjectFace>(true);
-		if (face != null)
-			_friendFace = (ObjectFaceControl)face.UIControl;
-		else
-		{
-			_friendFace = new ObjectFaceControl(ButtonFriendFace, ObjectFaceControl.GotoType.None);
-			_friendFace.Create();
-		}
+		_friendFace = FriendItemUI.BindFace(ButtonFriendFace);
 	}
 
 	public FriendRequestItemUIData FRUIData { get; private set; }

@@ -196,8 +196,12 @@ public class cs_5Poker_control : cs_seat_control_base
     public void resetCard(int ui_id)
     {
         int seat = seatFromUI(ui_id);
-        if (seat < 0)
-            return;
+        if (seat >= 0)
+            clearCards(seat);
+    }
+
+    private void clearCards(int seat)
+    {
         for (int i = 0; i < DefFivePoker.CARDVISIBLE; i++)
             _cards[seat][i] = 0;
         _card_visible[seat] = 0;
@@ -243,16 +247,6 @@ public class cs_5Poker_control : cs_seat_control_base
         _bet_data.SetBetLimit((int)bet_limit);
         isSpin = false;
         setSeats(seats);
-    }
-
-    private void onSvrSitDown(FlashResponseBase prt)
-    {
-        selfSitDown(prt.readUnsignedByte());
-    }
-
-    private void onSvrStandUp(FlashResponseBase prt)
-    {
-        selfStandUp();
     }
 
     private void onSvrBegin(FlashResponseBase prt)
@@ -348,25 +342,11 @@ public class cs_5Poker_control : cs_seat_control_base
         onUpdatePeek(prt.readUnsignedByte());
     }
 
-    private void onSvrOtherSitDown(FlashResponseBase prt)
+    protected override void onOtherStandUp(uint net_id, int seat)
     {
-        uint net_id = prt.readUint();
-        int seat = prt.readUnsignedByte();
-        onOtherSitDown(net_id, seat);
-    }
-
-    private void onSvrOtherStandUp(FlashResponseBase prt)
-    {
-        uint net_id = prt.readUint();
-        int seat = prt.readUnsignedByte();
         if (seat < DefFivePoker.MAXSEATNUM)
-        {
-            for (int i = 0; i < DefFivePoker.CARDVISIBLE; i++)
-                _cards[seat][i] = 0;
-            _card_visible[seat] = 0;
-            _reward_type[seat] = DefFivePokerReward.None;
-        }
-        onOtherStandUp(net_id, seat);
+            clearCards(seat);
+        base.onOtherStandUp(net_id, seat);
     }
 
     private void onSvrOtherState(FlashResponseBase prt)

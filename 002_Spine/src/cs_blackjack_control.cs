@@ -82,7 +82,7 @@ public class cs_blackjack_control : cs_seat_control_base
             m.refreshSeats();
     }
 
-    private void onSvrSitDown(FlashResponseBase prt)
+    private new void onSvrSitDown(FlashResponseBase prt)
     {
         uint net_id = prt.readUint();
         int seat = prt.readUnsignedByte();
@@ -95,7 +95,7 @@ public class cs_blackjack_control : cs_seat_control_base
             m.refreshSeats();
     }
 
-    private void onSvrStandUp(FlashResponseBase prt)
+    private new void onSvrStandUp(FlashResponseBase prt)
     {
         uint net_id = prt.readUint();
         int seat = prt.readUnsignedByte();

@@ -7,7 +7,7 @@ using Holoville.HOTween;
 /// a colour, the drawn card is turned, and the owning main plays each step (playGambleAnim) when
 /// state asks for it and sets state back to WAITING.
 /// </summary>
-public class cs_ngui_5Poker_gamble : cs_ngui_base
+public class cs_ngui_5Poker_gamble : cs_ngui_card_gamble_base
 {
 	public static class GAMBLE_STATE
 	{
@@ -33,30 +33,17 @@ public class cs_ngui_5Poker_gamble : cs_ngui_base
 
 	public int state = GAMBLE_STATE.WAITING;
 
-	GameObject _btn_red;
-	GameObject _btn_black;
-	GameObject _btn_collect;
-	UISprite _sprite_card;
-	UILabel _label_bank;
 	int _pick = -1;
-	double _bank;
 	bool _win;
 	bool _end;
 
-	public cs_ngui_5Poker_gamble() : base(false, false)
+	public cs_ngui_5Poker_gamble() : base("inGame5Poker/panel_5Poker_gamble")
 	{
-		_prefabName = "inGame5Poker/panel_5Poker_gamble";
-		_pixelPerfect = false;
-		attachObesrvCb(GameStateObs.Instance);
 	}
 
 	protected override void V_Create()
 	{
-		_btn_red = bindGameObject("button_red");
-		_btn_black = bindGameObject("button_black");
-		_btn_collect = bindGameObject("button_collect");
-		_sprite_card = bindSprite("card");
-		_label_bank = bindLabel("label_bank");
+		bindGambleObjects();
 		setOrder(DefNguiOrder.GAMBLE);
 		visible = false;
 	}
@@ -70,7 +57,7 @@ public class cs_ngui_5Poker_gamble : cs_ngui_base
 			_pick = -1;
 			_sprite_card.spriteName = "poker_back";
 			setSelectButton(false);
-			setButtons(true);
+			setButtonState(true);
 		}
 	}
 
@@ -87,7 +74,7 @@ public class cs_ngui_5Poker_gamble : cs_ngui_base
 		{
 			_pick = e.fromGameObj.Equals(_btn_red) ? PICK_RED : PICK_BLACK;
 			setSelectButton(true);
-			setButtons(false);
+			setButtonState(false);
 			if (isFivePoker())
 				cs_net_sender_5Poker.getInstance.sendSelectGamble(_pick);
 			else
@@ -96,7 +83,7 @@ public class cs_ngui_5Poker_gamble : cs_ngui_base
 		}
 		else if (e.fromGameObj.Equals(_btn_collect) && _btn_collect.GetComponent<UIButton>().isEnabled)
 		{
-			setButtons(false);
+			setButtonState(false);
 			if (isFivePoker())
 				cs_net_sender_5Poker.getInstance.sendGambleGet(_bank);
 			else
@@ -142,7 +129,7 @@ public class cs_ngui_5Poker_gamble : cs_ngui_base
 		case GAMBLE_STATE.BLACK_COME_IN:
 			_pick = -1;
 			_sprite_card.spriteName = "poker_back";
-			setButtons(true);
+			setButtonState(true);
 			break;
 		case GAMBLE_STATE.RED_GET_RESULT:
 		case GAMBLE_STATE.BLACK_GET_RESULT:
@@ -165,20 +152,12 @@ public class cs_ngui_5Poker_gamble : cs_ngui_base
 			seq.Play();
 		}
 		else if (state == GAMBLE_STATE.RED_GET_RESULT || state == GAMBLE_STATE.BLACK_GET_RESULT)
-			setButtons(!isFivePoker());
+			setButtonState(!isFivePoker());
 	}
 
 	/// <summary>Marks the picked colour; false clears both marks.</summary>
 	public void setSelectButton(bool select)
 	{
-		_btn_red.transform.Find("select").gameObject.SetActive(select && _pick == PICK_RED);
-		_btn_black.transform.Find("select").gameObject.SetActive(select && _pick == PICK_BLACK);
-	}
-
-	void setButtons(bool enable)
-	{
-		_btn_red.GetComponent<UIButton>().isEnabled = enable;
-		_btn_black.GetComponent<UIButton>().isEnabled = enable;
-		_btn_collect.GetComponent<UIButton>().isEnabled = enable && _bank > 0;
+		markSelect(select && _pick == PICK_RED, select && _pick == PICK_BLACK);
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 /// black) to double the bank, or collects it. The owning main drives the panel each frame through
 /// state (buttons, exit) and anim_state/frame (the timed steps of a round).
 /// </summary>
-public class cs_ngui_gamble : cs_ngui_base
+public class cs_ngui_gamble : cs_ngui_card_gamble_base
 {
 	// state: what the owning main must do next.
 	public const int animation_intro = 1;
@@ -42,13 +42,7 @@ public class cs_ngui_gamble : cs_ngui_base
 	public int state = animation_intro;
 	public int anim_state = 0;
 	public int frame = 0;
-	double _bank;
 
-	GameObject _btn_red;
-	GameObject _btn_black;
-	GameObject _btn_collect;
-	UISprite _sprite_card;
-	UILabel _label_bank;
 	UILabel _label_double;
 	GameObject _effect_win;
 	GameObject _effect_lose;
@@ -59,22 +53,15 @@ public class cs_ngui_gamble : cs_ngui_base
 	bool _canGamble;
 	double _credit;
 
-	public cs_ngui_gamble() : base(false, false)
+	public cs_ngui_gamble() : base("inGame/panel_gamble")
 	{
-		_prefabName = "inGame/panel_gamble";
-		_pixelPerfect = false;
-		attachObesrvCb(GameStateObs.Instance);
 	}
 
 	public double Bank { get { return _bank; } }
 
 	protected override void V_Create()
 	{
-		_btn_red = bindGameObject("button_red");
-		_btn_black = bindGameObject("button_black");
-		_btn_collect = bindGameObject("button_collect");
-		_sprite_card = bindSprite("card");
-		_label_bank = bindLabel("label_bank");
+		bindGambleObjects();
 		_label_double = bindLabel("label_double");
 		_effect_win = bindGameObject("effect_win");
 		_effect_lose = bindGameObject("effect_lose");
@@ -240,18 +227,10 @@ public class cs_ngui_gamble : cs_ngui_base
 		_sprite_card.spriteName = "gamble_card_back";
 	}
 
-	public void setButtonState(bool enable)
-	{
-		_btn_red.GetComponent<UIButton>().isEnabled = enable;
-		_btn_black.GetComponent<UIButton>().isEnabled = enable;
-		_btn_collect.GetComponent<UIButton>().isEnabled = enable && _bank > 0;
-	}
-
 	/// <summary>Marks the chosen colour button; false clears both marks.</summary>
 	public void setSelectButton(bool select)
 	{
-		_btn_red.transform.Find("select").gameObject.SetActive(select && _choice == CHOICE_RED);
-		_btn_black.transform.Find("select").gameObject.SetActive(select && _choice == CHOICE_BLACK);
+		markSelect(select && _choice == CHOICE_RED, select && _choice == CHOICE_BLACK);
 	}
 
 	/// <summary>1 while the panel is in, 0 once it has slid out.</summary>

@@ -73,29 +73,6 @@ public class cs_pachiSlot_control : cs_seat_control_base
         _machine_config.isTournament = xml_data.getIsTournament;
     }
 
-    private void onSvrJoin(FlashResponseBase prt)
-    {
-        uint[] seats = new uint[DefPachiSlot.MAX_SEAT_NUM];
-        for (int i = 0; i < seats.Length; i++)
-            seats[i] = prt.readUint();
-        setSeats(seats);
-    }
-
-    private void onSvrSitDown(FlashResponseBase prt) { selfSitDown(prt.readUnsignedByte()); }
-    private void onSvrStandUp(FlashResponseBase prt) { selfStandUp(); }
-
-    private void onSvrOtherSitDown(FlashResponseBase prt)
-    {
-        uint net_id = prt.readUint();
-        onOtherSitDown(net_id, prt.readUnsignedByte());
-    }
-
-    private void onSvrOtherStandUp(FlashResponseBase prt)
-    {
-        uint net_id = prt.readUint();
-        onOtherStandUp(net_id, prt.readUnsignedByte());
-    }
-
     private void onSvrSpin(FlashResponseBase prt)
     {
         int reward_no = prt.readUnsignedByte();

@@ -55,28 +55,9 @@ public class cs_roulette_control : cs_seat_control_base
         cs_net_sender_roulette.getInstance.SendAction(DefRoulette.RT_ACT_TYPE_SIT_DOWN, seat_id, 0);
     }
 
-    private void onSvrJoin(FlashResponseBase prt)
+    protected override void onOtherStandUp(uint net_id, int seat)
     {
-        uint[] seats = new uint[DefRoulette.RT_MAX_SEAT_NUM];
-        for (int i = 0; i < seats.Length; i++)
-            seats[i] = prt.readUint();
-        setSeats(seats);
-    }
-
-    private void onSvrSitDown(FlashResponseBase prt) { selfSitDown(prt.readUnsignedByte()); }
-    private void onSvrStandUp(FlashResponseBase prt) { selfStandUp(); }
-
-    private void onSvrOtherSitDown(FlashResponseBase prt)
-    {
-        uint net_id = prt.readUint();
-        onOtherSitDown(net_id, prt.readUnsignedByte());
-    }
-
-    private void onSvrOtherStandUp(FlashResponseBase prt)
-    {
-        uint net_id = prt.readUint();
-        int seat = prt.readUnsignedByte();
-        onOtherStandUp(net_id, seat);
+        base.onOtherStandUp(net_id, seat);
         if (cs_roulette_main.getInstance != null && seat < DefRoulette.RT_MAX_SEAT_NUM)
             cs_roulette_main.getInstance.initDisplayInfo(seat);
     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using TcpNet;
 
 /// <summary>
 /// Seat part shared by the table games (5 poker, blackjack, roulette, pachislot): the net id in
@@ -154,13 +155,40 @@ public abstract class cs_seat_control_base : GameControlBase
         InGameTableSubject.Instance.SubjectNotify(InGameTableSubject.NotifyKind_JoinTable, new ArrayList { net_id, seat_id });
     }
 
-    protected void onOtherStandUp(uint net_id, int seat_id)
+    protected virtual void onOtherStandUp(uint net_id, int seat_id)
     {
         if (seat_id < 0 || seat_id >= _seat_buf.Length)
             return;
         _seat_buf[seat_id] = 0;
         _player_data.Remove(net_id);
         InGameTableSubject.Instance.SubjectNotify(InGameTableSubject.NotifyKind_LeaveTable, new ArrayList { seat_id });
+    }
+
+    /// <summary>Join answer: a u32 net id for each seat.</summary>
+    protected void onSvrJoin(FlashResponseBase prt)
+    {
+        uint[] seats = new uint[_seat_buf.Length];
+        for (int i = 0; i < seats.Length; i++)
+            seats[i] = prt.readUint();
+        setSeats(seats);
+    }
+
+    /// <summary>u8 seat.</summary>
+    protected void onSvrSitDown(FlashResponseBase prt) { selfSitDown(prt.readUnsignedByte()); }
+    protected void onSvrStandUp(FlashResponseBase prt) { selfStandUp(); }
+
+    /// <summary>u32 net id, u8 seat.</summary>
+    protected void onSvrOtherSitDown(FlashResponseBase prt)
+    {
+        uint net_id = prt.readUint();
+        onOtherSitDown(net_id, prt.readUnsignedByte());
+    }
+
+    /// <summary>u32 net id, u8 seat.</summary>
+    protected void onSvrOtherStandUp(FlashResponseBase prt)
+    {
+        uint net_id = prt.readUint();
+        onOtherStandUp(net_id, prt.readUnsignedByte());
     }
 
     /// <summary>

@@ -25,16 +25,23 @@ public class UIGrid : MonoBehaviour
 	/// <summary>The children that take a cell (only active ones when hideInactive), in sorting order.</summary>
 	public List<Transform> GetChildList()
 	{
-		Transform myTrans = transform;
+		List<Transform> list = CellChildren(transform, hideInactive, sorting == Sorting.Alphabetic);
+		if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
+		else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+		return list;
+	}
+
+	/// <summary>The children that take a cell (only active ones when hideInactive), in child order or by
+	/// name. Also used by UITable.</summary>
+	internal static List<Transform> CellChildren(Transform myTrans, bool hideInactive, bool alphabetic)
+	{
 		List<Transform> list = new List<Transform>();
 		for (int i = 0; i < myTrans.childCount; ++i)
 		{
 			Transform t = myTrans.GetChild(i);
 			if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
 		}
-		if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-		else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+		if (alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		return list;
 	}
 
@@ -79,14 +86,7 @@ public class UITable : MonoBehaviour
 
 	public void Reposition()
 	{
-		Transform myTrans = transform;
-		List<Transform> list = new List<Transform>();
-		for (int i = 0; i < myTrans.childCount; ++i)
-		{
-			Transform t = myTrans.GetChild(i);
-			if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-		}
-		if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+		List<Transform> list = UIGrid.CellChildren(transform, hideInactive, sorting == Sorting.Alphabetic);
 		int cols = columns > 0 ? Mathf.Min(columns, list.Count) : list.Count;
 		if (cols == 0) return;
 		int rows = (list.Count + cols - 1) / cols;

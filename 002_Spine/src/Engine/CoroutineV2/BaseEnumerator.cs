@@ -94,41 +94,21 @@ namespace Engine.CoroutineV2
     /// <summary>
     /// Runs the routines one after another; each starts when the one before it has ended.
     /// </summary>
-    public class SerialEnumerator : BaseEnumerator
+    public class SerialEnumerator : RoutineEnumerator
     {
-        private IEnumerator[] _routines;
-        private int _index;
-        private object _current;
-
-        public SerialEnumerator(IEnumerator[] routines)
+        public SerialEnumerator(IEnumerator[] routines) : base(Chain(routines ?? new IEnumerator[0]))
         {
-            _routines = routines ?? new IEnumerator[0];
         }
 
-        public override object Current { get { return _current; } }
-
-        public override bool MoveNext()
+        private static IEnumerator Chain(IEnumerator[] routines)
         {
-            _current = null;
-            if (_stopped)
+            foreach (IEnumerator routine in routines)
             {
-                return Finish();
-            }
-            if (_paused)
-            {
-                return true;
-            }
-            while (_index < _routines.Length)
-            {
-                IEnumerator routine = _routines[_index];
-                if (routine != null && routine.MoveNext())
+                while (routine != null && routine.MoveNext())
                 {
-                    _current = routine.Current;
-                    return true;
+                    yield return routine.Current;
                 }
-                _index++;
             }
-            return Finish();
         }
     }
 
