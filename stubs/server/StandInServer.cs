@@ -200,12 +200,12 @@ public sealed class StandInServer
         lock (_lock) return token != null && _tokens.Remove(token);
     }
 
-    /// <summary>Seats a player at a table: the wanted seat if free, else the first free one; -1 when full.</summary>
-    public int TakeSeat(uint table, int wanted, uint netId, out uint[] seats)
+    /// <summary>Seats a player at a table of this many seats: the wanted seat if free, else the first free one; -1 when full.</summary>
+    public int TakeSeat(uint table, int wanted, uint netId, out uint[] seats, int count = 5)
     {
         lock (_lock)
         {
-            if (!_seats.TryGetValue(table, out seats)) _seats[table] = seats = new uint[5];
+            if (!_seats.TryGetValue(table, out seats)) _seats[table] = seats = new uint[count];
             if (wanted >= 0 && wanted < seats.Length && (seats[wanted] == 0 || seats[wanted] == netId)) { seats[wanted] = netId; return wanted; }
             int free = Array.IndexOf(seats, 0u);
             if (free >= 0) seats[free] = netId;
@@ -213,10 +213,10 @@ public sealed class StandInServer
         }
     }
 
-    public uint[] SeatsOf(uint table)
+    public uint[] SeatsOf(uint table, int count = 5)
     {
         uint[] seats;
-        lock (_lock) return _seats.TryGetValue(table, out seats) ? (uint[])seats.Clone() : new uint[5];
+        lock (_lock) return _seats.TryGetValue(table, out seats) ? (uint[])seats.Clone() : new uint[count];
     }
 
     public void LeaveSeats(uint table, uint netId)
