@@ -12,13 +12,12 @@ using System.Collections.Generic;
 
 public static class GMethod
 {
-    // valueA of the activity collect actions (check, update), and the coins of one store dollar.
+    // valueA of the activity collect actions (check, update).
     public class MessageHandleType
     {
         public const int CHECK = 0;
         public const int UPDATE = 1;
     }
-    public const int COIN_PER_DOLLAR = 10000;   // coins one dollar of a store price buys
 
 	public static bool IsGamePasueCallback = false;
 

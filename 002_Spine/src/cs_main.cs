@@ -638,9 +638,8 @@ public partial class cs_main : cs_proc_base
 
     private void Awake()
     {
-        // Dictionary.Add throws ArgumentException on a duplicate key. Every KindID constant here
-        // must therefore be distinct, or Awake stops partway and leaves later managers unbuilt.
-        // Each key is the same KindID passed to that control's constructor above.
+        // Dictionary.Add throws ArgumentException on a duplicate key: each DefGameControlType key
+        // must be distinct, or Awake stops partway and leaves later managers unbuilt.
         _gameControls.Add(DefGameControlType.Slot, _cs_game_control);
         _gameControls.Add(DefGameControlType.NineSquare, _cs_nineSquare_control);
         _gameControls.Add(DefGameControlType.Mario, _cs_mario_control);

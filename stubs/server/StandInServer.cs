@@ -16,7 +16,7 @@ using System.Xml.Linq;
 /// <summary>
 /// A player account of the stand-in: made on first login from the key or UID the client sends.
 /// </summary>
-public sealed class StandInAccount
+public sealed partial class StandInAccount
 {
     public uint Id;
     public int WebType;
@@ -30,7 +30,7 @@ public sealed class StandInAccount
 /// The account and patch web service (HTTP) and the game server (TCP, see StandInSession), both
 /// on 127.0.0.1. Port 0 picks a free port; HttpPort and TcpPort give the bound ports after Start.
 /// </summary>
-public sealed class StandInServer
+public sealed partial class StandInServer
 {
     public const string AccountPath = "/account_binder_app/entry/version_switch.php";
     public const string Host = "127.0.0.1";

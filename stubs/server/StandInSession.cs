@@ -90,7 +90,7 @@ public sealed class StandInReply
 /// for, the move to a table and the slot join. A request it does not know is logged and left
 /// unanswered.
 /// </summary>
-public sealed class StandInSession
+public sealed partial class StandInSession
 {
     // CLIENT_ACTION types: join a game area (cs_net_sender.sendTryJoinGameByArea) and the avatar
     // frames (AvaterDatas.AvaterFrameClientAction, valueA 0 = all frames).
@@ -99,36 +99,8 @@ public sealed class StandInSession
     private const int ActionPlayerInfo = 10, PlayerInfoProfile = 0;
     // The return button (eGameAction.ON_CLICK_RETURN_BUTTON) at a table (valueA eGameState.TABLE): back to the lobby.
     private const int ActionReturnButton = 9, ReturnFromTable = 3;
-    // Require type of cs_game_control.onSvr_require that seats a player.
-    private const int SlotRequireSitDown = 1;
-    // Scatter point data follows the join of this slot (cs_game_control.onSvr_joinGameResponse).
-    private const int SlotWithScatterPoints = 119;
-    // Slot action types (DefSlot.SLOTS_ACT_TYPE_*, APIProtocol.Value): the client asks for the machine's
-    // next state when its scene starts, and when its reels stop it asks for a bonus event (no win shown
-    // line by line) or reports the result; the answer is the idle machine (this server plays no bonus).
-    private const int SlotActionNextState = 9, SlotActionCheckBonus = 10, SlotActionResult = 11;
-    // The first symbols of a machine are the wild, the scatter and the bonus (the pay table's special
-    // rows); paytableN of slots.xml pays symbol N + 3.
-    private const int FirstPayingSymbol = 4;
     // UPDATEDATA types (cs_net_object_data_loader): 1 = money.
     private const int UpdateMoney = 1;
-    // Table games' requests (u8 game, i16 sub, then i16 action, i32 a, i32 b): blackjack (BJ_CS_ACTION) asks for the
-    // table (ActTypeBlackjack info) and sits (try sit-down, a = seat); roulette (FISH_CS_ACTION) joins
-    // (MgID_RT_Action.REQ_JOIN_GAME) and sits; fish hunter (GAMECMD_FISHHUNTER_ACTION) joins and sits. Five-card
-    // poker asks for the table with sub 1 and sits with sub 2 (u8 seat).
-    private const int BlackjackInfo = 6, BlackjackSitDown = 1, RouletteSitDown = 7, FishHunterAction = 1, FishHunterJoin = 7, FishHunterSit = 3;
-    private const int PokerInit = 1, PokerSitDown = 2;
-    // Replies of those controls (cs_blackjack_control / cs_roulette_control / cs_5Poker_control / Cs_fishhunter_control
-    // / cs_mario_control): table info or join, and the own seat.
-    private const int TableInfoReply = 1, TableSitDownReply = 2, FishHunterJoinReply = 7, FishHunterRequireReply = 8, MarioInitReply = 1, MarioSitDownReply = 4;
-    // Seats: roulette 6, fish hunter 4, the others 5; a blackjack turn lasts this many seconds.
-    private const int RouletteSeats = 6, FishHunterSeats = 4, BlackjackTurnSeconds = 15;
-    // Little Mario's board: 24 cells, 11 odds (one per icon order; paytableN of slots.xml is order N - 1).
-    private const int MarioCells = 24, MarioOdds = 11;
-    // Five-card poker: no hand (DefFivePokerReward.None), and the bonus game's 6 bytes.
-    private const int PokerNoHand = 13, PokerBonusBytes = 6;
-    // The game-state reply of xiangqi mahjong's control.
-    private const int XiangqiGameState = 7;
 
     // Game ids of the machines' type (slots.xml mac_type), as GMethod.tryJoinGameArea maps them;
     // any other type is a video slot.
@@ -141,9 +113,6 @@ public sealed class StandInSession
         { 32, DefGameID.CLASSIC }, { 7, DefGameID.PAYLINEMAG }, { 9, DefGameID.MATCH4 }, { 31, DefGameID.CLUSTER },
         { 34, DefGameID.GAMEID_PROB_SLOT },
     };
-    // The controls of cs_main.GetGameControl whose join this server answers.
-    private static readonly int[] SlotControlGames = { DefGameID.SLOT, DefGameID.MATCH3, DefGameID.PAYLINEMAG, DefGameID.MATCH4, DefGameID.GAMEID_PROB_SLOT, DefGameID.CLUSTER };
-    private static readonly int[] NineSquareGames = { DefGameID.NINESQUARE, DefGameID.SHERLOCK };
 
     private readonly StandInServer _server;
     private readonly TcpClient _client;
@@ -153,7 +122,6 @@ public sealed class StandInSession
     private StandInAccount _account;
     private uint _tableId;
     private int _gameId, _playArea, _seat = -1;
-    private double _pendingWin;
 
     public StandInSession(StandInServer server, TcpClient client, uint netId)
     {
@@ -207,6 +175,34 @@ public sealed class StandInSession
         Log("no answer to " + name + (what == null ? "" : " " + what));
     }
 
+    // Each job's requests are answered in its own file (StandInSession.<job>.cs): a request handler answers the
+    // commands it knows and returns false for the rest, a client-action handler likewise for CLIENT_ACTION types,
+    // and a login step sends what that job's screens wait for after the login packets.
+    private Func<StandInPacket, bool>[] JobRequests => new Func<StandInPacket, bool>[]
+        { AccountRequest, LobbyRequest, EventRequest, ActivityRequest, SocialRequest, SlotRequest, TableRequest, HallRequest };
+    private Func<StandInPacket, int, int, int, bool>[] JobActions => new Func<StandInPacket, int, int, int, bool>[]
+        { AccountAction, LobbyAction, EventAction, ActivityAction, SocialAction, SlotAction, TableAction, HallAction };
+    private Action[] JobLogins => new Action[] { AccountLogin, LobbyLogin, EventLogin, ActivityLogin, SocialLogin, SlotLogin, TableLogin, HallLogin };
+
+    private bool JobRequest(StandInPacket p)
+    {
+        int start = p.Pos;
+        foreach (Func<StandInPacket, bool> job in JobRequests)
+        {
+            p.Pos = start;
+            if (job(p)) return true;
+        }
+        p.Pos = start;
+        return false;
+    }
+
+    private bool JobAction(StandInPacket p, int type, int a, int b)
+    {
+        foreach (Func<StandInPacket, int, int, int, bool> job in JobActions)
+            if (job(p, type, a, b)) return true;
+        return false;
+    }
+
     private void Handle(StandInPacket p)
     {
         if (_account == null && p.Cmd != (int)NET_CMD.CS_LOGIN_REQUEST && p.Cmd != (int)NET_CMD.CS_LOGIN_REQUEST_BY_TOKEN && p.Cmd != (int)NET_CMD.CS_DUMMY_REQUEST)
@@ -214,6 +210,7 @@ public sealed class StandInSession
             Unanswered(p, "before login");
             return;
         }
+        if (_account != null && JobRequest(p)) return;
         switch (p.Cmd)
         {
             case (int)NET_CMD.CS_LOGIN_REQUEST:
@@ -243,6 +240,7 @@ public sealed class StandInSession
                 Send(new StandInReply(RTSFlag.RTS_FC2C_FRIEND_ROSTER).U32(0));
                 Send(AccountBinding());
                 Send(new StandInReply(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(0));
+                foreach (Action job in JobLogins) job();
                 break;
             case (int)NET_CMD.CS_RE_LOGIN:
                 Send(Self());
@@ -373,7 +371,7 @@ public sealed class StandInSession
         {
             MoveTable(0, DefGameID.LOBBY, 0);
         }
-        else
+        else if (!JobAction(p, type, a, b))
         {
             Unanswered(p, string.Format("type {0} ({1}, {2})", type, a, b));
         }
@@ -454,71 +452,9 @@ public sealed class StandInSession
     #endregion
 
     #region game control
-    /// <summary>Game control head: u8 game id, i16 sub-command, then the slot action's i16 type, i32 a, i32 b.</summary>
-    private void GameControl(StandInPacket p, int game, int sub)
-    {
-        if (TableGame(p, game, sub)) return;
-        bool slotControl = SlotControlGames.Contains(game), nineSquare = NineSquareGames.Contains(game), classic = game == DefGameID.CLASSIC;
-        if (game == DefGameID.SLOT && (sub == (int)slot.protocol.SLOT_SPIN || sub == (int)slot.protocol.SLOT_SPINEX))
-        {
-            // u8 lines, u32 bet per line, u8 coins, u8 by auto spin, then (SPINEX) u8 fast spin.
-            int lines = p.U8(), bet = p.I32(), coins = p.U8();
-            p.U8();
-            Spin(game, lines, (uint)bet, coins, sub == (int)slot.protocol.SLOT_SPINEX && p.U8() != 0);
-            return;
-        }
-        if (sub != (int)slot.protocol.SLOT_ACTION || !(slotControl || nineSquare || classic))
-        {
-            Unanswered(p, string.Format("game {0} sub {1}", game, sub));
-            return;
-        }
-        int type = p.I16(), a = p.I32(), b = p.I32();
-        if (type == DefProtocol.MgID_SlotsFunc.JOIN)
-            Join(game, slotControl, nineSquare);
-        else if (type == cs_define_server.REQUEST_TYPE_SITDOWN)
-            SitDown(game, a, slotControl ? SlotRequireSitDown : nineSquare ? (int)RequestCode.sitDownFinish : cs_define_server.FUNC_REQUIRE_TYPE_SITDOWN);
-        else if (classic && type == cs_define_server.REQUEST_TYPE_GO_HALL)
-            MoveTable(0, DefGameID.LOBBY, 0);
-        else if (game == DefGameID.SLOT && type == SlotActionNextState && _seat >= 0)
-            Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
-        else if (game == DefGameID.SLOT && (type == SlotActionCheckBonus || type == SlotActionResult) && _seat >= 0)
-        {
-            // The spin's win is paid once its reels have stopped; then the machine is idle again.
-            if (_pendingWin > 0) { _account.Money += _pendingWin; Send(MoneyUpdate()); }
-            _pendingWin = 0;
-            Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
-        }
-        else
-            Unanswered(p, string.Format("game {0} action {1} ({2}, {3})", game, type, a, b));
-    }
-
     private static StandInReply CtrlHead(int game, int ctrl)
     {
         return new StandInReply(RTSFlag.RTS_FC2C_GameCtrlHead).U8(game).U16(ctrl);
-    }
-
-    /// <summary>
-    /// The join of a slot table: u8 reels | u8 bet count | u32 x5 seats | u32 bets | u8 machines |
-    /// per machine u8 size + symbols | the start win types (or nine-square's fever counts).
-    /// </summary>
-    private void Join(int game, bool slotControl, bool nineSquare)
-    {
-        XElement slot = _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
-        int reels = slot == null ? 5 : StandInServer.Int(slot, "reel"), rows = slot == null ? 3 : StandInServer.Int(slot, "row");
-        int symbols = slot == null ? 10 : Math.Max(1, StandInServer.Int(slot, "symbol"));
-        List<uint> bets = BetsOf(game);
-        StandInReply r = CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_JOIN_GAME_RESPONSE).U8(reels).U8(bets.Count);
-        foreach (uint seat in _server.SeatsOf(_tableId)) r.U32(seat);
-        foreach (uint bet in bets) r.U32(bet);
-        r.U8(1).U8(reels * rows);
-        for (int i = 0; i < reels * rows; i++) r.U8(1 + _random.Next(symbols)); // symbols count from 1
-        if (nineSquare)
-            r.U8(0).U8(0); // fever stars and bells
-        else
-            r.U8(1).U8(0); // no win to show at the start
-        if (slotControl && slot != null && StandInServer.Int(slot, "id") == SlotWithScatterPoints)
-            r.U8(1).U8(0);
-        Send(r);
     }
 
     /// <summary>The bets of a game from betsetting.xml; a game without rows there takes every distinct bet.</summary>
@@ -535,182 +471,11 @@ public sealed class StandInSession
         return row == null ? bets.Max() : (uint)StandInServer.Int(row, "bet");
     }
 
-    /// <summary>
-    /// The join and sit-down of Mario, five-card poker, roulette, blackjack and the fish hunter; false for any
-    /// other request.
-    /// </summary>
-    private bool TableGame(StandInPacket p, int game, int sub)
-    {
-        int seat;
-        if (game == DefGameID.SMALLMARIO && sub == fish_code.protocol_game.fish_game_type_client_to_gs.MARIO_CS_INIT)
-            Send(MarioInit());
-        else if (game == DefGameID.SMALLMARIO && sub == fish_code.protocol_game.fish_game_type_client_to_gs.MARIO_CS_SIT_DOWN)
-        {
-            if ((seat = Seat(p.U8(), 5)) >= 0) Send(CtrlHead(game, MarioSitDownReply).U8(seat));
-        }
-        else if (game == DefGameID.FIVEPOKER && sub == PokerInit)
-        {
-            // u8 bet count, 5 seats, u32 limit, the bets, per seat u8 shown cards, u8 hand, 5 cards; u8 in bonus, the bonus bytes.
-            List<uint> bets = BetsOf(game);
-            StandInReply r = CtrlHead(game, TableInfoReply).U8(bets.Count);
-            foreach (uint s in _server.SeatsOf(_tableId)) r.U32(s);
-            r.U32(TableBet(game, bets));
-            foreach (uint b in bets) r.U32(b);
-            for (int i = 0; i < 5; i++) r.U8(0).U8(PokerNoHand).Zero(5);
-            Send(r.U8(0).Zero(PokerBonusBytes));
-        }
-        else if (game == DefGameID.FIVEPOKER && sub == PokerSitDown)
-        {
-            if ((seat = Seat(p.U8(), 5)) >= 0) Send(CtrlHead(game, TableSitDownReply).U8(seat));
-        }
-        else if (game == DefGameID.ROULETTE && sub == fish_code.protocol_game.fish_game_type_client_to_gs.FISH_CS_ACTION)
-        {
-            int action = p.I16();
-            if (action == DefProtocol.MgID_RT_Action.REQ_JOIN_GAME)
-                Send(Seats(CtrlHead(game, TableInfoReply), _server.SeatsOf(_tableId, RouletteSeats)));
-            else if (action == RouletteSitDown && (seat = Seat(p.I32(), RouletteSeats)) >= 0)
-                Send(CtrlHead(game, TableSitDownReply).U8(seat));
-            else if (action != RouletteSitDown)
-                Unanswered(p, "game " + game + " action " + action);
-        }
-        else if (game == DefGameID.BLACKJACK && sub == fish_code.protocol_game.fish_game_type_client_to_gs.BJ_CS_ACTION)
-        {
-            int action = p.I16();
-            if (action == BlackjackInfo)
-            {
-                // u8 tempo, u8 turn seconds, f64 bet from/to (the table's bets), f64 buy-in from/to (ten bets), 5 seats.
-                List<uint> bets = BetsOf(game);
-                Send(Seats(CtrlHead(game, TableInfoReply).U8((_playArea >> 8) & 0xF).U8(BlackjackTurnSeconds)
-                    .F64(bets.Min()).F64(bets.Max()).F64(10.0 * bets.Min()).F64(10.0 * bets.Max()), _server.SeatsOf(_tableId)));
-            }
-            else if (action == BlackjackSitDown && (seat = Seat(p.I32(), 5)) >= 0)
-                Send(CtrlHead(game, TableSitDownReply).U32(_netId).U8(seat));
-            else if (action != BlackjackSitDown)
-                Unanswered(p, "game " + game + " action " + action);
-        }
-        else if (game == DefGameID.FISHHUNTER && sub == FishHunterAction)
-        {
-            int action = p.I16();
-            if (action == FishHunterJoin)
-                Send(Seats(CtrlHead(game, FishHunterJoinReply), _server.SeatsOf(_tableId, FishHunterSeats)));
-            else if (action == FishHunterSit && (seat = Seat(p.I32(), FishHunterSeats)) >= 0)
-                Send(CtrlHead(game, FishHunterRequireReply).I32(SlotRequireSitDown).I32((int)_netId).I32(seat));
-            else if (action != FishHunterSit)
-                Unanswered(p, "game " + game + " action " + action);
-        }
-        else
-            return false;
-        return true;
-    }
-
-    private static StandInReply Seats(StandInReply r, uint[] seats)
-    {
-        foreach (uint s in seats) r.U32(s);
-        return r;
-    }
-
-    /// <summary>Takes the wanted seat (or the first free one) of a table of this many seats; -1 (logged) when full.</summary>
-    private int Seat(int wanted, int count)
-    {
-        uint[] seats;
-        int seat = _server.TakeSeat(_tableId, wanted, _netId, out seats, count);
-        if (seat < 0) Log("table " + _tableId + " is full");
-        else _seat = seat;
-        return seat;
-    }
-
-    /// <summary>
-    /// Little Mario's table (cs_mario_control.OnInfoInit): u8 bet count, u8 layout (slots.xml line), 5 seats, 5 lights
-    /// (fault, pay, times: none lit), the 24 board cells (the machine's symbol list in turn), 11 odds (the pay for three
-    /// of paytableN, 0 where the machine lists none), u32 the table's bet limit, the bets.
-    /// </summary>
-    private StandInReply MarioInit()
-    {
-        XElement slot = _server.Slots.FirstOrDefault(s => GameOf(s) == DefGameID.SMALLMARIO && BetOf(s) == (_playArea & 0xFF));
-        List<uint> bets = BetsOf(DefGameID.SMALLMARIO);
-        string[] symbols = ((string)slot?.Attribute("symbol_list") ?? "1").Split(',');
-        StandInReply r = Seats(CtrlHead(DefGameID.SMALLMARIO, MarioInitReply).U8(bets.Count).U8(slot == null ? 1 : StandInServer.Int(slot, "line")), _server.SeatsOf(_tableId)).Zero(3 * 5);
-        for (int i = 0; i < MarioCells; i++) r.U8(int.Parse(symbols[i % symbols.Length]));
-        for (int i = 0; i < MarioOdds; i++)
-        {
-            string[] table = ((string)slot?.Attribute("paytable" + (i + 1)) ?? "3:0").Split(':');
-            int at = Array.IndexOf(table[0].Split(','), "3");
-            r.U16(at < 0 ? 0 : int.Parse(table[1].Split(',')[at]));
-        }
-        r.U32(TableBet(DefGameID.SMALLMARIO, bets));
-        foreach (uint b in bets) r.U32(b);
-        return r;
-    }
-
-    private void SitDown(int game, int wanted, int sitDownType)
-    {
-        uint[] seats;
-        int seat = _server.TakeSeat(_tableId, wanted, _netId, out seats);
-        if (seat < 0)
-        {
-            Log("table " + _tableId + " is full");
-            return;
-        }
-        _seat = seat;
-        Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_REQUIRE).U16(sitDownType).I32((int)_netId).I32(seat));
-    }
-
     private StandInReply MoneyUpdate()
     {
         // u32 net id, u32 account, u16 type, i32, i32, f64 value
         return new StandInReply(RTSFlag.RTS_FC2C_UPDATEDATA).U32(_netId).U32(_account.Id).U16(UpdateMoney).I32(0).I32(0).F64(_account.Money);
     }
 
-    /// <summary>
-    /// A video slot's spin: the bet (per line x lines x coins) is taken, the reels stop on random paying
-    /// symbols (this stand-in plays no wild, scatter or bonus), and each played row line (line 0 the top
-    /// row, 1 the middle, 2 the bottom) pays when the reels from the left show one symbol three or more
-    /// times and the machine's pay table lists it: "5,4,3:500,100,20" pays 500, 100 or 20 times the line
-    /// bet for 5, 4 or 3. The win is paid when the client reports the reels stopped.
-    /// </summary>
-    private void Spin(int game, int lines, uint bet, int coins, bool fast)
-    {
-        XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
-        double lineBet = (double)bet * Math.Max(1, coins), total = lineBet * lines;
-        if (machine == null || _seat < 0 || lines < 1 || total > _account.Money)
-        {
-            // Not seated, no such machine or not enough money: no spin, the machine stays idle.
-            Log(string.Format("spin refused: bet {0} x {1} lines x {2}", bet, lines, coins));
-            if (_seat >= 0) Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
-            return;
-        }
-        int reels = StandInServer.Int(machine, "reel"), rows = StandInServer.Int(machine, "row"), symbols = StandInServer.Int(machine, "symbol");
-        int[] cells = new int[reels * rows]; // plate id = reel * rows + row, as the client lays them out
-        for (int i = 0; i < cells.Length; i++) cells[i] = FirstPayingSymbol + _random.Next(Math.Max(1, symbols - FirstPayingSymbol + 1));
-        var wins = new List<int[]>(); // line, symbol, plate ids...
-        double win = 0;
-        for (int row = 0; row < Math.Min(rows, lines); row++)
-        {
-            int symbol = cells[row], count = 1;
-            while (count < reels && cells[count * rows + row] == symbol) count++;
-            string table = (string)machine.Attribute("paytable" + (symbol - FirstPayingSymbol + 1));
-            if (count < 3 || table == null) continue;
-            string[] part = table.Split(':');
-            int at = Array.IndexOf(part[0].Split(','), count.ToString());
-            if (at < 0) continue;
-            win += lineBet * double.Parse(part[1].Split(',')[at], System.Globalization.CultureInfo.InvariantCulture);
-            wins.Add(new[] { row, symbol }.Concat(Enumerable.Range(0, count).Select(reel => reel * rows + row)).ToArray());
-        }
-        _account.Money -= total;
-        _pendingWin = win;
-        Send(MoneyUpdate());
-        StandInReply r = CtrlHead(game, fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN)
-            .U8(_seat).U32(bet).U8(lines).U8(coins).U8(cells.Length);
-        foreach (int c in cells) r.U8(c);
-        r.F64(win).U8(0).U8(0).U8(0).U8(wins.Count); // special event, bonus, scatter, win lines
-        foreach (int[] w in wins)
-        {
-            r.U8(w[0]).U8(w[1]).U8(w.Length - 2);
-            for (int i = 2; i < w.Length; i++) r.U8(w[i]);
-        }
-        r.U32(0).U8(0).U8(0); // no VIP show, no multiplied pay, no show types
-        Send(r);
-        Log(string.Format("spin: bet {0} x {1} lines x {2}, win {3}", bet, lines, coins, win));
-    }
     #endregion
 }

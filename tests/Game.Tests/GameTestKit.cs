@@ -252,6 +252,7 @@ public sealed class NetCapture : IDisposable
     readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
     readonly List<byte[]> _bodies = new List<byte[]>();
     TcpClient _client;
+    readonly ManualResetEventSlim _accepted = new ManualResetEventSlim();
     public int Port { get; }
     public bool ClientClosed { get; private set; }
     public bool AnswerHeartbeat = true;
@@ -268,6 +269,7 @@ public sealed class NetCapture : IDisposable
         try
         {
             _client = _listener.AcceptTcpClient();
+            _accepted.Set();
             NetworkStream s = _client.GetStream();
             byte[] head = new byte[2];
             while (ReadFully(s, head))
@@ -368,7 +370,12 @@ public sealed class NetCapture : IDisposable
             .Bytes(u).Bytes(n);
     }
     public void Send(Pkt packet) => SendBytes(packet.Frame());
-    public void SendBytes(byte[] bytes) { lock (_listener) _client.GetStream().Write(bytes, 0, bytes.Length); }
+    /// <summary>Sends once the game's agent has been accepted (it may connect a moment after the request is sent).</summary>
+    public void SendBytes(byte[] bytes)
+    {
+        Assert.True(_accepted.Wait(TimeSpan.FromSeconds(10)), "the game never connected");
+        lock (_listener) _client.GetStream().Write(bytes, 0, bytes.Length);
+    }
     public void CloseClient() => _client?.Close();
     public void Dispose() { _client?.Close(); _listener.Stop(); }
 }
