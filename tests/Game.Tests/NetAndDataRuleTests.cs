@@ -122,8 +122,9 @@ public class NetAndDataRuleTests
         using var server = new NetCapture();
         server.Connect(Login(7));
         Assert.Equal(new[] { "connected" }, receiver.Events);
-        StandInPacket first = server.Received[0];
-        Assert.Equal((int)NET_CMD.CS_S_LOGIN, first.Cmd);
+        // The agent reports the connection before the listener has read the first packet: wait for it.
+        StandInPacket first = server.WaitFor((int)NET_CMD.CS_S_LOGIN);
+        Assert.Single(server.Received);
         Assert.Equal(7, first.I32());
 
         // Two frames in one write, then one frame split across two writes.
