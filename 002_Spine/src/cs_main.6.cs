@@ -12,6 +12,7 @@ public partial class cs_main : cs_proc_base
     private const int GAME_TYPE_ALADDIN = 7;
     private const int GAME_TYPE_POKER = 9;
     private const int GAME_TYPE_BINGO = 11;
+    private const int GAME_TYPE_HORSERACING = 16;
     private const int GAME_TYPE_DIAMOND = 17;
     private const int GAME_TYPE_MONOPOLY = 18;
     private const int GAME_TYPE_FISHINGMASTER = 21;
@@ -546,6 +547,11 @@ public partial class cs_main : cs_proc_base
             {
                 Debug.Log("更新鑽石資訊");
             }
+        }
+        else if (gameType == GAME_TYPE_HORSERACING)
+        {
+            // The horse racing hall's tables share one lobby entry.
+            playBetID = 80000;
         }
         else if (gameType == GAME_TYPE_FISHINGMASTER)
         {

@@ -22,6 +22,8 @@ public class cs_mjbingo_control : GameControlBase
         public const int SPIN_FINISH = 5;
         /// <summary>u32 bet, i32 free tickets.</summary>
         public const int UPDATE_FREE_TICKET = 6;
+        /// <summary>i32 count, count×u16 open game ids.</summary>
+        public const int GAME_STATE = 7;
         /// <summary>u16 theme id.</summary>
         public const int NEXT_STATUS = 8;
         /// <summary>u8 symbol count, count×u8 plate symbols.</summary>
@@ -58,6 +60,20 @@ public class cs_mjbingo_control : GameControlBase
         SetCallbackFunc(ProtocolMJBingoRecv.UPDATE_FREE_TICKET, onSvrUpdateFreeTicket);
         SetCallbackFunc(ProtocolMJBingoRecv.NEXT_STATUS, onSvrNextStatus);
         SetCallbackFunc(ProtocolMJBingoRecv.SHUFFLE, onSvrShuffle);
+        SetCallbackFunc(ProtocolMJBingoRecv.GAME_STATE, onSvrGameState);
+    }
+
+    /// <summary>The open state: each open game shows the mahjong bingo table in the lobby.</summary>
+    private void onSvrGameState(FlashResponseBase prt)
+    {
+        int count = prt.readC_int();
+        for (int i = 0; i < count; i++)
+        {
+            prt.readC_WORD();
+            ArrayList notice = new ArrayList();
+            notice.Add(90001);
+            LobbyTableSubject.Instance.SubjectNotify(NoticeType.GameState, notice);
+        }
     }
 
     private static int[] readBytes(FlashResponseBase prt)

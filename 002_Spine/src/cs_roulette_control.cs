@@ -29,6 +29,15 @@ public class cs_roulette_control : cs_seat_control_base
     /// <summary>Limits of each bet room, filled from the lobby table info (index = bet id - 1).</summary>
     public cs_roulette_game_info[] _roulette_game_info = new cs_roulette_game_info[4];
     private cs_roulette_income _income = new cs_roulette_income();
+    /// <summary>Chips staked on each bet area (DefRouletteArea ids) for the next spin.</summary>
+    public int[] Stakes = new int[DefRouletteArea.RT_AREAID_NUM];
+    /// <summary>The value of one chip.</summary>
+    public int BetNow = 0;
+    /// <summary>The last winning number (37 = 00); RT_RESULT_NONE before the first spin.</summary>
+    public int WinNumber = DefRoulette.RT_RESULT_NONE;
+
+    /// <summary>The limits of the room the player sits in.</summary>
+    public cs_roulette_game_info RoomInfo { get { return _roulette_game_info[cs_player_self_data.getInstance.table_Info.getBetID() - 1]; } }
 
     public cs_roulette_control(int type) : base(type, DefRoulette.RT_MAX_SEAT_NUM)
     {
@@ -64,7 +73,7 @@ public class cs_roulette_control : cs_seat_control_base
 
     private void onSvrResult(FlashResponseBase prt)
     {
-        prt.readUnsignedByte(); // winning number; the income already holds its result
+        WinNumber = prt.readUnsignedByte();
         double income = prt.readDouble();
         int big_win_type = prt.readUnsignedByte();
         _income.reset();

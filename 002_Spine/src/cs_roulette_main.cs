@@ -298,13 +298,28 @@ public class cs_roulette_main : cs_proc_base
 	
 	public void onSpin(bool auto)
 	{
-
+		// Every staked area is bet at the chip value, then the bets are closed and the wheel spins.
+		cs_roulette_control rc = cs_main.getInstance.getCsRc;
+		for (int area = 0; area < rc.Stakes.Length; area++)
+		{
+			if (rc.Stakes[area] > 0)
+				cs_net_sender_roulette.getInstance.SendBet((uint)area, (uint)(rc.Stakes[area] * rc.BetNow));
+		}
+		cs_net_sender_roulette.getInstance.SendAction(DefRoulette.RT_ACT_TYPE_FINISH_BET, 0, 0);
 	}
 
 
 	public void OnGetMoney(double fGetMoney, int cBigWinType)
 	{
+		if (fGetMoney < 0)
+			return;
+		if (fGetMoney == 0)
+			cs_main.getInstance.getCsAudioM.playEffectSound("effect_slot_lose");
 
+		ArrayList parms = new ArrayList();
+		parms.Add(cs_player_self_data.getInstance.SeatID);
+		parms.Add(fGetMoney);
+		GameStateSubject.Instance.SubjectNotify((int)FResultEvent.CallClientDirective.MainScoreUpdate, parms);
 	}
     
     public void OnOtherGetMoney(double fGetMoney, int cBigWinType, int nSeat)
@@ -313,9 +328,23 @@ public class cs_roulette_main : cs_proc_base
     }
 
     public void upBetNumber() { 
+		int seat_id = cs_player_self_data.getInstance.SeatID;
+		if (seat_id < 0 || seat_id >= 6)
+			return;
+		_cs_roulette_manager[seat_id].initRouletteState();
+		// The chip steps by tens from the room's minimum bet to its maximum, then starts again.
+		cs_roulette_control rc = cs_main.getInstance.getCsRc;
+		cs_roulette_game_info room = rc.RoomInfo;
+		rc.BetNow = (rc.BetNow < room.dwMinBet || rc.BetNow * 10 > room.dwMaxBet) ? room.dwMinBet : rc.BetNow * 10;
 	}
 	
 	public void goBetNumber(int targetBet) {
+		int seat_id = cs_player_self_data.getInstance.SeatID;
+		if (seat_id < 0 || seat_id >= 6)
+			return;
+		_cs_roulette_manager[seat_id].initRouletteState();
+		cs_roulette_game_info room = cs_main.getInstance.getCsRc.RoomInfo;
+		cs_main.getInstance.getCsRc.BetNow = Mathf.Clamp(targetBet, room.dwMinBet, room.dwMaxBet);
 	}
 	
 	public void ChangeBestBet()
@@ -325,18 +354,26 @@ public class cs_roulette_main : cs_proc_base
 
 	public void setStakeNum(int id, int stake)
 	{
+		int[] stakes = cs_main.getInstance.getCsRc.Stakes;
+		if (id < 0 || id >= stakes.Length || stake < 0)
+			return;
+		stakes[id] = stake;
 	}
 
 	public void upStakeNum(int id)
 	{
-		
+		int[] stakes = cs_main.getInstance.getCsRc.Stakes;
+		if (id < 0 || id >= stakes.Length)
+			return;
+		setStakeNum(id, stakes[id] + 1);
 	}
 
 	public void goMaxStake() { 
-		
+		cs_main.getInstance.getCsRc.BetNow = cs_main.getInstance.getCsRc.RoomInfo.dwMaxBet;
 	}
 	
 	public void goMinStake() { 
+		cs_main.getInstance.getCsRc.BetNow = cs_main.getInstance.getCsRc.RoomInfo.dwMinBet;
 	}
 
 	public void danceRoulette()
@@ -424,13 +461,14 @@ public class cs_roulette_main : cs_proc_base
 		}
 		else if(getMoney != -1)
 		{
-
+			OnOtherGetMoney(getMoney, 0, seat_id);
 		}
 
 		//set self data info
 		if (seat_id == cs_player_self_data.getInstance.SeatID) 
 		{
-
+			// The player's own wheel runs to the winning number.
+			_cs_roulette_manager[seat_id].runRoulette(cs_main.getInstance.getCsRc.WinNumber);
 		}
 	}
 

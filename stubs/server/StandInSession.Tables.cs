@@ -10,19 +10,82 @@ public sealed partial class StandInSession
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool TableRequest(StandInPacket p)
     {
+        int seat;
+        if (p.Cmd == ProtocolSend.CMD_MJBINGO_CTRL && p.I16() == fish_code.protocol_game_mjbingo.fish_game_type_client_to_gs.MSG_MJBINGO_OPEN)
+        {
+            // Whether mahjong bingo is open (cs_mjbingo_control.onSvrGameState): i32 count, u16 each open game.
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GET_MJBINGO_CONTROL).U16(MJBingoGameState).I32(1).U16(DefGameID.MJBINGO));
+            return true;
+        }
+        // Back at a fish hunter 2 table the loading screen waits for the seat (counted from 1, 0 = refused); the
+        // login itself is answered as at any table.
+        if (p.Cmd == (int)NET_CMD.CS_RE_LOGIN && _gameId == DefGameID.FISHHUNTER2)
+            Send(CtrlHead(_gameId, FishHunter2SitResult).U8((seat = Seat(-1, FishHunter2Seats)) + 1));
         return false;
     }
 
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool TableAction(StandInPacket p, int type, int a, int b)
     {
-        return false;
+        if (type == ActionHorseHall)
+        {
+            // Sent as the lobby starts: the horse racing hall's tables, and the lottery round with them (the lobby's
+            // tables exist by then; the round opens the lottery table).
+            DeskList(1, DefGameID.HORSERACING, 1, 0, 0);
+            LotteryRound();
+        }
+        else if (type == ActionMonopolySettings)
+        {
+            // u8 rooms, u8 the room of the player's running game (none), then per room the rule flags, the free plays
+            // and the item chance (this server keeps no Monopoly game, free play or item).
+            StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_MONOPOLYSETTINGS).U8(MonopolyRooms).U8(0);
+            Send(r.Zero(3 * 4 * MonopolyRooms));
+        }
+        else if (type == ActionFishHunter2Settings)
+        {
+            // u8 rooms; per room u8 state (1 = open), u8 bet count, the bets (1-based rows of fish2_bullet_bet.xml,
+            // by bet): every room is open with every bullet bet.
+            StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_FISH_SETTING).U8(FishHunter2Rooms);
+            for (int room = 0; room < FishHunter2Rooms; room++)
+            {
+                r.U8(1).U8(_server.FishBulletBets.Count);
+                for (int i = 1; i <= _server.FishBulletBets.Count; i++) r.U8(i);
+            }
+            Send(r);
+        }
+        else
+            return false;
+        return true;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void TableLogin()
     {
     }
+
+    private void LotteryRound()
+    {
+        // The lottery round (cs_main.onLotteryInfo): u8 state (2 = tickets on sale, 4 = waiting for the draw, the
+        // last cool-down seconds before it), i32 seconds to the next draw of lotteryinfo.xml (week day, hour,
+        // minute, UTC), i64 the pool, i64 its limit (none).
+        XElement draw = _server.LotteryInfo.FirstOrDefault();
+        if (draw == null) return;
+        DateTime now = DateTime.UtcNow, next = now.Date.AddDays((StandInServer.Int(draw, "draw_time_week_day") - (int)now.DayOfWeek + 7) % 7)
+            .AddHours(StandInServer.Int(draw, "draw_time_hour")).AddMinutes(StandInServer.Int(draw, "draw_time_min"));
+        if (next <= now) next = next.AddDays(7);
+        int left = (int)(next - now).TotalSeconds;
+        Send(new StandInReply(RTSFlag.RTS_FC2C_LOTTERYINFO).U8(left > StandInServer.Int(draw, "cool_down_sec") ? LotteryOnSale : LotteryWaiting)
+            .I32(left).U64((ulong)_server.Jackpot(DefGameID.LOTTERY, 0, 0)).U64(0));
+    }
+
+    // CLIENT_ACTION types: the horse racing hall's tables (cs_lobby_main), Monopoly's rooms
+    // (cs_net_sender.SendMonopolySettings) and fish hunter 2's rooms (SendFH2GetLobbySetting).
+    private const int ActionHorseHall = 60, ActionMonopolySettings = 69, ActionFishHunter2Settings = 94;
+    private const int MonopolyRooms = 4, FishHunter2Rooms = 3, FishHunter2Seats = 4, LotteryOnSale = 2, LotteryWaiting = 4;
+    // Fish hunter 2 (FH2Services): the seat and the game start; the client's game-ready request (GAMECMD_FISH2_READY).
+    private const int FishHunter2SitResult = 1, FishHunter2GameStart = 2, FishHunter2Ready = 100;
+    // The open-state reply of mahjong bingo's control.
+    private const int MJBingoGameState = 7;
 
     // Table games' requests (u8 game, i16 sub, then i16 action, i32 a, i32 b): blackjack (BJ_CS_ACTION) asks for the
     // table (ActTypeBlackjack info) and sits (try sit-down, a = seat); roulette (FISH_CS_ACTION) joins
@@ -39,6 +102,9 @@ public sealed partial class StandInSession
     private const int MarioCells = 24, MarioOdds = 11;
     // Five-card poker: no hand (DefFivePokerReward.None), and the bonus game's 6 bytes.
     private const int PokerNoHand = 13, PokerBonusBytes = 6;
+    // Roulette's result reply (cs_roulette_control RESULT), and the stakes placed this round by area.
+    private const int RouletteResult = 6;
+    private readonly Dictionary<int, uint> _rouletteBets = new Dictionary<int, uint>();
     // The game-state reply of xiangqi mahjong's control.
     private const int XiangqiGameState = 7;
 
@@ -77,8 +143,25 @@ public sealed partial class StandInSession
                 Send(Seats(CtrlHead(game, TableInfoReply), _server.SeatsOf(_tableId, RouletteSeats)));
             else if (action == RouletteSitDown && (seat = Seat(p.I32(), RouletteSeats)) >= 0)
                 Send(CtrlHead(game, TableSitDownReply).U8(seat));
+            else if (action == DefRoulette.RT_ACT_TYPE_FINISH_BET && _seat >= 0)
+                RouletteSpin();
             else if (action != RouletteSitDown)
                 Unanswered(p, "game " + game + " action " + action);
+        }
+        else if (game == DefGameID.ROULETTE && sub == fish_code.protocol_game.fish_game_type_client_to_gs.FISH_CS_BET && _seat >= 0)
+        {
+            // u8 area, u32 value: the stake leaves the money at once; an area this server cannot score, or a stake
+            // above the money, is refused.
+            int area = p.U8();
+            uint value = (uint)p.I32();
+            if (RouletteNumbers(area).Length == 0 || value > _account.Money)
+                Log("roulette bet refused: area " + area + ", " + value);
+            else
+            {
+                _rouletteBets[area] = (_rouletteBets.TryGetValue(area, out uint placed) ? placed : 0) + value;
+                _account.Money -= value;
+                Send(MoneyUpdate());
+            }
         }
         else if (game == DefGameID.BLACKJACK && sub == fish_code.protocol_game.fish_game_type_client_to_gs.BJ_CS_ACTION)
         {
@@ -105,9 +188,62 @@ public sealed partial class StandInSession
             else if (action != FishHunterSit)
                 Unanswered(p, "game " + game + " action " + action);
         }
+        else if (game == DefGameID.FISHHUNTER2 && sub == FishHunter2Ready && _seat >= 0)
+        {
+            // i64 the server's clock (ms), u8 new game, i64 the player's money, u16 scene, u16 scene state, the four
+            // seats, their skins (u16) and pearls (i32), i32 fish already swimming (none).
+            StandInReply r = CtrlHead(game, FishHunter2GameStart).U64((ulong)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).U8(1)
+                .U64((ulong)_account.Money).U16(0).U16(0);
+            Send(Seats(r, _server.SeatsOf(_tableId, FishHunter2Seats)).Zero((2 + 4) * FishHunter2Seats).I32(0));
+        }
         else
             return false;
         return true;
+    }
+
+    /// <summary>
+    /// The bets are closed: the wheel draws a number (0-36, 37 = 00); each bet covering it pays 36 / (numbers it
+    /// covers) times its stake. The result (RESULT: u8 number, f64 win, u8 big win type, none here) and the money.
+    /// </summary>
+    private void RouletteSpin()
+    {
+        int number = _random.Next(DefRoulette.RT_RESULT_NUM);
+        double win = 0;
+        foreach (KeyValuePair<int, uint> bet in _rouletteBets)
+        {
+            int[] covered = RouletteNumbers(bet.Key);
+            if (Array.IndexOf(covered, number) >= 0) win += bet.Value * 36.0 / covered.Length;
+        }
+        _rouletteBets.Clear();
+        _account.Money += win;
+        Log("roulette: " + number + ", won " + win);
+        Send(CtrlHead(DefGameID.ROULETTE, RouletteResult).U8(number).F64(win).U8(0));
+        Send(MoneyUpdate());
+    }
+
+    /// <summary>
+    /// The numbers a bet area (DefRouletteArea) covers: the straight-up numbers, columns, dozens and the even-money
+    /// bets; none for the split, street, corner, basket and line areas, which this server does not score.
+    /// </summary>
+    private static int[] RouletteNumbers(int area)
+    {
+        IEnumerable<int> all = Enumerable.Range(1, 36);
+        int type = DefRoulette.RT_AREATYPE(area), param = DefRoulette.RT_AREAPARAM((uint)area);
+        switch ((uint)type)
+        {
+            case DefRoulette.BET_TYPE_STRAIGHT_UP_0: return new[] { DefRoulette.RT_RESULT_0 };
+            case DefRoulette.BET_TYPE_STRAIGHT_UP_00: return new[] { DefRoulette.RT_RESULT_00 };
+            case DefRoulette.BET_TYPE_STRAIGHT_UP: return new[] { param + 1 };
+            case DefRoulette.BET_TYPE_COLUMN: return all.Where(n => (n - 1) % 3 == param).ToArray();
+            case DefRoulette.BET_TYPE_DOZEN: return all.Where(n => (n - 1) / 12 == param).ToArray();
+            case DefRoulette.BET_TYPE_ODD: return all.Where(n => n % 2 == 1).ToArray();
+            case DefRoulette.BET_TYPE_EVEN: return all.Where(n => n % 2 == 0).ToArray();
+            case DefRoulette.BET_TYPE_RED: return DefRouletteArea.RT_RED_ARRAY.ToArray();
+            case DefRoulette.BET_TYPE_BLACK: return all.Except(DefRouletteArea.RT_RED_ARRAY).ToArray();
+            case DefRoulette.BET_TYPE_1_TO_18: return all.Where(n => n <= 18).ToArray();
+            case DefRoulette.BET_TYPE_19_TO_36: return all.Where(n => n > 18).ToArray();
+            default: return new int[0];
+        }
     }
 
     private static StandInReply Seats(StandInReply r, uint[] seats)
