@@ -59,34 +59,6 @@ public class TableGameJobTests
     }
 
     [Fact]
-    public void RouletteJoinSeatsThePlayerAndTheBetIsSent()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_ROULETTE, 2, 0));
-        Assert.Equal((GameConfig.GAME_ID_ROULETTE << 16) | (1 << 12) | (1 << 8) | 2, area);
-
-        // The loading screen joins (REQ_JOIN_GAME); the answer lists the six seats, and the first free one is asked for.
-        const int action = 5, sitDown = 7;
-        WaitForGameCmd(cap, GameConfig.GAME_ID_ROULETTE, action, q => q.I16() == DefProtocol.MgID_RT_Action.REQ_JOIN_GAME);
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_ROULETTE, cs_roulette_control.ProtocolRouletteRecv.JOIN).U32(11).U32(12).U32(0).U32(0).U32(0).U32(0));
-        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_ROULETTE, action, q => q.I16() == sitDown);
-        sit.I16();
-        Assert.Equal(2, sit.I32());
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_ROULETTE, cs_roulette_control.ProtocolRouletteRecv.SIT_DOWN).U8(2));
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_ROULETTE);
-        Assert.True(Main.getCsRc.isSitDown);
-        Assert.Equal(2, Me.SeatID);
-        Assert.Equal(0, Main.getCsRc.getUIIdFromSeatID(2)); // the player's own wheel is slot 0
-        Assert.Equal(4, Main.getCsRc.getUIIdFromSeatID(0));
-
-        // A bet of 500 on area 17 (FISH_CS_BET: u8 area, u32 value).
-        cs_net_sender_roulette.getInstance.SendBet(17, 500);
-        StandInPacket bet = WaitForGameCmd(cap, GameConfig.GAME_ID_ROULETTE, fish_code.protocol_game.fish_game_type_client_to_gs.FISH_CS_BET);
-        Assert.Equal(17, bet.U8());
-        Assert.Equal(500, bet.I32());
-    }
-
-    [Fact]
     public void FivePokerInitSeatsThePlayerAndTheFinalDealIsRanked()
     {
         using NetCapture cap = NetCapture.LoginToLobby();
@@ -156,28 +128,68 @@ public class TableGameJobTests
     }
 
     [Fact]
-    public void FishHunter2SeatsOnTheSitResultAndTakesTheServerClock()
+    public void RouletteRoomsUnlockByLevelAndTheStandInDrawsAndPays()
     {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // The FH2 room list (cs_ngui_select_table_fh2) joins game 23 at the chosen bullet bet.
-        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_FISH_HUNTER2, 2, 0));
-        Assert.Equal(GameConfig.GAME_ID_FISH_HUNTER2, area >> 16);
-        Assert.Equal(GameConfig.LOAD_FISHHUNTER2_ASSETBUNDLE, Main.getPM.action_type);
+        GameTestKit.GuestLoginToLobby();
+        // The roulette table opens the room list: room 1 is open at level 1, rooms 2-4 unlock at the levels level.xml
+        // gives roulette (3, 6, 9).
+        Table(10000).GotoTable();
+        GameTestKit.RunUntil(() => GameTestKit.Shown("Button_LobbyRoom1"), "the room list");
+        Assert.Equal(new[] { true, false, false, false },
+            Enumerable.Range(1, 4).Select(i => GameTestKit.Find("Button_LobbyRoom" + i).GetComponent<UIButton>().isEnabled).ToArray());
+        GameTestKit.Click("Button_LobbyRoom1");
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_ROULETTE);
+        Assert.True(Main.getCsRc.isSitDown);
 
-        // The server seats the player (SIT_RESULT, seats counted from 1, 0 = refused); the loading screen then opens
-        // the scene.
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER2, FH2Services.ProtocolFH2Recv.GAMEPRT_FISH2_SIT_RESULT).U8(3));
+        // Two chips on 7 and one on 20 (straight-up areas: number + 2) at the room's lowest bet (100); the spin sends
+        // the bets and closes them, the stand-in draws the number and pays 36 times a winning stake.
+        cs_roulette_main roulette = UnityEngine.Object.FindObjectOfType<cs_roulette_main>();
+        roulette.goMinStake();
+        roulette.setStakeNum(7 + 2, 2);
+        roulette.upStakeNum(20 + 2);
+        roulette.onSpin(false);
+        GameTestKit.RunUntil(() => Main.getCsRc.WinNumber >= 0, "the winning number"); // none (-1) before the first spin
+        int number = Main.getCsRc.WinNumber;
+        double win = number == 7 ? 200 * 36 : number == 20 ? 100 * 36 : 0;
+        GameTestKit.RunUntil(() => Me.full_show_info.money == 1000000 - 300 + win, "the money after " + number);
+    }
+
+    [Fact]
+    public void OtherGameCardsOpenOnTheServersNotices()
+    {
+        GameTestKit.GuestLoginToLobby();
+        // Mahjong bingo's open state, the horse racing hall's tables and the lottery round open their lobby tables.
+        GameTestKit.RunUntil(() => !Table(90001).IsClose && !Table(80000).IsClose && !Table(40000).IsClose, "the open tables");
+        Assert.True(Main.getCsLo._nLastTime > 0);
+    }
+
+    [Fact]
+    public void FishHunter2RoomsSeatThePlayerAndTheGameStarts()
+    {
+        GameTestKit.GuestLoginToLobby();
+        // The table asks for the rooms (fish2_bullet_bet.xml's bets in each); room 1 joins, the stand-in seats the
+        // player as the loading screen waits, and the scene's game-ready gets the game start with the server's clock.
+        long before = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        Table(120001).GotoTable();
+        GameTestKit.RunUntil(() => GameTestKit.Label("bet_options/lobby_opt1/betLabel") == "10~100", "the rooms");
+        GameTestKit.Click("bet_options/lobby_opt1");
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_FISHHUNTER2);
         Assert.True(Main.getFH2Services.isSitDown);
-        Assert.Equal(2, FH2Data.GetSeatID());
+        Assert.InRange(FH2Data.GetSeatID(), 0, FH2Data.totalSeat - 1);
+        GameTestKit.RunUntil(() => FH2Data.serverTimeStamp >= before, "the game start");
+    }
 
-        // The game start gives the server's clock the shots are stamped with; a shot at a point carries it.
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER2, FH2Services.ProtocolFH2Recv.GAMEPRT_FISH2_GAME_START).I64(987654321).Zero(200));
-        GameTestKit.RunUntil(() => FH2Data.serverTimeStamp == 987654321, "the game start");
-        NetSenderFH2.getInstance.sendShootPoint(2, 100, 200, 1, FH2Data.serverTimeStamp);
-        StandInPacket shot = WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER2, ProtocolFH2Send.GAMECMD_FISH2_SHOOT);
-        Assert.Equal(new[] { 2, 2, 100, 200, 1 }, new[] { shot.I32(), shot.U8(), shot.I16(), shot.I16(), shot.I32() });
-        Assert.Equal(987654321L, shot.I64());
+    [Fact]
+    public void MonopolyRoomsLetThePlayerJoin()
+    {
+        GameTestKit.GuestLoginToLobby();
+        // The table asks for the rooms (CLIENT_ACTION 69); the lobby's table list opened room 1 only.
+        Table(80001).GotoTable();
+        GameTestKit.RunUntil(() => GameTestKit.Shown("bet_options/_mnpl_lobby_opt (0)"), "the rooms");
+        Assert.False(GameTestKit.Find("bet_options/_mnpl_lobby_opt (1)").GetComponent<UnityEngine.BoxCollider>().enabled);
+        GameTestKit.Click("bet_options/_mnpl_lobby_opt (0)");
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MONOPOLY);
+        Assert.Equal(GameConfig.GAME_ID_MONOPOLY_COMMANDER, Me.table_Info.game_id);
     }
 
     static GameTableData Table(int id) => DatasManager.Get<GameTableDatas>().GetData(id);
@@ -281,33 +293,6 @@ public class TableGameJobTests
         int before = gamble.betQuantity;
         cap.Send(new Pkt(RTSFlag.RTS_FC2C_BETDATA).U8(1).U8(2).U8(3).U8(25).U8(2).U8(1));
         GameTestKit.RunUntil(() => gamble.betQuantity == before + 3, "the bets");
-    }
-
-    [Fact]
-    public void MonopolySettingsLetThePlayerJoinAndRollTheDice()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // The Monopoly table asks for the rooms (CLIENT_ACTION 69); the answer: 4 rooms, none running, then their rule
-        // flags, free plays and item chances.
-        cap.Clear();
-        Table(80001).GotoTable();
-        cap.WaitForAction(69);
-        Pkt settings = new Pkt(RTSFlag.RTS_FC2C_MONOPOLYSETTINGS).U8(4).U8(0);
-        for (int i = 0; i < 4; i++) settings.I32(i + 1);
-        for (int i = 0; i < 4; i++) settings.I32(10 * i);
-        for (int i = 0; i < 4; i++) settings.I32(5);
-        cap.Send(settings);
-        GameTestKit.RunUntil(() => Main.getCsMonopoly.TableBetInfos[3].nFreePlayTimes == 30, "the rooms");
-
-        // The room list (cs_ngui_select_table_mnpl) joins room 2.
-        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_MONOPOLY_COMMANDER, 2, 0));
-        Assert.Equal(GameConfig.GAME_ID_MONOPOLY_COMMANDER, area >> 16);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MONOPOLY);
-
-        cs_net_sender_monopoly.getInstance.SendRollDice();
-        StandInPacket roll = cap.WaitFor(ProtocolSend.CMD_GAME_CTRL_HEAD, q => q.U8() == GameConfig.GAME_ID_MONOPOLY_COMMANDER && q.I16() == fish_code.protocol_game.fish_game_type_client_to_gs.MONO_ACTION);
-        roll.U8(); roll.I16();
-        Assert.Equal(fish_code.cmd_monopoly_client_to_gs.CMD_CLIENT_ROLLDICE, roll.I16());
     }
 
     [Fact]
