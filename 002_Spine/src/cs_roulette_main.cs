@@ -179,6 +179,8 @@ public class cs_roulette_main : cs_proc_base
 		cs_main cs_m = cs_main.getInstance;
 
 		cs_m.getCsAudioM.playBGMusic(3);
+		// Play starts with the chip at the room's lowest bet.
+		goMinStake();
 
 		// This check comes after cs_m has already been used, so it only logs and does not guard
 		// the call above.

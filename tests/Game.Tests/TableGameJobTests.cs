@@ -144,14 +144,23 @@ public class TableGameJobTests
         // Two chips on 7 and one on 20 (straight-up areas: number + 2) at the room's lowest bet (100); the spin sends
         // the bets and closes them, the stand-in draws the number and pays 36 times a winning stake.
         cs_roulette_main roulette = UnityEngine.Object.FindObjectOfType<cs_roulette_main>();
-        roulette.goMinStake();
-        roulette.setStakeNum(7 + 2, 2);
-        roulette.upStakeNum(20 + 2);
-        roulette.onSpin(false);
-        GameTestKit.RunUntil(() => Main.getCsRc.WinNumber >= 0, "the winning number"); // none (-1) before the first spin
-        int number = Main.getCsRc.WinNumber;
-        double win = number == 7 ? 200 * 36 : number == 20 ? 100 * 36 : 0;
-        GameTestKit.RunUntil(() => Me.full_show_info.money == 1000000 - 300 + win, "the money after " + number);
+        double before = Me.full_show_info.money;
+        try
+        {
+            roulette.goMinStake();
+            roulette.setStakeNum(7 + 2, 2);
+            roulette.upStakeNum(20 + 2);
+            roulette.onSpin(false);
+            GameTestKit.RunUntil(() => Main.getCsRc.WinNumber >= 0, "the winning number"); // none (-1) before the first spin
+            int number = Main.getCsRc.WinNumber;
+            double win = number == 7 ? 200 * 36 : number == 20 ? 100 * 36 : 0;
+            GameTestKit.RunUntil(() => Me.full_show_info.money == before - 300 + win, "the money after " + number);
+        }
+        finally
+        {
+            // The guest account is shared by the tests: its money goes back to what it was.
+            GameTestKit.Server.ById(Me.full_show_info.accID).Money = before;
+        }
     }
 
     [Fact]
