@@ -130,8 +130,9 @@ public class PanelSelectAvaterControl : UIBasePanelControl
     IEnumerator ChangeFrame(int frameId)
     {
         yield return AvaterDatas.SelectAvaterFrame(frameId);
-        cs_player_self_data.getInstance.full_show_info.AvaterFrameId = frameId;
-        PlayerDataRegister.Instance.Invoke(PlayerDataRegister.UpdateType_AvaterFrame, frameId);
+        cs_player_full_show_info info = cs_player_self_data.getInstance.full_show_info;
+        info.AvaterFrameId = frameId;
+        PlayerDataRegister.Instance.Invoke(PlayerDataRegister.UpdateType_AvaterFrame, info.accID, frameId);
         ShowSelected();
     }
 

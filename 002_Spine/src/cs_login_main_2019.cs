@@ -265,9 +265,8 @@ public class cs_login_main_2019 : cs_proc_base
                         cs_ngui_phone_login.PhoneInputVerfyFunctionality loginFunctity = (cs_ngui_phone_login.PhoneInputVerfyFunctionality) args[0];
                         if (loginFunctity.Equals (cs_ngui_phone_login.PhoneInputVerfyFunctionality.QueryPhoneNumber))
                         {
-                            string language = (string) args[1];
-                            string areaCode = (string) args[2];
-                            cs_main.getInstance.getCsWS.StartQueryPhoneNumber(language);
+                            string phoneNum = (string) args[1];
+                            cs_main.getInstance.getCsWS.StartQueryPhoneNumber(phoneNum);
                         }
                         else if (loginFunctity == cs_ngui_phone_login.PhoneInputVerfyFunctionality.GetSMSCode)
                         {
@@ -279,10 +278,10 @@ public class cs_login_main_2019 : cs_proc_base
                             // Only the final SMS login step is recorded for reconnect; querying
                             // the number and requesting a code are not.
                             cs_main.getInstance.getReConnectData.recordLoginBySelf((int)LoginType.PhoneLogin, true);
-                            string areaCode = (string) args[1];
-                            string phoneNum = (string) args[2];
-                            string smsCode = (string) args[3];
-                            cs_main.getInstance.getCsWS.StartLoginWithSMSCode(areaCode, phoneNum, smsCode);
+                            string phoneNum = (string) args[1];
+                            string smsCode = (string) args[2];
+                            string quickPlayKey = (string) args[3];
+                            cs_main.getInstance.getCsWS.StartLoginWithSMSCode(quickPlayKey, phoneNum, smsCode);
                         }
                         else 
                         {

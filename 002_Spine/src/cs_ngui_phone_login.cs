@@ -485,9 +485,7 @@ public class cs_ngui_phone_login : cs_ngui_base
         cs_main.getInstance.getNguiLoadPage.showLoadPage("Processing ...");
 
         ArrayList args = new ArrayList();
-        // The mode None marks this as a query for the number together with the device identifier,
-        // rather than a code request.
-        args.Add(PhoneInputVerfyFunctionality.None);
+        args.Add(PhoneInputVerfyFunctionality.QueryPhoneNumber);
         args.Add(_phoneNumber);
         args.Add(SystemInfo.deviceUniqueIdentifier);
 

@@ -322,13 +322,15 @@ public class cs_web_service : MonoBehaviour
         }));
     }
 
-    public void StartLoginWithSMSCode(string areaCode, string phoneNumber, string smsCode)
+    /// <summary>
+    /// Logs in with the SMS code sent to the phone number and the device key the phone window was given.
+    /// </summary>
+    public void StartLoginWithSMSCode(string quickPlayKey, string phoneNumber, string smsCode)
     {
         Dictionary<string, object> p = Params();
-        p["area_code"] = areaCode;
         p["phone"] = phoneNumber;
         p["sms_code"] = smsCode;
-        p["qp_key"] = PlayerPrefs.GetString(DefPlayerPrefs.QP_KEY, string.Empty);
+        p["qp_key"] = quickPlayKey;
         StartCoroutine(Request(DefLoginProtocolSend.LoginUsePhoneNumber, p, reply =>
         {
             if (IsSuccess(reply))

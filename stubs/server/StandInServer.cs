@@ -335,7 +335,8 @@ public sealed partial class StandInServer
                 r["country"] = Country;
                 break;
             case DefLoginProtocolSend.GetRemoteConfig:
-                r["sms_login"] = false;
+                // Phone login with an SMS code (the code is printed in this server's log).
+                r["sms_login"] = true;
                 r["wechat_login"] = false;
                 r["china_mode"] = false;
                 break;
@@ -345,16 +346,25 @@ public sealed partial class StandInServer
                 r["is_auto_login"] = "0";
                 break;
             case DefLoginProtocolSend.IsPhoneNumberExist:
+                r["exist"] = HasAccount("phone:" + Get(p, "phone"));
+                break;
             case DefLoginProtocolSend.IsSocialIDExist:
                 r["exist"] = false;
                 break;
             case DefLoginProtocolSend.ResetSMSCount:
                 break;
             case DefLoginProtocolSend.AskSMSByPhoneNumber:
+                if (!SendSmsCode(Get(p, "phone"))) r["result"] = ResultPhoneRefused;
+                break;
             case DefLoginProtocolSend.LoginUsePhoneNumber:
+                // Only the code last sent to the number logs in, to that number's account.
+                string phone = Get(p, "phone");
+                if (!TakeSmsCode(phone, Get(p, "sms_code"))) r["result"] = ResultPhoneRefused;
+                else Login(r, AccountFor("phone:" + phone, DefLoginType.LOGIN_WEB_TYPE_PHONE_NUMBER, null, "Player"));
+                break;
             case DefLoginProtocolSend.BindPhoneFromAnyLogin:
             case DefLoginProtocolSend.BindPhoneFromFBLogin:
-                // No SMS is ever sent here, so no number or code is accepted.
+                // No account is bound here.
                 r["result"] = ResultPhoneRefused;
                 break;
             default:

@@ -93,7 +93,7 @@ public sealed class StandInReply
 public sealed partial class StandInSession
 {
     // CLIENT_ACTION types: join a game area (cs_net_sender.sendTryJoinGameByArea) and the avatar
-    // frames (AvaterDatas.AvaterFrameClientAction, valueA 0 = all frames).
+    // frames (AvaterDatas.AvaterFrameClientAction, valueA 0 = all frames, 1 = select; StandInSession.Account.cs).
     private const int ActionJoinArea = 15, ActionAvaterFrames = 90;
     // A player's profile (PanelPlayerInfoControl: valueA the account, valueB DATA_TYPE.PROFILE = 0).
     private const int ActionPlayerInfo = 10, PlayerInfoProfile = 0;
@@ -322,7 +322,7 @@ public sealed partial class StandInSession
             .U32(0).F64(a.Money).F64(0)    // achievement points, most money held, biggest win
             .Zero(2 * (2 + 5 + 3))         // tournament best, special and recent achievements
             .Zero(8 * 14)                  // wins per game this week
-            .U8(0).U8(0).U16(0);           // fan page, profile image, avatar frame
+            .U8(0).U8(a.Face).U16(a.AvaterFrame); // fan page, profile image, avatar frame
     }
 
     /// <summary>
@@ -362,10 +362,6 @@ public sealed partial class StandInSession
         else if (type == ActionPlayerInfo && b == PlayerInfoProfile && _server.ById((uint)a) != null)
         {
             PlayerInfo(_server.ById((uint)a));
-        }
-        else if (type == ActionAvaterFrames && a == 0)
-        {
-            Send(new StandInReply(RTSFlag.RTS_FC2C_AVATER_FRAME_DATAS).U16(0).U8(0));
         }
         else if (type == DefProtocol.CPAT_GAME_2_LOBBY || (type == ActionReturnButton && a == ReturnFromTable && _gameId != DefGameID.LOBBY))
         {

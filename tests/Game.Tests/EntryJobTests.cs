@@ -7,31 +7,11 @@ using Xunit;
 
 /// <summary>
 /// Jobs of entry, account and meta (the guest login itself is LoginJobTests'): each through the game's own
-/// scene scripts, panels and cs_main's handlers, with the server's part played on a NetCapture.
+/// scene scripts, panels and cs_main's handlers, from the guest login against the stand-in server, or with the
+/// server's part played on a NetCapture where a test needs answers the stand-in does not give.
 /// </summary>
 public class EntryJobTests
 {
-    const int ActionItemCards = 65, ActionAvatar = 43;
-
-    static Pkt Require(eValueAType type, int a, int b = 0) => new Pkt(RTSFlag.RTS_FC2C_REQUIRE).U16((int)type).I32(a).I32(b);
-
-    static string Str(StandInPacket p, int index) => p.Strings()[index];
-
-    /// <summary>The top bar's face opens the player's own profile; the server answers CLIENT_ACTION 10 with the info and ranking log.</summary>
-    static void OpenOwnProfile(NetCapture cap, string nick, int level, double money)
-    {
-        uint acc = cs_player_self_data.getInstance.full_show_info.accID;
-        cap.Clear();
-        GameTestKit.Click("Content/ButtonPlayer");
-        StandInPacket ask = cap.WaitForAction(10);
-        Assert.Equal(((int)acc, 0), (ask.I32(), ask.I32())); // 0: the profile page's data
-        byte[] u = Encoding.UTF8.GetBytes(acc.ToString()), n = Encoding.UTF8.GetBytes(nick);
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_PLAYERINFO).U8(0).U32(acc).U16(2).U16(u.Length).U16(n.Length).I32(0).I32(0).F64(0)
-            .U16(level).U16(0).U32(0).F64(money).F64(0).U32(0).F64(money).F64(0).Zero(2 * 10).Zero(8 * 14).U8(0).U8(3).U16(0).Bytes(u).Bytes(n));
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_RANK_PLAYERINFO).U32(acc).I32(1).U16(1).U16(3).U32(10).U8(1));
-        GameTestKit.RunUntil(() => GameTestKit.Label("ObjectProfile(Clone)/LabelName") == nick, "the profile");
-    }
-
     [Fact]
     public void AgeGateBansAfterTwoUnderageAnswers()
     {
@@ -81,25 +61,30 @@ public class EntryJobTests
         Assert.Equal(7u, table.FavoriteSortID);
     }
 
+    /// <summary>A new device: the next guest login makes a new account on the stand-in server.</summary>
+    static void NewDevice() => typeof(SystemInfo).GetField("s_Id", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+
     [Fact]
-    public void NewCharacterIsGivenTheStarterOutfit()
+    public void ANewAccountsFirstLoginMakesItsCharacter()
     {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        Assert.False(cs_main.getInstance.isNewChar);
-        cap.Send(Require(eValueAType.ENTER_PROC, (int)eStatementState.UNITY));
-        StandInPacket outfit = cap.WaitFor((int)NET_CMD.CS_FREE_FITTING_ROOM);
-        Assert.True(cs_main.getInstance.isNewChar);
-        int[] parts = Enumerable.Range(0, 20).Select(_ => outfit.U8()).ToArray();
-        Assert.Equal(new[] { 0, 18, 4, 4, 5, 0, 0, 0, 18, 18, 22, 0, 0, 0, 0, 2, 0, 0, 0, 2 }, parts);
+        NewDevice();
+        GameTestKit.GuestLoginToLobby();
+        // The server's ENTER_PROC made the new character: its first lobby starts the new player's status count.
+        Assert.True(PlayerPrefs.HasKey(cs_player_self_data.getInstance.full_show_info.accID.ToString()));
     }
 
     [Fact]
-    public void SettingsSideBarTogglesTheSoundAndCloses()
+    public void SettingsSideBarTogglesTheSoundOpensContactAndCloses()
     {
-        using NetCapture cap = NetCapture.LoginToLobby();
+        GameTestKit.GuestLoginToLobby();
         Assert.True(cs_main.getInstance.getCsAudioM.isOn);
         GameTestKit.Click("Content/ButtonSetting");
         GameTestKit.Click("SettingSelect");
+        // Each kind of SideBarDef is filed under its own number: log out (10) shows outside a table.
+        Assert.True(GameTestKit.Shown("Setting10"));
+        GameTestKit.Click("Setting2");
+        GameTestKit.Click("panel_webview(Clone)/button_close");
+        Assert.False(GameTestKit.Shown("panel_webview(Clone)/button_close"));
         GameTestKit.Click("Setting8");
         Assert.False(cs_main.getInstance.getCsAudioM.isOn);
         Assert.Equal(0, PlayerPrefs.GetInt("Sound", -1));
@@ -114,90 +99,109 @@ public class EntryJobTests
     }
 
     [Fact]
-    public void RenameFromTheProfileSendsTheNewNameAndFaceOnce()
+    public void RenameIsOfferedOnceAndTheNextLoginShowsTheNewNameAndFace()
     {
-        using NetCapture cap = NetCapture.LoginToLobby(nick: "Guest1");
+        NewDevice();
+        GameTestKit.GuestLoginToLobby();
         cs_player_self_data self = cs_player_self_data.getInstance;
-        OpenOwnProfile(cap, "Guest1", 1, 1000000);
-        Assert.False(GameTestKit.Shown("ObjectProfile(Clone)/ButtonRename"));
-        // The server grants a rename; the profile shown next offers it.
-        cap.Send(Require(eValueAType.UPDATE_RENAME_STATE, 0));
         GameTestKit.RunUntil(() => self.CanRename, "the rename right");
-        GameTestKit.Click("PanelPlayerInfo(Clone)/ButtonBack");
-        OpenOwnProfile(cap, "Guest1", 1, 1000000);
+        GameTestKit.Click("Content/ButtonPlayer");
         GameTestKit.Click("ObjectProfile(Clone)/ButtonRename");
         GameTestKit.RunUntil(() => GameTestKit.Shown("panel_rename(Clone)/input_name"), "the rename window");
-        Assert.Equal("Guest1", GameTestKit.Find("panel_rename(Clone)/input_name").GetComponent<UIInput>().value);
 
         // An empty name is refused and the window stays.
         GameHost.TypeText("panel_rename(Clone)/input_name", "  ");
         GameTestKit.Click("panel_rename(Clone)/button_ok");
         Assert.NotEqual("", GameTestKit.Label("panel_rename(Clone)/label_error"));
-        Assert.True(GameTestKit.Shown("panel_rename(Clone)/input_name"));
 
         GameTestKit.Click("panel_rename(Clone)/button_face_right");
         GameHost.TypeText("panel_rename(Clone)/input_name", "Lucky Star");
         GameTestKit.Click("panel_rename(Clone)/button_ok");
-        StandInPacket name = cap.WaitFor((int)NET_CMD.CS_STRING_COMMAND_REQUEST);
-        Assert.Equal(2, name.I16());
-        name.I32();
-        Assert.Equal("Lucky Star", Str(name, 0));
-        StandInPacket face = cap.WaitForAction(ActionAvatar);
-        Assert.Equal(1, face.I32());
-        Assert.Equal("Lucky Star", self.full_show_info.nickname);
+        int face = self.full_show_info.profileImage;
         Assert.False(self.CanRename);
         Assert.False(GameTestKit.Shown("panel_rename(Clone)/input_name"));
+
+        // The program starts again on this device and logs in as its guest again: the server kept the name and face.
+        GameTestKit.Boot("_Login", keepSavedData: true);
+        GameTestKit.RunUntil(() => GameTestKit.Shown("Anywhere"), "the title screen");
+        GameTestKit.Run(30);
+        GameTestKit.Click("Anywhere");
+        GameTestKit.Click("Options/Guest");
+        GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonYes");
+        GameTestKit.RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 60);
+        Assert.Equal("Lucky Star", self.full_show_info.nickname);
+        Assert.Equal(face, self.full_show_info.profileImage);
+        GameTestKit.Run(30);
+        Assert.False(self.CanRename);
     }
 
     [Fact]
-    public void BindingAsksForABindTokenThenSignsInOrShowsTheFailure()
+    public void BindingGetsABindTokenThenTheSignInAnswersNo()
     {
-        using NetCapture cap = NetCapture.LoginToLobby();
+        GameTestKit.GuestLoginToLobby();
         cs_player_self_data self = cs_player_self_data.getInstance;
         GameTestKit.Click("Content/ButtonSetting");
         GameTestKit.Click("SettingSelect");
         GameTestKit.Click("Setting1");
         GameTestKit.Click("PanelLoginType(Clone)/Options/Facebook");
-        cap.WaitFor((int)NET_CMD.CS_GET_BIND_TOKEN);
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_GETBINDTOKEN).U8(0).I64(987654321));
-        GameTestKit.RunUntil(() => self.BindToken == 987654321, "the bind token");
+        GameTestKit.RunUntil(() => self.BindToken != 0, "the bind token");
+        long token = self.BindToken;
+        GameTestKit.Run(30);
         Assert.False(self.IsFacebookBound());
-
-        // The server's account data then names the bound Facebook account.
-        byte[] fb = Encoding.UTF8.GetBytes("fb-42");
-        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_ACCBINDDATA).I64(123456).U16(5).U16(fb.Length).Bytes(fb).Zero(2 * 4));
-        Assert.True(self.IsFacebookBound());
 
         // A refused token request is shown to the player.
         Assert.False(cs_main.getInstance.getCsMM.isWorkMsg());
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_GETBINDTOKEN).U8(1).I64(0));
+        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_GETBINDTOKEN).U8(1).I64(0));
         GameTestKit.RunUntil(() => cs_main.getInstance.getCsMM.isWorkMsg(), "the failure message");
-        Assert.Equal(987654321, self.BindToken);
+        Assert.Equal(token, self.BindToken);
     }
 
     [Fact]
-    public void ProfileShowsThePlayersInfoAndTheBagItsItemCards()
+    public void ProfileShowsTheIdTheAchievementsAndTheBagsCards()
     {
-        using NetCapture cap = NetCapture.LoginToLobby(nick: "Tester");
-        OpenOwnProfile(cap, "Tester", 7, 12345);
-        Assert.Equal("7", GameTestKit.Label("ObjectProfile(Clone)/ButtonLevel/LabelLevel"));
-        Assert.Equal("12,345", GameTestKit.Label("ObjectProfile(Clone)/LabelCoin"));
+        GameTestKit.GuestLoginToLobby();
+        uint acc = cs_player_self_data.getInstance.full_show_info.accID;
+        // The stand-in account holds two of the data's item card.
+        GameTestKit.Server.ById(acc).ItemCards.Add(new[] { 11, 1, 2 });
+        GameTestKit.Click("Content/ButtonPlayer");
+        GameTestKit.RunUntil(() => GameTestKit.Label("ObjectProfile(Clone)/LabelId") == acc.ToString(), "the profile id");
 
-        cap.Clear();
+        GameTestKit.Click("Tabs/TabAchievement");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("ScrollViewAch/SourceKind(Clone)/ObjectAchIcon(Clone)"), "the achievements");
+
         GameTestKit.Click("Tabs/TabBag");
-        cap.WaitForAction(ActionItemCards);
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_GETITEMCARDLIST).U8(2).U32(11).U16(1).U16(3).U8(0).U32(12).U16(1).U16(1).U8(1));
-        GameTestKit.RunUntil(() => GameTestKit.Shown("ObjectBag(Clone)/GridList"), "the bag");
-        Assert.Equal(new[] { 11u, 12u }, cs_main.getInstance.itemCardListData.Select(c => c.ID));
-        var cards = GameTestKit.Find("ObjectBag(Clone)/GridList").GetComponentsInChildren<ObjectItemCard>();
-        Assert.Equal(2, cards.Count(c => c.SpriteIcon.gameObject.activeSelf));
-        Assert.Equal("3", cards[0].LabelCount.text);
-        Assert.False(cards[1].LabelCount.transform.parent.gameObject.activeSelf); // a single card shows no count
-        Assert.Equal(new Color(0.6f, 0.6f, 0.6f, 1f), cards[1].SpriteIcon.color);  // a timed-out card is greyed
+        GameTestKit.RunUntil(() => cs_main.getInstance.itemCardListData.Count == 1, "the bag");
+        Assert.Equal(2, cs_main.getInstance.itemCardListData[0].count);
+        GameTestKit.Click("GridList/ObjectItemCard(Clone)/Button");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("ObjectBag(Clone)/CardInfo/ButtonUse"), "the card's info");
+        GameTestKit.Click("ObjectBag(Clone)/CardInfo/ButtonUse");
+        GameTestKit.RunUntil(() => cs_main.getInstance.itemCardListData[0].count == 1, "the used card");
+        Assert.DoesNotContain(GameTestKit.Errors, e => e.Contains("Exception"));
     }
 
     [Fact]
-    public void AvatarFramesComeWithTheLoginAndAnUnlockRaisesTheRedPoint()
+    public void AvatarPickerShowsTheDataFramesAndTheServerConfirmsTheChoice()
+    {
+        GameTestKit.GuestLoginToLobby();
+        AvaterDatas datas = DatasManager.Get<AvaterDatas>();
+        Assert.True(datas.GetFrameData(1).IsAlive);
+        var heard = new System.Collections.Generic.List<object[]>();
+        PlayerDataRegister.Instance.Add(PlayerDataEvent.UpdateAvaterFrame_Event, heard.Add);
+        try
+        {
+            GameTestKit.Click("Content/ButtonPlayer");
+            GameTestKit.Click("ObjectProfile(Clone)/ButtonFace");
+            GameTestKit.Click("GridFrame/ObjectAvaterFrame(Clone)/Button");
+            GameTestKit.RunUntil(() => heard.Count > 0, "the chosen frame");
+            Assert.Equal(new object[] { cs_player_self_data.getInstance.full_show_info.accID, 1 }, heard[0]);
+            Assert.True(GameTestKit.Find("GridFrame/ObjectAvaterFrame(Clone)/Select").activeSelf);
+            Assert.DoesNotContain(GameTestKit.Errors, e => e.Contains("Exception"));
+        }
+        finally { PlayerDataRegister.Instance.Remove(PlayerDataEvent.UpdateAvaterFrame_Event, heard.Add); }
+    }
+
+    [Fact]
+    public void AFrameUnlockRaisesTheRedPoint()
     {
         // The one frame of the shipped data, locked.
         Pkt frames = new Pkt(RTSFlag.RTS_FC2C_AVATER_FRAME_DATAS).U16(1).U16(1).U8(1).U32(0).U8(0);

@@ -45,4 +45,38 @@ public class LoginJobTests
         Assert.Equal(StandInServer.StartingMoney, self.full_show_info.money);
         Assert.NotNull(GameHost.Find("PanelTopBar(Clone)"));
     }
+
+    [Fact]
+    public void PhoneLoginWithTheSmsCodeReachesTheLobby()
+    {
+        // The phone choice shows in Taiwan; the web service prints the code it sends in its log.
+        StandInServer server = GameTestKit.Server;
+        Action<string> log = server.Log;
+        string code = null;
+        server.Country = "TW";
+        server.Log = line => { var m = System.Text.RegularExpressions.Regex.Match(line, "SMS code for 0912345678: (\\d+)"); if (m.Success) code = m.Groups[1].Value; };
+        try
+        {
+            GameTestKit.Boot("_Login");
+            GameTestKit.RunUntil(() => GameTestKit.Shown("Anywhere"), "the title screen");
+            GameTestKit.Run(30);
+            PlayerPrefs.SetInt("AgeConfirmed", 1);
+            GameTestKit.Click("Anywhere");
+            GameTestKit.Click("Options/SMS");
+            Assert.True(GameHost.TypeText("PhoneNumberInput/Label", "0912345678"));
+            GameTestKit.Click("PanelPhoneLogin(Clone)/Options/Verify");
+            GameTestKit.RunUntil(() => code != null && GameTestKit.Label("PanelPhoneLogin(Clone)/Options/Verify/Label") == Localization.Get("739"), "the SMS code");
+            Assert.True(GameHost.TypeText("SMSCodeInput/Label", code));
+            GameTestKit.Run(10); // the button takes one press in 0.3 s
+            GameTestKit.Click("PanelPhoneLogin(Clone)/Options/Verify");
+            GameTestKit.RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 90);
+            Assert.Equal(LoginType.PhoneLogin, cs_player_self_data.getInstance.WebType);
+            Assert.Equal("0912345678", PlayerPrefs.GetString("PhoneNumber", ""));
+        }
+        finally
+        {
+            server.Country = "US";
+            server.Log = log;
+        }
+    }
 }

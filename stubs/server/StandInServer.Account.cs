@@ -1,0 +1,68 @@
+// Stand-in of the account web service and game server: what each account keeps of its profile, the SMS codes the
+// web service has sent, and the avatar frame and item card tables of the shipped data (part of StandInServer).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+public sealed partial class StandInAccount
+{
+    /// <summary>Set once the account has logged in to the game server (a new account's first login creates its character).</summary>
+    public bool Entered;
+    /// <summary>The name may be changed once.</summary>
+    public bool Renamed;
+    public int Face, AvaterFrame = DefaultAvaterFrame;
+    /// <summary>The avatar frames the player has; the default frame is everyone's.</summary>
+    public readonly HashSet<int> AvaterFrames = new HashSet<int> { DefaultAvaterFrame };
+    public ulong BindToken;
+    /// <summary>Item cards in the bag: card id, itemcard.xml id, count.</summary>
+    public readonly List<int[]> ItemCards = new List<int[]>();
+
+    // AvaterDatas.DefaultFrameID
+    public const int DefaultAvaterFrame = 1;
+
+    /// <summary>The id other players search for (CS_SEARCH_PLAYER) and the profile shows.</summary>
+    public string Gid { get { return Id.ToString(); } }
+}
+
+public sealed partial class StandInServer
+{
+    private readonly Dictionary<string, string> _smsCodes = new Dictionary<string, string>();
+    private readonly Random _smsRandom = new Random();
+    private List<XElement> _avaterFrames, _itemCards;
+
+    /// <summary>The rows of the shipped avater_frame.xml.</summary>
+    public List<XElement> AvaterFrames { get { return _avaterFrames ?? (_avaterFrames = SettingRows("avater_frame.xml")); } }
+
+    /// <summary>The rows of the shipped itemcard.xml.</summary>
+    public List<XElement> ItemCards { get { return _itemCards ?? (_itemCards = SettingRows("itemcard.xml")); } }
+
+    private List<XElement> SettingRows(string name)
+    {
+        string file = DataDir == null ? null : Path.Combine(DataDir, "mlv", "common", "setting", name);
+        return file != null && File.Exists(file) ? XDocument.Load(file).Root.Elements("row").ToList() : new List<XElement>();
+    }
+
+    /// <summary>Makes a six-digit code for a phone number (a mobile number, as the phone window checks) and prints it in the log.</summary>
+    private bool SendSmsCode(string phone)
+    {
+        if (!System.Text.RegularExpressions.Regex.IsMatch(phone, "^(9|09)\\d{8}$")) return false;
+        string code;
+        lock (_lock) _smsCodes[phone] = code = _smsRandom.Next(1000000).ToString("D6");
+        Log("SMS code for " + phone + ": " + code);
+        return true;
+    }
+
+    /// <summary>Whether the code is the one last sent to the number; a code is good for one login.</summary>
+    private bool TakeSmsCode(string phone, string code)
+    {
+        string sent;
+        lock (_lock) return _smsCodes.TryGetValue(phone, out sent) && sent == code && _smsCodes.Remove(phone);
+    }
+
+    private bool HasAccount(string key)
+    {
+        lock (_lock) return _accounts.ContainsKey(key);
+    }
+}
