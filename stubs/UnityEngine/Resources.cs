@@ -8,6 +8,7 @@
 //     UILabel.text = Hello             an indented line sets a field or property of a component on the object above
 //     cs_main.m_box = @main/popup      '@path' is the object at that path, or its component of the member's type
 //     cs_main.m_items = @main/a, @main/b   arrays and List<> take comma-separated values
+//     cs_x.m_switch.Targets = @main/a      a member of a [Serializable] plain class field (the field's instance is made)
 //     UITweener.onFinished = @main/popup : cs_x.Close   '@path : Type.Method' is that method of the component there (for
 //                                                    a value type made from a component and a method name, e.g. EventDelegate)
 //   Values: text as is, numbers, true/false, enum names, vectors and colours as "1,2,3", a constant as Type.NAME.
@@ -178,9 +179,20 @@ namespace UnityEngine
             return objects[path] = go;
         }
 
-        static void Assign(Component c, string member, string value, Dictionary<string, GameObject> objects, string file)
+        static void Assign(object c, string member, string value, Dictionary<string, GameObject> objects, string file)
         {
             const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            int nested = member.IndexOf('.');
+            if (nested > 0)
+            {
+                // A member of a serialized plain class field: the field holds an instance, as Unity's serializer makes it.
+                FieldInfo nf = c.GetType().GetField(member.Substring(0, nested), F);
+                if (nf == null) { Debug.LogWarning(file + ": " + c.GetType().Name + " has no member " + member); return; }
+                object inner = nf.GetValue(c) ?? Activator.CreateInstance(nf.FieldType, true);
+                Assign(inner, member.Substring(nested + 1), value, objects, file);
+                nf.SetValue(c, inner);
+                return;
+            }
             FieldInfo f = null; PropertyInfo p = null;
             for (Type t = c.GetType(); t != null && f == null && p == null; t = t.BaseType)
             {

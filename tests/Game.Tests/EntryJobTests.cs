@@ -157,7 +157,7 @@ public class EntryJobTests
     }
 
     [Fact]
-    public void ProfileShowsTheIdTheAchievementsAndTheBagsCards()
+    public void ProfileShowsTheIdTheNextLevelTheAchievementsAndTheBagsCards()
     {
         GameTestKit.GuestLoginToLobby();
         uint acc = cs_player_self_data.getInstance.full_show_info.accID;
@@ -165,6 +165,12 @@ public class EntryJobTests
         GameTestKit.Server.ById(acc).ItemCards.Add(new[] { 11, 1, 2 });
         GameTestKit.Click("Content/ButtonPlayer");
         GameTestKit.RunUntil(() => GameTestKit.Label("ObjectProfile(Clone)/LabelId") == acc.ToString(), "the profile id");
+
+        // The level button shows the machines the next level unlocks (a rename hint, when given, comes first).
+        if (GameTestKit.Shown("PanelMessageYes(Clone)/ButtonYes")) GameTestKit.Click("PanelMessageYes(Clone)/ButtonYes");
+        GameTestKit.Click("ObjectProfile(Clone)/ButtonLevel");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageLevelUp(Clone)/GridUnlockSlot/ObjectLevelUpIcon(Clone)"), "the next level");
+        GameTestKit.Click("PanelMessageLevelUp(Clone)/ButtonOk");
 
         GameTestKit.Click("Tabs/TabAchievement");
         GameTestKit.RunUntil(() => GameTestKit.Shown("ScrollViewAch/SourceKind(Clone)/ObjectAchIcon(Clone)"), "the achievements");
