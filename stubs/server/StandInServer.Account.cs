@@ -22,8 +22,12 @@ public sealed partial class StandInAccount
     // AvaterDatas.DefaultFrameID
     public const int DefaultAvaterFrame = 1;
 
-    /// <summary>The id other players search for (CS_SEARCH_PLAYER) and the profile shows.</summary>
-    public string Gid { get { return Id.ToString(); } }
+    /// <summary>
+    /// The id other players search for (CS_SEARCH_PLAYER) and the profile shows: ten digits made from the account id,
+    /// as the friend search takes only more than eight digits.
+    /// </summary>
+    public const uint GidBase = 1000000000;
+    public string Gid { get { return (GidBase + Id).ToString(); } }
 }
 
 public sealed partial class StandInServer
