@@ -164,7 +164,7 @@ public class EntryJobTests
         // The stand-in account holds two of the data's item card.
         GameTestKit.Server.ById(acc).ItemCards.Add(new[] { 11, 1, 2 });
         GameTestKit.Click("Content/ButtonPlayer");
-        GameTestKit.RunUntil(() => GameTestKit.Label("ObjectProfile(Clone)/LabelId") == acc.ToString(), "the profile id");
+        GameTestKit.RunUntil(() => GameTestKit.Label("ObjectProfile(Clone)/LabelId") == GameTestKit.Server.ById(acc).Gid, "the profile id");
 
         // The level button shows the machines the next level unlocks (a rename hint, when given, comes first).
         if (GameTestKit.Shown("PanelMessageYes(Clone)/ButtonYes")) GameTestKit.Click("PanelMessageYes(Clone)/ButtonYes");
