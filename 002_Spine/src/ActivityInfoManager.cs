@@ -1,6 +1,6 @@
 /// <summary>
-/// Activity numbers of the bottom bar buttons: the ActivityDef ids, and the activities the server
-/// adds after them.
+/// Activity numbers of the bottom bar buttons (ActivityDef ids); the free-spin button opens the
+/// daily login wheel or the returning player's wheel, whose free spins these are.
 /// </summary>
 public class ActivityInfoManager
 {
@@ -12,7 +12,7 @@ public class ActivityInfoManager
         public const int MARBLES = ActivityDef.ACT_MARBLES;
         public const int DAILYRANK = ActivityDef.ACT_GAMBLEGODFIGHT;
         public const int MONEYREBOUND = ActivityDef.ACT_PAYACCUMULATE;
-        public const int FS_COIN = ActivityDef.ACT_NUM;
-        public const int FS_SILVER = ActivityDef.ACT_NUM + 1;
+        public const int FS_COIN = ActivityDef.ACT_WHEEL;
+        public const int FS_SILVER = ActivityDef.ACT_VETERAN_WHEEL;
     }
 }

@@ -22,5 +22,18 @@ public sealed partial class StandInSession
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void EventLogin()
     {
+        Send(ActivityInfo());
+    }
+
+    /// <summary>
+    /// The running activities (cs_main.OnGetActivityInfo): i32 count, then per activity i32 id, u8 shown,
+    /// u8 kind (not read by the client: the side-bar category type), i32 red dots. Each of activity.xml runs.
+    /// </summary>
+    private StandInReply ActivityInfo()
+    {
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(_server.Activities.Count);
+        foreach (XElement row in _server.Activities)
+            r.I32(StandInServer.Int(row, "id")).U8(1).U8(StandInServer.Int(row, "side_category_type")).I32(0);
+        return r;
     }
 }

@@ -232,14 +232,12 @@ public sealed partial class StandInSession
                 break;
             }
             case (int)NET_CMD.CS_S_LOGIN:
-                // The five packets cs_login_receive_checker waits for, then the activity list the
-                // loading screen waits for (none).
+                // The five packets cs_login_receive_checker waits for, then what each job's screens wait for.
                 Send(Self());
                 Send(Achievements());
                 Send(new StandInReply(RTSFlag.RTS_FC2C_SHOPALLITEM));
                 Send(new StandInReply(RTSFlag.RTS_FC2C_FRIEND_ROSTER).U32(0));
                 Send(AccountBinding());
-                Send(new StandInReply(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(0));
                 foreach (Action job in JobLogins) job();
                 break;
             case (int)NET_CMD.CS_RE_LOGIN:
