@@ -1,26 +1,45 @@
 // Stand-in of the game server: the running activities and what each account keeps of its login-time bonuses (part of StandInServer).
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
+public sealed partial class StandInAccount
+{
+    public DateTime NextCollect;      // when the collect bonus is ready again (ready at first)
+    public DateTime LastDayReward;    // the day (UTC date) the day reward was last taken
+    public int DayRewardDays;         // the days in a row it has been taken
+}
+
 public sealed partial class StandInServer
 {
-    /// <summary>The rows of the shipped activity.xml (id 0 rows are ads only, not activities): each runs.</summary>
-    private List<XElement> _activities;
+    private readonly Dictionary<string, List<XElement>> _settings = new Dictionary<string, List<XElement>>();
 
-    public List<XElement> Activities
+    /// <summary>The rows of a setting file of the shipped data (mlv/common/setting), without its ALIAS rows.</summary>
+    public List<XElement> Setting(string file)
     {
-        get
+        lock (_settings)
         {
-            if (_activities == null)
+            List<XElement> rows;
+            if (!_settings.TryGetValue(file, out rows))
             {
-                string file = DataDir == null ? null : Path.Combine(DataDir, "mlv", "common", "setting", "activity.xml");
-                _activities = file != null && File.Exists(file)
-                    ? XDocument.Load(file).Root.Elements("row").Where(r => Int(r, "id") > 0).ToList()
+                string path = DataDir == null ? null : Path.Combine(DataDir, "mlv", "common", "setting", file);
+                rows = path != null && File.Exists(path)
+                    ? XDocument.Load(path).Root.Elements().Where(e => e.Name != "ALIAS").ToList()
                     : new List<XElement>();
+                _settings[file] = rows;
             }
-            return _activities;
+            return rows;
         }
+    }
+
+    /// <summary>The running activities: each row of activity.xml (id 0 rows are ads only, not activities).</summary>
+    public List<XElement> Activities { get { return Setting("activity.xml").Where(r => Int(r, "id") > 0).ToList(); } }
+
+    /// <summary>A row of a setting file by its id, or null.</summary>
+    public XElement SettingRow(string file, int id)
+    {
+        return Setting(file).FirstOrDefault(r => Int(r, "id") == id);
     }
 }

@@ -7,6 +7,19 @@ using TcpNet;
 
 public sealed partial class StandInSession
 {
+    // CLIENT_ACTION types: the day reward (cs_net_sender.sendCollectDayReward: asked at lobby entry, taken when its
+    // window closes) and the collect bonus (the bottom bar's Collect).
+    private const int ActionDayReward = 12, ActionCollectBonus = 13;
+    // The level and VIP level Self() gives every player, whose rows of level.xml and vipfactor.xml rule the bonuses.
+    private const int PlayerLevel = 1, PlayerVip = 1;
+    // The day reward counts at most this many days in a row (its window shows "days / 6"); its nine boxes show
+    // multipliers 1 to 9.
+    private const int DayRewardMaxDays = 6, DayRewardBoxes = 9;
+    // cs_main.onGetTimeReward: without a VIP time the collect bonus comes back after four hours.
+    private const int CollectIntervalSec = 4 * 60 * 60;
+
+    private uint _dayRewardCoins; // the day reward shown in this session and not yet taken (0: none shown)
+
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool EventRequest(StandInPacket p)
     {
@@ -16,13 +29,21 @@ public sealed partial class StandInSession
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool EventAction(StandInPacket p, int type, int a, int b)
     {
-        return false;
+        if (type == ActionCollectBonus)
+            CollectBonus();
+        else if (type == ActionDayReward)
+            DayReward();
+        else
+            return false;
+        return true;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void EventLogin()
     {
         Send(ActivityInfo());
+        // The seconds until the collect bonus is ready (cs_main.onTimeRewardRemainTime).
+        Send(new StandInReply(RTSFlag.RTS_FC2C_TIME_REWARD_REMAIN_TIME).I32(CollectRemainSec()));
     }
 
     /// <summary>
@@ -31,9 +52,80 @@ public sealed partial class StandInSession
     /// </summary>
     private StandInReply ActivityInfo()
     {
-        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(_server.Activities.Count);
-        foreach (XElement row in _server.Activities)
+        List<XElement> activities = _server.Activities;
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(activities.Count);
+        foreach (XElement row in activities)
             r.I32(StandInServer.Int(row, "id")).U8(1).U8(StandInServer.Int(row, "side_category_type")).I32(0);
         return r;
+    }
+
+    private int CollectRemainSec()
+    {
+        return Math.Max(0, (int)Math.Ceiling((_account.NextCollect - DateTime.UtcNow).TotalSeconds));
+    }
+
+    /// <summary>
+    /// The collect bonus, once ready: the level's time_reward (level.xml) and the VIP's free_chips_scale percent of
+    /// it (vipfactor.xml) are paid, and it is ready again after the VIP's time_reward_time minutes (else four hours).
+    /// GET_TIME_REWARD: u32 coins, u32 VIP coins, u32 seconds until the next; then the money.
+    /// </summary>
+    private void CollectBonus()
+    {
+        if (CollectRemainSec() > 0)
+        {
+            Log("collect bonus not ready for " + CollectRemainSec() + " s");
+            return;
+        }
+        XElement level = _server.SettingRow("level.xml", PlayerLevel), vip = _server.SettingRow("vipfactor.xml", PlayerVip);
+        uint coins = level == null ? 0 : (uint)Math.Max(0, StandInServer.Int(level, "time_reward"));
+        uint vipCoins = vip == null ? 0 : coins * (uint)Math.Max(0, StandInServer.Int(vip, "free_chips_scale")) / 100;
+        int vipMinutes = vip == null ? 0 : StandInServer.Int(vip, "time_reward_time");
+        int next = vipMinutes > 0 ? vipMinutes * 60 : CollectIntervalSec;
+        _account.NextCollect = DateTime.UtcNow.AddSeconds(next);
+        _account.Money += coins + vipCoins;
+        Send(new StandInReply(RTSFlag.RTS_FC2C_GET_TIME_REWARD).U32(coins).U32(vipCoins).U32((uint)next));
+        Send(MoneyUpdate());
+        Log(string.Format("collect bonus {0} + {1}, next in {2} s", coins, vipCoins, next));
+    }
+
+    /// <summary>
+    /// The day reward, once a day (UTC): the first ask of a session shows it (DAYREWARD_RESULT), the next takes it
+    /// (GETDAY_REWARD and the money). Days in a row count up to six and multiply the day's base, the level's
+    /// time_reward (level.xml); no friends, club or reputation add to it, and no fan bonus. The window adds the
+    /// VIP's daily_reward_scale percent (vipfactor.xml) to the total, and so is it paid.
+    /// </summary>
+    private void DayReward()
+    {
+        DateTime today = DateTime.UtcNow.Date;
+        if (_account.LastDayReward == today)
+        {
+            Log("day reward already taken today");
+            return;
+        }
+        int days = _account.LastDayReward == today.AddDays(-1) ? Math.Min(_account.DayRewardDays + 1, DayRewardMaxDays) : 1;
+        XElement vip = _server.SettingRow("vipfactor.xml", PlayerVip);
+        if (_dayRewardCoins > 0)
+        {
+            double paid = _dayRewardCoins * (100 + (vip == null ? 0 : Math.Max(0, StandInServer.Int(vip, "daily_reward_scale")))) / 100.0;
+            _account.Money += paid;
+            _account.LastDayReward = today;
+            _account.DayRewardDays = days;
+            _dayRewardCoins = 0;
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GETDAY_REWARD));
+            Send(MoneyUpdate());
+            Log(string.Format("day reward taken: day {0}, {1}", days, paid));
+            return;
+        }
+        XElement level = _server.SettingRow("level.xml", PlayerLevel);
+        uint dayBase = level == null ? 0 : (uint)Math.Max(0, StandInServer.Int(level, "time_reward"));
+        int friendMultiply = 1, activeFriendMultiply = 1, clubMultiply = 1;
+        _dayRewardCoins = dayBase * (uint)(days * friendMultiply * activeFriendMultiply * clubMultiply);
+        // u8 days, friends, active friends, club level, u32 reputation, u8 x4 multipliers, u32 x3 bases, u32 club and
+        // reputation rewards, u32 total, u8 fan bonus, u32 total with fan bonus, i32 n, i32 x n other multipliers.
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_DAYREWARD_RESULT).U8(days).U8(0).U8(0).U8(0).U32(0)
+            .U8(days).U8(friendMultiply).U8(activeFriendMultiply).U8(clubMultiply).U32(dayBase).U32(0).U32(0).U32(0).U32(0)
+            .U32(_dayRewardCoins).U8(0).U32(_dayRewardCoins).I32(DayRewardBoxes);
+        for (int m = 1; m <= DayRewardBoxes; m++) r.I32(m);
+        Send(r);
     }
 }
