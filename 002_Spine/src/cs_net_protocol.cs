@@ -7,7 +7,7 @@ public class cs_net_protocol
     {
         ACCUMULATE_PAYMENT = 150,
         AD_REWARD = 151,
-        LOGIN_BONUS_INFO = 152,
+        LOGIN_BONUS_INFO = 82, // the login bonus query of LoginBonusManager (valueA the bonus type)
         MARBLES_BUY = 153,
         MARBLES_INFO = 154,
         QUEST_FETCHUIDATA = 155,

@@ -10,6 +10,9 @@ public sealed partial class StandInAccount
     public DateTime NextCollect;      // when the collect bonus is ready again (ready at first)
     public DateTime LastDayReward;    // the day (UTC date) the day reward was last taken
     public int DayRewardDays;         // the days in a row it has been taken
+    // Per login bonus type: the days logged in and the days received, and the last day (UTC date) counted.
+    public readonly Dictionary<int, int[]> LoginBonusDays = new Dictionary<int, int[]>();
+    public readonly Dictionary<int, DateTime> LoginBonusLastDay = new Dictionary<int, DateTime>();
 }
 
 public sealed partial class StandInServer

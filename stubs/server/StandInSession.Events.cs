@@ -10,6 +10,12 @@ public sealed partial class StandInSession
     // CLIENT_ACTION types: the day reward (cs_net_sender.sendCollectDayReward: asked at lobby entry, taken when its
     // window closes) and the collect bonus (the bottom bar's Collect).
     private const int ActionDayReward = 12, ActionCollectBonus = 13;
+    // The login bonus (LoginBonusManager: valueA the type, 1 beginner or 2 activity) and its claim
+    // (Protocol.CS_ACT_REQ_LOGIN_BONUS_GET: valueA the type, valueB the track, 0 free or 1 paid).
+    private const int ActionLoginBonusInfo = 82, ActionLoginBonusGet = 175;
+    // Login bonus reward types that carry one value only (DefLoginBonusReward.RWTP: 1 coins) and the payment state
+    // of the paid track (1 not paid: the purchase button shows).
+    private const int LoginBonusCoins = 1, LoginBonusNotPaid = 1, LoginBonusTrackFree = 0, LoginBonusTypeActivity = 2;
     // The level and VIP level Self() gives every player, whose rows of level.xml and vipfactor.xml rule the bonuses.
     private const int PlayerLevel = 1, PlayerVip = 1;
     // The day reward counts at most this many days in a row (its window shows "days / 6"); its nine boxes show
@@ -33,6 +39,10 @@ public sealed partial class StandInSession
             CollectBonus();
         else if (type == ActionDayReward)
             DayReward();
+        else if (type == ActionLoginBonusInfo && LoginBonusRows(a, LoginBonusTrackFree).Count > 0)
+            LoginBonusInfo(a);
+        else if (type == ActionLoginBonusGet && LoginBonusRows(a, LoginBonusTrackFree).Count > 0)
+            LoginBonusGet(a, b);
         else
             return false;
         return true;
@@ -127,5 +137,73 @@ public sealed partial class StandInSession
             .U32(_dayRewardCoins).U8(0).U32(_dayRewardCoins).I32(DayRewardBoxes);
         for (int m = 1; m <= DayRewardBoxes; m++) r.I32(m);
         Send(r);
+    }
+
+    /// <summary>The days of a login bonus type and track in loginbonus.xml, in day order, each day its rows.</summary>
+    private List<List<XElement>> LoginBonusRows(int type, int track)
+    {
+        return _server.Setting("loginbonus.xml").Where(r => StandInServer.Int(r, "type") == type && StandInServer.Int(r, "track") == track)
+            .GroupBy(r => StandInServer.Int(r, "day")).OrderBy(g => g.Key).Select(g => g.ToList()).ToList();
+    }
+
+    /// <summary>The account's login and received days of a type; a new day of login counts one more, up to the last day.</summary>
+    private int[] LoginBonusDays(int type)
+    {
+        int[] days;
+        if (!_account.LoginBonusDays.TryGetValue(type, out days)) _account.LoginBonusDays[type] = days = new int[2];
+        DateTime last, today = DateTime.UtcNow.Date;
+        if ((!_account.LoginBonusLastDay.TryGetValue(type, out last) || last != today) && days[0] < LoginBonusRows(type, LoginBonusTrackFree).Count)
+        {
+            days[0]++;
+            _account.LoginBonusLastDay[type] = today;
+        }
+        return days;
+    }
+
+    /// <summary>
+    /// LOGINBONUSINFO (LoginBonusManager.OnLoginBonusInfo): u8 type, i32 days logged in, i32 days received, u8 payment
+    /// state, u32 pay item, u32 check code, u32 last (the days received), u32 seconds to the next day, then the free
+    /// days and the paid days: i32 n, per day u8 items, per item u8 type, u64 value (coins carry no more).
+    /// </summary>
+    private void LoginBonusInfo(int type)
+    {
+        int[] days = LoginBonusDays(type);
+        List<List<XElement>> paid = LoginBonusRows(type, 1 - LoginBonusTrackFree);
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_LOGINBONUSINFO).U8(type).I32(days[0]).I32(days[1])
+            .U8(paid.Count > 0 ? LoginBonusNotPaid : 0).U32(0).U32(0).U32((uint)days[1])
+            .U32((uint)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds);
+        foreach (List<List<XElement>> track in new[] { LoginBonusRows(type, LoginBonusTrackFree), paid })
+        {
+            r.I32(track.Count);
+            foreach (List<XElement> day in track)
+            {
+                r.U8(day.Count);
+                foreach (XElement item in day)
+                    r.U8(StandInServer.Int(item, "reward_type")).U64((ulong)Math.Max(0, StandInServer.Int(item, "value")));
+            }
+        }
+        Send(r);
+    }
+
+    /// <summary>
+    /// A login bonus claim: the free track pays the coins of each day logged in and not yet received; the paid track
+    /// is never paid here. LOGINBONUSREWARD: u8 type, u8 success, u8 the track claimed, i32 days received; then the money.
+    /// </summary>
+    private void LoginBonusGet(int type, int track)
+    {
+        int[] days = LoginBonusDays(type);
+        if (track != LoginBonusTrackFree || days[1] >= days[0])
+        {
+            Send(new StandInReply(RTSFlag.RTS_FC2C_LOGINBONUSREWARD).U8(type).U8(0));
+            return;
+        }
+        List<List<XElement>> free = LoginBonusRows(type, LoginBonusTrackFree);
+        double coins = free.Skip(days[1]).Take(days[0] - days[1]).SelectMany(d => d)
+            .Where(i => StandInServer.Int(i, "reward_type") == LoginBonusCoins).Sum(i => (double)Math.Max(0, StandInServer.Int(i, "value")));
+        days[1] = days[0];
+        _account.Money += coins;
+        Send(new StandInReply(RTSFlag.RTS_FC2C_LOGINBONUSREWARD).U8(type).U8(1).U8(track).I32(days[1]));
+        Send(MoneyUpdate());
+        Log(string.Format("login bonus {0}: day {1} received, {2}", type, days[1], coins));
     }
 }
