@@ -11,7 +11,7 @@ public class CommonObs : Observer
     public const int UpdateVIP = CommonSubject.NotifyKind_UpdateVipInfo;
     public const int NotifyKind_IAP_PurchaseFailed = CommonSubject.NotifyKind_IAP_PurchaseFailed;
     public const int NotifyKind_Webview_Closed = CommonSubject.NotifyKind_Webview_Closed;
-    public const int NotifyKind_ROOM_SWITCH = 4353;
+    public const int NotifyKind_ROOM_SWITCH = CommonSubject.NotifyKind_ShowWheelCarnival;
 
 	//======================================================
 	//以下実装

@@ -7,7 +7,7 @@ public class CommonSubject : Subject
     // Codes of the lobby screens (new codes from 4300).
     public const int ACTIVITY_LUCKYBOX_OPEN = NotifyKind_ShowLuckyBox;
     public const int WHEEL_CARNIVAL_OPEN = NotifyKind_ShowWheelCarnival;
-    public const int DAILY_WHEEL = 4354;
+    public const int DAILY_WHEEL = NotifyKind_ShowDailyLogin;
     public class EventType
     {
         public const int COMMON_UI_1040 = 1040;

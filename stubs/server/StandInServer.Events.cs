@@ -13,6 +13,9 @@ public sealed partial class StandInAccount
     // Per login bonus type: the days logged in and the days received, and the last day (UTC date) counted.
     public readonly Dictionary<int, int[]> LoginBonusDays = new Dictionary<int, int[]>();
     public readonly Dictionary<int, DateTime> LoginBonusLastDay = new Dictionary<int, DateTime>();
+    // Per daily login wheel: the day (UTC date) of its last spin and that day's index in the wheel's week.
+    public readonly Dictionary<int, DateTime> WheelLastSpin = new Dictionary<int, DateTime>();
+    public readonly Dictionary<int, int> WheelDay = new Dictionary<int, int>();
 }
 
 public sealed partial class StandInServer

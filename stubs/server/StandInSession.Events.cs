@@ -15,6 +15,14 @@ public sealed partial class StandInSession
     private const int ActionLoginBonusInfo = 82, ActionLoginBonusGet = 175;
     // Login bonus reward types that carry one value only (DefLoginBonusReward.RWTP: 1 coins) and the payment state
     // of the paid track (1 not paid: the purchase button shows).
+    // The daily login wheels (cs_ngui_dailylogin: valueA the wheel, 1 daily login or 2 returning player; valueB 0 or 3
+    // asks for the wheel, 1 spins, 2 tells that the wheel stopped) and the REQUIRE types of the spin's slot and its
+    // reward (eValueAType.DAY_LOGIN_WHEEL_RESULT, REQ_TYPE_DAY_LOGIN_REWARD).
+    private const int ActionDailyLogin = 50, DailyLoginAsk = 0, DailyLoginSpin = 1, DailyLoginStopped = 2, DailyLoginAskAtEntry = 3;
+    private const int RequireWheelResult = 29, RequireWheelReward = 33;
+    // The wheels' states (cs_ngui_dailylogin.SetDailyLoginStatus): daily login 0 to spin, 2 spun; returning player 4, 6.
+    private static readonly Dictionary<int, int[]> WheelStates = new Dictionary<int, int[]> { { 1, new[] { 0, 2 } }, { 2, new[] { 4, 6 } } };
+    private const int WheelDays = 7, WheelRowDays = 0, WheelRowFree = 1, WheelRows = 3, WheelCoins = 1; // wheelreward.xml type 1: coins
     private const int LoginBonusCoins = 1, LoginBonusNotPaid = 1, LoginBonusTrackFree = 0, LoginBonusTypeActivity = 2;
     // The level and VIP level Self() gives every player, whose rows of level.xml and vipfactor.xml rule the bonuses.
     private const int PlayerLevel = 1, PlayerVip = 1;
@@ -24,6 +32,7 @@ public sealed partial class StandInSession
     // cs_main.onGetTimeReward: without a VIP time the collect bonus comes back after four hours.
     private const int CollectIntervalSec = 4 * 60 * 60;
 
+    private int _wheelSlot = -1;  // the slot the last spin stopped on, paid when the client tells the wheel stopped
     private uint _dayRewardCoins; // the day reward shown in this session and not yet taken (0: none shown)
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
@@ -39,6 +48,12 @@ public sealed partial class StandInSession
             CollectBonus();
         else if (type == ActionDayReward)
             DayReward();
+        else if (type == ActionDailyLogin && WheelStates.ContainsKey(a) && (b == DailyLoginAsk || b == DailyLoginAskAtEntry))
+            Send(DailyWheelInfo(a));
+        else if (type == ActionDailyLogin && WheelStates.ContainsKey(a) && b == DailyLoginSpin)
+            DailyWheelSpin(a);
+        else if (type == ActionDailyLogin && WheelStates.ContainsKey(a) && b == DailyLoginStopped && _wheelSlot >= 0)
+            DailyWheelReward(a);
         else if (type == ActionLoginBonusInfo && LoginBonusRows(a, LoginBonusTrackFree).Count > 0)
             LoginBonusInfo(a);
         else if (type == ActionLoginBonusGet && LoginBonusRows(a, LoginBonusTrackFree).Count > 0)
@@ -205,5 +220,78 @@ public sealed partial class StandInSession
         Send(new StandInReply(RTSFlag.RTS_FC2C_LOGINBONUSREWARD).U8(type).U8(1).U8(track).I32(days[1]));
         Send(MoneyUpdate());
         Log(string.Format("login bonus {0}: day {1} received, {2}", type, days[1], coins));
+    }
+
+    /// <summary>The slots of a daily login wheel's row in dailywheel.xml, in slot order.</summary>
+    private List<XElement> WheelRow(int wheel, int row)
+    {
+        return _server.Setting("dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == wheel && StandInServer.Int(r, "row") == row)
+            .OrderBy(r => StandInServer.Int(r, "slot")).ToList();
+    }
+
+    private bool WheelSpunToday(int wheel)
+    {
+        DateTime last;
+        return _account.WheelLastSpin.TryGetValue(wheel, out last) && last == DateTime.UtcNow.Date;
+    }
+
+    /// <summary>Today's index in the wheel's week: the day after the last spin's if that was yesterday (the week starts again after its seventh day), else 0.</summary>
+    private int WheelToday(int wheel)
+    {
+        DateTime last;
+        int day;
+        if (!_account.WheelLastSpin.TryGetValue(wheel, out last) || !_account.WheelDay.TryGetValue(wheel, out day)) return 0;
+        if (last == DateTime.UtcNow.Date) return day;
+        return last == DateTime.UtcNow.Date.AddDays(-1) ? (day + 1) % WheelDays : 0;
+    }
+
+    /// <summary>
+    /// LOGIN_DAILY_INFO of a daily login wheel (cs_main.GetDailyLoginInfo, as cs_ngui_dailylogin reads it): u8 size,
+    /// u32 seconds left today, u8 today's index, u8 wheel, i32 version, u8 state, u32 end of today, u32 server time
+    /// (UTC seconds), u8 rows (the days, the free wheel, the paid wheel), per row u8 n, n x (u8 type, u32 value, u32 0).
+    /// </summary>
+    private StandInReply DailyWheelInfo(int wheel)
+    {
+        DateTime now = DateTime.UtcNow;
+        uint end = (uint)new DateTimeOffset(now.Date.AddDays(1)).ToUnixTimeSeconds();
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_LOGIN_DAILY_INFO).U8(WheelRows)
+            .U32((uint)(now.Date.AddDays(1) - now).TotalSeconds).U8(WheelToday(wheel)).U8(wheel)
+            .I32(0).U8(WheelStates[wheel][WheelSpunToday(wheel) ? 1 : 0]).U32(end).U32((uint)new DateTimeOffset(now).ToUnixTimeSeconds()).U8(WheelRows);
+        for (int row = 0; row < WheelRows; row++)
+        {
+            List<XElement> slots = WheelRow(wheel, row);
+            r.U8(slots.Count);
+            foreach (XElement slot in slots) r.U8(StandInServer.Int(slot, "reward_type")).U32((uint)Math.Max(0, StandInServer.Int(slot, "value"))).U32(0);
+        }
+        return r;
+    }
+
+    /// <summary>The day's free spin: the slot is drawn among the free wheel's slots (REQUIRE valueA the wheel, valueB the slot x 100).</summary>
+    private void DailyWheelSpin(int wheel)
+    {
+        List<XElement> slots = WheelRow(wheel, WheelRowFree);
+        if (WheelSpunToday(wheel) || slots.Count == 0)
+        {
+            Log("daily wheel " + wheel + " already spun today");
+            return;
+        }
+        _wheelSlot = _random.Next(slots.Count);
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireWheelResult).I32(wheel).I32(_wheelSlot * 100));
+    }
+
+    /// <summary>The wheel stopped: the slot's coins and today's day reward are paid (REQUIRE valueA the wheel, valueB 0), then the money.</summary>
+    private void DailyWheelReward(int wheel)
+    {
+        int today = WheelToday(wheel);
+        List<XElement> paid = new List<XElement> { WheelRow(wheel, WheelRowFree)[_wheelSlot] };
+        paid.AddRange(WheelRow(wheel, WheelRowDays).Skip(today).Take(1));
+        double coins = paid.Where(s => StandInServer.Int(s, "reward_type") == WheelCoins).Sum(s => (double)Math.Max(0, StandInServer.Int(s, "value")));
+        _account.WheelLastSpin[wheel] = DateTime.UtcNow.Date;
+        _account.WheelDay[wheel] = today;
+        _account.Money += coins;
+        _wheelSlot = -1;
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireWheelReward).I32(wheel).I32(0));
+        Send(MoneyUpdate());
+        Log(string.Format("daily wheel {0}: day {1}, {2}", wheel, today + 1, coins));
     }
 }

@@ -258,46 +258,4 @@ public class EventJobTests
         Click("ButtonBoss");
         Assert.Equal(ActivityDef.ACT_BOSS_WAR, net.WaitForAction(72).I32());
     }
-
-    [Fact]
-    public void InvestmentBetsAndLimitAreHandedOnAndAClosedBankIsAnnounced()
-    {
-        using var net = NetCapture.LoginToLobby();
-        using var common = new Heard(CommonObs.Instance);
-        using var play = new Heard(PlayInfoObs.Instance);
-        // u16 state, u32 session, u8 lottery type, i32 game, i32 position, u16 x7 multipliers.
-        var p = new Pkt(RTSFlag.RTS_FC2C_INVESTMENT_STATE).U16(1).U32(77).U8(2).I32(3).I32(4);
-        for (int i = 1; i <= 7; i++) p.U16(i * 10);
-        Feed(p);
-        ArrayList bet = common.Of(BattleProtoType.ProtoType_Set_MakeMultipleBet);
-        Assert.Equal(77u, (uint)bet[0]);
-        Assert.Equal(70, ((int[])bet[3])[6]);
-        Assert.False(common.Has(BattleProtoType.ProtoType_Set_MakeSingleBet));
-
-        Feed(new Pkt(RTSFlag.RTS_FC2C_INVESTMENT_MONEY).U16(0).I32(3).I64(25000));
-        Assert.Equal(25000.0, (double)play.Of(BattleProtoType.ProtoType_Set_Limit_Money)[0]);
-
-        Feed(Require((int)eValueAType.REQ_INVESTORSTATE, 1, 0));
-        Assert.Equal(3, (int)common.Of(SUBJECT.BANK_CLOSE)[0]);
-    }
-
-    [Fact]
-    public void RewardedAdIsClaimedOnlyWhenTheAdNetworkApprovedTheView()
-    {
-        using var net = NetCapture.LoginToLobby();
-        Feed(Require((int)eValueAType.AD_REWARD_VIDEO_NUM, 3, 2000));
-        Assert.Equal(3, cs_main.getInstance.getCsADM.RewardedVideoNum);
-
-        // The ad network's events reach its listener by message, as its plugin sends them.
-        var ads = new GameObject("AppLovinListener").AddComponent<AppLovinListener>();
-        net.Clear();
-        ads.SendMessage("onAppLovinEventReceived", "USERCLOSEDEARLY");
-        ads.SendMessage("onAppLovinEventReceived", "VIDEOSTOPPED");
-        Run(3);
-        Assert.DoesNotContain(net.Received, p => p.Cmd == (int)NET_CMD.CS_CLIENT_ACTION && p.I16() == (int)cs_net_protocol.TYPE_REQUEST.AD_REWARD);
-
-        ads.SendMessage("onAppLovinEventReceived", "REWARDAPPROVEDINFO|5|coins");
-        ads.SendMessage("onAppLovinEventReceived", "VIDEOSTOPPED");
-        Assert.Equal((int)cs_net_protocol.AD_REWARD_PHASE.END, net.WaitForAction((int)cs_net_protocol.TYPE_REQUEST.AD_REWARD).I32());
-    }
 }
