@@ -9,7 +9,7 @@ public enum NotifyCode
 	LOBBY_TABLE_VIP_SET_VIP = 4412,
 	DAILY_LOGIN_COUNT_DOWN = DailyLoginSubject.NotifyKind_SetTimer,
 	DAILY_LOGIN_INFO = DailyLoginSubject.NotifyKind_SetInfo,
-	UI_ACTIVITY_WHEELCARNIVAL_COUNT = WheelCarnivalObs.NotifyKind_COUNTDOWN,
+	UI_ACTIVITY_WHEELCARNIVAL_COUNT = WheelCarnivalObs.NotifyKind_UPDATE_COUNTDOWN_SEC,
 	UI_ACTIVITY_WHEELCARNIVAL = WheelCarnivalSubject.NotifyKind_SetInfo,
 	LOBBY_ACTIVITY_DAILYQUEST_COLLECT = 4413,
 	DAILY_QUEST_COUNT_DOWN = DailyQuestSubject.NotifyKind_SetTimer,

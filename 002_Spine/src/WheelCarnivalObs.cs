@@ -4,7 +4,7 @@
 /// </summary>
 public class WheelCarnivalObs : Observer
 {	
-    public const int NotifyKind_COUNTDOWN = 4392;
+    public const int NotifyKind_COUNTDOWN = WheelCarnivalSubject.NotifyKind_FreshTime;
     public const int NotifyKind_UPDATE_WHEEL_INFO = WheelCarnivalSubject.NotifyKind_SetInfo;
     public const int NotifyKind_RECEIVED_ROTATE_WHEEL = WheelCarnivalSubject.NotifyKind_RECEIVED_REWARD_INFO;
     public const int NotifyKind_RECEIVED_REWARD = WheelCarnivalSubject.NotifyKind_RECEIVED_REWARD;

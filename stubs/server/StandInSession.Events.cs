@@ -22,6 +22,11 @@ public sealed partial class StandInSession
     private const int RequireWheelResult = 29, RequireWheelReward = 33;
     // The wheels' states (cs_ngui_dailylogin.SetDailyLoginStatus): daily login 0 to spin, 2 spun; returning player 4, 6.
     private static readonly Dictionary<int, int[]> WheelStates = new Dictionary<int, int[]> { { 1, new[] { 0, 2 } }, { 2, new[] { 4, 6 } } };
+    // The wheel carnival (valueA the wheel x 100 + 3): its three wheels (normal, mega, epic) and their states
+    // (cs_ngui_wheelCarnival.SetWheelInfo: 0 a free spin, 2 a paid spin); the normal wheel's free slots are row 0 of
+    // wheel 3 in dailywheel.xml, its paid ones row 1, the mega and epic wheels' rows 2 and 3.
+    private const int Carnival = 3, CarnivalWheels = 3, CarnivalFree = 0, CarnivalPaid = 2;
+    private static readonly int[][] CarnivalRows = { new[] { 0, 1 }, new[] { 2 }, new[] { 3 } };
     private const int WheelDays = 7, WheelRowDays = 0, WheelRowFree = 1, WheelRows = 3, WheelCoins = 1; // wheelreward.xml type 1: coins
     private const int LoginBonusCoins = 1, LoginBonusNotPaid = 1, LoginBonusTrackFree = 0, LoginBonusTypeActivity = 2;
     // The level and VIP level Self() gives every player, whose rows of level.xml and vipfactor.xml rule the bonuses.
@@ -48,6 +53,12 @@ public sealed partial class StandInSession
             CollectBonus();
         else if (type == ActionDayReward)
             DayReward();
+        else if (type == ActionDailyLogin && a == Carnival && (b == DailyLoginAsk || b == DailyLoginAskAtEntry))
+            Send(CarnivalInfo());
+        else if (type == ActionDailyLogin && a == Carnival + 100 * (a / 100) && a / 100 < CarnivalWheels && b == DailyLoginSpin)
+            CarnivalSpin(a / 100);
+        else if (type == ActionDailyLogin && a == Carnival + 100 * (a / 100) && b == DailyLoginStopped && _wheelSlot >= 0)
+            CarnivalReward(a / 100);
         else if (type == ActionDailyLogin && WheelStates.ContainsKey(a) && (b == DailyLoginAsk || b == DailyLoginAskAtEntry))
             Send(DailyWheelInfo(a));
         else if (type == ActionDailyLogin && WheelStates.ContainsKey(a) && b == DailyLoginSpin)
@@ -293,5 +304,63 @@ public sealed partial class StandInSession
         Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireWheelReward).I32(wheel).I32(0));
         Send(MoneyUpdate());
         Log(string.Format("daily wheel {0}: day {1}, {2}", wheel, today + 1, coins));
+    }
+
+    /// <summary>A carnival wheel's state: the normal wheel's free spin once a day, else a paid spin (never paid here).</summary>
+    private int CarnivalState(int wheel)
+    {
+        return wheel == 0 && !WheelSpunToday(Carnival) ? CarnivalFree : CarnivalPaid;
+    }
+
+    /// <summary>
+    /// LOGIN_DAILY_INFO of the wheel carnival (cs_main.GetDailyLoginInfo, as cs_ngui_wheelCarnival reads it): u8 size,
+    /// u32 seconds left today, u8 0, u8 3 (the carnival), i32 wheels, per wheel u8 state, u32 pay item, u32 check code,
+    /// u8 slot lists, per list u8 n, n x (u8 type, u32 value, u32 0).
+    /// </summary>
+    private StandInReply CarnivalInfo()
+    {
+        DateTime now = DateTime.UtcNow;
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_LOGIN_DAILY_INFO).U8(CarnivalWheels)
+            .U32((uint)(now.Date.AddDays(1) - now).TotalSeconds).U8(0).U8(Carnival).I32(CarnivalWheels);
+        for (int wheel = 0; wheel < CarnivalWheels; wheel++)
+        {
+            r.U8(CarnivalState(wheel)).U32(0).U32(0).U8(CarnivalRows[wheel].Length);
+            foreach (int row in CarnivalRows[wheel])
+            {
+                List<XElement> slots = WheelRow(Carnival, row);
+                r.U8(slots.Count);
+                foreach (XElement slot in slots) r.U8(StandInServer.Int(slot, "reward_type")).U32((uint)Math.Max(0, StandInServer.Int(slot, "value"))).U32(0);
+            }
+        }
+        return r;
+    }
+
+    /// <summary>
+    /// The normal wheel's free spin: the slot is drawn among its free slots (REQUIRE valueA the wheel x 100 + 3, valueB
+    /// the wheel x 10000 + the slot x 100 + the wheel's new state). A paid spin is never paid here.
+    /// </summary>
+    private void CarnivalSpin(int wheel)
+    {
+        List<XElement> slots = WheelRow(Carnival, CarnivalRows[wheel][0]);
+        if (CarnivalState(wheel) != CarnivalFree || slots.Count == 0)
+        {
+            Log("wheel carnival " + wheel + ": no free spin");
+            return;
+        }
+        _wheelSlot = _random.Next(slots.Count);
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireWheelResult).I32(wheel * 100 + Carnival).I32(wheel * 10000 + _wheelSlot * 100 + CarnivalPaid));
+    }
+
+    /// <summary>The wheel stopped: the slot's coins are paid (REQUIRE valueA the wheel x 100 + 3, valueB 0), then the money.</summary>
+    private void CarnivalReward(int wheel)
+    {
+        XElement slot = WheelRow(Carnival, CarnivalRows[wheel][0])[_wheelSlot];
+        double coins = StandInServer.Int(slot, "reward_type") == WheelCoins ? Math.Max(0, StandInServer.Int(slot, "value")) : 0;
+        _account.WheelLastSpin[Carnival] = DateTime.UtcNow.Date;
+        _account.Money += coins;
+        _wheelSlot = -1;
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireWheelReward).I32(wheel * 100 + Carnival).I32(0));
+        Send(MoneyUpdate());
+        Log(string.Format("wheel carnival {0}: {1}", wheel, coins));
     }
 }
