@@ -4,7 +4,7 @@
 /// </summary>
 public class LoginBonusSubject : Subject 
 {
-    public const int ACTIVITY_GET_SERVER_DATA_TO_SHOW_UI = 4370;
+    public const int ACTIVITY_GET_SERVER_DATA_TO_SHOW_UI = NotifyKind_Activity_ShowUI;
 
 	public const int NotifyKind_Beginner_ReceiveMsg   = 2000;		// 礼包内資訊	
 	public const int NotifyKind_Beginner_ShowUI		  = 2001;		// 初心者禮包UI

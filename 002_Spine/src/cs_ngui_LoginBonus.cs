@@ -11,8 +11,8 @@ using Holoville.HOTween;
 /// <summary>
 /// Daily login bonus screen. A week of reward slots is shared by the free and the paid track. The
 /// screen plays the claim animations, shows the reward message, counts down to the next day and
-/// sends the claim to the server. _BonusData must be assigned before V_Create runs, because the
-/// slot arrays are sized from it.
+/// sends the claim to the server. V_Create takes _BonusData of NowLoginBonusType, which must have
+/// arrived by then, because the slot arrays are sized from it.
 /// </summary>
 public class cs_ngui_LoginBonus : cs_ngui_base
 {
@@ -99,6 +99,7 @@ public class cs_ngui_LoginBonus : cs_ngui_base
     /// </summary>
     override protected void V_Create()
     {
+        _BonusData          = _LoginBonusManager.GetLoginBonusData(NowLoginBonusType);
         BtnX                = bindGameObject("ButtonX");
         ID_BtnX             = BtnX.GetInstanceID();
 

@@ -576,16 +576,19 @@ public class cs_web_service : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills each texture in place with the image at its path.
+    /// Fills each texture in place with the image at its path; when all have been fetched, the
+    /// activity login bonus is told to show (its window waits for its backgrounds).
     /// </summary>
     public void DownloadLoginBonusImage(Dictionary<string, Texture2D> textures)
     {
+        int left = textures.Count;
         foreach (KeyValuePair<string, Texture2D> texture in textures)
         {
             Texture2D target = texture.Value;
             StartCoroutine(Download(texture.Key, data =>
             {
                 if (data != null) target.LoadImage(data);
+                if (--left == 0) LoginBonusSubject.Instance.SubjectNotify(LoginBonusSubject.NotifyKind_Activity_ShowUI, new ArrayList());
             }));
         }
     }
