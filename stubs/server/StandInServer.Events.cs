@@ -22,7 +22,10 @@ public sealed partial class StandInServer
 {
     private readonly Dictionary<string, List<XElement>> _settings = new Dictionary<string, List<XElement>>();
 
-    /// <summary>The rows of a setting file of the shipped data (mlv/common/setting), without its ALIAS rows.</summary>
+    /// <summary>
+    /// The rows of a file of the shipped data, without its ALIAS rows: a setting file the client loads too
+    /// (mlv/common/setting), or a table of the game server's own (server/: the login bonus days, the wheels' slots).
+    /// </summary>
     public List<XElement> Setting(string file)
     {
         lock (_settings)
@@ -30,7 +33,7 @@ public sealed partial class StandInServer
             List<XElement> rows;
             if (!_settings.TryGetValue(file, out rows))
             {
-                string path = DataDir == null ? null : Path.Combine(DataDir, "mlv", "common", "setting", file);
+                string path = DataDir == null ? null : Path.Combine(DataDir, file.StartsWith("server/") ? "" : "mlv/common/setting", file);
                 rows = path != null && File.Exists(path)
                     ? XDocument.Load(path).Root.Elements().Where(e => e.Name != "ALIAS").ToList()
                     : new List<XElement>();

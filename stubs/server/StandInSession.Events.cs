@@ -168,7 +168,7 @@ public sealed partial class StandInSession
     /// <summary>The days of a login bonus type and track in loginbonus.xml, in day order, each day its rows.</summary>
     private List<List<XElement>> LoginBonusRows(int type, int track)
     {
-        return _server.Setting("loginbonus.xml").Where(r => StandInServer.Int(r, "type") == type && StandInServer.Int(r, "track") == track)
+        return _server.Setting("server/loginbonus.xml").Where(r => StandInServer.Int(r, "type") == type && StandInServer.Int(r, "track") == track)
             .GroupBy(r => StandInServer.Int(r, "day")).OrderBy(g => g.Key).Select(g => g.ToList()).ToList();
     }
 
@@ -236,7 +236,7 @@ public sealed partial class StandInSession
     /// <summary>The slots of a daily login wheel's row in dailywheel.xml, in slot order.</summary>
     private List<XElement> WheelRow(int wheel, int row)
     {
-        return _server.Setting("dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == wheel && StandInServer.Int(r, "row") == row)
+        return _server.Setting("server/dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == wheel && StandInServer.Int(r, "row") == row)
             .OrderBy(r => StandInServer.Int(r, "slot")).ToList();
     }
 

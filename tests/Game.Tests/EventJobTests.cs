@@ -7,9 +7,9 @@ using Xunit;
 using static GameTestKit;
 
 /// <summary>
-/// Jobs of bonuses, events and wheels: the lobby's buttons and the requests they send, cs_main's handlers fed
-/// with the server's replies in the layout their readers read. Event windows whose prefab is not here stop at
-/// their creation; those jobs are checked up to what the window would be told.
+/// Jobs of bonuses, events and wheels: a new player's bonuses and the daily wheel from the guest login against the
+/// stand-in server; the lobby's buttons and the requests they send, cs_main's handlers fed with the server's replies
+/// in the layout their readers read.
 /// </summary>
 public class EventJobTests
 {
@@ -118,30 +118,40 @@ public class EventJobTests
     }
 
     [Fact]
-    public void BeginnerLoginBonusIsQueriedOpenedAndItsDayIsTaken()
+    public void NewPlayersCollectBonusDayRewardAndBeginnerLoginBonusArePaid()
     {
-        using var net = NetCapture.LoginToLobby();
-        LoginBonusManager bonus = cs_main.getInstance.GetLoginBonusManager;
-        Activities(ActivityDef.ACT_LOGIN_BONUS_BEGINNER);
-        net.Clear();
-        cs_main.getInstance.getActivityMng.OpenActUIFromNo(ActivityDef.ACT_LOGIN_BONUS_BEGINNER);
-        Run(5);
-        Assert.Equal(1, net.WaitForAction(82).I32());
+        GuestLoginToLobby();
+        cs_player_self_data me = cs_player_self_data.getInstance;
+        double start = me.full_show_info.money;
+        // The collect bonus is ready at first: level 1's time_reward (level.xml), then four hours to wait.
+        Click("ButtonCollect");
+        RunUntil(() => me.full_show_info.money == start + 1000, "the collect bonus");
+        Assert.InRange(cs_main.getInstance.CBRemainSec, 14390, 14400);
+        for (int i = 0; i < 4; i++) Click("panel_day_reward(Clone)/level_1/button_item_" + i);
+        Click("level_2/button_x", 30);
+        // Taken, the day reward chains the beginner login bonus, which takes its first day: level 1's day reward
+        // (its time_reward in level.xml, VIP 1 adds none) and day 1 of loginbonus.xml.
+        RunUntil(() => me.full_show_info.money == start + 1000 + 1000 + 5000, "the day reward and the login bonus", 30);
+        Assert.True(Find("PanelLoginBonusBeginner(Clone)/Content/RewardItem0/SpriteGotRewardIcon").activeSelf, "day 1 shows taken");
+        Click("PanelLoginBonusBeginner(Clone)/ButtonX");
+        Assert.False(cs_main.getInstance.GetLoginBonusManager.IsBeginnerWorking());
+        Server.ById(me.full_show_info.accID).Money = start; // the run's one guest account keeps its money for the other tests
+    }
 
-        // u8 type, i32 login days, i32 received, u8 paid, u32 item, u32 code, u32 last, u32 change, then the free
-        // days (i32 n; per day u8 items, per item u8 type, u64, [u32, [u32]]) and the paid days the same way.
-        using var heard = new Heard(LoginBonusObs.Instance);
-        Feed(new Pkt(RTSFlag.RTS_FC2C_LOGINBONUSINFO).U8(1).I32(2).I32(1).U8(0).U32(0).U32(0).U32(0).U32(0)
-            .I32(2).U8(1).U8(1).I64(5000).U8(2).U8(1).I64(8000).U8(2).I64(3).U32(9).I32(0));
-        cs_LoginBonusBaseData data = bonus.GetLoginBonusData(1);
-        Assert.Equal(2, data.LoginDayCount);
-        Assert.Equal(8000, data.FreeRewardData[1][0].RewardParam1);
-        Assert.Equal(9u, (uint)data.FreeRewardData[1][1].RewardParam2);
-        Assert.True(heard.Has(2001));
-
-        Feed(new Pkt(RTSFlag.RTS_FC2C_LOGINBONUSREWARD).U8(1).U8(1).U8(2).I32(2));
-        Assert.Equal(2, data.ReceivedDayCount);
-        Assert.Equal(new object[] { 1, 2 }, heard.Of(2000).ToArray());
+    [Fact]
+    public void FreeSpinButtonOpensTheDailyWheelWhoseSpinPaysASlotOfTheShippedWheel()
+    {
+        GuestLoginToLobby();
+        cs_player_self_data me = cs_player_self_data.getInstance;
+        double start = me.full_show_info.money;
+        Click("ButtonFreespin");
+        Click("panel_dailylogin(Clone)/panel_circle/button_spin", 30);
+        RunUntil(() => me.full_show_info.money > start, "the wheel's prize", 30);
+        // A slot of the daily login wheel's free row and the first day's reward (dailywheel.xml).
+        var rows = Server.Setting("server/dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == 1).ToList();
+        int day = rows.Where(r => StandInServer.Int(r, "row") == 0).Select(r => StandInServer.Int(r, "value")).First();
+        Assert.Contains(me.full_show_info.money - start, rows.Where(r => StandInServer.Int(r, "row") == 1).Select(r => (double)StandInServer.Int(r, "value") + day));
+        Server.ById(me.full_show_info.accID).Money = start; // the run's one guest account keeps its money for the other tests
     }
 
     [Fact]
