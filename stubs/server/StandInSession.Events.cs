@@ -13,8 +13,9 @@ public sealed partial class StandInSession
     // The login bonus (LoginBonusManager: valueA the type, 1 beginner or 2 activity) and its claim
     // (Protocol.CS_ACT_REQ_LOGIN_BONUS_GET: valueA the type, valueB the track, 0 free or 1 paid).
     private const int ActionLoginBonusInfo = 82, ActionLoginBonusGet = 175;
-    // Login bonus reward types that carry one value only (DefLoginBonusReward.RWTP: 1 coins) and the payment state
+    // Login bonus reward type coins (DefLoginBonusReward.RWTP: one value only), the free track and the payment state
     // of the paid track (1 not paid: the purchase button shows).
+    private const int LoginBonusCoins = 1, LoginBonusTrackFree = 0, LoginBonusNotPaid = 1;
     // The daily login wheels (cs_ngui_dailylogin: valueA the wheel, 1 daily login or 2 returning player; valueB 0 or 3
     // asks for the wheel, 1 spins, 2 tells that the wheel stopped) and the REQUIRE types of the spin's slot and its
     // reward (eValueAType.DAY_LOGIN_WHEEL_RESULT, REQ_TYPE_DAY_LOGIN_REWARD).
@@ -28,7 +29,6 @@ public sealed partial class StandInSession
     private const int Carnival = 3, CarnivalWheels = 3, CarnivalFree = 0, CarnivalPaid = 2;
     private static readonly int[][] CarnivalRows = { new[] { 0, 1 }, new[] { 2 }, new[] { 3 } };
     private const int WheelDays = 7, WheelRowDays = 0, WheelRowFree = 1, WheelRows = 3, WheelCoins = 1; // wheelreward.xml type 1: coins
-    private const int LoginBonusCoins = 1, LoginBonusNotPaid = 1, LoginBonusTrackFree = 0, LoginBonusTypeActivity = 2;
     // The level and VIP level Self() gives every player, whose rows of level.xml and vipfactor.xml rule the bonuses.
     private const int PlayerLevel = 1, PlayerVip = 1;
     // The day reward counts at most this many days in a row (its window shows "days / 6"); its nine boxes show
