@@ -6,16 +6,16 @@ public class DailyQuestSubject : Subject
     public const int FIXED_UPDATE = NotifyKind_FreshTime;
     public class ACTION
     {
-        public const int QUIZ_ANSWER_RESULT = 4358;
+        public const int QUIZ_ANSWER_RESULT = NotifyKind_GetReward;
     }
     public class EventType
     {
-        public const int SERVER_INFO = NotifyKind_SetInfo;
+        public const int SERVER_INFO = NotifyKind_SetTimer;
         public const int SERVER_PUSH = NotifyKind_FreshInfo;
         public const int LOAD_MESSAGE = NotifyKind_CloseLoading;
-        public const int NOTIFY_UPDATE_TIME = 4359;
-        public const int SERVER_INFO_NUMBER = 4360;
-        public const int SEND_TO_CHAT = 4361;
+        public const int NOTIFY_UPDATE_TIME = NotifyKind_FreshTime;
+        public const int SERVER_INFO_NUMBER = NotifyKind_SetInfo;
+        public const int SEND_TO_CHAT = NotifyKind_GetReward;
     }
     public class InfoType
     {

@@ -11,12 +11,13 @@ public class GameTimerSimple
     private int _timeOffset;
 
     /// <summary>
-    /// With timeOutAtStart the first IsTimeOut is already true.
+    /// The first interval starts now. Callers pass repeat for a timer that keeps firing, which every
+    /// timer here does.
     /// </summary>
-    public void Init(float interval, bool timeOutAtStart = false)
+    public void Init(float interval, bool repeat = false)
     {
         _interval = interval;
-        _lastTime = Time.realtimeSinceStartup - (timeOutAtStart ? interval : 0f);
+        _lastTime = Time.realtimeSinceStartup;
         _timeOffset = 0;
     }
 

@@ -11,7 +11,7 @@ public enum NotifyCode
 	DAILY_LOGIN_INFO = DailyLoginSubject.NotifyKind_SetInfo,
 	UI_ACTIVITY_WHEELCARNIVAL_COUNT = WheelCarnivalObs.NotifyKind_COUNTDOWN,
 	UI_ACTIVITY_WHEELCARNIVAL = WheelCarnivalSubject.NotifyKind_SetInfo,
-	LOBBY_ACTIVITY_DAILYQUEST_COLLECT = 4413,
+	LOBBY_ACTIVITY_DAILYQUEST_COLLECT = CommonSubject.NotifyKind_ShowDailyQuest,
 	DAILY_QUEST_COUNT_DOWN = DailyQuestSubject.NotifyKind_SetTimer,
 	DAILY_QUEST_INFO = DailyQuestSubject.NotifyKind_SetInfo,
 	DAILY_QUEST_UPDATE = DailyQuestSubject.NotifyKind_FreshInfo,

@@ -9,7 +9,7 @@ public class PlayInfoSubject : Subject
     public const int REFRESH_BALANCE = NotifyKind_SetMoney;
     public class ACTION
     {
-        public const int SYNC_BONUS = 4377;
+        public const int SYNC_BONUS = NotifyKind_AddMoney;
     }
     public enum Event
     {

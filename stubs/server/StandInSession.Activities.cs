@@ -16,11 +16,71 @@ public sealed partial class StandInSession
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool ActivityAction(StandInPacket p, int type, int a, int b)
     {
-        return false;
+        if (type == (int)cs_net_protocol.TYPE_REQUEST.QUEST_FETCHUIDATA && a == (int)DAILY_QUEST_OPERATION_TYPE.QUEST_UI_INFO_REQ)
+            Send(DayQuizInfo());
+        else if (type == ActionLuckyBoxInfo)
+            Send(LuckyBoxInfo());
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.ACCUMULATE_PAYMENT)
+            Send(MoneyReboundInfo());
+        else
+            return false;
+        return true;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void ActivityLogin()
     {
+    }
+
+    // The lucky box window asks for its state (OpenLuckyBox, valueA 0 on opening, 1 after a big win).
+    private const int ActionLuckyBoxInfo = 67;
+    // Money rebound reward states (two bits a row): 1 not reached yet, 2 to collect, 3 collected.
+    private const int RewardNotReached = 1, RewardToCollect = 2;
+
+    /// <summary>Seconds until the day's quests and offers renew (local midnight).</summary>
+    private static uint SecondsToMidnight()
+    {
+        return (uint)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+    }
+
+    /// <summary>
+    /// The day's quests (cs_main.GetDayQuizInfo, as the quest window reads them): u32 seconds left, u8 count, then per
+    /// quest u8 key, u16 dayquizsetting id, u8 state (0 under way), u8 theme (the row's fixed theme), u16 progress.
+    /// Each row of dayquizsetting.xml is a quest, keyed from 1, none begun.
+    /// </summary>
+    private StandInReply DayQuizInfo()
+    {
+        List<XElement> quests = _server.Setting("dayquizsetting.xml", "dayquiz_setting");
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_DAYQUIZINFO).U32(SecondsToMidnight()).U8(quests.Count);
+        for (int i = 0; i < quests.Count; i++)
+            r.U8(i + 1).U16(StandInServer.Int(quests[i], "id")).U8(0).U8(Math.Max(0, StandInServer.Int(quests[i], "fix_theme_id"))).U16(0);
+        return r;
+    }
+
+    /// <summary>
+    /// The lucky box (cs_main.OnGetLuckyBoxInfo): i32 box level, u64 points, u8 big wins counted, u32 seconds left.
+    /// A player starts at the lowest level of luckybox.xml with no points and no big win.
+    /// </summary>
+    private StandInReply LuckyBoxInfo()
+    {
+        List<XElement> levels = _server.Setting("luckybox.xml", "row");
+        int level = levels.Count == 0 ? 1 : levels.Min(l => StandInServer.Int(l, "level"));
+        return new StandInReply(RTSFlag.RTS_FC2C_GETLUCKYBOXINFO).I32(level).U64(0).U8(0).U32(SecondsToMidnight());
+    }
+
+    /// <summary>
+    /// The money rebound (cs_main.OnMoneyReboundInfo): u8 shown, i32 reward group, u32 paid, u32 seconds left, u32
+    /// reward states (two bits a row, first row lowest). The group is the first of investmentreward.xml; a row is to
+    /// collect once the paid amount reaches its goal. Nothing is paid here (the store sells nothing).
+    /// </summary>
+    private StandInReply MoneyReboundInfo()
+    {
+        List<XElement> rows = _server.Setting("investmentreward.xml", "data");
+        int group = rows.Count == 0 ? 0 : StandInServer.Int(rows[0], "group");
+        uint paid = 0, states = 0;
+        List<XElement> mine = rows.Where(r => StandInServer.Int(r, "group") == group).ToList();
+        for (int i = 0; i < mine.Count; i++)
+            states |= (uint)(paid >= StandInServer.Int(mine[i], "goal") ? RewardToCollect : RewardNotReached) << (2 * i);
+        return new StandInReply(RTSFlag.RTS_FC2C_MONEYREBOUNDINFO).U8(1).I32(group).U32(paid).U32(SecondsToMidnight()).U32(states);
     }
 }

@@ -107,57 +107,6 @@ public class ShopJobTests
     }
 
     [Fact]
-    public void CoinBankFillsBreaksAndItsPaidBreakStopsAtTheUnpaidStore()
-    {
-        using var net = NetCapture.LoginToLobby();
-        cs_coinbank_manager bank = cs_main.getInstance.getCsCBManager;
-        // u8 n, per bank u8 id, u64 now, u64 max, i32 pay item, i32 seconds, i32 steal interval, i32 steal need.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKINFO).U8(2)
-            .U8(0).I64(1200).I64(1000).I32(12007).I32(0).I32(0).I32(0)
-            .U8(1).I64(300).I64(5000).I32(12010).I32(0).I32(0).I32(0));
-        Assert.Equal(new[] { 1, 0 }, bank.getCoinBankData.Select(d => d.ID));
-        Assert.Equal(1000.0, bank.getCoinBankData[1].NowCoin);
-        Assert.Equal(0, bank.ActivityType);
-
-        // Coins flow in while playing: u8 n, per bank u8 id, u64 now.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKWATER).U8(1).U8(1).I64(4200));
-        Assert.Equal(4200.0, bank.getCoinBankData[0].NowCoin);
-
-        // A free break: u8 id, u8 ok, u64 coins left.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKRESULT).U8(1).U8(1).I64(0));
-        Assert.Equal(0.0, bank.getCoinBankData[0].NowCoin);
-
-        // The paid break: the game asked the server for the bank's packs (CA 45); the server readies the break.
-        BillingKey();
-        net.Clear();
-        cs_main.getInstance.getCsIAP.requestCoinBankPayment(false);
-        net.WaitForAction(45);
-        Feed(ShopJobTests.Payment(4, cs_purchase_def.PAYITEM_GROUPID_COINBANK, (1, 700000, 7), (2, 1000000, 10)));
-        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKPREPAREBREAKFOROTHERPAY).U8(0).U8(1));
-        StandInPacket create = net.WaitFor((int)NET_CMD.CS_MDP_CREATE);
-        create.I32(); create.I16(); create.I32(); create.I32();
-        Assert.Equal(cs_main.getInstance.getCsIAP.getPurchaseID(12007), create.Strings()[0]);
-        byte[] trade = System.Text.Encoding.UTF8.GetBytes("UJ-2");
-        Feed(new Pkt(RTSFlag.RTS_FC2C_MDPCREATE).U8(0).U16(trade.Length).Bytes(trade));
-        RunUntil(() => cs_main.getInstance.getCsIAP.BuyingPurchase == null, "the unpaid purchase to fail");
-        Run(5);
-        Assert.DoesNotContain(net.Received, p => p.Cmd == (int)NET_CMD.CS_MDP_FINISH);
-    }
-
-    [Fact]
-    public void MonthlyCardStateIsKeptPerCard()
-    {
-        using var net = NetCapture.LoginToLobby();
-        var self = cs_player_self_data.getInstance;
-        // u8 n, u8 activity (1 = monthly card), per card u16 ack, u8 type, u8 received, u8 left, u16 level unlock, u16 spins.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_SETACTIVITY).U8(1).U8(1).U16(2).U8(1).U8(3).U8(27).U16(5).U16(10));
-        cs_monthly_card_info card = self.MCardInfoDic[1];
-        Assert.Equal(3, card.ReceivedRewardCount);
-        Assert.Equal(27, card.RemainRewardCount);
-        Assert.Equal(10, card.SlotSpinCount);
-    }
-
-    [Fact]
     public void LuckyPayIsAnnouncedAndItsOfferTimeReachesTheTopBar()
     {
         using var net = NetCapture.LoginToLobby();

@@ -1,0 +1,165 @@
+using System;
+using System.Collections;
+using System.Linq;
+using TcpNet;
+using UnityEngine;
+using Xunit;
+using static GameTestKit;
+
+/// <summary>
+/// Jobs of the activity windows, from the guest login against the stand-in server: the side bar or the bottom bar
+/// opens a running activity, the window asks the server and shows its answer; purchases end at the billing
+/// stand-in's refusal.
+/// </summary>
+public class ActivityJobTests
+{
+    static Pkt Require(int type, int a, int b) => new Pkt(RTSFlag.RTS_FC2C_REQUIRE).U16(type).I32(a).I32(b);
+
+    const string Quest = "panel_dailyquest(Clone)/obj_quest_list/obj_scroll_view/grid/Quest_0";
+
+    [Fact]
+    public void DailyQuestWindowShowsTheDayQuestsCountsDownAndTakesTheQuizReward()
+    {
+        GuestLoginToLobby();
+        Click("Activity4");
+        RunUntil(() => Shown(Quest), "the day's quest");
+        Assert.Equal("+" + GMethod.conversionCash(10000, 2), Label(Quest + "/obj_info/label_coin"));
+        Assert.True(Shown(Quest + "/obj_NoGoto"));
+        // The window's timer shows the seconds to midnight the server gave, counting down.
+        RunUntil(() => Label("panel_dailyquest(Clone)/Label_time_number") != "", "the time left");
+        double left = (DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+        Assert.InRange(TimeSpan.Parse(Label("panel_dailyquest(Clone)/Label_time_number")).TotalSeconds, left - 5, left + 1);
+
+        // The quiz reward (REQUIRE DAY_QUIZ_CONTENT: quest key, coins): the top bar shows the coins added and the
+        // window tells of the reward.
+        Feed(Require((int)eValueAType.DAY_QUIZ_CONTENT, 1, 750));
+        Assert.Equal("+ 750", Find("PanelTopBar(Clone)").transform.Find("add_gold(Clone)/tween/Label").GetComponent<UILabel>().text);
+        RunUntil(() => Shown("PanelMessageYes(Clone)"), "the reward message");
+    }
+
+    [Fact]
+    public void LuckyBoxWindowShowsTheFirstBoxLevelAndItsPrizes()
+    {
+        GuestLoginToLobby();
+        Click("Activity11");
+        RunUntil(() => Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box");
+        // Level 1 of luckybox.xml: six prizes of 1,000 to 6,000; no big win yet, so GO is off.
+        var prizes = Find("panel_activity_luckybox(Clone)/content/content/anchor").transform;
+        Assert.Equal(new[] { "1,000", "2,000", "3,000", "4,000", "5,000", "6,000" },
+            Enumerable.Range(0, prizes.childCount).Select(i => prizes.GetChild(i).Find("label_info").GetComponent<UILabel>().text));
+        Assert.False(Find("content/button_GO").GetComponent<UIButton>().isEnabled);
+        Click("panel_activity_luckybox(Clone)/content/button_x");
+        RunUntil(() => !Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box to close");
+    }
+
+    [Fact]
+    public void MoneyReboundWindowShowsItsRewardRowsNotYetReached()
+    {
+        GuestLoginToLobby();
+        Click("Activity10");
+        const string Row = "panel_activity_moneyRebound(Clone)/content/content/Scroll_panel/anchor/list_moneyRebound(Clone)";
+        RunUntil(() => Shown(Row), "the money rebound rows");
+        var rows = Find("panel_activity_moneyRebound(Clone)/content/content/Scroll_panel/anchor").transform;
+        Assert.Equal(2, rows.childCount); // group 1 of investmentreward.xml
+        Assert.All(Enumerable.Range(0, rows.childCount), i => Assert.False(rows.GetChild(i).Find("button_accept").GetComponent<UIButton>().isEnabled));
+        Assert.Equal("10,000", rows.GetChild(0).Find("label_reward_coin").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void MarblesButtonShowsWhileTheEventRunsAndItsInfoAndBallAreFetched()
+    {
+        using var net = NetCapture.LoginToLobby();
+        Activities(ActivityDef.ACT_MARBLES);
+        Assert.True(Shown("ButtonMarbles"));
+
+        // The info fetch the marbles window makes when it opens (MarblesEvent.GetInfo), then the ball.
+        var req = new WaitForRequest<MarblesData>();
+        net.Clear();
+        CoroutineV2.Single(MarblesEvent.GetInfo(req)).Start();
+        Assert.Equal(MarblesEvent.GET_INFO, net.WaitForAction((int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO).I32());
+        // bool ready, u16 type, u16 paid count, u32 time, u16 pay item, u16 x10 boxes, u16 x5 reward resources.
+        var p = new Pkt(RTSFlag.RTS_FC2C_MARBLESEVENT_GETINFO).U8(1).U16((int)MarblesEvent.GameType.Free).U16(0).U32(90).U16(0);
+        for (int i = 0; i < 10; i++) p.U16(i % 5);
+        for (int i = 0; i < 5; i++) p.U16(1 + i % 2);
+        Feed(p);
+        net.WaitFor((int)NET_CMD.CS_CLIENT_ACTION, q => q.I16() == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && q.I32() == MarblesEvent.GET_REWARD);
+        Feed(Require((int)eValueAType.REQ_TYPE_MARBLES_INFO, (int)MarblesEvent.Reward.Blue, 0));
+        RunUntil(() => req.ResultData != null, "the marbles info");
+        Assert.True(req.ResultData.IsBallReady);
+        Assert.Equal(MarblesEvent.Reward.Blue, req.ResultData.GetReword);
+        Assert.Equal(MarblesEvent.Reward.Green, req.ResultData.Boxs[3]);
+    }
+
+    [Fact]
+    public void BossFightButtonShowsWhileTheEventRunsAndTheBossStateIsKept()
+    {
+        using var net = NetCapture.LoginToLobby();
+        Activities(ActivityDef.ACT_BOSS_WAR);
+        Assert.False(Shown("ButtonTournament"));
+        using var heard = new Heard(BossFightObs.Instance);
+        // u8 bosses, u8 level, u8 fee range, u8 day, u8 n, per boss i32 session, i32 hp, u64 prize, i32 time,
+        // u8 state, i32 total prize, i32 top players.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GET_BOSS_SETTING).U8(1).U8(5).U8(9).U8(1).U8(1)
+            .I32(1).I32(3).I64(500000).I32(120).U8(2).I32(40).I32(10));
+        BossSettingData boss = cs_main.getInstance.getBossFightData.GetCurBossData(1);
+        Assert.Equal(3, boss.CurHp);
+        Assert.Equal(5, boss.MaxHp);
+        Assert.Equal(500000.0, boss.Prize);
+        Assert.Equal(new[] { 1 }, (int[])heard.Of(1002)[0]);
+
+        net.Clear();
+        Click("ButtonBoss");
+        Assert.Equal(ActivityDef.ACT_BOSS_WAR, net.WaitForAction(72).I32());
+    }
+
+    [Fact]
+    public void CoinBankFillsBreaksAndItsPaidBreakStopsAtTheUnpaidStore()
+    {
+        using var net = NetCapture.LoginToLobby();
+        cs_coinbank_manager bank = cs_main.getInstance.getCsCBManager;
+        // u8 n, per bank u8 id, u64 now, u64 max, i32 pay item, i32 seconds, i32 steal interval, i32 steal need.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKINFO).U8(2)
+            .U8(0).I64(1200).I64(1000).I32(12007).I32(0).I32(0).I32(0)
+            .U8(1).I64(300).I64(5000).I32(12010).I32(0).I32(0).I32(0));
+        Assert.Equal(new[] { 1, 0 }, bank.getCoinBankData.Select(d => d.ID));
+        Assert.Equal(1000.0, bank.getCoinBankData[1].NowCoin);
+        Assert.Equal(0, bank.ActivityType);
+
+        // Coins flow in while playing: u8 n, per bank u8 id, u64 now.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKWATER).U8(1).U8(1).I64(4200));
+        Assert.Equal(4200.0, bank.getCoinBankData[0].NowCoin);
+
+        // A free break: u8 id, u8 ok, u64 coins left.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKRESULT).U8(1).U8(1).I64(0));
+        Assert.Equal(0.0, bank.getCoinBankData[0].NowCoin);
+
+        // The paid break: the game asked the server for the bank's packs (CA 45); the server readies the break.
+        ShopJobTests.BillingKey();
+        net.Clear();
+        cs_main.getInstance.getCsIAP.requestCoinBankPayment(false);
+        net.WaitForAction(45);
+        Feed(ShopJobTests.Payment(4, cs_purchase_def.PAYITEM_GROUPID_COINBANK, (1, 700000, 7), (2, 1000000, 10)));
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKPREPAREBREAKFOROTHERPAY).U8(0).U8(1));
+        StandInPacket create = net.WaitFor((int)NET_CMD.CS_MDP_CREATE);
+        create.I32(); create.I16(); create.I32(); create.I32();
+        Assert.Equal(cs_main.getInstance.getCsIAP.getPurchaseID(12007), create.Strings()[0]);
+        byte[] trade = System.Text.Encoding.UTF8.GetBytes("UJ-2");
+        Feed(new Pkt(RTSFlag.RTS_FC2C_MDPCREATE).U8(0).U16(trade.Length).Bytes(trade));
+        RunUntil(() => cs_main.getInstance.getCsIAP.BuyingPurchase == null, "the unpaid purchase to fail");
+        Run(5);
+        Assert.DoesNotContain(net.Received, p => p.Cmd == (int)NET_CMD.CS_MDP_FINISH);
+    }
+
+    [Fact]
+    public void MonthlyCardStateIsKeptPerCard()
+    {
+        using var net = NetCapture.LoginToLobby();
+        var self = cs_player_self_data.getInstance;
+        // u8 n, u8 activity (1 = monthly card), per card u16 ack, u8 type, u8 received, u8 left, u16 level unlock, u16 spins.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_SETACTIVITY).U8(1).U8(1).U16(2).U8(1).U8(3).U8(27).U16(5).U16(10));
+        cs_monthly_card_info card = self.MCardInfoDic[1];
+        Assert.Equal(3, card.ReceivedRewardCount);
+        Assert.Equal(27, card.RemainRewardCount);
+        Assert.Equal(10, card.SlotSpinCount);
+    }
+}
