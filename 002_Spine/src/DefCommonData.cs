@@ -4,5 +4,5 @@
 public class DefCommonData
 {
 	public const int RECVBONUSCOIN = 4465;
-	public const int PB_Coinbank = 4466;
+	public const int PB_Coinbank = CommonSubject.NotifyKind_ShowCoinBank;
 }

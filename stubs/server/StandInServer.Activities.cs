@@ -4,6 +4,12 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
+public sealed partial class StandInAccount
+{
+    /// <summary>The coins in the account's coin bank.</summary>
+    public double CoinBank;
+}
+
 public sealed partial class StandInServer
 {
     private readonly Dictionary<string, List<XElement>> _settings = new Dictionary<string, List<XElement>>();

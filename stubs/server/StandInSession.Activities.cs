@@ -22,6 +22,14 @@ public sealed partial class StandInSession
             Send(LuckyBoxInfo());
         else if (type == (int)cs_net_protocol.TYPE_REQUEST.ACCUMULATE_PAYMENT)
             Send(MoneyReboundInfo());
+        else if (type == ActionCoinBankPayment)
+            Send(Payment(PayCoinBank, PayGroupCoinBank, CoinBankItems.Take(CoinBanks.Length), _account.CoinBank));
+        else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenBank)
+            Send(Payment(PayDailyBank, PayGroupDailyBank, DailyBankItems, 0));
+        else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenFund)
+            Send(Payment(PayLevelBank, PayGroupLevelBank, LevelBankItems, 0));
+        else if (type == ActionMonthlyCardPayment)
+            Send(Payment(PayMonthlyCard, PayGroupMonthlyCard, MonthlyCardItems, 0));
         else
             return false;
         return true;
@@ -30,12 +38,25 @@ public sealed partial class StandInSession
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void ActivityLogin()
     {
+        Send(CoinBankInfo());
     }
 
     // The lucky box window asks for its state (OpenLuckyBox, valueA 0 on opening, 1 after a big win).
     private const int ActionLuckyBoxInfo = 67;
     // Money rebound reward states (two bits a row): 1 not reached yet, 2 to collect, 3 collected.
     private const int RewardNotReached = 1, RewardToCollect = 2;
+
+    // The bank and card windows ask for their packs: the coin bank (CA 45), the daily bank and level fund (CA 55 with
+    // EDailyBankTypeDef 1 the bank, 2 the fund) and the monthly card (CA 74).
+    private const int ActionCoinBankPayment = 45, ActionMonthlyCardPayment = 74, DailyBankOpenBank = 1, DailyBankOpenFund = 2;
+    // PAYMENT resources (cs_InAppPurchase_manager.TYPE_*) and pay item groups (cs_purchase_def.PAYITEM_GROUPID_*).
+    private const int PayCoinBank = 4, PayDailyBank = 5, PayLevelBank = 6, PayMonthlyCard = 8;
+    private const int PayGroupCoinBank = 200000004, PayGroupDailyBank = 200000005, PayGroupLevelBank = 200000006, PayGroupMonthlyCard = 200000008;
+    // The game's pack ids of each group (cs_InAppPurchase_manager._item*ID_list): the group's id offset (a multiple
+    // of 1000, cs_purchase_def.GetPayitemIDOffset) plus the price in dollars.
+    private static readonly int[] CoinBankItems = { 12007, 12010 }, DailyBankItems = { 13070 }, LevelBankItems = { 14033 }, MonthlyCardItems = { 16025, 16100 };
+    // The coin banks this server runs (cs_coinbank_view: bank 0 the normal coin bank, paid with pack 12007).
+    private static readonly int[] CoinBanks = { 0 };
 
     /// <summary>Seconds until the day's quests and offers renew (local midnight).</summary>
     private static uint SecondsToMidnight()
@@ -82,5 +103,33 @@ public sealed partial class StandInSession
         for (int i = 0; i < mine.Count; i++)
             states |= (uint)(paid >= StandInServer.Int(mine[i], "goal") ? RewardToCollect : RewardNotReached) << (2 * i);
         return new StandInReply(RTSFlag.RTS_FC2C_MONEYREBOUNDINFO).U8(1).I32(group).U32(paid).U32(SecondsToMidnight()).U32(states);
+    }
+
+    /// <summary>
+    /// The coin banks (cs_main.onCoinBankInfo): u8 count, per bank u8 id, u64 coins in it, u64 most it holds, i32 pack,
+    /// i32 seconds left (0: no end), i32 steal interval, i32 steal need. What the account's bank holds, up to what a
+    /// new player starts with.
+    /// </summary>
+    private StandInReply CoinBankInfo()
+    {
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_COINBANKINFO).U8(CoinBanks.Length);
+        for (int i = 0; i < CoinBanks.Length; i++)
+            r.U8(CoinBanks[i]).U64((ulong)_account.CoinBank).U64((ulong)StandInServer.StartingMoney).I32(CoinBankItems[i]).I32(0).I32(0).I32(0);
+        return r;
+    }
+
+    /// <summary>
+    /// Packs of a group (cs_InAppPurchase_manager.onPayment): i32 resource, i32 group, u32 seconds left, u16 name length,
+    /// u16 count, per pack i32 id, i32 pay event, i32 buy type, i32 coins, i32 bonus, i32 total coins, i32 price, u8 on
+    /// sale, u32 check code; then the background name. A pack's price is its id above the group's offset; a bank pack
+    /// gives what the bank holds.
+    /// </summary>
+    private StandInReply Payment(int resource, int group, IEnumerable<int> items, double coins)
+    {
+        List<int> packs = items.ToList();
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_PAYMENT).I32(resource).I32(group).U32(SecondsToMidnight()).U16(0).U16(packs.Count);
+        foreach (int id in packs)
+            r.I32(id).I32(0).I32(0).I32((int)coins).I32(0).I32((int)coins).I32(id % 1000).U8(0).U32(0);
+        return r;
     }
 }

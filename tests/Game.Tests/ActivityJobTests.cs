@@ -53,6 +53,16 @@ public class ActivityJobTests
     }
 
     [Fact]
+    public void TimeOfferWindowOpensFromTheSideBarAndCloses()
+    {
+        GuestLoginToLobby();
+        Click("Activity2");
+        RunUntil(() => Shown("panel_activity_timedOffer(Clone)/content/button_buy"), "the time offer");
+        Click("panel_activity_timedOffer(Clone)/content/button_x");
+        Assert.False(Shown("panel_activity_timedOffer(Clone)/content/button_buy"));
+    }
+
+    [Fact]
     public void MoneyReboundWindowShowsItsRewardRowsNotYetReached()
     {
         GuestLoginToLobby();
@@ -161,5 +171,19 @@ public class ActivityJobTests
         Assert.Equal(3, card.ReceivedRewardCount);
         Assert.Equal(27, card.RemainRewardCount);
         Assert.Equal(10, card.SlotSpinCount);
+    }
+
+    [Fact]
+    public void CoinBankButtonShowsAfterTheLoginAndItsPacksEndAtTheStoresRefusal()
+    {
+        GuestLoginToLobby();
+        RunUntil(() => Shown("ButtonLuckybank"), "the coin bank button");
+        Assert.Equal(0.0, cs_main.getInstance.getCsCBManager.getCoinBankData[0].NowCoin);
+        ShopJobTests.BillingKey();
+        Click("ButtonLuckybank");
+        // The server's packs of the bank (CA 45 -> PAYMENT) go to the store, which lists none: popup 2503, no coins.
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2503", Label("panel_message_0(Clone)/label"));
+        Assert.Equal(1000000.0, cs_player_self_data.getInstance.full_show_info.money);
     }
 }
