@@ -22,6 +22,8 @@ public sealed partial class StandInSession
             Send(LuckyBoxInfo());
         else if (type == (int)cs_net_protocol.TYPE_REQUEST.ACCUMULATE_PAYMENT)
             Send(MoneyReboundInfo());
+        else if (type == (int)CAction.BOSSFIGHT_ACTIVITY_OPEN || type == ActionBossRefresh)
+            Send(BossSetting());
         else if (type == ActionCoinBankPayment)
             Send(Payment(PayCoinBank, PayGroupCoinBank, CoinBankItems.Take(CoinBanks.Length), _account.CoinBank));
         else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenBank)
@@ -45,6 +47,11 @@ public sealed partial class StandInSession
     private const int ActionLuckyBoxInfo = 67;
     // Money rebound reward states (two bits a row): 1 not reached yet, 2 to collect, 3 collected.
     private const int RewardNotReached = 1, RewardToCollect = 2;
+
+    // The boss fight lobby asks again every three seconds while it is open.
+    private const int ActionBossRefresh = 71;
+    // A boss's state (DefBossFight.BOSS_STATE): 0 fighting.
+    private const int BossFighting = 0;
 
     // The bank and card windows ask for their packs: the coin bank (CA 45), the daily bank and level fund (CA 55 with
     // EDailyBankTypeDef 1 the bank, 2 the fund) and the monthly card (CA 74).
@@ -130,6 +137,34 @@ public sealed partial class StandInSession
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_PAYMENT).I32(resource).I32(group).U32(SecondsToMidnight()).U16(0).U16(packs.Count);
         foreach (int id in packs)
             r.I32(id).I32(0).I32(0).I32((int)coins).I32(0).I32((int)coins).I32(id % 1000).U8(0).U32(0);
+        return r;
+    }
+
+    /// <summary>
+    /// The boss fights (cs_main.OnGetBossSetting, kept by cs_bossfight_data.SetBossSetting): u8 week day, u8 hour, u8
+    /// minute, u8 second of the server's clock (the lobby lists the bosses starting in the next twelve hours from it),
+    /// u8 count, then per boss fighting now i32 session, i32 hearts, u64 prize, i32 seconds left, u8 state, i32 total
+    /// prize, i32 guaranteed places. Each row of boss_setting.xml fights from its start for time_alive_min minutes a
+    /// week, with all its hearts (nobody hits it here).
+    /// </summary>
+    private StandInReply BossSetting()
+    {
+        DateTime now = DateTime.Now;
+        int week = 7 * 86400, sec = (int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds;
+        var live = new List<XElement>();
+        var left = new List<int>();
+        foreach (XElement row in _server.Setting("boss_setting.xml", "row"))
+        {
+            int start = StandInServer.Int(row, "start_week_day") % 7 * 86400 + StandInServer.Int(row, "start_time_hour") * 3600 + StandInServer.Int(row, "start_time_min") * 60;
+            int gone = ((sec - start) % week + week) % week, alive = StandInServer.Int(row, "time_alive_min") * 60;
+            if (gone >= alive) continue;
+            live.Add(row);
+            left.Add(alive - gone);
+        }
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_SETTING).U8((int)now.DayOfWeek).U8(now.Hour).U8(now.Minute).U8(now.Second).U8(live.Count);
+        for (int i = 0; i < live.Count; i++)
+            r.I32(StandInServer.Int(live[i], "id")).I32(StandInServer.Int(live[i], "total_heart")).U64((ulong)StandInServer.Int(live[i], "prize"))
+                .I32(left[i]).U8(BossFighting).I32(StandInServer.Int(live[i], "total_prize")).I32(0);
         return r;
     }
 }

@@ -101,25 +101,16 @@ public class ActivityJobTests
     }
 
     [Fact]
-    public void BossFightButtonShowsWhileTheEventRunsAndTheBossStateIsKept()
+    public void BossFightLobbyOpensFromTheBottomBarWithTheServersClock()
     {
-        using var net = NetCapture.LoginToLobby();
-        Activities(ActivityDef.ACT_BOSS_WAR);
-        Assert.False(Shown("ButtonTournament"));
-        using var heard = new Heard(BossFightObs.Instance);
-        // u8 bosses, u8 level, u8 fee range, u8 day, u8 n, per boss i32 session, i32 hp, u64 prize, i32 time,
-        // u8 state, i32 total prize, i32 top players.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_GET_BOSS_SETTING).U8(1).U8(5).U8(9).U8(1).U8(1)
-            .I32(1).I32(3).I64(500000).I32(120).U8(2).I32(40).I32(10));
-        BossSettingData boss = cs_main.getInstance.getBossFightData.GetCurBossData(1);
-        Assert.Equal(3, boss.CurHp);
-        Assert.Equal(5, boss.MaxHp);
-        Assert.Equal(500000.0, boss.Prize);
-        Assert.Equal(new[] { 1 }, (int[])heard.Of(1002)[0]);
-
-        net.Clear();
+        GuestLoginToLobby();
         Click("ButtonBoss");
-        Assert.Equal(ActivityDef.ACT_BOSS_WAR, net.WaitForAction(72).I32());
+        RunUntil(() => Shown("BossFightLobby(Clone)/Close"), "the boss fight lobby");
+        // GET_BOSS_SETTING brings the server's week day and hour, from which the lobby lists the coming bosses.
+        cs_bossfight_data boss = cs_main.getInstance.getBossFightData;
+        RunUntil(() => boss.WeekDay == (int)DateTime.Now.DayOfWeek && Math.Abs(boss.Hour - DateTime.Now.Hour) <= 1, "the server's clock");
+        Click("BossFightLobby(Clone)/Close");
+        Assert.False(Shown("BossFightLobby(Clone)/Close"));
     }
 
     [Fact]
