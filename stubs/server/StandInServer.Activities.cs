@@ -1,4 +1,5 @@
 // Stand-in of the game server: the shipped settings of the activity windows (part of StandInServer).
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,8 @@ public sealed partial class StandInAccount
 {
     /// <summary>The coins in the account's coin bank.</summary>
     public double CoinBank;
+    /// <summary>The day the account's free marbles ball was played.</summary>
+    public DateTime MarblesPlayed;
 }
 
 public sealed partial class StandInServer

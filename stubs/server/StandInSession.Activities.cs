@@ -22,6 +22,12 @@ public sealed partial class StandInSession
             Send(LuckyBoxInfo());
         else if (type == (int)cs_net_protocol.TYPE_REQUEST.ACCUMULATE_PAYMENT)
             Send(MoneyReboundInfo());
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && a == MarblesGetInfo)
+            Send(MarblesInfo());
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && a == MarblesGetReward)
+            MarblesBall();
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && a == MarblesPlayEnd)
+            MarblesPay();
         else if (type == (int)CAction.BOSSFIGHT_ACTIVITY_OPEN || type == ActionBossRefresh)
             Send(BossSetting());
         else if (type == ActionCoinBankPayment)
@@ -47,6 +53,15 @@ public sealed partial class StandInSession
     private const int ActionLuckyBoxInfo = 67;
     // Money rebound reward states (two bits a row): 1 not reached yet, 2 to collect, 3 collected.
     private const int RewardNotReached = 1, RewardToCollect = 2;
+
+    // The marbles window's steps (MarblesEvent: 0 its info, 1 the ball's box, 2 shot, 3 landed), its game types
+    // (MarblesEvent.GameType: 0 none, 1 the day's free ball) and pack (cs_purchase_def.ITEM_MARBLES_US25); it has
+    // ten boxes, each of one of the five reward colours (MarblesEvent.Reward).
+    private const int MarblesGetInfo = 0, MarblesGetReward = 1, MarblesPlayEnd = 3, MarblesNone = 0, MarblesFree = 1, MarblesPack = 20025;
+    private const int MarblesBoxes = 10, MarblesColours = 5;
+    // A common resource that pays coins (ResourceItemType.Money).
+    private const int ResourceMoney = 1;
+    private int _marblesBall = -1;
 
     // The boss fight lobby asks again every three seconds while it is open.
     private const int ActionBossRefresh = 71;
@@ -166,5 +181,41 @@ public sealed partial class StandInSession
             r.I32(StandInServer.Int(live[i], "id")).I32(StandInServer.Int(live[i], "total_heart")).U64((ulong)StandInServer.Int(live[i], "prize"))
                 .I32(left[i]).U8(BossFighting).I32(StandInServer.Int(live[i], "total_prize")).I32(0);
         return r;
+    }
+
+    /// <summary>
+    /// The marbles game (MarblesData): u8 ready, u16 game type, u16 paid balls, u32 seconds left, u16 pack, u16 x 10 box
+    /// colours, u16 x 5 the com_res_object.xml reward of each colour. The boxes take the colours in turn, each colour
+    /// the reward rows in turn; an account has one free ball a day.
+    /// </summary>
+    private StandInReply MarblesInfo()
+    {
+        List<XElement> rewards = _server.Setting("com_res_object.xml", "row");
+        bool free = _account.MarblesPlayed != DateTime.Today;
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_MARBLESEVENT_GETINFO).U8(1).U16(free ? MarblesFree : MarblesNone).U16(0)
+            .U32(SecondsToMidnight()).U16(MarblesPack);
+        for (int i = 0; i < MarblesBoxes; i++) r.U16(i % MarblesColours);
+        for (int i = 0; i < MarblesColours; i++) r.U16(rewards.Count == 0 ? 0 : StandInServer.Int(rewards[i % rewards.Count], "id"));
+        return r;
+    }
+
+    /// <summary>The box the day's free ball falls in, drawn among the ten (REQUIRE REQ_TYPE_MARBLES_INFO: valueA its colour, -1 none).</summary>
+    private void MarblesBall()
+    {
+        _marblesBall = _account.MarblesPlayed != DateTime.Today ? _random.Next(MarblesBoxes) % MarblesColours : -1;
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.REQ_TYPE_MARBLES_INFO).I32(_marblesBall).I32(0));
+    }
+
+    /// <summary>The ball has landed: its colour's reward is paid (coins into the money) and the day's ball is used.</summary>
+    private void MarblesPay()
+    {
+        List<XElement> rewards = _server.Setting("com_res_object.xml", "row");
+        if (_marblesBall < 0 || rewards.Count == 0) return;
+        XElement reward = rewards[_marblesBall % rewards.Count];
+        _marblesBall = -1;
+        _account.MarblesPlayed = DateTime.Today;
+        if (StandInServer.Int(reward, "item") != ResourceMoney) return;
+        _account.Money += StandInServer.Int(reward, "item_var1");
+        Send(MoneyUpdate());
     }
 }

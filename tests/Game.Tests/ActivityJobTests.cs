@@ -76,28 +76,27 @@ public class ActivityJobTests
     }
 
     [Fact]
-    public void MarblesButtonShowsWhileTheEventRunsAndItsInfoAndBallAreFetched()
+    public void MarblesInfoAndBallComeFromTheServerAndTheDaysFreeBallIsUsedOnce()
     {
-        using var net = NetCapture.LoginToLobby();
-        Activities(ActivityDef.ACT_MARBLES);
+        GuestLoginToLobby();
         Assert.True(Shown("ButtonMarbles"));
-
-        // The info fetch the marbles window makes when it opens (MarblesEvent.GetInfo), then the ball.
+        // What the marbles window does when it opens (MarblesEvent.GetInfo): the info, then the box of the ball.
         var req = new WaitForRequest<MarblesData>();
-        net.Clear();
         CoroutineV2.Single(MarblesEvent.GetInfo(req)).Start();
-        Assert.Equal(MarblesEvent.GET_INFO, net.WaitForAction((int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO).I32());
-        // bool ready, u16 type, u16 paid count, u32 time, u16 pay item, u16 x10 boxes, u16 x5 reward resources.
-        var p = new Pkt(RTSFlag.RTS_FC2C_MARBLESEVENT_GETINFO).U8(1).U16((int)MarblesEvent.GameType.Free).U16(0).U32(90).U16(0);
-        for (int i = 0; i < 10; i++) p.U16(i % 5);
-        for (int i = 0; i < 5; i++) p.U16(1 + i % 2);
-        Feed(p);
-        net.WaitFor((int)NET_CMD.CS_CLIENT_ACTION, q => q.I16() == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && q.I32() == MarblesEvent.GET_REWARD);
-        Feed(Require((int)eValueAType.REQ_TYPE_MARBLES_INFO, (int)MarblesEvent.Reward.Blue, 0));
         RunUntil(() => req.ResultData != null, "the marbles info");
+        Assert.Equal(MarblesEvent.GameType.Free, req.ResultData.Type);
         Assert.True(req.ResultData.IsBallReady);
-        Assert.Equal(MarblesEvent.Reward.Blue, req.ResultData.GetReword);
-        Assert.Equal(MarblesEvent.Reward.Green, req.ResultData.Boxs[3]);
+        Assert.Equal(10, req.ResultData.Boxs.Count);
+        Assert.Contains(req.ResultData.GetReword, req.ResultData.Boxs);
+
+        // The ball has landed (CA 93, PLAY_END, as the window reports it): the next info has no free ball.
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+        cs_net_sender.getInstance.sendClientAction((int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO, MarblesEvent.PLAY_END, 0);
+        var again = new WaitForRequest<MarblesData>();
+        CoroutineV2.Single(MarblesEvent.GetInfo(again)).Start();
+        RunUntil(() => again.ResultData != null, "the marbles info again");
+        Assert.Equal(MarblesEvent.GameType.CanNotPlay, again.ResultData.Type);
+        Assert.True(cs_player_self_data.getInstance.full_show_info.money >= money);
     }
 
     [Fact]
