@@ -6,7 +6,7 @@ public class PlayInfoObs : Observer
 {	
     public const int NotifyExpChange = PlayInfoSubject.NotifyKind_SetMainLevel;
     public const int NotifyGoldChange = PlayInfoSubject.NotifyKind_SetMoney;
-    public const int NOTI_PLAYER_INFO_FULL = 4376;
+    public const int NOTI_PLAYER_INFO_FULL = PlayInfoSubject.NotifyKind_SetMoney;
 
 	//======================================================
 	//以下実装

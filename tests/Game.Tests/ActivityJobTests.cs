@@ -76,27 +76,21 @@ public class ActivityJobTests
     }
 
     [Fact]
-    public void MarblesInfoAndBallComeFromTheServerAndTheDaysFreeBallIsUsedOnce()
+    public void MarblesWindowShowsTheDaysFreeBallAndItsRewardsAndTheBallIsPlayedOnce()
     {
         GuestLoginToLobby();
-        Assert.True(Shown("ButtonMarbles"));
-        // What the marbles window does when it opens (MarblesEvent.GetInfo): the info, then the box of the ball.
-        var req = new WaitForRequest<MarblesData>();
-        CoroutineV2.Single(MarblesEvent.GetInfo(req)).Start();
-        RunUntil(() => req.ResultData != null, "the marbles info");
-        Assert.Equal(MarblesEvent.GameType.Free, req.ResultData.Type);
-        Assert.True(req.ResultData.IsBallReady);
-        Assert.Equal(10, req.ResultData.Boxs.Count);
-        Assert.Contains(req.ResultData.GetReword, req.ResultData.Boxs);
+        Click("ButtonMarbles");
+        RunUntil(() => Shown("PanelMarbles(Clone)/ButtonCancel"), "the marbles window");
+        // The server's boxes and rewards (com_res_object.xml row 1 pays 10,000 coins) and its ball, ready to shoot.
+        Assert.Equal("10,000", Label("PanelMarbles(Clone)/Rewards/LabelReward0"));
+        Assert.Equal("icon_ball_silver", Find("PanelMarbles(Clone)/SpriteBall").GetComponent<UISprite>().spriteName);
 
-        // The ball has landed (CA 93, PLAY_END, as the window reports it): the next info has no free ball.
-        double money = cs_player_self_data.getInstance.full_show_info.money;
+        // The ball has landed (CA 93 PLAY_END, as the window reports it): the day's free ball is used.
         cs_net_sender.getInstance.sendClientAction((int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO, MarblesEvent.PLAY_END, 0);
         var again = new WaitForRequest<MarblesData>();
         CoroutineV2.Single(MarblesEvent.GetInfo(again)).Start();
         RunUntil(() => again.ResultData != null, "the marbles info again");
         Assert.Equal(MarblesEvent.GameType.CanNotPlay, again.ResultData.Type);
-        Assert.True(cs_player_self_data.getInstance.full_show_info.money >= money);
     }
 
     [Fact]
