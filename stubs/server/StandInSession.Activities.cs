@@ -30,6 +30,8 @@ public sealed partial class StandInSession
             MarblesPay();
         else if (type == (int)CAction.BOSSFIGHT_ACTIVITY_OPEN || type == ActionBossRefresh)
             Send(BossSetting());
+        else if (type == ActionBossRanking)
+            Send(BossRanking(a));
         else if (type == ActionCoinBankPayment)
             Send(Payment(PayCoinBank, PayGroupCoinBank, CoinBankItems.Take(CoinBanks.Length), _account.CoinBank));
         else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenBank)
@@ -65,6 +67,8 @@ public sealed partial class StandInSession
 
     // The boss fight lobby asks again every three seconds while it is open.
     private const int ActionBossRefresh = 71;
+    // The boss fight lobby's leader board asks for the week's ranking (valueA the version it holds).
+    private const int ActionBossRanking = 73;
     // A boss's state (DefBossFight.BOSS_STATE): 0 fighting.
     private const int BossFighting = 0;
 
@@ -217,5 +221,17 @@ public sealed partial class StandInSession
         if (StandInServer.Int(reward, "item") != ResourceMoney) return;
         _account.Money += StandInServer.Int(reward, "item_var1");
         Send(MoneyUpdate());
+    }
+
+    /// <summary>
+    /// The week's boss fight ranking (cs_main.OnGetBossOverallRank): i32 the player's rank (0 none), i32 seconds to the
+    /// week's end, i32 count, i32 version, then the ranked players. Nobody hits a boss here, so nobody is ranked: the
+    /// version is the one after the lobby's.
+    /// </summary>
+    private StandInReply BossRanking(int version)
+    {
+        DateTime now = DateTime.Now;
+        int left = 7 * 86400 - ((int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds);
+        return new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_OVERALL_RANK).I32(0).I32(left).I32(0).I32(Math.Max(version, 0) + 1);
     }
 }

@@ -102,6 +102,10 @@ public class ActivityJobTests
         // GET_BOSS_SETTING brings the server's week day and hour, from which the lobby lists the coming bosses.
         cs_bossfight_data boss = cs_main.getInstance.getBossFightData;
         RunUntil(() => boss.WeekDay == (int)DateTime.Now.DayOfWeek && Math.Abs(boss.Hour - DateTime.Now.Hour) <= 1, "the server's clock");
+        // The leader board asks for the week's ranking (CA 73): nobody is ranked, the player is unranked.
+        Click("BossFightLobby(Clone)/LeaderBoard");
+        RunUntil(() => Label("LeaderBoard(Clone)/Content/MyRank") == "NO. 999+", "the week's ranking");
+        Click("LeaderBoard(Clone)/Close");
         Click("BossFightLobby(Clone)/Close");
         Assert.False(Shown("BossFightLobby(Clone)/Close"));
     }
