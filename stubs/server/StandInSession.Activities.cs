@@ -49,6 +49,7 @@ public sealed partial class StandInSession
     private void ActivityLogin()
     {
         Send(CoinBankInfo());
+        Send(MonthlyCards());
     }
 
     // The lucky box window asks for its state (OpenLuckyBox, valueA 0 on opening, 1 after a big win).
@@ -71,6 +72,9 @@ public sealed partial class StandInSession
     private const int ActionBossRanking = 73;
     // A boss's state (DefBossFight.BOSS_STATE): 0 fighting.
     private const int BossFighting = 0;
+
+    // SETACTIVITY kinds (cs_main.OnSetActivity): 1 the account's monthly cards; the two card types (cs_ngui_activity_monthlycard).
+    private const int ActivityMonthlyCards = 1, MonthlyCardTypes = 2;
 
     // The bank and card windows ask for their packs: the coin bank (CA 45), the daily bank and level fund (CA 55 with
     // EDailyBankTypeDef 1 the bank, 2 the fund) and the monthly card (CA 74).
@@ -233,5 +237,16 @@ public sealed partial class StandInSession
         DateTime now = DateTime.Now;
         int left = 7 * 86400 - ((int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds);
         return new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_OVERALL_RANK).I32(0).I32(left).I32(0).I32(Math.Max(version, 0) + 1);
+    }
+
+    /// <summary>
+    /// The account's monthly cards (SETACTIVITY kind 1): u8 count, u8 kind, per card u16 ack, u8 type, u8 rewards taken,
+    /// u8 rewards left, u16 slot level unlocked, u16 spins. None is bought (the store sells nothing).
+    /// </summary>
+    private StandInReply MonthlyCards()
+    {
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_SETACTIVITY).U8(MonthlyCardTypes).U8(ActivityMonthlyCards);
+        for (int type = 0; type < MonthlyCardTypes; type++) r.U16(0).U8(type).U8(0).U8(0).U16(0).U16(0);
+        return r;
     }
 }

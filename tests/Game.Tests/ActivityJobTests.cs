@@ -149,16 +149,18 @@ public class ActivityJobTests
     }
 
     [Fact]
-    public void MonthlyCardStateIsKeptPerCard()
+    public void MonthlyCardsAreKeptFromTheLoginAndTheCardWindowsPacksEndAtTheStoresRefusal()
     {
-        using var net = NetCapture.LoginToLobby();
-        var self = cs_player_self_data.getInstance;
-        // u8 n, u8 activity (1 = monthly card), per card u16 ack, u8 type, u8 received, u8 left, u16 level unlock, u16 spins.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_SETACTIVITY).U8(1).U8(1).U16(2).U8(1).U8(3).U8(27).U16(5).U16(10));
-        cs_monthly_card_info card = self.MCardInfoDic[1];
-        Assert.Equal(3, card.ReceivedRewardCount);
-        Assert.Equal(27, card.RemainRewardCount);
-        Assert.Equal(10, card.SlotSpinCount);
+        GuestLoginToLobby();
+        var cards = cs_player_self_data.getInstance.MCardInfoDic;
+        RunUntil(() => cards.Count == 2, "the account's monthly cards");
+        Assert.All(cards.Values, c => Assert.Equal(0, c.RemainRewardCount));
+        ShopJobTests.BillingKey();
+        Click("Activity13");
+        // The cards' packs (CA 74 -> PAYMENT) go to the store, which lists none: popup 2503, no coins.
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2503", Label("panel_message_0(Clone)/label"));
+        Assert.Equal(1000000.0, cs_player_self_data.getInstance.full_show_info.money);
     }
 
     [Fact]
