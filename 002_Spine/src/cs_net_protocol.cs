@@ -7,8 +7,8 @@ public class cs_net_protocol
     {
         ACCUMULATE_PAYMENT = 150,
         AD_REWARD = 151,
-        LOGIN_BONUS_INFO = 152,
-        MARBLES_BUY = 93,
+        LOGIN_BONUS_INFO = 82, // the login bonus query of LoginBonusManager (valueA the bonus type)
+        MARBLES_BUY = 93, // the marbles window's steps, one action as its play sends them (PanelMarblesControl)
         MARBLES_INFO = 93,
         QUEST_FETCHUIDATA = 155,
         ReqLevelBankAllInfo = 156,

@@ -101,7 +101,7 @@ public sealed partial class StandInSession
     /// </summary>
     private StandInReply DayQuizInfo()
     {
-        List<XElement> quests = _server.Setting("dayquizsetting.xml", "dayquiz_setting");
+        List<XElement> quests = _server.Setting("dayquizsetting.xml");
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_DAYQUIZINFO).U32(SecondsToMidnight()).U8(quests.Count);
         for (int i = 0; i < quests.Count; i++)
             r.U8(i + 1).U16(StandInServer.Int(quests[i], "id")).U8(0).U8(Math.Max(0, StandInServer.Int(quests[i], "fix_theme_id"))).U16(0);
@@ -114,7 +114,7 @@ public sealed partial class StandInSession
     /// </summary>
     private StandInReply LuckyBoxInfo()
     {
-        List<XElement> levels = _server.Setting("luckybox.xml", "row");
+        List<XElement> levels = _server.Setting("luckybox.xml");
         int level = levels.Count == 0 ? 1 : levels.Min(l => StandInServer.Int(l, "level"));
         return new StandInReply(RTSFlag.RTS_FC2C_GETLUCKYBOXINFO).I32(level).U64(0).U8(0).U32(SecondsToMidnight());
     }
@@ -126,7 +126,7 @@ public sealed partial class StandInSession
     /// </summary>
     private StandInReply MoneyReboundInfo()
     {
-        List<XElement> rows = _server.Setting("investmentreward.xml", "data");
+        List<XElement> rows = _server.Setting("investmentreward.xml");
         int group = rows.Count == 0 ? 0 : StandInServer.Int(rows[0], "group");
         uint paid = 0, states = 0;
         List<XElement> mine = rows.Where(r => StandInServer.Int(r, "group") == group).ToList();
@@ -176,7 +176,7 @@ public sealed partial class StandInSession
         int week = 7 * 86400, sec = (int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds;
         var live = new List<XElement>();
         var left = new List<int>();
-        foreach (XElement row in _server.Setting("boss_setting.xml", "row"))
+        foreach (XElement row in _server.Setting("boss_setting.xml"))
         {
             int start = StandInServer.Int(row, "start_week_day") % 7 * 86400 + StandInServer.Int(row, "start_time_hour") * 3600 + StandInServer.Int(row, "start_time_min") * 60;
             int gone = ((sec - start) % week + week) % week, alive = StandInServer.Int(row, "time_alive_min") * 60;
@@ -198,7 +198,7 @@ public sealed partial class StandInSession
     /// </summary>
     private StandInReply MarblesInfo()
     {
-        List<XElement> rewards = _server.Setting("com_res_object.xml", "row");
+        List<XElement> rewards = _server.Setting("com_res_object.xml");
         bool free = _account.MarblesPlayed != DateTime.Today;
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_MARBLESEVENT_GETINFO).U8(1).U16(free ? MarblesFree : MarblesNone).U16(0)
             .U32(SecondsToMidnight()).U16(MarblesPack);
@@ -217,7 +217,7 @@ public sealed partial class StandInSession
     /// <summary>The ball has landed: its colour's reward is paid (coins into the money) and the day's ball is used.</summary>
     private void MarblesPay()
     {
-        List<XElement> rewards = _server.Setting("com_res_object.xml", "row");
+        List<XElement> rewards = _server.Setting("com_res_object.xml");
         if (_marblesBall < 0 || rewards.Count == 0) return;
         XElement reward = rewards[_marblesBall % rewards.Count];
         _marblesBall = -1;

@@ -84,6 +84,7 @@ public class ActivityJobTests
         // The server's boxes and rewards (com_res_object.xml row 1 pays 10,000 coins) and its ball, ready to shoot.
         Assert.Equal("10,000", Label("PanelMarbles(Clone)/Rewards/LabelReward0"));
         Assert.Equal("icon_ball_silver", Find("PanelMarbles(Clone)/SpriteBall").GetComponent<UISprite>().spriteName);
+        double money = cs_player_self_data.getInstance.full_show_info.money;
 
         // The ball has landed (CA 93 PLAY_END, as the window reports it): the day's free ball is used.
         cs_net_sender.getInstance.sendClientAction((int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO, MarblesEvent.PLAY_END, 0);
@@ -91,6 +92,10 @@ public class ActivityJobTests
         CoroutineV2.Single(MarblesEvent.GetInfo(again)).Start();
         RunUntil(() => again.ResultData != null, "the marbles info again");
         Assert.Equal(MarblesEvent.GameType.CanNotPlay, again.ResultData.Type);
+        // The run's one guest account gets its day's ball and money back for the other tests.
+        var account = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        account.MarblesPlayed = default;
+        account.Money = money;
     }
 
     [Fact]
@@ -155,12 +160,13 @@ public class ActivityJobTests
         var cards = cs_player_self_data.getInstance.MCardInfoDic;
         RunUntil(() => cards.Count == 2, "the account's monthly cards");
         Assert.All(cards.Values, c => Assert.Equal(0, c.RemainRewardCount));
+        double money = cs_player_self_data.getInstance.full_show_info.money;
         ShopJobTests.BillingKey();
         Click("Activity13");
         // The cards' packs (CA 74 -> PAYMENT) go to the store, which lists none: popup 2503, no coins.
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
         Assert.Equal("2503", Label("panel_message_0(Clone)/label"));
-        Assert.Equal(1000000.0, cs_player_self_data.getInstance.full_show_info.money);
+        Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 
     [Fact]
@@ -169,11 +175,12 @@ public class ActivityJobTests
         GuestLoginToLobby();
         RunUntil(() => Shown("ButtonLuckybank"), "the coin bank button");
         Assert.Equal(0.0, cs_main.getInstance.getCsCBManager.getCoinBankData[0].NowCoin);
+        double money = cs_player_self_data.getInstance.full_show_info.money;
         ShopJobTests.BillingKey();
         Click("ButtonLuckybank");
         // The server's packs of the bank (CA 45 -> PAYMENT) go to the store, which lists none: popup 2503, no coins.
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
         Assert.Equal("2503", Label("panel_message_0(Clone)/label"));
-        Assert.Equal(1000000.0, cs_player_self_data.getInstance.full_show_info.money);
+        Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 }
