@@ -16,11 +16,237 @@ public sealed partial class StandInSession
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool ActivityAction(StandInPacket p, int type, int a, int b)
     {
-        return false;
+        if (type == (int)cs_net_protocol.TYPE_REQUEST.QUEST_FETCHUIDATA && a == (int)DAILY_QUEST_OPERATION_TYPE.QUEST_UI_INFO_REQ)
+            Send(DayQuizInfo());
+        else if (type == ActionLuckyBoxInfo)
+            Send(LuckyBoxInfo());
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.ACCUMULATE_PAYMENT)
+            Send(MoneyReboundInfo());
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && a == MarblesGetInfo)
+            Send(MarblesInfo());
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && a == MarblesGetReward)
+            MarblesBall();
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && a == MarblesPlayEnd)
+            MarblesPay();
+        else if (type == (int)CAction.BOSSFIGHT_ACTIVITY_OPEN || type == ActionBossRefresh)
+            Send(BossSetting());
+        else if (type == ActionBossRanking)
+            Send(BossRanking(a));
+        else if (type == ActionCoinBankPayment)
+            Send(Payment(PayCoinBank, PayGroupCoinBank, CoinBankItems.Take(CoinBanks.Length), _account.CoinBank));
+        else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenBank)
+            Send(Payment(PayDailyBank, PayGroupDailyBank, DailyBankItems, 0));
+        else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenFund)
+            Send(Payment(PayLevelBank, PayGroupLevelBank, LevelBankItems, 0));
+        else if (type == ActionMonthlyCardPayment)
+            Send(Payment(PayMonthlyCard, PayGroupMonthlyCard, MonthlyCardItems, 0));
+        else
+            return false;
+        return true;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void ActivityLogin()
     {
+        Send(CoinBankInfo());
+        Send(MonthlyCards());
+    }
+
+    // The lucky box window asks for its state (OpenLuckyBox, valueA 0 on opening, 1 after a big win).
+    private const int ActionLuckyBoxInfo = 67;
+    // Money rebound reward states (two bits a row): 1 not reached yet, 2 to collect, 3 collected.
+    private const int RewardNotReached = 1, RewardToCollect = 2;
+
+    // The marbles window's steps (MarblesEvent: 0 its info, 1 the ball's box, 2 shot, 3 landed), its game types
+    // (MarblesEvent.GameType: 0 none, 1 the day's free ball) and pack (cs_purchase_def.ITEM_MARBLES_US25); it has
+    // ten boxes, each of one of the five reward colours (MarblesEvent.Reward).
+    private const int MarblesGetInfo = 0, MarblesGetReward = 1, MarblesPlayEnd = 3, MarblesNone = 0, MarblesFree = 1, MarblesPack = 20025;
+    private const int MarblesBoxes = 10, MarblesColours = 5;
+    // A common resource that pays coins (ResourceItemType.Money).
+    private const int ResourceMoney = 1;
+    private int _marblesBall = -1;
+
+    // The boss fight lobby asks again every three seconds while it is open.
+    private const int ActionBossRefresh = 71;
+    // The boss fight lobby's leader board asks for the week's ranking (valueA the version it holds).
+    private const int ActionBossRanking = 73;
+    // A boss's state (DefBossFight.BOSS_STATE): 0 fighting.
+    private const int BossFighting = 0;
+
+    // SETACTIVITY kinds (cs_main.OnSetActivity): 1 the account's monthly cards; the two card types (cs_ngui_activity_monthlycard).
+    private const int ActivityMonthlyCards = 1, MonthlyCardTypes = 2;
+
+    // The bank and card windows ask for their packs: the coin bank (CA 45), the daily bank and level fund (CA 55 with
+    // EDailyBankTypeDef 1 the bank, 2 the fund) and the monthly card (CA 74).
+    private const int ActionCoinBankPayment = 45, ActionMonthlyCardPayment = 74, DailyBankOpenBank = 1, DailyBankOpenFund = 2;
+    // PAYMENT resources (cs_InAppPurchase_manager.TYPE_*) and pay item groups (cs_purchase_def.PAYITEM_GROUPID_*).
+    private const int PayCoinBank = 4, PayDailyBank = 5, PayLevelBank = 6, PayMonthlyCard = 8;
+    private const int PayGroupCoinBank = 200000004, PayGroupDailyBank = 200000005, PayGroupLevelBank = 200000006, PayGroupMonthlyCard = 200000008;
+    // The game's pack ids of each group (cs_InAppPurchase_manager._item*ID_list): the group's id offset (a multiple
+    // of 1000, cs_purchase_def.GetPayitemIDOffset) plus the price in dollars.
+    private static readonly int[] CoinBankItems = { 12007, 12010 }, DailyBankItems = { 13070 }, LevelBankItems = { 14033 }, MonthlyCardItems = { 16025, 16100 };
+    // The coin banks this server runs (cs_coinbank_view: bank 0 the normal coin bank, paid with pack 12007).
+    private static readonly int[] CoinBanks = { 0 };
+
+    /// <summary>Seconds until the day's quests and offers renew (local midnight).</summary>
+    private static uint SecondsToMidnight()
+    {
+        return (uint)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+    }
+
+    /// <summary>
+    /// The day's quests (cs_main.GetDayQuizInfo, as the quest window reads them): u32 seconds left, u8 count, then per
+    /// quest u8 key, u16 dayquizsetting id, u8 state (0 under way), u8 theme (the row's fixed theme), u16 progress.
+    /// Each row of dayquizsetting.xml is a quest, keyed from 1, none begun.
+    /// </summary>
+    private StandInReply DayQuizInfo()
+    {
+        List<XElement> quests = _server.Setting("dayquizsetting.xml");
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_DAYQUIZINFO).U32(SecondsToMidnight()).U8(quests.Count);
+        for (int i = 0; i < quests.Count; i++)
+            r.U8(i + 1).U16(StandInServer.Int(quests[i], "id")).U8(0).U8(Math.Max(0, StandInServer.Int(quests[i], "fix_theme_id"))).U16(0);
+        return r;
+    }
+
+    /// <summary>
+    /// The lucky box (cs_main.OnGetLuckyBoxInfo): i32 box level, u64 points, u8 big wins counted, u32 seconds left.
+    /// A player starts at the lowest level of luckybox.xml with no points and no big win.
+    /// </summary>
+    private StandInReply LuckyBoxInfo()
+    {
+        List<XElement> levels = _server.Setting("luckybox.xml");
+        int level = levels.Count == 0 ? 1 : levels.Min(l => StandInServer.Int(l, "level"));
+        return new StandInReply(RTSFlag.RTS_FC2C_GETLUCKYBOXINFO).I32(level).U64(0).U8(0).U32(SecondsToMidnight());
+    }
+
+    /// <summary>
+    /// The money rebound (cs_main.OnMoneyReboundInfo): u8 shown, i32 reward group, u32 paid, u32 seconds left, u32
+    /// reward states (two bits a row, first row lowest). The group is the first of investmentreward.xml; a row is to
+    /// collect once the paid amount reaches its goal. Nothing is paid here (the store sells nothing).
+    /// </summary>
+    private StandInReply MoneyReboundInfo()
+    {
+        List<XElement> rows = _server.Setting("investmentreward.xml");
+        int group = rows.Count == 0 ? 0 : StandInServer.Int(rows[0], "group");
+        uint paid = 0, states = 0;
+        List<XElement> mine = rows.Where(r => StandInServer.Int(r, "group") == group).ToList();
+        for (int i = 0; i < mine.Count; i++)
+            states |= (uint)(paid >= StandInServer.Int(mine[i], "goal") ? RewardToCollect : RewardNotReached) << (2 * i);
+        return new StandInReply(RTSFlag.RTS_FC2C_MONEYREBOUNDINFO).U8(1).I32(group).U32(paid).U32(SecondsToMidnight()).U32(states);
+    }
+
+    /// <summary>
+    /// The coin banks (cs_main.onCoinBankInfo): u8 count, per bank u8 id, u64 coins in it, u64 most it holds, i32 pack,
+    /// i32 seconds left (0: no end), i32 steal interval, i32 steal need. What the account's bank holds, up to what a
+    /// new player starts with.
+    /// </summary>
+    private StandInReply CoinBankInfo()
+    {
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_COINBANKINFO).U8(CoinBanks.Length);
+        for (int i = 0; i < CoinBanks.Length; i++)
+            r.U8(CoinBanks[i]).U64((ulong)_account.CoinBank).U64((ulong)StandInServer.StartingMoney).I32(CoinBankItems[i]).I32(0).I32(0).I32(0);
+        return r;
+    }
+
+    /// <summary>
+    /// Packs of a group (cs_InAppPurchase_manager.onPayment): i32 resource, i32 group, u32 seconds left, u16 name length,
+    /// u16 count, per pack i32 id, i32 pay event, i32 buy type, i32 coins, i32 bonus, i32 total coins, i32 price, u8 on
+    /// sale, u32 check code; then the background name. A pack's price is its id above the group's offset; a bank pack
+    /// gives what the bank holds.
+    /// </summary>
+    private StandInReply Payment(int resource, int group, IEnumerable<int> items, double coins)
+    {
+        List<int> packs = items.ToList();
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_PAYMENT).I32(resource).I32(group).U32(SecondsToMidnight()).U16(0).U16(packs.Count);
+        foreach (int id in packs)
+            r.I32(id).I32(0).I32(0).I32((int)coins).I32(0).I32((int)coins).I32(id % 1000).U8(0).U32(0);
+        return r;
+    }
+
+    /// <summary>
+    /// The boss fights (cs_main.OnGetBossSetting, kept by cs_bossfight_data.SetBossSetting): u8 week day, u8 hour, u8
+    /// minute, u8 second of the server's clock (the lobby lists the bosses starting in the next twelve hours from it),
+    /// u8 count, then per boss fighting now i32 session, i32 hearts, u64 prize, i32 seconds left, u8 state, i32 total
+    /// prize, i32 guaranteed places. Each row of boss_setting.xml fights from its start for time_alive_min minutes a
+    /// week, with all its hearts (nobody hits it here).
+    /// </summary>
+    private StandInReply BossSetting()
+    {
+        DateTime now = DateTime.Now;
+        int week = 7 * 86400, sec = (int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds;
+        var live = new List<XElement>();
+        var left = new List<int>();
+        foreach (XElement row in _server.Setting("boss_setting.xml"))
+        {
+            int start = StandInServer.Int(row, "start_week_day") % 7 * 86400 + StandInServer.Int(row, "start_time_hour") * 3600 + StandInServer.Int(row, "start_time_min") * 60;
+            int gone = ((sec - start) % week + week) % week, alive = StandInServer.Int(row, "time_alive_min") * 60;
+            if (gone >= alive) continue;
+            live.Add(row);
+            left.Add(alive - gone);
+        }
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_SETTING).U8((int)now.DayOfWeek).U8(now.Hour).U8(now.Minute).U8(now.Second).U8(live.Count);
+        for (int i = 0; i < live.Count; i++)
+            r.I32(StandInServer.Int(live[i], "id")).I32(StandInServer.Int(live[i], "total_heart")).U64((ulong)StandInServer.Int(live[i], "prize"))
+                .I32(left[i]).U8(BossFighting).I32(StandInServer.Int(live[i], "total_prize")).I32(0);
+        return r;
+    }
+
+    /// <summary>
+    /// The marbles game (MarblesData): u8 ready, u16 game type, u16 paid balls, u32 seconds left, u16 pack, u16 x 10 box
+    /// colours, u16 x 5 the com_res_object.xml reward of each colour. The boxes take the colours in turn, each colour
+    /// the reward rows in turn; an account has one free ball a day.
+    /// </summary>
+    private StandInReply MarblesInfo()
+    {
+        List<XElement> rewards = _server.Setting("com_res_object.xml");
+        bool free = _account.MarblesPlayed != DateTime.Today;
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_MARBLESEVENT_GETINFO).U8(1).U16(free ? MarblesFree : MarblesNone).U16(0)
+            .U32(SecondsToMidnight()).U16(MarblesPack);
+        for (int i = 0; i < MarblesBoxes; i++) r.U16(i % MarblesColours);
+        for (int i = 0; i < MarblesColours; i++) r.U16(rewards.Count == 0 ? 0 : StandInServer.Int(rewards[i % rewards.Count], "id"));
+        return r;
+    }
+
+    /// <summary>The box the day's free ball falls in, drawn among the ten (REQUIRE REQ_TYPE_MARBLES_INFO: valueA its colour, -1 none).</summary>
+    private void MarblesBall()
+    {
+        _marblesBall = _account.MarblesPlayed != DateTime.Today ? _random.Next(MarblesBoxes) % MarblesColours : -1;
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.REQ_TYPE_MARBLES_INFO).I32(_marblesBall).I32(0));
+    }
+
+    /// <summary>The ball has landed: its colour's reward is paid (coins into the money) and the day's ball is used.</summary>
+    private void MarblesPay()
+    {
+        List<XElement> rewards = _server.Setting("com_res_object.xml");
+        if (_marblesBall < 0 || rewards.Count == 0) return;
+        XElement reward = rewards[_marblesBall % rewards.Count];
+        _marblesBall = -1;
+        _account.MarblesPlayed = DateTime.Today;
+        if (StandInServer.Int(reward, "item") != ResourceMoney) return;
+        _account.Money += StandInServer.Int(reward, "item_var1");
+        Send(MoneyUpdate());
+    }
+
+    /// <summary>
+    /// The week's boss fight ranking (cs_main.OnGetBossOverallRank): i32 the player's rank (0 none), i32 seconds to the
+    /// week's end, i32 count, i32 version, then the ranked players. Nobody hits a boss here, so nobody is ranked: the
+    /// version is the one after the lobby's.
+    /// </summary>
+    private StandInReply BossRanking(int version)
+    {
+        DateTime now = DateTime.Now;
+        int left = 7 * 86400 - ((int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds);
+        return new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_OVERALL_RANK).I32(0).I32(left).I32(0).I32(Math.Max(version, 0) + 1);
+    }
+
+    /// <summary>
+    /// The account's monthly cards (SETACTIVITY kind 1): u8 count, u8 kind, per card u16 ack, u8 type, u8 rewards taken,
+    /// u8 rewards left, u16 slot level unlocked, u16 spins. None is bought (the store sells nothing).
+    /// </summary>
+    private StandInReply MonthlyCards()
+    {
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_SETACTIVITY).U8(MonthlyCardTypes).U8(ActivityMonthlyCards);
+        for (int type = 0; type < MonthlyCardTypes; type++) r.U16(0).U8(type).U8(0).U8(0).U16(0).U16(0);
+        return r;
     }
 }

@@ -1,0 +1,186 @@
+using System;
+using System.Collections;
+using System.Linq;
+using TcpNet;
+using UnityEngine;
+using Xunit;
+using static GameTestKit;
+
+/// <summary>
+/// Jobs of the activity windows, from the guest login against the stand-in server: the side bar or the bottom bar
+/// opens a running activity, the window asks the server and shows its answer; purchases end at the billing
+/// stand-in's refusal.
+/// </summary>
+public class ActivityJobTests
+{
+    static Pkt Require(int type, int a, int b) => new Pkt(RTSFlag.RTS_FC2C_REQUIRE).U16(type).I32(a).I32(b);
+
+    const string Quest = "panel_dailyquest(Clone)/obj_quest_list/obj_scroll_view/grid/Quest_0";
+
+    [Fact]
+    public void DailyQuestWindowShowsTheDayQuestsCountsDownAndTakesTheQuizReward()
+    {
+        GuestLoginToLobby();
+        Click("Activity4");
+        RunUntil(() => Shown(Quest), "the day's quest");
+        Assert.Equal("+" + GMethod.conversionCash(10000, 2), Label(Quest + "/obj_info/label_coin"));
+        Assert.True(Shown(Quest + "/obj_NoGoto"));
+        // The window's timer shows the seconds to midnight the server gave, counting down.
+        RunUntil(() => Label("panel_dailyquest(Clone)/Label_time_number") != "", "the time left");
+        double left = (DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+        Assert.InRange(TimeSpan.Parse(Label("panel_dailyquest(Clone)/Label_time_number")).TotalSeconds, left - 5, left + 1);
+
+        // The quiz reward (REQUIRE DAY_QUIZ_CONTENT: quest key, coins): the top bar shows the coins added and the
+        // window tells of the reward.
+        Feed(Require((int)eValueAType.DAY_QUIZ_CONTENT, 1, 750));
+        Assert.Equal("+ 750", Find("PanelTopBar(Clone)").transform.Find("add_gold(Clone)/tween/Label").GetComponent<UILabel>().text);
+        RunUntil(() => Shown("PanelMessageYes(Clone)"), "the reward message");
+    }
+
+    [Fact]
+    public void LuckyBoxWindowShowsTheFirstBoxLevelAndItsPrizes()
+    {
+        GuestLoginToLobby();
+        Click("Activity11");
+        RunUntil(() => Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box");
+        // Level 1 of luckybox.xml: six prizes of 1,000 to 6,000; no big win yet, so GO is off.
+        var prizes = Find("panel_activity_luckybox(Clone)/content/content/anchor").transform;
+        Assert.Equal(new[] { "1,000", "2,000", "3,000", "4,000", "5,000", "6,000" },
+            Enumerable.Range(0, prizes.childCount).Select(i => prizes.GetChild(i).Find("label_info").GetComponent<UILabel>().text));
+        Assert.False(Find("content/button_GO").GetComponent<UIButton>().isEnabled);
+        Click("panel_activity_luckybox(Clone)/content/button_x");
+        RunUntil(() => !Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box to close");
+    }
+
+    [Fact]
+    public void TimeOfferWindowOpensFromTheSideBarAndCloses()
+    {
+        GuestLoginToLobby();
+        Click("Activity2");
+        RunUntil(() => Shown("panel_activity_timedOffer(Clone)/content/button_buy"), "the time offer");
+        Click("panel_activity_timedOffer(Clone)/content/button_x");
+        Assert.False(Shown("panel_activity_timedOffer(Clone)/content/button_buy"));
+    }
+
+    [Fact]
+    public void MoneyReboundWindowShowsItsRewardRowsNotYetReached()
+    {
+        GuestLoginToLobby();
+        Click("Activity10");
+        const string Row = "panel_activity_moneyRebound(Clone)/content/content/Scroll_panel/anchor/list_moneyRebound(Clone)";
+        RunUntil(() => Shown(Row), "the money rebound rows");
+        var rows = Find("panel_activity_moneyRebound(Clone)/content/content/Scroll_panel/anchor").transform;
+        Assert.Equal(2, rows.childCount); // group 1 of investmentreward.xml
+        Assert.All(Enumerable.Range(0, rows.childCount), i => Assert.False(rows.GetChild(i).Find("button_accept").GetComponent<UIButton>().isEnabled));
+        Assert.Equal("10,000", rows.GetChild(0).Find("label_reward_coin").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void MarblesWindowShowsTheDaysFreeBallAndItsRewardsAndTheBallIsPlayedOnce()
+    {
+        GuestLoginToLobby();
+        Click("ButtonMarbles");
+        RunUntil(() => Shown("PanelMarbles(Clone)/ButtonCancel"), "the marbles window");
+        // The server's boxes and rewards (com_res_object.xml row 1 pays 10,000 coins) and its ball, ready to shoot.
+        Assert.Equal("10,000", Label("PanelMarbles(Clone)/Rewards/LabelReward0"));
+        Assert.Equal("icon_ball_silver", Find("PanelMarbles(Clone)/SpriteBall").GetComponent<UISprite>().spriteName);
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+
+        // The ball has landed (CA 93 PLAY_END, as the window reports it): the day's free ball is used.
+        cs_net_sender.getInstance.sendClientAction((int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO, MarblesEvent.PLAY_END, 0);
+        var again = new WaitForRequest<MarblesData>();
+        CoroutineV2.Single(MarblesEvent.GetInfo(again)).Start();
+        RunUntil(() => again.ResultData != null, "the marbles info again");
+        Assert.Equal(MarblesEvent.GameType.CanNotPlay, again.ResultData.Type);
+        // The run's one guest account gets its day's ball and money back for the other tests.
+        var account = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        account.MarblesPlayed = default;
+        account.Money = money;
+    }
+
+    [Fact]
+    public void BossFightLobbyOpensFromTheBottomBarWithTheServersClock()
+    {
+        GuestLoginToLobby();
+        Click("ButtonBoss");
+        RunUntil(() => Shown("BossFightLobby(Clone)/Close"), "the boss fight lobby");
+        // GET_BOSS_SETTING brings the server's week day and hour, from which the lobby lists the coming bosses.
+        cs_bossfight_data boss = cs_main.getInstance.getBossFightData;
+        RunUntil(() => boss.WeekDay == (int)DateTime.Now.DayOfWeek && Math.Abs(boss.Hour - DateTime.Now.Hour) <= 1, "the server's clock");
+        // The leader board asks for the week's ranking (CA 73): nobody is ranked, the player is unranked.
+        Click("BossFightLobby(Clone)/LeaderBoard");
+        RunUntil(() => Label("LeaderBoard(Clone)/Content/MyRank") == "NO. 999+", "the week's ranking");
+        Click("LeaderBoard(Clone)/Close");
+        Click("BossFightLobby(Clone)/Close");
+        Assert.False(Shown("BossFightLobby(Clone)/Close"));
+    }
+
+    [Fact]
+    public void CoinBankFillsBreaksAndItsPaidBreakStopsAtTheUnpaidStore()
+    {
+        using var net = NetCapture.LoginToLobby();
+        cs_coinbank_manager bank = cs_main.getInstance.getCsCBManager;
+        // u8 n, per bank u8 id, u64 now, u64 max, i32 pay item, i32 seconds, i32 steal interval, i32 steal need.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKINFO).U8(2)
+            .U8(0).I64(1200).I64(1000).I32(12007).I32(0).I32(0).I32(0)
+            .U8(1).I64(300).I64(5000).I32(12010).I32(0).I32(0).I32(0));
+        Assert.Equal(new[] { 1, 0 }, bank.getCoinBankData.Select(d => d.ID));
+        Assert.Equal(1000.0, bank.getCoinBankData[1].NowCoin);
+        Assert.Equal(0, bank.ActivityType);
+
+        // Coins flow in while playing: u8 n, per bank u8 id, u64 now.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKWATER).U8(1).U8(1).I64(4200));
+        Assert.Equal(4200.0, bank.getCoinBankData[0].NowCoin);
+
+        // A free break: u8 id, u8 ok, u64 coins left.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKRESULT).U8(1).U8(1).I64(0));
+        Assert.Equal(0.0, bank.getCoinBankData[0].NowCoin);
+
+        // The paid break: the game asked the server for the bank's packs (CA 45); the server readies the break.
+        ShopJobTests.BillingKey();
+        net.Clear();
+        cs_main.getInstance.getCsIAP.requestCoinBankPayment(false);
+        net.WaitForAction(45);
+        Feed(ShopJobTests.Payment(4, cs_purchase_def.PAYITEM_GROUPID_COINBANK, (1, 700000, 7), (2, 1000000, 10)));
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKPREPAREBREAKFOROTHERPAY).U8(0).U8(1));
+        StandInPacket create = net.WaitFor((int)NET_CMD.CS_MDP_CREATE);
+        create.I32(); create.I16(); create.I32(); create.I32();
+        Assert.Equal(cs_main.getInstance.getCsIAP.getPurchaseID(12007), create.Strings()[0]);
+        byte[] trade = System.Text.Encoding.UTF8.GetBytes("UJ-2");
+        Feed(new Pkt(RTSFlag.RTS_FC2C_MDPCREATE).U8(0).U16(trade.Length).Bytes(trade));
+        RunUntil(() => cs_main.getInstance.getCsIAP.BuyingPurchase == null, "the unpaid purchase to fail");
+        Run(5);
+        Assert.DoesNotContain(net.Received, p => p.Cmd == (int)NET_CMD.CS_MDP_FINISH);
+    }
+
+    [Fact]
+    public void MonthlyCardsAreKeptFromTheLoginAndTheCardWindowsPacksEndAtTheStoresRefusal()
+    {
+        GuestLoginToLobby();
+        var cards = cs_player_self_data.getInstance.MCardInfoDic;
+        RunUntil(() => cards.Count == 2, "the account's monthly cards");
+        Assert.All(cards.Values, c => Assert.Equal(0, c.RemainRewardCount));
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+        ShopJobTests.BillingKey();
+        Click("Activity13");
+        // The cards' packs (CA 74 -> PAYMENT) go to the store, which lists none: popup 2503, no coins.
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2503", Label("panel_message_0(Clone)/label"));
+        Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
+    }
+
+    [Fact]
+    public void CoinBankButtonShowsAfterTheLoginAndItsPacksEndAtTheStoresRefusal()
+    {
+        GuestLoginToLobby();
+        RunUntil(() => Shown("ButtonLuckybank"), "the coin bank button");
+        Assert.Equal(0.0, cs_main.getInstance.getCsCBManager.getCoinBankData[0].NowCoin);
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+        ShopJobTests.BillingKey();
+        Click("ButtonLuckybank");
+        // The server's packs of the bank (CA 45 -> PAYMENT) go to the store, which lists none: popup 2503, no coins.
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2503", Label("panel_message_0(Clone)/label"));
+        Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
+    }
+}
