@@ -200,13 +200,20 @@ public static class GameHost
 
     // ---- input ----
 
-    /// <summary>The object named (or whose path ends with) nameOrPath: shown clickable objects first, then any active one.</summary>
+    /// <summary>
+    /// The object named (or whose path ends with) nameOrPath: shown clickable objects first, then any active one; with a
+    /// trailing "#n", the n-th shown one of that name (rows of a list share their names).
+    /// </summary>
     public static GameObject Find(string nameOrPath)
     {
-        bool Match(GameObject go) => go.name == nameOrPath || PathOf(go).EndsWith("/" + nameOrPath) || PathOf(go) == nameOrPath;
-        var all = All().Where(Match).ToList();
+        int hash = nameOrPath.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(nameOrPath.Substring(hash + 1), out int nth))
+            return All().Where(IsShown).Where(go => Matches(go, nameOrPath.Substring(0, hash))).Skip(nth - 1).FirstOrDefault();
+        var all = All().Where(go => Matches(go, nameOrPath)).ToList();
         return all.FirstOrDefault(go => IsShown(go) && IsClickable(go)) ?? all.FirstOrDefault(IsShown) ?? all.FirstOrDefault();
     }
+
+    static bool Matches(GameObject go, string nameOrPath) => go.name == nameOrPath || PathOf(go).EndsWith("/" + nameOrPath) || PathOf(go) == nameOrPath;
 
     /// <summary>NGUI's click: press, release, then OnClick, each sent to the object's scripts through UICamera.</summary>
     public static bool Click(string nameOrPath)
@@ -219,6 +226,26 @@ public static class GameHost
         UICamera.Notify(go, "OnPress", true);
         UICamera.Notify(go, "OnPress", false);
         UICamera.Notify(go, "OnClick", null);
+        return true;
+    }
+
+    /// <summary>
+    /// NGUI's drag: press, drag start, the move in steps of one frame each (OnDrag with each step's delta), drag end,
+    /// release; a dragged press is not a click. A scroll view moves under a UIDragScrollView on the pressed object.
+    /// </summary>
+    public static bool Drag(string nameOrPath, float dx, float dy, int steps = 10)
+    {
+        GameObject go = Find(nameOrPath);
+        if (go == null || !IsShown(go)) { Debug.LogWarning("drag: no object on screen " + nameOrPath); return false; }
+        UICamera.Notify(go, "OnPress", true);
+        UICamera.Notify(go, "OnDragStart", null);
+        for (int i = 0; i < steps; i++)
+        {
+            UICamera.Notify(go, "OnDrag", new Vector2(dx / steps, dy / steps));
+            PlayerLoopHost.RunFrame(1f / 60f);
+        }
+        UICamera.Notify(go, "OnDragEnd", null);
+        UICamera.Notify(go, "OnPress", false);
         return true;
     }
 

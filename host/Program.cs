@@ -1,7 +1,8 @@
 // The start: fills the scene table, loads _Login and runs the frame loop in real time. The log goes to the console;
 // after a frame that changed the shown UI, the UI is printed as text. Lines typed on standard input are input:
-//   click <object name or path>   NGUI's click on that object
+//   click <object name or path>   NGUI's click on that object (<name>#n: the n-th shown object of that name)
 //   type <object name or path> <text>   text typed into an input
+//   drag <object name or path> <dx> <dy>   NGUI's press, drag and release on that object (a list scrolls by dx, dy)
 //   key escape                    the back key
 //   wait <seconds>                hold the following lines that long (for piped input)
 //   ui                            print the shown UI again
@@ -63,6 +64,13 @@ public static class Program
                 if (s2 < 0) Console.WriteLine("usage: type <object> <text>");
                 else GameHost.TypeText(rest.Substring(0, s2), rest.Substring(s2 + 1));
                 break;
+            case "drag":
+                string[] d = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (d.Length == 3 && float.TryParse(d[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dx)
+                    && float.TryParse(d[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float dy))
+                    GameHost.Drag(d[0], dx, dy);
+                else Console.WriteLine("usage: drag <object> <dx> <dy>");
+                break;
             case "key":
                 if (Enum.TryParse(rest, true, out KeyCode key)) GameHost.Key(key);
                 else Console.WriteLine("unknown key " + rest);
@@ -73,7 +81,7 @@ public static class Program
                 break;
             case "ui": Console.WriteLine(string.Join("\n", GameHost.ScreenLines())); break;
             case "quit": Application.Quit(); break;
-            default: Console.WriteLine("commands: click <object>, type <object> <text>, key escape, wait <seconds>, ui, quit"); break;
+            default: Console.WriteLine("commands: click <object>, type <object> <text>, drag <object> <dx> <dy>, key escape, wait <seconds>, ui, quit"); break;
         }
         return holdUntil;
     }

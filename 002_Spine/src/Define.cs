@@ -38,8 +38,9 @@ public class Define
     public class LobbyTableSubjectEvent
     {
         public const int CAN_ENTER_THE_TABLE = 4040;
-        public const int LOBBY_JACKPOT_UPDATE = 4041;
-        public const int LOBBY_FREE_UPDATE = 4042;
+        // The lobby cards' pools: Monopoly's (type, value) and the fish hunter's (value), read by GameTableDatas.
+        public const int LOBBY_JACKPOT_UPDATE = LobbyTableSubject.NotifyKind_MonopolyJP;
+        public const int LOBBY_FREE_UPDATE = LobbyTableSubject.NotifyKind_FishHunterJP;
     }
 
     public class LoginSubjectEvent
@@ -68,12 +69,13 @@ public class Define
         TOURNAMENT_LUCKY_STAR = 22,
     }
 
-    // Game ids of the jackpot updates that come from the web games.
+    // Game ids of the jackpot updates (RTS_FC2C_UPDATEJACKPOTCOINS): the lobby asks for the slot pool (3), Monopoly's
+    // two pools (18, themes 1 and 2) and the fish hunter's (21) (cs_lobby_main.FixedUpdate).
     public enum currency_exchange_from_web_game_type
     {
-        LOUNGE = 1,
-        FREE_WHEEL = 2,
-        MEGA888_SLOT = 3,
+        LOUNGE = DefGameID.MONOPOLY,
+        FREE_WHEEL = DefGameID.FISHHUNTER,
+        MEGA888_SLOT = DefGameID.SLOT,
         SUPER_ACE_SLOT = 4,
         PLAYGO_JACKPOT_SLOT = 5,
         PLAYGO_SUPERACE_SLOT = 6,

@@ -7,7 +7,7 @@ public class NewsSubject : Subject
 {
     public enum enNotifyKind
     {
-        RECEIVE_News = 4374,
+        RECEIVE_News = NotifyKind_NewsNotice,
     }
 
 	//通知種類（グループ内で重複しないように定義する事）

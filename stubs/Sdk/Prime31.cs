@@ -1,7 +1,9 @@
-// Stand-in for the Prime31 Google In-App Billing plugin (Prime31): the billing service answers, but every purchase
-// answers failed and nothing is owned, unless a test has called SetPaidAnswerForTest. Answers arrive in the next frame.
+// Stand-in for the Prime31 Google In-App Billing plugin (Prime31): the billing service answers and the store lists the
+// products it is asked about (with no price: the store's price list is not here), but every purchase answers failed and
+// nothing is owned, unless a test has called SetPaidAnswerForTest. Answers arrive in the next frame.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -38,7 +40,7 @@ namespace Prime31
         public static event Action<string> consumePurchaseFailedEvent;
 
         internal static void BillingSupported() => SdkDispatcher.Post(() => billingSupportedEvent?.Invoke());
-        internal static void InventoryQueried(List<GooglePurchase> purchases) => SdkDispatcher.Post(() => queryInventorySucceededEvent?.Invoke(purchases, new List<GoogleSkuInfo>()));
+        internal static void InventoryQueried(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) => SdkDispatcher.Post(() => queryInventorySucceededEvent?.Invoke(purchases, skus));
         internal static void PurchaseSucceeded(GooglePurchase p) => SdkDispatcher.Post(() => purchaseSucceededEvent?.Invoke(p));
         internal static void PurchaseFailed(string error, int response) => SdkDispatcher.Post(() => purchaseFailedEvent?.Invoke(error, response));
         internal static void ConsumeSucceeded(GooglePurchase p) => SdkDispatcher.Post(() => consumePurchaseSucceededEvent?.Invoke(p));
@@ -56,8 +58,9 @@ namespace Prime31
 
         public static void init(string publicKey) => GoogleIABManager.BillingSupported();
 
-        // The store lists no products; owned holds only purchases a test made paid and that are not consumed yet.
-        public static void queryInventory(string[] skus) => GoogleIABManager.InventoryQueried(owned.FindAll(p => Array.IndexOf(skus, p.productId) >= 0));
+        // The store lists each product asked about; owned holds only purchases a test made paid and that are not consumed yet.
+        public static void queryInventory(string[] skus) => GoogleIABManager.InventoryQueried(owned.FindAll(p => Array.IndexOf(skus, p.productId) >= 0),
+            Array.ConvertAll(skus, id => new GoogleSkuInfo(new Dictionary<string, object> { { "productId", id }, { "price", "" } })).ToList());
 
         public static void purchaseProduct(string sku, string developerPayload)
         {

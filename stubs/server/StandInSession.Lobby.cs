@@ -2,25 +2,87 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 using TcpNet;
 
 public sealed partial class StandInSession
 {
+    // CLIENT_ACTION 37 (cs_InAppPurchase_manager.requestPayment): valueA ETypeDef.QUERY_PAYITEM_DATA asks for the shop's packs.
+    private const int ActionPayment = 37, QueryPayItemData = 1;
+    // PAYMENT's resource TYPE_GENERAL and the pay way of packs outside any event (cs_purchase_def.PAYWAY_GROUPID_NO_EVENT).
+    private const int PaymentGeneral = 1, PayWayNoEvent = 1;
+    // The shop's packs as the game defines them (cs_purchase_def): the prices in dollars of ITEM_US2 .. ITEM_US200, each
+    // paying coins (PAYITEM_BUYTYPE_MONEY) at the rate of its one coin pack with a fixed value
+    // (FORTUMO_PAYITEM_TOTAL_COINS for FORTUMO_PAYITEM_TOTAL_CASH dollars).
+    private static readonly int[] PackPrices = { 2, 5, 10, 25, 50, 100, 200 };
+    private const int BuyTypeMoney = 12, CoinsPerDollar = 1000000 / 5;
+
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool LobbyRequest(StandInPacket p)
     {
+        switch (p.Cmd)
+        {
+            case (int)NET_CMD.CS_JACKPOT_INFO_REQUEST:
+            {
+                // u8 game, u8 pool (the slot pool's tempo, Monopoly's pool type): the pool's value now.
+                int game = p.U8(), pool = p.U8();
+                Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATEJACKPOTCOINS).U8(game).U8(pool).F64(_server.Jackpot(game, pool, 0)));
+                return true;
+            }
+            case (int)NET_CMD.CS_MDP_CREATE:
+            {
+                // i32 product id (a string), i16 pay item, u32 price, i32 coins: an order of a pack offered to this player
+                // gets a trade id (ack 0); any other is refused (ack 1).
+                p.I32();
+                int payItem = p.I16(), price = p.I32();
+                p.I32();
+                string product = p.Strings()[0];
+                bool offered;
+                lock (_account.OfferedPacks) offered = _account.OfferedPacks.Contains(payItem);
+                Log(string.Format("purchase order: {0} (pay item {1}, {2} dollars){3}", product, payItem, price, offered ? "" : " not offered"));
+                if (!offered)
+                {
+                    Send(new StandInReply(RTSFlag.RTS_FC2C_MDPCREATE).U8(1));
+                    return true;
+                }
+                byte[] trade = Encoding.UTF8.GetBytes(string.Format("UJ-{0}-{1}", _account.Id, ++_account.Orders));
+                Send(new StandInReply(RTSFlag.RTS_FC2C_MDPCREATE).U8(0).U16(trade.Length).Bytes(trade));
+                return true;
+            }
+        }
         return false;
     }
 
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool LobbyAction(StandInPacket p, int type, int a, int b)
     {
+        if (type == ActionPayment && a == QueryPayItemData)
+        {
+            // i32 resource, i32 pay way, u32 seconds left, u16 background name length, u16 n, per pack i32 pay item,
+            // pay event, buy type, coins, bonus, total coins, price, u8 on sale, u32 check code; then the name (none).
+            StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_PAYMENT).I32(PaymentGeneral).I32(PayWayNoEvent).U32(0).U16(0).U16(PackPrices.Length);
+            lock (_account.OfferedPacks)
+            {
+                _account.OfferedPacks.Clear();
+                for (int i = 0; i < PackPrices.Length; i++)
+                {
+                    int coins = PackPrices[i] * CoinsPerDollar;
+                    r.I32(i + 1).I32(0).I32(BuyTypeMoney).I32(coins).I32(0).I32(coins).I32(PackPrices[i]).U8(0).U32(0);
+                    _account.OfferedPacks.Add(i + 1);
+                }
+            }
+            Send(r);
+            return true;
+        }
         return false;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void LobbyLogin()
     {
+        // The store's billing key (i16 length, bytes): this server has none, so the key is empty; the client hands it
+        // to the store, which then reports whether billing is supported.
+        Send(new StandInReply(RTSFlag.RTS_FC2C_MDAP).U16(0));
     }
 }

@@ -31,44 +31,30 @@ public class ShopJobTests
     }
 
     [Fact]
-    public void BuyingCoinsAsksTheServerThenTheStoreAndAnUnpaidPurchaseGrantsNothing()
+    public void BuyingCoinsListsTheServersPacksAndTheStoreRefusesEachOne()
     {
-        using var net = NetCapture.LoginToLobby();
-        cs_InAppPurchase_manager iap = cs_main.getInstance.getCsIAP;
+        GuestLoginToLobby();
+        var account = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
         double money = cs_player_self_data.getInstance.full_show_info.money;
-        BillingKey();
 
-        net.Clear();
+        // The shop lists the server's packs (CA 37 -> PAYMENT) once the store has listed their products.
         Click("Content/ButtonBuyCoins");
-        StandInPacket ask = net.WaitForAction(37);
-        Assert.Equal((int)ETypeDef.QUERY_PAYITEM_DATA, ask.I32());
+        RunUntil(() => Shown("list_InAppPurchase(Clone)/button#7"), "the seven coin packs");
+        Assert.Equal("40,000,000", Label("list_InAppPurchase(Clone)/label_total#1"));
 
-        // The coin packs of the shop (group 1: ids are the prices 2..200).
-        using var heard = new Heard(CommonObs.Instance);
-        Feed(Payment(1, 1, (1, 200000, 2), (2, 500000, 5), (3, 1000000, 10), (4, 2500000, 25), (5, 5000000, 50), (6, 10000000, 100), (7, 20000000, 200)));
-        RunUntil(() => Shown("panel_InAppPurchase(Clone)"), "the shop");
-        Assert.Equal("bg_shop", iap.PaymentBackgroundName);
-        // The store lists no product here, so the shop gets no pack to show and says so.
-        RunUntil(() => heard.Has(cs_IAP_subject.OPEN_BUY_FIRST_CONFIRM), "the store's answer");
-        Assert.False(heard.Has(cs_IAP_subject.CLIENT_PAY_BUY_BUCKET));
-
-        // A pack's button hands its product to the purchase (cs_ngui_InAppPurchase's row click).
-        net.Clear();
-        iap.readyPurchaseProduct(iap.getPurchaseID(10));
-        StandInPacket create = net.WaitFor((int)NET_CMD.CS_MDP_CREATE);
-        create.I32(); // the product id's string index
-        Assert.Equal(3, create.I16());
-        Assert.Equal(10, create.I32());
-        Assert.Equal(1000000, create.I32());
-        Assert.Equal(iap.getPurchaseID(10), create.Strings()[0]);
-
-        byte[] trade = System.Text.Encoding.UTF8.GetBytes("UJ-1");
-        Feed(new Pkt(RTSFlag.RTS_FC2C_MDPCREATE).U8(0).U16(trade.Length).Bytes(trade));
-        RunUntil(() => heard.Has(cs_IAP_subject.CLIENT_PURCHASE_FAILED) && iap.BuyingPurchase == null, "the unpaid purchase to fail");
-        Run(5);
-        Assert.DoesNotContain(net.Received, p => p.Cmd == (int)NET_CMD.CS_MDP_FINISH);
-        Assert.Equal("", PlayerPrefs.GetString("IAP_UJTradeID", ""));
+        // Each pack gets a server order (MDPCREATE), then the store's refusal, shown as the game shows it; no coins.
+        for (int pack = 1; pack <= 2; pack++)
+        {
+            Click("list_InAppPurchase(Clone)/button#" + pack);
+            RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+            Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+            Assert.Null(cs_main.getInstance.getCsIAP.BuyingPurchase);
+            Click("panel_message_0(Clone)/button_ok");
+            Assert.Equal(pack, account.Orders);
+        }
+        Run(30);
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
+        Assert.Equal(money, account.Money);
     }
 
     [Fact]

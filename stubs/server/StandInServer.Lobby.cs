@@ -1,0 +1,9 @@
+// Stand-in of the game server: what each account keeps of its purchases (part of StandInServer).
+using System;
+using System.Collections.Generic;
+
+public sealed partial class StandInAccount
+{
+    public readonly List<int> OfferedPacks = new List<int>(); // pay item ids of the packs last offered (PAYMENT)
+    public int Orders;                                        // purchase orders created (MDPCREATE)
+}
