@@ -17,6 +17,9 @@ public sealed partial class StandInSession
     // (FORTUMO_PAYITEM_TOTAL_COINS for FORTUMO_PAYITEM_TOTAL_CASH dollars).
     private static readonly int[] PackPrices = { 2, 5, 10, 25, 50, 100, 200 };
     private const int BuyTypeMoney = 12, CoinsPerDollar = 1000000 / 5;
+    // CLIENT_ACTION 22 (cs_net_sender.sendNewsAction): valueA 1 asks for the latest news. The news this server has is the
+    // lottery's next draw (all areas, game 0; area PlayAreaID.LOTTERY carries the seconds to the draw as its text).
+    private const int ActionNews = 22, NewsLatest = 1, NewsAreaLottery = 10;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool LobbyRequest(StandInPacket p)
@@ -57,6 +60,21 @@ public sealed partial class StandInSession
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool LobbyAction(StandInPacket p, int type, int a, int b)
     {
+        if (type == ActionNews && a == NewsLatest)
+        {
+            // u16 n, per item u64 expiry, u32 table, u8 game, u16 area, u32 account, u16 type, u32 A, u32 B, u16 length, text.
+            StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_UPDATE_NEWS).U16(_server.Setting("lotteryinfo.xml").Count);
+            foreach (XElement draw in _server.Setting("lotteryinfo.xml"))
+            {
+                DateTime now = DateTime.UtcNow, at = now.Date.AddDays((StandInServer.Int(draw, "draw_time_week_day") - (int)now.DayOfWeek + 7) % 7)
+                    .AddHours(StandInServer.Int(draw, "draw_time_hour")).AddMinutes(StandInServer.Int(draw, "draw_time_min"));
+                if (at <= now) at = at.AddDays(7);
+                byte[] seconds = Encoding.UTF8.GetBytes(((int)(at - now).TotalSeconds).ToString());
+                r.U64((ulong)new DateTimeOffset(at).ToUnixTimeSeconds()).U32(0).U8(0).U16(NewsAreaLottery).U32(0).U16(0).U32(0).U32(0).U16(seconds.Length).Bytes(seconds);
+            }
+            Send(r);
+            return true;
+        }
         if (type == ActionPayment && a == QueryPayItemData)
         {
             // i32 resource, i32 pay way, u32 seconds left, u16 background name length, u16 n, per pack i32 pay item,
