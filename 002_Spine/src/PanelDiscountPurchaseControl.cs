@@ -63,7 +63,7 @@ public class PanelDiscountPurchaseControl : UIBasePanelControl
 
     private void OnClickBuy(GameObject button)
     {
-        cs_main.getInstance.getCsIAP.Purchase(_payItem.nPrice, _payItem.nID);
+        cs_main.getInstance.getCsIAP.ReadyBuyDiscountPurchase(_data.PayItemId);
         _isWaiting = false;
     }
 

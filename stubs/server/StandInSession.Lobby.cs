@@ -17,6 +17,13 @@ public sealed partial class StandInSession
     // (FORTUMO_PAYITEM_TOTAL_COINS for FORTUMO_PAYITEM_TOTAL_CASH dollars).
     private static readonly int[] PackPrices = { 2, 5, 10, 25, 50, 100, 200 };
     private const int BuyTypeMoney = 12, CoinsPerDollar = 1000000 / 5;
+    // Discount offers (discount_purchase.xml): an offer starts when the client reports the trigger its row's type names
+    // (DiscountPurchaseDatas.TriggerType, cmd 151) and runs to the end of that day, to be bought once. Its pack is the
+    // offer's coins (item1_var1) at the cheapest discount product (cs_purchase_def ITEM_DISCOUNT_PURCHASE_US1 ..) that
+    // costs at least what the shop asks for them, under the offer's pay item.
+    private static readonly int[] DiscountPrices = { 1, 2, 5, 10, 25, 33, 50, 100, 200, 300 };
+    private const int PaymentDiscount = 13, PayWayDiscount = 200000013;
+
     // CLIENT_ACTION 22 (cs_net_sender.sendNewsAction): valueA 1 asks for the latest news. The news this server has is the
     // lottery's next draw (all areas, game 0; area PlayAreaID.LOTTERY carries the seconds to the draw as its text).
     private const int ActionNews = 22, NewsLatest = 1, NewsAreaLottery = 10;
@@ -31,6 +38,41 @@ public sealed partial class StandInSession
                 // u8 game, u8 pool (the slot pool's tempo, Monopoly's pool type): the pool's value now.
                 int game = p.U8(), pool = p.U8();
                 Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATEJACKPOTCOINS).U8(game).U8(pool).F64(_server.Jackpot(game, pool, 0)));
+                return true;
+            }
+            case ProtocolSend.CMD_DISCOUNT_TRIGGER:
+            {
+                // u8 trigger: the offers it starts, opened at once (UPDATE, bool open, the offers); then bool started.
+                int trigger = p.U8();
+                DateTime end = DateTime.UtcNow.Date.AddDays(1);
+                List<XElement> started = _server.Setting("discount_purchase.xml")
+                    .Where(o => StandInServer.Int(o, "type") == trigger && !_account.DiscountEnds.ContainsKey(StandInServer.Int(o, "id"))).ToList();
+                foreach (XElement o in started)
+                {
+                    _account.DiscountEnds[StandInServer.Int(o, "id")] = end;
+                    _account.DiscountBuysLeft[StandInServer.Int(o, "id")] = 1;
+                }
+                if (started.Count > 0) Send(DiscountOffers(new StandInReply(RTSFlag.RTS_FC2C_DISCOUNTPURCHASE_UPDATE).U8(1), started));
+                Send(new StandInReply(RTSFlag.RTS_FC2C_DISCOUNTPURCHASE_TRIGGER).U8(started.Count > 0 ? 1 : 0));
+                return true;
+            }
+            case ProtocolSend.CMD_DISCOUNT_QUERY_PAYMENT:
+            {
+                // The packs of the running offers (PAYMENT, resource 13).
+                List<XElement> running = _server.Setting("discount_purchase.xml").Where(o => DiscountSeconds(o) > 0).ToList();
+                StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_PAYMENT).I32(PaymentDiscount).I32(PayWayDiscount).U32(0).U16(0).U16(running.Count);
+                lock (_account.OfferedPacks)
+                {
+                    _account.OfferedPacks.Clear();
+                    foreach (XElement o in running)
+                    {
+                        int coins = StandInServer.Int(o, "item1_var1"), payItem = StandInServer.Int(o, "payitem");
+                        int price = DiscountPrices.FirstOrDefault(d => d * CoinsPerDollar >= coins, DiscountPrices.Last());
+                        r.I32(payItem).I32(0).I32(BuyTypeMoney).I32(coins).I32(0).I32(coins).I32(price).U8(0).U32(0);
+                        _account.OfferedPacks.Add(payItem);
+                    }
+                }
+                Send(r);
                 return true;
             }
             case (int)NET_CMD.CS_MDP_CREATE:
@@ -94,6 +136,24 @@ public sealed partial class StandInSession
             return true;
         }
         return false;
+    }
+
+    /// <summary>The offers with this account's state: u16 n, per offer u16 id, bool running, u32 seconds left, u16 buys left.</summary>
+    private StandInReply DiscountOffers(StandInReply r, List<XElement> offers)
+    {
+        r.U16(offers.Count);
+        foreach (XElement o in offers)
+        {
+            int id = StandInServer.Int(o, "id"), left;
+            r.U16(id).U8(DiscountSeconds(o) > 0 ? 1 : 0).U32((uint)DiscountSeconds(o)).U16(_account.DiscountBuysLeft.TryGetValue(id, out left) ? left : 0);
+        }
+        return r;
+    }
+
+    private int DiscountSeconds(XElement offer)
+    {
+        DateTime end;
+        return _account.DiscountEnds.TryGetValue(StandInServer.Int(offer, "id"), out end) ? Math.Max(0, (int)(end - DateTime.UtcNow).TotalSeconds) : 0;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>

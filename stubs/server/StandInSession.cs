@@ -273,7 +273,7 @@ public sealed partial class StandInSession
                 Send(new StandInReply(RTSFlag.RTS_FC2C_BUFFER_DATAS).U16(0));
                 break;
             case ProtocolSend.CMD_ALL_DISCOUNT_DATA:
-                Send(new StandInReply(RTSFlag.RTS_FC2C_DISCOUNTPURCHASE_GETALL).U16(0));
+                Send(DiscountOffers(new StandInReply(RTSFlag.RTS_FC2C_DISCOUNTPURCHASE_GETALL), _server.Setting("discount_purchase.xml")));
                 break;
             case (int)CMD.CMD_GAME:
                 GameControl(p, p.U8(), p.I16());

@@ -70,26 +70,25 @@ public class ShopJobTests
     }
 
     [Fact]
-    public void DiscountOfferShowsOnTheTopBarAndItsPanelWaitsForTheStore()
+    public void ClosingTheShopStartsTheDiscountOfferWhosePurchaseTheStoreRefuses()
     {
-        using var net = NetCapture.LoginToLobby();
-        BillingKey();
-        Assert.True(Shown("Content/ButtonSetting"));
-        net.Clear();
-        // bool open the panel, u16 n, per offer u16 id, bool alive, u32 seconds, u16 buys left.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_DISCOUNTPURCHASE_UPDATE).U8(1).U16(1).U16(1).U8(1).U32(600).U16(1));
-        DiscountPurchaseData offer = DatasManager.Get<DiscountPurchaseDatas>().GetData(1);
-        Assert.True(offer.IsAlive);
-        Assert.Equal(1, offer.RemainingBuy);
-        RunUntil(() => Shown("Content/ButtonSettingDiscount"), "the discount button");
-        Assert.False(Shown("Content/ButtonSetting"));
+        GuestLoginToLobby();
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+        Assert.False(Shown("Content/ButtonSettingDiscount"));
 
-        // The panel first asks which discount packs are payable; the store lists none, so nothing opens.
-        net.WaitFor(152);
-        using var heard = new Heard(CommonObs.Instance);
-        Feed(Payment(13, cs_purchase_def.PAYITEM_GROUPID_DISCOUNTPURCHASE, (1, 100000, 3)));
-        Run(5);
-        Assert.DoesNotContain(net.Received, p => p.Cmd == (int)NET_CMD.CS_MDP_CREATE);
+        // Closing the shop reports trigger 2 (cmd 151); the offer of that trigger starts, its panel opens with its pack
+        // (cmd 152 -> PAYMENT) and the top bar shows the discount button.
+        Click("Content/ButtonBuyCoins");
+        Click("panel_InAppPurchase(Clone)/content/button_x");
+        RunUntil(() => Shown("PanelDiscountPurchase(Clone)/ButtonBuy"), "the discount offer");
+        Assert.Equal("Starter Pack", Label("PanelDiscountPurchase(Clone)/LabelName"));
+        Assert.Equal("100,000", Label("PanelDiscountPurchase(Clone)/LabelCoin"));
+        Assert.True(Shown("Content/ButtonSettingDiscount"));
+
+        Click("PanelDiscountPurchase(Clone)/ButtonBuy");
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 
     [Fact]
