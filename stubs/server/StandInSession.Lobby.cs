@@ -40,6 +40,14 @@ public sealed partial class StandInSession
                 Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATEJACKPOTCOINS).U8(game).U8(pool).F64(_server.Jackpot(game, pool, 0)));
                 return true;
             }
+            case ProtocolSend.CMD_DAILY_PURCHASE_LIMIT_STATE:
+                // bool running, i32 seconds left. No daily purchase table ships in the data, so none runs.
+                Send(new StandInReply(RTSFlag.RTS_FC2C_DAILYPURCHASE_GET_STATE).U8(0).I32(0));
+                return true;
+            case ProtocolSend.CMD_DAILY_PURCHASE_LIMIT_ALL_INFO:
+                // i32 pages, then each page; none runs, so no page.
+                Send(new StandInReply(RTSFlag.RTS_FC2C_QUERY_DAILYPURCHASE_ALLINFO).I32(0));
+                return true;
             case ProtocolSend.CMD_DISCOUNT_TRIGGER:
             {
                 // u8 trigger: the offers it starts, opened at once (UPDATE, bool open, the offers); then bool started.

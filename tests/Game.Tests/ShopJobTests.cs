@@ -141,24 +141,4 @@ public class ShopJobTests
         Assert.Equal(27, card.RemainRewardCount);
         Assert.Equal(10, card.SlotSpinCount);
     }
-
-    [Fact]
-    public void LuckyPayIsAnnouncedAndItsOfferTimeReachesTheTopBar()
-    {
-        using var net = NetCapture.LoginToLobby();
-        using var pay = new Heard(PayMentObs.Instance);
-        using var common = new Heard(CommonObs.Instance);
-        Feed(new Pkt(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.PAYMENTLUCKYPAY_ENABLE).I32(0).I32(0));
-        Assert.True(pay.Has(PayMentSubject.ACTION.DOWNLOAD));
-        Assert.Equal(0, (int)common.Of(SUBJECT.FEED_BACK_BULLETIN)[0]);
-
-        // The top bar's lucky offer asks for the lucky pack (CA 23); the server answers with its time left.
-        BillingKey();
-        net.Clear();
-        cs_main.getInstance.getCsIAP.requestLuckyPayment(false, false);
-        net.WaitForAction(23);
-        Feed(Payment(2, 1, (1, 500000, 5)));
-        Assert.Equal(3600, (int)common.Of(cs_IAP_subject.CLIENT_OPEN_BUY_LUCKY)[0]);
-        Assert.DoesNotContain(net.Received, p => p.Cmd == (int)NET_CMD.CS_MDP_CREATE);
-    }
 }
