@@ -46,6 +46,9 @@ public class cs_scratch_control
             _lobbyData.lobbyAllScratchOwn[i] = prt.readInt();
             _lobbyData.lobbyAllScratchMaxprize[i] = prt.readDouble();
             _lobbyData.lobbyAllSalePrice[i] = prt.readDouble();
+            // The hall's card of this id shows what it is sold at (GameTableDatas: id, owned, top prize, price).
+            LobbyTableSubject.Instance.SubjectNotify(LobbyTableSubject.NotifyKind_ScratchInfo, new ArrayList { _lobbyData.lobbyAllScratchID[i],
+                _lobbyData.lobbyAllScratchOwn[i], _lobbyData.lobbyAllScratchMaxprize[i], _lobbyData.lobbyAllSalePrice[i] });
         }
         if (main != null)
             main.setScratchLobbyData(_lobbyData);

@@ -92,6 +92,15 @@ public sealed partial class StandInSession
             }
             else if (action == BlackjackSitDown && (seat = Seat(p.I32(), 5)) >= 0)
                 Send(CtrlHead(game, TableSitDownReply).U32(_netId).U8(seat));
+            else if (action == BlackjackStandUp && p.I32() == _seat)
+            {
+                // Only the player's own seat is left; it is free again.
+                Send(CtrlHead(game, BlackjackStandUpReply).U32(_netId).U8(_seat));
+                _server.LeaveSeats(_tableId, _netId);
+                _seat = -1;
+            }
+            else if (action == BlackjackStandUp)
+                Log("blackjack stand-up refused: not the player's seat");
             else if (action != BlackjackSitDown)
                 Unanswered(p, "game " + game + " action " + action);
         }

@@ -1,0 +1,70 @@
+using System;
+using System.Linq;
+using TcpNet;
+using Xunit;
+
+/// <summary>
+/// Scratch cards, bingo, blackjack and horse betting from the guest login against the stand-in server: each entered
+/// the way the lobby enters it, then one play and its result through the game's own screens, control, sender and
+/// handlers. Where the game's scene needs its engine scene or its asset bundle's art, the play goes on through the
+/// game's sender and handlers.
+/// </summary>
+public class HallJobTests
+{
+    static cs_main Main => cs_main.getInstance;
+    static cs_player_self_data Me => cs_player_self_data.getInstance;
+    static GameTableData Table(int id) => DatasManager.Get<GameTableDatas>().GetData(id);
+
+    [Fact]
+    public void ScratchHallSellsTheCardAndItsPrizeIsPaidOnTheClaim()
+    {
+        GameTestKit.GuestLoginToLobby();
+        // The scratch table opens the hall; its card shows the price and the top prize the server lists.
+        Table(70000).GotoTable();
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_SCRATCH);
+        const string card = "Point_0/ObjectScratchTable(Clone)";
+        GameTestKit.RunUntil(() => GameTestKit.Label(card + "/LabelPrice") == "$ 100", "the card's price");
+        Assert.Equal("$ 5M", GameTestKit.Label(card + "/LabelMaxPrize"));
+
+        // The first click downloads the card, the second joins it: its bets and prize table.
+        GameTestKit.Click(card + "/ButtonIn");
+        GameTestKit.RunUntil(() => Table(70001).State == GameTableData.TableState.DownloadComplete, "the download");
+        GameTestKit.Click(card + "/ButtonIn");
+        scratchInGameData joined = null;
+        GameTestKit.RunUntil(() => (joined = Main.getCsScratch.getScratchInGameData).scratchID == 1, "the card");
+        Assert.Equal(new uint[] { 100, 500, 1000, 5000 }, joined.betBuffer);
+        Assert.Equal(100000, joined.getPrize(100, 2));
+
+        // A card at 100 (the scene's getCard) takes the price; the claim pays the prize the server drew.
+        double money = Me.full_show_info.money;
+        cs_net_sender.getInstance.sendAskScratchResult(1, 100, false);
+        GameTestKit.RunUntil(() => Main.getCsScratch.getScratchResultData != null, "the result");
+        scratchResultData result = Main.getCsScratch.getScratchResultData;
+        GameTestKit.RunUntil(() => Me.full_show_info.money == money - 100, "the price paid");
+        double prize = result.prizeType.Sum(t => joined.getPrize(100, t));
+        cs_net_sender.getInstance.sendAskScratchClaim(1, 100, prize);
+        GameTestKit.RunUntil(() => Me.full_show_info.money == money - 100 + prize, "the prize paid");
+    }
+
+    [Fact]
+    public void BlackjackSeatIsTakenAndLeftFromTheTableMenu()
+    {
+        GameTestKit.GuestLoginToLobby();
+        // The live-dealer room list joins blackjack room 1.
+        Main.tryJoinGameArea(GameConfig.GAME_ID_BLACKJACK, 1, 0);
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BLACKJACK);
+        GameTestKit.RunUntil(() => GameTestKit.Label("PanelTopBar(Clone)/Content/LabelCoin") == "1,000,000", "the money");
+
+        // The table tells its free seats; a free seat's button sits the player there, the same button stands up.
+        const string seat = "panel_Bj_menu(Clone)/button_2";
+        GameTestKit.RunUntil(() => !Main.getCsBjc.needInitial, "the table");
+        Assert.Equal(" ", GameTestKit.Label(seat + "/Label"));
+        GameTestKit.Click(seat);
+        GameTestKit.RunUntil(() => Main.getCsBjc.isSitDown, "the seat");
+        Assert.Equal(2, Me.SeatID);
+        Assert.Equal("2", GameTestKit.Label(seat + "/Label"));
+        GameTestKit.Click(seat);
+        GameTestKit.RunUntil(() => !Main.getCsBjc.isSitDown, "standing up");
+        Assert.Equal(" ", GameTestKit.Label(seat + "/Label"));
+    }
+}
