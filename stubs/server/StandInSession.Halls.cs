@@ -15,6 +15,8 @@ public sealed partial class StandInSession
     private static readonly int[] ScratchPrizeTypes = { 2, 3, 4, 5, 6, 7, 8 };
     private static readonly int[] ScratchPrizeBets = { 1000, 200, 100, 50, 20, 5, 2 };
     private static readonly int[] ScratchPrizeChances = { 1, 1, 2, 3, 5, 13, 25 };
+    // Horse betting's bet (eGameAction.REQ_TYPE_HORSE_BET: a = horse 1-6 or a pair as tens and units, b = tickets).
+    private const int HorseBet = 182, Horses = 6;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool HallRequest(StandInPacket p)
@@ -40,7 +42,9 @@ public sealed partial class StandInSession
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool HallAction(StandInPacket p, int type, int a, int b)
     {
-        return false;
+        if (type != HorseBet) return false;
+        HorseBetTickets(a, b);
+        return true;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>
@@ -129,6 +133,27 @@ public sealed partial class StandInSession
         _account.ScratchUnclaimed.Remove((card, bet));
         if (win > 0) { _account.Money += win; Send(MoneyUpdate()); }
         Send(new StandInReply(RTSFlag.RTS_FC2C_SCRATCH_CLAIM).F64(win));
+    }
+    #endregion
+
+    #region horse betting
+    /// <summary>
+    /// Tickets bought on a horse or a pair at the lowest bet each (betsetting.xml): the price is taken and the new
+    /// tickets are told (BETDATA: u8 members, u8 targets, the targets, the tickets of each); a target that is no
+    /// horse or pair, or tickets the money does not cover, are logged and left unanswered.
+    /// </summary>
+    private void HorseBetTickets(int target, int tickets)
+    {
+        int first = target > Horses ? target / 10 : target, second = target > Horses ? target % 10 : 0;
+        double price = (double)BetsOf(DefGameID.HORSERACING).Min() * tickets;
+        if (first < 1 || first > Horses || (target > Horses && (second <= first || second > Horses)) || tickets < 1 || tickets > 255 || price > _account.Money)
+        {
+            Log(string.Format("horse bet refused: target {0}, {1} tickets", target, tickets));
+            return;
+        }
+        _account.Money -= price;
+        Send(MoneyUpdate());
+        Send(new StandInReply(RTSFlag.RTS_FC2C_BETDATA).U8(1).U8(1).U8(target).U8(tickets));
     }
     #endregion
 }

@@ -67,4 +67,29 @@ public class HallJobTests
         GameTestKit.RunUntil(() => !Main.getCsBjc.isSitDown, "standing up");
         Assert.Equal(" ", GameTestKit.Label(seat + "/Label"));
     }
+
+    [Fact]
+    public void HorseBettingBoardSellsTicketsOnAHorseAndAPair()
+    {
+        GameTestKit.GuestLoginToLobby();
+        Table(80000).GotoTable();
+        GameTestKit.WaitForScene("_InGameHorseBet");
+        const string board = "panel_bet(Clone)/group_bet/";
+        GameTestKit.RunUntil(() => GameTestKit.Shown(board + "btn_3"), "the board");
+
+        // Nothing the board sends asks for the race: its opening (a new race, 30 s to bet) is handed to cs_main as the
+        // server sends it.
+        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_STARTHORSERACING).U8(1));
+        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_SHOWGAMBLENOWTIME).U8(30).U8(60));
+        Game.Gamble.GambleData gamble = Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance;
+        double money = Me.full_show_info.money;
+
+        // A ticket on horse 3 and one on the pair 2|5 (CLIENT_ACTION 182): the server takes 100 a ticket and tells them.
+        GameTestKit.Click(board + "btn_3");
+        GameTestKit.RunUntil(() => gamble.betQuantity == 1, "the ticket on horse 3");
+        GameTestKit.Click(board + "btn_2_5");
+        GameTestKit.RunUntil(() => gamble.betQuantity == 2, "the ticket on 2|5");
+        Assert.Equal("1", GameTestKit.Label(board + "btn_2_5/label_count"));
+        GameTestKit.RunUntil(() => Me.full_show_info.money == money - 200, "the price paid");
+    }
 }
