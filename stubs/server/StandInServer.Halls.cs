@@ -1,5 +1,5 @@
-// Stand-in of the game server: what scratch cards keep per account and read from the shipped data (part of
-// StandInAccount and StandInServer).
+// Stand-in of the game server: what scratch cards and bingo keep per account and server-wide and read from the shipped
+// data (part of StandInAccount and StandInServer).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,18 +15,38 @@ public sealed partial class StandInAccount
 
 public sealed partial class StandInServer
 {
-    private List<XElement> _scratches;
+    private List<XElement> _scratches, _bingoRooms, _bingoLines;
+    private readonly Dictionary<int, HashSet<uint>> _bingoPlayers = new Dictionary<int, HashSet<uint>>();
+    private long _bingoCards;
 
     /// <summary>The scratch cards of the shipped scratch.xml that are on sale (action above 0).</summary>
-    public List<XElement> Scratches
+    public List<XElement> Scratches => _scratches ?? (_scratches = Setting("scratch.xml").Where(r => Int(r, "action") > 0).ToList());
+
+    private List<XElement> Setting(string name)
     {
-        get
+        string file = DataDir == null ? null : Path.Combine(DataDir, "mlv", "common", "setting", name);
+        return file != null && File.Exists(file) ? XDocument.Load(file).Root.Elements("row").ToList() : new List<XElement>();
+    }
+
+    /// <summary>The open bingo rooms of the shipped bingo_info.xml (bingo_id, bet, least_sec: the wait before a game).</summary>
+    public List<XElement> BingoRooms => _bingoRooms ?? (_bingoRooms = Setting("bingo_info.xml").Where(r => Int(r, "open_state") == 1).ToList());
+
+    /// <summary>The lines of a bingo card (bingoline.xml): five cell indexes each.</summary>
+    public List<XElement> BingoLines => _bingoLines ?? (_bingoLines = Setting("bingoline.xml"));
+
+    /// <summary>A new card id, unique while the server runs.</summary>
+    public long NewBingoCard() { return System.Threading.Interlocked.Increment(ref _bingoCards); }
+
+    /// <summary>Puts a player in (or, with join false, out of) a bingo room's game; returns the players of the room.</summary>
+    public int BingoPlayers(int room, uint netId, bool? join = null)
+    {
+        lock (_bingoPlayers)
         {
-            if (_scratches != null) return _scratches;
-            string file = DataDir == null ? null : Path.Combine(DataDir, "mlv", "common", "setting", "scratch.xml");
-            return _scratches = file != null && File.Exists(file)
-                ? XDocument.Load(file).Root.Elements("row").Where(r => Int(r, "action") > 0).ToList()
-                : new List<XElement>();
+            HashSet<uint> players;
+            if (!_bingoPlayers.TryGetValue(room, out players)) _bingoPlayers[room] = players = new HashSet<uint>();
+            if (join == true) players.Add(netId);
+            else if (join == false) players.Remove(netId);
+            return players.Count;
         }
     }
 }

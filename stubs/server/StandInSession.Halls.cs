@@ -15,6 +15,10 @@ public sealed partial class StandInSession
     private static readonly int[] ScratchPrizeTypes = { 2, 3, 4, 5, 6, 7, 8 };
     private static readonly int[] ScratchPrizeBets = { 1000, 200, 100, 50, 20, 5, 2 };
     private static readonly int[] ScratchPrizeChances = { 1, 1, 2, 3, 5, 13, 25 };
+    // Bingo: a card is 5 x 5 cells, column c holding numbers 15c+1 .. 15c+15 and the centre free (0); a game calls
+    // this many of the 75 numbers, one every BingoCallMs. Room states (BINGO_INFO): open for cards, or a game on.
+    private const int BingoCells = 25, BingoFreeCell = 12, BingoNumbers = 75, BingoCalls = 30, BingoCallMs = 500;
+    private const int BingoOpen = 1, BingoPlaying = 2, BingoBought = 0, BingoCancelled = 0;
     // Horse betting's bet (eGameAction.REQ_TYPE_HORSE_BET: a = horse 1-6 or a pair as tens and units, b = tickets).
     private const int HorseBet = 182, Horses = 6;
 
@@ -23,6 +27,17 @@ public sealed partial class StandInSession
     {
         switch (p.Cmd)
         {
+            case ProtocolSend.CMD_GET_BINGO_INFO:
+                p.U8();
+                BingoInfo(p.U8());
+                return true;
+            case ProtocolSend.CMD_BINGO_BUY_CARD:
+                p.U8(); // the locale's tempo
+                BingoBuy(p.U8(), p.U8());
+                return true;
+            case ProtocolSend.CMD_BINGO_CANCEL_CARD:
+                BingoCancel(p.U8());
+                return true;
             case (int)NET_CMD.CS_REQUEST_SCRATCH_ALL_INFO:
                 ScratchAllInfo();
                 return true;
@@ -50,6 +65,14 @@ public sealed partial class StandInSession
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void HallLogin()
     {
+        // The bingo hall's rooms (BINGO_LOBBYINFO): u8 count, per room u8 id, i32 players, u8 state, u32 seconds to a game.
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_BINGO_LOBBYINFO).U8(_server.BingoRooms.Count);
+        foreach (XElement room in _server.BingoRooms)
+        {
+            int id = StandInServer.Int(room, "bingo_id");
+            r.U8(id).I32(_server.BingoPlayers(id, _netId)).U8(BingoOpen).U32((uint)StandInServer.Int(room, "least_sec"));
+        }
+        Send(r);
     }
 
     #region scratch cards
@@ -133,6 +156,162 @@ public sealed partial class StandInSession
         _account.ScratchUnclaimed.Remove((card, bet));
         if (win > 0) { _account.Money += win; Send(MoneyUpdate()); }
         Send(new StandInReply(RTSFlag.RTS_FC2C_SCRATCH_CLAIM).F64(win));
+    }
+    #endregion
+
+    #region bingo
+    // The player's bingo game: its room, cards (cell numbers), the numbers called, when the calls start, and the caller.
+    private int _bingoRoom;
+    private List<int[]> _bingoCards = new List<int[]>();
+    private readonly List<int> _bingoCalled = new List<int>();
+    private DateTime _bingoStart;
+    private System.Threading.Timer _bingoCaller;
+    private bool _bingoDealt;
+
+    private XElement BingoRoom(int id) => _server.BingoRooms.FirstOrDefault(r => StandInServer.Int(r, "bingo_id") == id);
+
+    /// <summary>
+    /// A room's state (BINGO_INFO): u8 room, i32 players, u8 state, i32 seconds to the player's game, i32 auto plays,
+    /// i32 auto cool-down; a room bingo_info.xml does not open is logged and left unanswered.
+    /// </summary>
+    private void BingoInfo(int id)
+    {
+        if (BingoRoom(id) == null)
+        {
+            Log("no bingo room " + id);
+            return;
+        }
+        bool mine = id == _bingoRoom && _bingoCards.Count > 0;
+        int wait = mine ? Math.Max(0, (int)Math.Ceiling((_bingoStart - DateTime.UtcNow).TotalSeconds)) : StandInServer.Int(BingoRoom(id), "least_sec");
+        Send(new StandInReply(RTSFlag.RTS_FC2C_BINGO_INFO).U8(id).I32(_server.BingoPlayers(id, _netId)).U8(mine && wait == 0 ? BingoPlaying : BingoOpen)
+            .I32(wait).I32(0).I32(0));
+    }
+
+    /// <summary>
+    /// Cards bought (BINGO_BUY u8 0, then the game): each costs the room's bet. After the room's wait (least_sec) the
+    /// cards are dealt and the numbers called; a buy the room, the count (1-4) or the money refuses is logged and left
+    /// unanswered.
+    /// </summary>
+    private void BingoBuy(int count, int id)
+    {
+        XElement room = BingoRoom(id);
+        double price = room == null ? 0 : (double)StandInServer.Int(room, "bet") * count;
+        if (room == null || count < 1 || count > 4 || _bingoCards.Count > 0 || price > _account.Money)
+        {
+            Log(string.Format("bingo buy refused: room {0}, {1} cards", id, count));
+            return;
+        }
+        _account.Money -= price;
+        Send(MoneyUpdate());
+        _bingoRoom = id;
+        _bingoCalled.Clear();
+        _bingoCards = Enumerable.Range(0, count).Select(_ => BingoCard()).ToList();
+        _bingoStart = DateTime.UtcNow.AddSeconds(StandInServer.Int(room, "least_sec"));
+        _server.BingoPlayers(id, _netId, true);
+        Send(new StandInReply(RTSFlag.RTS_FC2C_BINGO_BUY).U8(BingoBought));
+        _bingoCaller = new System.Threading.Timer(_ => BingoTick(), null, TimeSpan.FromSeconds(StandInServer.Int(room, "least_sec")), TimeSpan.FromMilliseconds(BingoCallMs));
+    }
+
+    /// <summary>Cards given back before their game starts (CANCEL_CARD u8 0): the price is paid back.</summary>
+    private void BingoCancel(int id)
+    {
+        lock (_bingoCalled)
+        {
+            if (id != _bingoRoom || _bingoCards.Count == 0 || _bingoDealt)
+            {
+                Log("bingo cancel refused: room " + id);
+                return;
+            }
+            BingoEnd();
+            _account.Money += (double)StandInServer.Int(BingoRoom(id), "bet") * _bingoCards.Count;
+            _bingoCards.Clear();
+        }
+        Send(MoneyUpdate());
+        Send(new StandInReply(RTSFlag.RTS_FC2C_BINGO_CANCEL_CARD).U8(BingoCancelled));
+    }
+
+    /// <summary>A card: five different numbers of each column's fifteen, the centre free.</summary>
+    private int[] BingoCard()
+    {
+        int[] cells = new int[BingoCells];
+        for (int column = 0; column < 5; column++)
+        {
+            int[] numbers = Enumerable.Range(column * 15 + 1, 15).OrderBy(_ => _random.Next()).Take(5).ToArray();
+            for (int row = 0; row < 5; row++) cells[row * 5 + column] = numbers[row];
+        }
+        cells[BingoFreeCell] = 0;
+        return cells;
+    }
+
+    /// <summary>The caller's tick; a connection closed meanwhile ends the game, as the session's reading does.</summary>
+    private void BingoTick()
+    {
+        try { BingoCall(); }
+        catch (System.IO.IOException) { BingoEnd(); }
+        catch (ObjectDisposedException) { BingoEnd(); }
+    }
+
+    /// <summary>
+    /// A tick of the caller: first the cards (GET_CARD: i32 cards, u64 balance, i32 game, u8 cards bought, u8 cards, u8
+    /// numbers called, u64 jackpot, per card u64 id and 25 cells of u8 number, u8 item), then a number not yet called
+    /// (NUMBER_CALL: u8 auto plays, u8 number); after the last call the cards are scored.
+    /// </summary>
+    private void BingoCall()
+    {
+        lock (_bingoCalled)
+        {
+            if (_bingoCaller == null) return;
+            if (_bingoCalled.Count == 0 && _bingoCards.Count > 0 && !_bingoDealt)
+            {
+                _bingoDealt = true;
+                StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_BINGO_GET_CARD).I32(_bingoCards.Count).U64((ulong)_account.Money)
+                    .I32(_bingoRoom).U8(_bingoCards.Count).U8(_bingoCards.Count).U8(0).U64(0);
+                foreach (int[] card in _bingoCards)
+                {
+                    r.U64((ulong)_server.NewBingoCard());
+                    foreach (int number in card) r.U8(number).U8(0);
+                }
+                Send(r);
+                return;
+            }
+            if (_bingoCalled.Count < BingoCalls)
+            {
+                int number = Enumerable.Range(1, BingoNumbers).Except(_bingoCalled).OrderBy(_ => _random.Next()).First();
+                _bingoCalled.Add(number);
+                Send(new StandInReply(RTSFlag.RTS_FC2C_BINGO_NUMBER_CALL).U8(0).U8(number));
+                return;
+            }
+            BingoScore();
+        }
+    }
+
+    /// <summary>
+    /// The game's end: each card pays the room's bet for every line of bingoline.xml whose cells are all free or
+    /// called (ROUND_RESULT: u64 balance, u64 prize, i32 rank: 1 with a prize, else 0).
+    /// </summary>
+    private void BingoScore()
+    {
+        int bet = StandInServer.Int(BingoRoom(_bingoRoom), "bet"), lines = 0;
+        foreach (int[] card in _bingoCards)
+            foreach (XElement line in _server.BingoLines)
+                if (Enumerable.Range(1, 5).All(i => { int cell = StandInServer.Int(line, "bingo_para" + i); return card[cell] == 0 || _bingoCalled.Contains(card[cell]); }))
+                    lines++;
+        double prize = (double)bet * lines;
+        _account.Money += prize;
+        BingoEnd();
+        _bingoCards.Clear();
+        Send(new StandInReply(RTSFlag.RTS_FC2C_BINGO_ROUND_RESULT).U64((ulong)_account.Money).U64((ulong)prize).I32(prize > 0 ? 1 : 0));
+        if (prize > 0) Send(MoneyUpdate());
+        Log(string.Format("bingo room {0}: {1} lines, prize {2}", _bingoRoom, lines, prize));
+    }
+
+    /// <summary>Stops the caller; the player leaves the room's game.</summary>
+    private void BingoEnd()
+    {
+        _bingoCaller?.Dispose();
+        _bingoCaller = null;
+        _bingoDealt = false;
+        _server.BingoPlayers(_bingoRoom, _netId, false);
     }
     #endregion
 

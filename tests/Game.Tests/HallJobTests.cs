@@ -92,4 +92,38 @@ public class HallJobTests
         Assert.Equal("1", GameTestKit.Label(board + "btn_2_5/label_count"));
         GameTestKit.RunUntil(() => Me.full_show_info.money == money - 200, "the price paid");
     }
+
+    [Fact]
+    public void BingoRoomDealsTheCardsCallsTheNumbersAndPaysTheLines()
+    {
+        GameTestKit.GuestLoginToLobby();
+        // The hall shows the rooms the server told after the login (BINGO_LOBBYINFO): bingo_info.xml's room 1, open.
+        Table(60000).GotoTable();
+        GameTestKit.RunUntil(() => GameTestKit.Shown("panel_bingo_lobby(Clone)/group_0/button_enter"), "the hall");
+        Assert.Equal("1", GameTestKit.Label("panel_bingo_lobby(Clone)/group_0/label_state"));
+        Assert.Equal("00:00:10", GameTestKit.Label("panel_bingo_lobby(Clone)/group_0/label_time"));
+        GameTestKit.Click("panel_bingo_lobby(Clone)/group_0/button_enter");
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BINGO);
+
+        // The scene asks for the room every second (BINGO_INFO); two cards are bought at the room's bet, 1,000 each.
+        cs_bingo_control bingo = Main.getCsBingo;
+        GameTestKit.RunUntil(() => GameTestKit.Label("panel_bingo_menu(Clone)/label_time") == "00:00:10", "the room");
+        double money = Me.full_show_info.money;
+        GameTestKit.Click("panel_bingo_menu(Clone)/group_card/button_card_2");
+        GameTestKit.Click("panel_bingo_menu(Clone)/button_buy");
+        GameTestKit.RunUntil(() => Me.full_show_info.money == money - 2000, "the cards paid");
+
+        // After the room's wait the cards come; the scene's match page (it stops at its engine scene's bingo_main_game)
+        // would turn the page, so the calls are taken here as there.
+        GameTestKit.RunUntil(() => bingo.PlayCards.Count == 2, "the cards", 30);
+        bingo.CurPage = (int)DefGame.BingoStatus.MATCHING;
+        Assert.All(bingo.PlayCards.Values, card => Assert.Equal(0, card.bingoCard[12].number));
+        Assert.All(bingo.PlayCards.Values, card => Assert.InRange(card.bingoCard[4].number, 61, 75));
+
+        // Thirty numbers are called; the result pays the bet for each line (row, column, diagonal) they make.
+        GameTestKit.RunUntil(() => bingo.DrawNumbers.Length == 30, "the calls", 40);
+        double prize = 1000.0 * (bingo.GetLineCount(0) + bingo.GetLineCount(1));
+        GameTestKit.RunUntil(() => Me.full_show_info.money == money - 2000 + prize, "the prize paid");
+        Assert.Equal(prize, bingo.MyTotalPrize);
+    }
 }
