@@ -7,7 +7,8 @@ using Xunit;
 /// Scratch cards, bingo, blackjack and horse betting from the guest login against the stand-in server: each entered
 /// the way the lobby enters it, then one play and its result through the game's own screens, control, sender and
 /// handlers. Where the game's scene needs its engine scene or its asset bundle's art, the play goes on through the
-/// game's sender and handlers.
+/// game's sender and handlers. Then the rules they rest on (blackjack's buy-in, bingo's covered lines, horse odds and
+/// tickets), with the test as the game server.
 /// </summary>
 public class HallJobTests
 {
@@ -125,5 +126,103 @@ public class HallJobTests
         double prize = 1000.0 * (bingo.GetLineCount(0) + bingo.GetLineCount(1));
         GameTestKit.RunUntil(() => Me.full_show_info.money == money - 2000 + prize, "the prize paid");
         Assert.Equal(prize, bingo.MyTotalPrize);
+    }
+
+    // ---- the rules these games rest on, with the test as the game server (NetCapture) ----
+
+    /// <summary>A game-control request (u8 game, i16 sub-command) of this game, positioned after the sub-command.</summary>
+    static StandInPacket WaitForGameCmd(NetCapture cap, int game, int sub, Func<StandInPacket, bool> more = null)
+    {
+        StandInPacket p = cap.WaitFor(ProtocolSend.CMD_GAME_CTRL_HEAD, q => q.U8() == game && q.I16() == sub && (more == null || more(q)));
+        p.U8(); p.I16();
+        return p;
+    }
+
+    [Fact]
+    public void BlackjackAsksForTheTableAndSeatsOnlyWithTheBuyIn()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        // The live-dealer room list joins blackjack room 1 (cs_ngui_select_table2); blackjack always asks for the
+        // intermediate room, whatever the locale's tempo.
+        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_BLACKJACK, 1, 0));
+        Assert.Equal((GameConfig.GAME_ID_BLACKJACK << 16) | (1 << 12) | (1 << 8) | 1, area);
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BLACKJACK);
+        Assert.Same(cs_blackjack_main.getInstance, Main.getPM.objProcNow);
+
+        // The table scene asks for the table (BJ_CS_ACTION, action 6 = info); the answer: tempo, limits, seats.
+        const int action = 1, info = 6, sitDown = 1;
+        StandInPacket ask = WaitForGameCmd(cap, GameConfig.GAME_ID_BLACKJACK, action, q => q.I16() == info);
+        Func<double, Pkt> table = buyIn => GameTestKit.Ctrl(GameConfig.GAME_ID_BLACKJACK, cs_blackjack_control.ProtocolBlackjackRecv.INFO)
+            .U8(1).U8(15).F64(100).F64(10000).F64(buyIn).F64(buyIn * 10).U32(0).U32(0).U32(444).U32(0).U32(0);
+        cs_blackjack_main bj = cs_blackjack_main.getInstance;
+
+        // Above the player's money (1,000,000) the seat is not asked for; at 50,000 it is.
+        cap.Send(table(2000000));
+        GameTestKit.RunUntil(() => Main.getCsBjc.GameInfo.minBuyin == 2000000, "the table info");
+        cap.Clear();
+        bj.sendActivePacketToServer(sitDown, 3, 0);
+        cap.Send(table(50000));
+        GameTestKit.RunUntil(() => Main.getCsBjc.GameInfo.minBuyin == 50000, "the second table info");
+        Assert.DoesNotContain(cap.Received, p => p.Cmd == ProtocolSend.CMD_GAME_CTRL_HEAD);
+        bj.sendActivePacketToServer(sitDown, 3, 0);
+        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_BLACKJACK, action, q => q.I16() == sitDown);
+        sit.I16();
+        Assert.Equal(3, sit.I32());
+        Assert.Equal(444u, Main.getCsBjc.getNetIdFromSeatId[2]);
+
+        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_BLACKJACK, cs_blackjack_control.ProtocolBlackjackRecv.SIT_DOWN).U32(Me.net_id).U8(3));
+        GameTestKit.RunUntil(() => Main.getCsBjc.isSitDown, "the seat");
+        Assert.Equal(3, Me.SeatID);
+    }
+
+    [Fact]
+    public void BingoHallEntersTheRoomAndTheCardsAreCovered()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        // The bingo table opens the bingo hall; its room button sets the bet group and loads the bingo scene.
+        Table(60000).GotoTable();
+        GameTestKit.Run(2);
+        cap.Clear();
+        GameTestKit.Click("panel_bingo_lobby(Clone)/group_0/button_enter", 5);
+        StandInPacket set = cap.WaitFor(ProtocolSend.CMD_GET_BINGO_INFO);
+        Assert.Equal(new[] { 0, 1 }, new[] { set.U8(), set.U8() }); // SET_BET_ID, bingo room 1
+        Assert.Equal(1, Main.getCsBingo.BetSelection);
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BINGO);
+
+        // One card (rows 1-5, 6-10, ..., the centre free) arrives with 3, 8, 18 and 23 already drawn: with the free
+        // centre, column 3 (3, 8, 13=free, 18, 23) is a line.
+        Pkt card = new Pkt(RTSFlag.RTS_FC2C_BINGO_GET_CARD).I32(1).I64(0).I32(5).U8(1).U8(1).U8(4).I64(0).I64(9001);
+        for (int cell = 0; cell < 25; cell++) card.U8(cell == 12 ? 0 : cell + 1).U8(0);
+        card.U8(3).U8(8).U8(18).U8(23);
+        cap.Send(card);
+        GameTestKit.RunUntil(() => Main.getCsBingo.PlayCards.Count == 1, "the card");
+        Assert.Equal(0, Main.getCsBingo.GetBingoCardIndexByCardID(9001));
+        Assert.Equal(1, Main.getCsBingo.GetLineCount(0));
+        Assert.True(Main.getCsBingo.IsCovered(0, 17));
+        Assert.False(Main.getCsBingo.IsCovered(0, 0));
+    }
+
+    [Fact]
+    public void HorseBettingShowsTheServersOddsAndTakesTheBets()
+    {
+        using NetCapture cap = NetCapture.LoginToLobby();
+        Table(80000).GotoTable();
+        GameTestKit.WaitForScene("_InGameHorseBet");
+        Assert.Equal(GameConfig.GAME_ID_HORSE_RACING, Me.table_Info.game_id);
+
+        // A new race opens (STARTHORSERACING 1); the odds of the six horses and the 15 pairs come in hundredths.
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_STARTHORSERACING).U8(1));
+        Pkt odds = new Pkt(RTSFlag.RTS_FC2C_GAMBLEODDS);
+        for (int i = 0; i < 21; i++) odds.U16(150 + i * 100);
+        cap.Send(odds);
+        Game.Gamble.GambleData gamble = Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance;
+        GameTestKit.RunUntil(() => gamble.odds.ContainsKey("5|6") && gamble.odds["5|6"] == 21.5, "the odds");
+        Assert.Equal(1.5, gamble.odds["1"]);
+        Assert.Equal(7.5, gamble.odds["1|2"]);
+
+        // The player's tickets as the server keeps them: two on horse 3, one on the pair 2|5.
+        int before = gamble.betQuantity;
+        cap.Send(new Pkt(RTSFlag.RTS_FC2C_BETDATA).U8(1).U8(2).U8(3).U8(25).U8(2).U8(1));
+        GameTestKit.RunUntil(() => gamble.betQuantity == before + 3, "the bets");
     }
 }

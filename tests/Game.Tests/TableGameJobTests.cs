@@ -22,43 +22,6 @@ public class TableGameJobTests
     }
 
     [Fact]
-    public void BlackjackAsksForTheTableAndSeatsOnlyWithTheBuyIn()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // The live-dealer room list joins blackjack room 1 (cs_ngui_select_table2); blackjack always asks for the
-        // intermediate room, whatever the locale's tempo.
-        var (area, _) = GameTestKit.EnterTable(cap, () => Main.tryJoinGameArea(GameConfig.GAME_ID_BLACKJACK, 1, 0));
-        Assert.Equal((GameConfig.GAME_ID_BLACKJACK << 16) | (1 << 12) | (1 << 8) | 1, area);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BLACKJACK);
-        Assert.Same(cs_blackjack_main.getInstance, Main.getPM.objProcNow);
-
-        // The table scene asks for the table (BJ_CS_ACTION, action 6 = info); the answer: tempo, limits, seats.
-        const int action = 1, info = 6, sitDown = 1;
-        StandInPacket ask = WaitForGameCmd(cap, GameConfig.GAME_ID_BLACKJACK, action, q => q.I16() == info);
-        Func<double, Pkt> table = buyIn => GameTestKit.Ctrl(GameConfig.GAME_ID_BLACKJACK, cs_blackjack_control.ProtocolBlackjackRecv.INFO)
-            .U8(1).U8(15).F64(100).F64(10000).F64(buyIn).F64(buyIn * 10).U32(0).U32(0).U32(444).U32(0).U32(0);
-        cs_blackjack_main bj = cs_blackjack_main.getInstance;
-
-        // Above the player's money (1,000,000) the seat is not asked for; at 50,000 it is.
-        cap.Send(table(2000000));
-        GameTestKit.RunUntil(() => Main.getCsBjc.GameInfo.minBuyin == 2000000, "the table info");
-        cap.Clear();
-        bj.sendActivePacketToServer(sitDown, 3, 0);
-        cap.Send(table(50000));
-        GameTestKit.RunUntil(() => Main.getCsBjc.GameInfo.minBuyin == 50000, "the second table info");
-        Assert.DoesNotContain(cap.Received, p => p.Cmd == ProtocolSend.CMD_GAME_CTRL_HEAD);
-        bj.sendActivePacketToServer(sitDown, 3, 0);
-        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_BLACKJACK, action, q => q.I16() == sitDown);
-        sit.I16();
-        Assert.Equal(3, sit.I32());
-        Assert.Equal(444u, Main.getCsBjc.getNetIdFromSeatId[2]);
-
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_BLACKJACK, cs_blackjack_control.ProtocolBlackjackRecv.SIT_DOWN).U32(Me.net_id).U8(3));
-        GameTestKit.RunUntil(() => Main.getCsBjc.isSitDown, "the seat");
-        Assert.Equal(3, Me.SeatID);
-    }
-
-    [Fact]
     public void RouletteJoinSeatsThePlayerAndTheBetIsSent()
     {
         using NetCapture cap = NetCapture.LoginToLobby();
@@ -183,33 +146,6 @@ public class TableGameJobTests
     static GameTableData Table(int id) => DatasManager.Get<GameTableDatas>().GetData(id);
 
     [Fact]
-    public void BingoHallEntersTheRoomAndTheCardsAreCovered()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // The bingo table opens the bingo hall; its room button sets the bet group and loads the bingo scene.
-        Table(60000).GotoTable();
-        GameTestKit.Run(2);
-        cap.Clear();
-        GameTestKit.Click("panel_bingo_lobby(Clone)/group_0/button_enter", 5);
-        StandInPacket set = cap.WaitFor(ProtocolSend.CMD_GET_BINGO_INFO);
-        Assert.Equal(new[] { 0, 1 }, new[] { set.U8(), set.U8() }); // SET_BET_ID, bingo room 1
-        Assert.Equal(1, Main.getCsBingo.BetSelection);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BINGO);
-
-        // One card (rows 1-5, 6-10, ..., the centre free) arrives with 3, 8, 18 and 23 already drawn: with the free
-        // centre, column 3 (3, 8, 13=free, 18, 23) is a line.
-        Pkt card = new Pkt(RTSFlag.RTS_FC2C_BINGO_GET_CARD).I32(1).I64(0).I32(5).U8(1).U8(1).U8(4).I64(0).I64(9001);
-        for (int cell = 0; cell < 25; cell++) card.U8(cell == 12 ? 0 : cell + 1).U8(0);
-        card.U8(3).U8(8).U8(18).U8(23);
-        cap.Send(card);
-        GameTestKit.RunUntil(() => Main.getCsBingo.PlayCards.Count == 1, "the card");
-        Assert.Equal(0, Main.getCsBingo.GetBingoCardIndexByCardID(9001));
-        Assert.Equal(1, Main.getCsBingo.GetLineCount(0));
-        Assert.True(Main.getCsBingo.IsCovered(0, 17));
-        Assert.False(Main.getCsBingo.IsCovered(0, 0));
-    }
-
-    [Fact]
     public void MahjongBingoJoinsAndTakesTheSpin()
     {
         using NetCapture cap = NetCapture.LoginToLobby();
@@ -260,30 +196,6 @@ public class TableGameJobTests
     }
 
     [Fact]
-    public void HorseBettingShowsTheServersOddsAndTakesTheBets()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        Table(80000).GotoTable();
-        GameTestKit.WaitForScene("_InGameHorseBet");
-        Assert.Equal(GameConfig.GAME_ID_HORSE_RACING, Me.table_Info.game_id);
-
-        // A new race opens (STARTHORSERACING 1); the odds of the six horses and the 15 pairs come in hundredths.
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_STARTHORSERACING).U8(1));
-        Pkt odds = new Pkt(RTSFlag.RTS_FC2C_GAMBLEODDS);
-        for (int i = 0; i < 21; i++) odds.U16(150 + i * 100);
-        cap.Send(odds);
-        Game.Gamble.GambleData gamble = Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance;
-        GameTestKit.RunUntil(() => gamble.odds.ContainsKey("5|6") && gamble.odds["5|6"] == 21.5, "the odds");
-        Assert.Equal(1.5, gamble.odds["1"]);
-        Assert.Equal(7.5, gamble.odds["1|2"]);
-
-        // The player's tickets as the server keeps them: two on horse 3, one on the pair 2|5.
-        int before = gamble.betQuantity;
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_BETDATA).U8(1).U8(2).U8(3).U8(25).U8(2).U8(1));
-        GameTestKit.RunUntil(() => gamble.betQuantity == before + 3, "the bets");
-    }
-
-    [Fact]
     public void MonopolySettingsLetThePlayerJoinAndRollTheDice()
     {
         using NetCapture cap = NetCapture.LoginToLobby();
@@ -308,34 +220,6 @@ public class TableGameJobTests
         StandInPacket roll = cap.WaitFor(ProtocolSend.CMD_GAME_CTRL_HEAD, q => q.U8() == GameConfig.GAME_ID_MONOPOLY_COMMANDER && q.I16() == fish_code.protocol_game.fish_game_type_client_to_gs.MONO_ACTION);
         roll.U8(); roll.I16();
         Assert.Equal(fish_code.cmd_monopoly_client_to_gs.CMD_CLIENT_ROLLDICE, roll.I16());
-    }
-
-    [Fact]
-    public void ScratchCardJoinsAndTakesTheResult()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        cap.Clear();
-        Table(70000).GotoTable();
-        cap.WaitFor((int)NET_CMD.CS_REQUEST_SCRATCH_ALL_INFO);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_SCRATCH);
-
-        // Card 3 is joined at the locale's tempo; the answer: its bets, each with the cards owned, the bonus progress
-        // and the prize table.
-        cs_net_sender.getInstance.sendJoinScratch(3, 1);
-        StandInPacket join = cap.WaitFor((int)NET_CMD.CS_SCRATCH_JOIN);
-        Assert.Equal(3, join.I32());
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_SCRATCH_JOIN).I32(3).U8(1).U32(100).I32(4).I32(1).U8(2).U8(1).F64(5000).U8(2).F64(200));
-        GameTestKit.RunUntil(() => Main.getCsScratch.getScratchInGameData.scratchID == 3, "the card");
-        Assert.Equal(new uint[] { 100 }, Main.getCsScratch.getScratchInGameData.betBuffer);
-
-        cs_net_sender.getInstance.sendAskScratchResult(3, 100, false);
-        StandInPacket ask = cap.WaitFor((int)NET_CMD.CS_SCRATCH_REQUEST_RESULT);
-        Assert.Equal(new[] { 3, 100 }, new[] { ask.I32(), ask.I32() });
-        // The result: one card used (3 left), prize type 2 won.
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_SCRATCH_RESULT).I32(3).U32(100).I32(3).I32(2).I32(0).U8(1).U8(2));
-        GameTestKit.RunUntil(() => Main.getCsScratch.getScratchResultData != null, "the result");
-        Assert.Equal(new[] { 2 }, Main.getCsScratch.getScratchResultData.prizeType);
-        Assert.Equal(3, Main.getCsScratch.getScratchInGameData.getBetData(100).amount);
     }
 
     [Fact]
