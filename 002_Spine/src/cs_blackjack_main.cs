@@ -36,9 +36,8 @@ public class cs_blackjack_main : cs_proc_base
 
     protected override void V_Start()
     {
-        // The top bar takes the player's level (1000) and money (1001) from PlayInfoSubject, as at roulette.
+        // The top bar takes the player's money from PlayInfoSubject (1001), as at roulette.
         cs_player_self_data self_data = cs_player_self_data.getInstance;
-        PlayInfoSubject.Instance.SubjectNotify(1000, new ArrayList { self_data.net_id, self_data.full_show_info.main_level, 0 });
         PlayInfoSubject.Instance.SubjectNotify(1001, new ArrayList { self_data.net_id, self_data.full_show_info.money });
 
         cs_blackjack_control bjc = cs_main.getInstance.getCsBjc;
