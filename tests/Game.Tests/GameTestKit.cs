@@ -86,6 +86,8 @@ public static class GameTestKit
             Directory.SetCurrentDirectory(s_Dir);
         }
         PlayerLoopHost.Reset();
+        // The device id is read from the saved data again: a new player is a new device (a new guest account).
+        SetStatic(typeof(SystemInfo), "s_Id", null);
         // What the game keeps in statics for the life of the process: each test is a fresh start of the program.
         SetStatic(typeof(cs_main), "_proc_manager", new cs_proc_manager());
         SetStatic(typeof(AvaterDatas), "_reqAllFrameData", null);
