@@ -22,12 +22,6 @@ public sealed partial class StandInServer
     /// <summary>The scratch cards of the shipped scratch.xml that are on sale (action above 0).</summary>
     public List<XElement> Scratches => _scratches ?? (_scratches = Setting("scratch.xml").Where(r => Int(r, "action") > 0).ToList());
 
-    private List<XElement> Setting(string name)
-    {
-        string file = DataDir == null ? null : Path.Combine(DataDir, "mlv", "common", "setting", name);
-        return file != null && File.Exists(file) ? XDocument.Load(file).Root.Elements("row").ToList() : new List<XElement>();
-    }
-
     /// <summary>The open bingo rooms of the shipped bingo_info.xml (bingo_id, bet, least_sec: the wait before a game).</summary>
     public List<XElement> BingoRooms => _bingoRooms ?? (_bingoRooms = Setting("bingo_info.xml").Where(r => Int(r, "open_state") == 1).ToList());
 
