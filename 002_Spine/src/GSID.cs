@@ -1,12 +1,14 @@
 /// <summary>
-/// Game state notices of the classic machines, sent through GameStateSubject and numbered after
+/// Game state notices of the classic machines, sent through GameStateSubject; the others are numbered after
 /// GameStateSubject's own kinds.
 /// </summary>
 public class GSID
 {
-    public const int START_SETTLE = 1500;
-    public const int UNLOCK = 1501;
-    public const int AUTO_SPIN_START = 1502;
+    // A seat's win once its reels stopped (seat, win), the idle machine and the spin (seat, by auto, spins left): the
+    // notices the classic manager and cs_classic_control send.
+    public const int START_SETTLE = GameStateSubject.NotifyKind_SpinFinish;
+    public const int UNLOCK = cs_subject_notify_msg.NTY_MACHINE_IDLE;
+    public const int AUTO_SPIN_START = cs_subject_notify_msg.NTY_MACHINE_SPIN;
     public const int UNLOCK_TO_IDLE = 1503;
     public const int FREE_GAME_START = 1504;
     public const int FREE_GAME_END = 1505;

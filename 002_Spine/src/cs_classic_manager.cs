@@ -117,6 +117,10 @@ public class cs_classic_manager : UniversalSlotManager
 			_spinEndCallback(_slots_result_data);
 			_spinEndCallback = null;
 		}
+		ArrayList args = new ArrayList();
+		args.Add(_seat_id);
+		args.Add(_slots_result_data.win_line_value);
+		GameStateSubject.Instance.SubjectNotify(GSID.START_SETTLE, args);
 	}
 
 	/// <summary>The win is at least the machine's copper big-win multiple of the total bet.</summary>

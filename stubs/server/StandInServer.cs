@@ -271,10 +271,11 @@ public sealed partial class StandInServer
                 body = File.ReadAllBytes(file);
                 type = file.EndsWith(".xml") ? "text/xml; charset=utf-8" : "application/octet-stream";
             }
-            else if (path.EndsWith(".asset"))
+            else if (path.EndsWith(".asset") || path.EndsWith(".ogv"))
             {
-                // Asset bundles hold art that is not in the tree: each is served as a blank bundle.
-                body = new byte[0];
+                // Asset bundles and pachislot movies hold art that is not in the tree: each is served blank (a movie
+                // as one zero byte, since the client takes an empty movie download as failed).
+                body = new byte[path.EndsWith(".ogv") ? 1 : 0];
                 type = "application/octet-stream";
             }
         }

@@ -38,14 +38,21 @@ public sealed partial class StandInSession
     // The controls of cs_main.GetGameControl whose join this server answers.
     private static readonly int[] SlotControlGames = { DefGameID.SLOT, DefGameID.MATCH3, DefGameID.PAYLINEMAG, DefGameID.MATCH4, DefGameID.GAMEID_PROB_SLOT, DefGameID.CLUSTER };
     private static readonly int[] NineSquareGames = { DefGameID.NINESQUARE, DefGameID.SHERLOCK };
-    private double _pendingWin;
+    // Experience a spin grants: one point for every ten of the bet (level.xml counts it in hundreds).
+    private const double BetPerExp = 10;
+    // UPDATEDATA type of the experience (cs_net_object_data_loader: 6 = main exp) and the REQUIRE type of a level-up
+    // (eValueAType.LEVEL_UP), which the client takes only for a level above the one it holds.
+    private const int UpdateExp = 6, RequireLevelUp = 7;
+    // The gamble action (Protocol.GAMBLE): a = 0 enters with the win, 1 red, 2 black, 3 collects.
+    private const int SlotActionGamble = 16, GambleEnter = 0, GambleCollect = 3;
+    private double _pendingWin, _gambleBank;
 
     /// <summary>Game control head: u8 game id, i16 sub-command, then the slot action's i16 type, i32 a, i32 b.</summary>
     private void GameControl(StandInPacket p, int game, int sub)
     {
         if (TableGame(p, game, sub)) return;
         bool slotControl = SlotControlGames.Contains(game), nineSquare = NineSquareGames.Contains(game), classic = game == DefGameID.CLASSIC;
-        if (game == DefGameID.SLOT && (sub == (int)slot.protocol.SLOT_SPIN || sub == (int)slot.protocol.SLOT_SPINEX))
+        if ((slotControl || nineSquare || classic) && (sub == (int)slot.protocol.SLOT_SPIN || sub == (int)slot.protocol.SLOT_SPINEX))
         {
             // u8 lines, u32 bet per line, u8 coins, u8 by auto spin, then (SPINEX) u8 fast spin.
             int lines = p.U8(), bet = p.I32(), coins = p.U8();
@@ -53,6 +60,17 @@ public sealed partial class StandInSession
             Spin(game, lines, (uint)bet, coins, sub == (int)slot.protocol.SLOT_SPINEX && p.U8() != 0);
             return;
         }
+        if (game == DefGameID.SMALLMARIO && sub == fish_code.protocol_game.fish_game_type_client_to_gs.MARIO_CS_SPIN)
+        {
+            MarioSpin(p);
+            return;
+        }
+        if (game == DefGameID.SMALLMARIO && sub == fish_code.protocol_game.fish_game_type_client_to_gs.MARIO_CS_SPIN_END)
+        {
+            MarioSpinEnd();
+            return;
+        }
+        if (game == DefGameID.PACHISLOT && PachislotRequest(p, sub)) return;
         if (sub != (int)slot.protocol.SLOT_ACTION || !(slotControl || nineSquare || classic))
         {
             Unanswered(p, string.Format("game {0} sub {1}", game, sub));
@@ -65,17 +83,67 @@ public sealed partial class StandInSession
             SitDown(game, a, slotControl ? SlotRequireSitDown : nineSquare ? (int)RequestCode.sitDownFinish : cs_define_server.FUNC_REQUIRE_TYPE_SITDOWN);
         else if (classic && type == cs_define_server.REQUEST_TYPE_GO_HALL)
             MoveTable(0, DefGameID.LOBBY, 0);
-        else if (game == DefGameID.SLOT && type == SlotActionNextState && _seat >= 0)
+        else if (type == SlotActionNextState && _seat >= 0)
             Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
-        else if (game == DefGameID.SLOT && (type == SlotActionCheckBonus || type == SlotActionResult) && _seat >= 0)
+        else if ((type == SlotActionCheckBonus || type == SlotActionResult) && _seat >= 0)
         {
-            // The spin's win is paid once its reels have stopped; then the machine is idle again.
-            if (_pendingWin > 0) { _account.Money += _pendingWin; Send(MoneyUpdate()); }
+            // The spin's win is paid once its reels have stopped; a win of the slot controls is offered to the
+            // gamble (the machine waits for its decision), else the machine is idle again.
+            double win = _pendingWin;
+            if (win > 0) { _account.Money += win; Send(MoneyUpdate()); }
             _pendingWin = 0;
-            Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
+            _gambleBank = slotControl && game != DefGameID.CLUSTER ? win : 0;
+            Send(CtrlHead(game, _gambleBank > 0 ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_GAMBLE_DECISION : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
         }
+        else if (type == SlotActionGamble && _seat >= 0 && _gambleBank > 0)
+            Gamble(game, a);
         else
             Unanswered(p, string.Format("game {0} action {1} ({2}, {3})", game, type, a, b));
+    }
+
+    /// <summary>
+    /// The gamble of a paid win (the bank): entering shows the bank (f64); a pick of red or black is a coin toss that
+    /// pays the bank again or takes it back (u8 won, u8 may gamble again, f64 the new bank); collecting ends it with
+    /// the bank (f64).
+    /// </summary>
+    private void Gamble(int game, int choice)
+    {
+        if (choice == GambleEnter)
+        {
+            Send(CtrlHead(game, ProtocolSlotsRecv.GMAEPRT_SLOTS_MACHINE_ENTER_GAMBLE).U8(_seat).F64(_gambleBank));
+            return;
+        }
+        if (choice == GambleCollect)
+        {
+            Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COLLECT_GAMBLE_BANK).U8(_seat).F64(_gambleBank));
+            _gambleBank = 0;
+            return;
+        }
+        bool won = _random.Next(2) == 0;
+        _account.Money += won ? _gambleBank : -_gambleBank;
+        _gambleBank = won ? 2 * _gambleBank : 0;
+        Send(MoneyUpdate());
+        Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_GAMBLE).U8(_seat).U8(won ? 1 : 0).U8(won ? 1 : 0).F64(_gambleBank));
+        Log(string.Format("gamble: {0}, bank {1}", won ? "won" : "lost", _gambleBank));
+    }
+
+    /// <summary>
+    /// Takes a spin's bet and grants its experience: each level reached by level.xml is announced (REQUIRE
+    /// LEVEL_UP, a = the level) before the new experience (UPDATEDATA 6). False, with nothing taken, when the money
+    /// does not cover the bet.
+    /// </summary>
+    private bool TakeBet(double total)
+    {
+        if (total > _account.Money) return false;
+        _account.Money -= total;
+        _account.Exp += Math.Floor(total / BetPerExp);
+        Send(MoneyUpdate());
+        int level = _server.LevelOf(_account.Exp);
+        for (int l = _account.Level + 1; l <= level; l++)
+            Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireLevelUp).I32(l).I32(0));
+        _account.Level = Math.Max(_account.Level, level);
+        Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATEDATA).U32(_netId).U32(_account.Id).U16(UpdateExp).I32(0).I32(0).F64(_account.Exp));
+        return true;
     }
 
     /// <summary>
@@ -116,17 +184,20 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// A video slot's spin: the bet (per line x lines x coins) is taken, the reels stop on random paying
-    /// symbols (this stand-in plays no wild, scatter or bonus), and each played row line (line 0 the top
-    /// row, 1 the middle, 2 the bottom) pays when the reels from the left show one symbol three or more
-    /// times and the machine's pay table lists it: "5,4,3:500,100,20" pays 500, 100 or 20 times the line
-    /// bet for 5, 4 or 3. The win is paid when the client reports the reels stopped.
+    /// A slot spin: the bet (per line x lines x coins; candy planet's per spin x coins) is taken, the reels stop on
+    /// random paying symbols (this stand-in plays no wild, scatter or bonus) and the wins are paid when the client
+    /// reports the reels stopped. A line game pays each played row line (line 0 the top row, 1 the middle, 2 the
+    /// bottom) when the reels from the left show one symbol three or more times and the machine's pay table lists
+    /// it: "5,4,3:500,100,20" pays 500, 100 or 20 times the line bet for 5, 4 or 3. Candy planet pays each cluster
+    /// of five or more touching cells of one symbol as that symbol's lowest pay, times the cluster's cells over five.
     /// </summary>
     private void Spin(int game, int lines, uint bet, int coins, bool fast)
     {
         XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
-        double lineBet = (double)bet * Math.Max(1, coins), total = lineBet * lines;
-        if (machine == null || _seat < 0 || lines < 1 || total > _account.Money)
+        bool cluster = game == DefGameID.CLUSTER;
+        double lineBet = (double)bet * Math.Max(1, coins), total = lineBet * (cluster ? 1 : lines);
+        _gambleBank = 0;
+        if (machine == null || _seat < 0 || lines < 1 || !TakeBet(total))
         {
             // Not seated, no such machine or not enough money: no spin, the machine stays idle.
             Log(string.Format("spin refused: bet {0} x {1} lines x {2}", bet, lines, coins));
@@ -137,33 +208,186 @@ public sealed partial class StandInSession
         int[] cells = new int[reels * rows]; // plate id = reel * rows + row, as the client lays them out
         for (int i = 0; i < cells.Length; i++) cells[i] = FirstPayingSymbol + _random.Next(Math.Max(1, symbols - FirstPayingSymbol + 1));
         var wins = new List<int[]>(); // line, symbol, plate ids...
-        double win = 0;
-        for (int row = 0; row < Math.Min(rows, lines); row++)
-        {
-            int symbol = cells[row], count = 1;
-            while (count < reels && cells[count * rows + row] == symbol) count++;
-            string table = (string)machine.Attribute("paytable" + (symbol - FirstPayingSymbol + 1));
-            if (count < 3 || table == null) continue;
-            string[] part = table.Split(':');
-            int at = Array.IndexOf(part[0].Split(','), count.ToString());
-            if (at < 0) continue;
-            win += lineBet * double.Parse(part[1].Split(',')[at], System.Globalization.CultureInfo.InvariantCulture);
-            wins.Add(new[] { row, symbol }.Concat(Enumerable.Range(0, count).Select(reel => reel * rows + row)).ToArray());
-        }
-        _account.Money -= total;
+        var pays = new List<double>();
+        if (cluster)
+            Clusters(machine, cells, rows, lineBet, wins, pays);
+        else
+            for (int row = 0; row < Math.Min(rows, lines); row++)
+            {
+                int symbol = cells[row], count = 1;
+                while (count < reels && cells[count * rows + row] == symbol) count++;
+                double pay = Pay(machine, symbol, count);
+                if (pay <= 0) continue;
+                pays.Add(lineBet * pay);
+                wins.Add(new[] { row, symbol }.Concat(Enumerable.Range(0, count).Select(reel => reel * rows + row)).ToArray());
+            }
+        double win = pays.Sum();
         _pendingWin = win;
-        Send(MoneyUpdate());
-        StandInReply r = CtrlHead(game, fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN)
-            .U8(_seat).U32(bet).U8(lines).U8(coins).U8(cells.Length);
+        // Match3 and candy planet take the combo spin, the others the plain one (nine-square has no fast one).
+        int ctrl = game == DefGameID.MATCH3 || cluster
+            ? (fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN)
+            : (fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN);
+        StandInReply r = CtrlHead(game, ctrl).U8(_seat).U32(bet).U8(lines).U8(coins).U8(cells.Length);
         foreach (int c in cells) r.U8(c);
-        r.F64(win).U8(0).U8(0).U8(0).U8(wins.Count); // special event, bonus, scatter, win lines
-        foreach (int[] w in wins)
+        r.F64(win);
+        if (cluster) r.F64(win); // the combo's total
+        r.U8(0).U8(0).U8(0).U8(wins.Count); // special event, bonus, scatter, win lines
+        for (int w = 0; w < wins.Count; w++)
         {
-            r.U8(w[0]).U8(w[1]).U8(w.Length - 2);
-            for (int i = 2; i < w.Length; i++) r.U8(w[i]);
+            r.U8(wins[w][0]).U8(wins[w][1]);
+            if (cluster) r.U32((uint)pays[w]);
+            r.U8(wins[w].Length - 2);
+            for (int i = 2; i < wins[w].Length; i++) r.U8(wins[w][i]);
         }
-        r.U32(0).U8(0).U8(0); // no VIP show, no multiplied pay, no show types
+        if (!cluster) r.U32(0).U8(0); // no VIP show, no multiplied pay
+        r.U8(0); // no show types
+        if (game == DefGameID.PAYLINEMAG)
+            r.U64(PaylineRates).I32(0).I32(0).F64(win); // the multiplier walk: every step x1, no steps, the win before it
+        else if (game == DefGameID.CLASSIC)
+            r.U8(1); // the wild's multiplier
+        else if (NineSquareGames.Contains(game))
+            r.U8(0).U8(NoRabbit).U8(0).U8(0); // no full-board win, no rabbit, no stars, no bells
         Send(r);
         Log(string.Format("spin: bet {0} x {1} lines x {2}, win {3}", bet, lines, coins, win));
+    }
+
+    // Payline mag's walk reads a 4-bit multiplier per step (13 steps fit a double exactly); nine-square's rabbit reel
+    // is a signed byte, -1 for none.
+    private const ulong PaylineRates = 0x1111111111111;
+    private const int NoRabbit = 0xFF;
+
+    /// <summary>The pay (times the line bet) of count of a symbol by the machine's paytableN (symbol N + 3); 0 if unlisted.</summary>
+    private static double Pay(XElement machine, int symbol, int count)
+    {
+        string table = (string)machine.Attribute("paytable" + (symbol - FirstPayingSymbol + 1));
+        if (table == null) return 0;
+        string[] part = table.Split(':');
+        int at = Array.IndexOf(part[0].Split(','), count.ToString());
+        return at < 0 ? 0 : double.Parse(part[1].Split(',')[at], System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Candy planet's clusters: cells joined up, down, left or right; each of 5 or more cells that pays is a win line.</summary>
+    private static void Clusters(XElement machine, int[] cells, int rows, double bet, List<int[]> wins, List<double> pays)
+    {
+        bool[] seen = new bool[cells.Length];
+        for (int start = 0; start < cells.Length; start++)
+        {
+            if (seen[start]) continue;
+            var group = new List<int> { start };
+            seen[start] = true;
+            for (int g = 0; g < group.Count; g++)
+            {
+                int c = group[g];
+                foreach (int n in new[] { c % rows > 0 ? c - 1 : -1, c % rows < rows - 1 ? c + 1 : -1, c - rows, c + rows })
+                    if (n >= 0 && n < cells.Length && !seen[n] && cells[n] == cells[start]) { seen[n] = true; group.Add(n); }
+            }
+            string table = (string)machine.Attribute("paytable" + (cells[start] - FirstPayingSymbol + 1));
+            if (group.Count < 5 || table == null) continue;
+            double lowest = table.Split(':')[1].Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).Min();
+            pays.Add(Math.Floor(bet * lowest * group.Count / 5));
+            wins.Add(new[] { wins.Count, cells[start] }.Concat(group.OrderBy(c => c)).ToArray());
+        }
+    }
+
+    // Little Mario's replies (cs_mario_control): the light's result, the pay and the end of the spin.
+    private const int MarioSpinReply = 6, MarioSpinEndReply = 11, MarioMoneyReply = 15;
+    // A Mario odds type whose two base-4 digits are both non-zero lights no extra stop; the show seed stays below
+    // 10000 (no jackpot stop).
+    private const int MarioPlainOdds = 5, MarioSeeds = 10000;
+    private double _marioWin;
+
+    /// <summary>
+    /// Little Mario's spin (i32 bet unit, 9 x u8 bets on the icons, u8 auto): the bet unit times the bets is taken;
+    /// the light lands on a random board cell (the board MarioInit sends) and pays the bet on its icon times that
+    /// icon's odds; the reply is u8 the icon, u8 odds type, u16 show seed, 3 x u8 slot icons. The win is paid when
+    /// the light has stopped (SPIN_END).
+    /// </summary>
+    private void MarioSpin(StandInPacket p)
+    {
+        int unit = p.I32();
+        int[] bets = Enumerable.Range(0, 9).Select(i => p.U8()).ToArray();
+        XElement slot = _server.Slots.FirstOrDefault(s => GameOf(s) == DefGameID.SMALLMARIO && BetOf(s) == (_playArea & 0xFF));
+        if (slot == null || _seat < 0 || bets.Sum() == 0 || !TakeBet((double)unit * bets.Sum()))
+        {
+            Log(string.Format("mario spin refused: unit {0}, bets {1}", unit, bets.Sum()));
+            if (_seat >= 0) Send(CtrlHead(DefGameID.SMALLMARIO, MarioSpinEndReply).U8(0).U8(0));
+            return;
+        }
+        string[] board = ((string)slot.Attribute("symbol_list") ?? "1").Split(',');
+        int icon = int.Parse(board[_random.Next(MarioCells) % board.Length]);
+        string[] table = ((string)slot.Attribute("paytable" + icon) ?? "3:0").Split(':');
+        int at = Array.IndexOf(table[0].Split(','), "3");
+        _marioWin = icon <= bets.Length && at >= 0 ? (double)unit * bets[icon - 1] * int.Parse(table[1].Split(',')[at]) : 0;
+        Send(CtrlHead(DefGameID.SMALLMARIO, MarioSpinReply).U8(icon).U8(MarioPlainOdds).U16(_random.Next(MarioSeeds))
+            .U8(int.Parse(board[_random.Next(board.Length)])).U8(int.Parse(board[_random.Next(board.Length)])).U8(int.Parse(board[_random.Next(board.Length)])));
+        Log(string.Format("mario spin: unit {0} x {1}, icon {2}, win {3}", unit, bets.Sum(), icon, _marioWin));
+    }
+
+    /// <summary>The light has stopped: the win is paid (f64 credit, u8 no fireworks), then the spin ends (u8 no gamble, u8 income).</summary>
+    private void MarioSpinEnd()
+    {
+        if (_marioWin > 0)
+        {
+            _account.Money += _marioWin;
+            Send(MoneyUpdate());
+            Send(CtrlHead(DefGameID.SMALLMARIO, MarioMoneyReply).F64(_marioWin).U8(0));
+        }
+        Send(CtrlHead(DefGameID.SMALLMARIO, MarioSpinEndReply).U8(0).U8(_marioWin > 0 ? 1 : 0));
+        _marioWin = 0;
+    }
+
+    // Pachislot's requests (u8 game, i16 sub): the action (i16 type, i32 a, i32 b: JOIN, or PA_ACTION_SITDOWN with the
+    // seat) and the spin (u32 bet, u8 auto); the replies of cs_pachiSlot_control: join (5 seats), own seat, spin.
+    private const int PachislotAction = 25, PachislotSpin = 27, PachislotJoin = 1, PachislotSitDown = 2;
+    private const int PachislotJoinReply = 1, PachislotSitDownReply = 2, PachislotSpinReply = 6;
+    private XElement[] _pachislotRewards;
+
+    private bool PachislotRequest(StandInPacket p, int sub)
+    {
+        int seat;
+        if (sub == PachislotAction)
+        {
+            int type = p.I16(), a = p.I32();
+            if (type == PachislotJoin)
+                Send(Seats(CtrlHead(DefGameID.PACHISLOT, PachislotJoinReply), _server.SeatsOf(_tableId)));
+            else if (type == PachislotSitDown && (seat = Seat(a, 5)) >= 0)
+                Send(CtrlHead(DefGameID.PACHISLOT, PachislotSitDownReply).U8(seat));
+            else if (type != PachislotSitDown)
+                return false;
+            return true;
+        }
+        if (sub != PachislotSpin) return false;
+        PachislotSpinOf(p.I32());
+        return true;
+    }
+
+    /// <summary>
+    /// A pachislot spin: the bet is taken and the reels stop on a random reward row of pachislot_reward.xml for the
+    /// table's machine, or on none (three mixed symbols); a reward pays the bet times its normal_mul. The reply is
+    /// u8 reward no, 3 x u8 symbols, f64 win, u8 big-win type (none), u8 billing icon (none).
+    /// </summary>
+    private void PachislotSpinOf(int bet)
+    {
+        XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == DefGameID.PACHISLOT && BetOf(s) == (_playArea & 0xFF));
+        if (machine == null || _seat < 0 || bet <= 0 || !TakeBet(bet))
+        {
+            Log("pachislot spin refused: bet " + bet);
+            return;
+        }
+        if (_pachislotRewards == null)
+        {
+            string file = System.IO.Path.Combine(_server.DataDir, "mlv", "common", "setting", "pachislot_reward.xml");
+            _pachislotRewards = System.IO.File.Exists(file) ? XDocument.Load(file).Root.Elements("row").ToArray() : new XElement[0];
+        }
+        XElement[] rows = _pachislotRewards.Where(r => StandInServer.Int(r, "theme_id") == StandInServer.Int(machine, "id")).ToArray();
+        int pick = _random.Next(rows.Length + 1); // rows.Length: no reward
+        XElement row = pick < rows.Length ? rows[pick] : null;
+        int[] symbols = row == null ? new[] { 1, 2, 3 } : new[] { StandInServer.Int(row, "symbol_1"), StandInServer.Int(row, "symbol_2"), StandInServer.Int(row, "symbol_3") };
+        double win = row == null ? 0 : (double)bet * StandInServer.Int(row, "normal_mul");
+        if (win > 0) { _account.Money += win; Send(MoneyUpdate()); }
+        StandInReply r = CtrlHead(DefGameID.PACHISLOT, PachislotSpinReply).U8(row == null ? 0 : StandInServer.Int(row, "reward_no"));
+        foreach (int sym in symbols) r.U8(sym);
+        Send(r.F64(win).U8(0).U8(0));
+        Log(string.Format("pachislot spin: bet {0}, win {1}", bet, win));
     }
 }

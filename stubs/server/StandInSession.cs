@@ -317,7 +317,7 @@ public sealed partial class StandInSession
     {
         return r.U8(0).U32(a.Id).U16(a.WebType).U16(Encoding.UTF8.GetByteCount(a.Uid)).U16(Encoding.UTF8.GetByteCount(a.Name))
             .I32(0).I32(0)                 // points, bonus points
-            .F64(0).U16(1).U16(0).U32(0)   // exp, level, title, flag
+            .F64(a.Exp).U16(a.Level).U16(0).U32(0) // exp, level, title, flag
             .F64(a.Money).F64(0)           // money, chips
             .U32(0).F64(a.Money).F64(0)    // achievement points, most money held, biggest win
             .Zero(2 * (2 + 5 + 3))         // tournament best, special and recent achievements
