@@ -46,6 +46,8 @@ public sealed partial class StandInSession
     // The gamble action (Protocol.GAMBLE): a = 0 enters with the win, 1 red, 2 black, 3 collects.
     private const int SlotActionGamble = 16, GambleEnter = 0, GambleCollect = 3;
     private double _pendingWin, _gambleBank;
+    // The seats of a slot table.
+    private const int SlotSeats = 5;
 
     /// <summary>Game control head: u8 game id, i16 sub-command, then the slot action's i16 type, i32 a, i32 b.</summary>
     private void GameControl(StandInPacket p, int game, int sub)
@@ -148,7 +150,7 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// The join of a slot table: u8 reels | u8 bet count | u32 x5 seats | u32 bets | u8 machines |
-    /// per machine u8 size + symbols | the start win types (or nine-square's fever counts).
+    /// per machine (one a seat) u8 size + symbols | the start win types (or nine-square's fever counts).
     /// </summary>
     private void Join(int game, bool slotControl, bool nineSquare)
     {
@@ -159,14 +161,19 @@ public sealed partial class StandInSession
         StandInReply r = CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_JOIN_GAME_RESPONSE).U8(reels).U8(bets.Count);
         foreach (uint seat in _server.SeatsOf(_tableId)) r.U32(seat);
         foreach (uint bet in bets) r.U32(bet);
-        r.U8(1).U8(reels * rows);
-        for (int i = 0; i < reels * rows; i++) r.U8(1 + _random.Next(symbols)); // symbols count from 1
+        // One machine per seat (the client indexes them by seat), each with its start layout.
+        r.U8(SlotSeats);
+        for (int m = 0; m < SlotSeats; m++)
+        {
+            r.U8(reels * rows);
+            for (int i = 0; i < reels * rows; i++) r.U8(1 + _random.Next(symbols)); // symbols count from 1
+        }
         if (nineSquare)
-            r.U8(0).U8(0); // fever stars and bells
+            r.Zero(2 * SlotSeats); // fever stars and bells of each machine
         else
-            r.U8(1).U8(0); // no win to show at the start
+            r.U8(SlotSeats).Zero(SlotSeats); // no win to show at the start
         if (slotControl && slot != null && StandInServer.Int(slot, "id") == SlotWithScatterPoints)
-            r.U8(1).U8(0);
+            r.U8(SlotSeats).Zero(SlotSeats);
         Send(r);
     }
 
