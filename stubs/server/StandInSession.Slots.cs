@@ -43,6 +43,9 @@ public sealed partial class StandInSession
     // UPDATEDATA type of the experience (cs_net_object_data_loader: 6 = main exp) and the REQUIRE type of a level-up
     // (eValueAType.LEVEL_UP), which the client takes only for a level above the one it holds.
     private const int UpdateExp = 6, RequireLevelUp = 7;
+    // The client's own notice of too little money (GMethod.checkMoneyEnoughJoinGame) in its yes/no message window
+    // (MessageId.NoCoinsPanel).
+    private const int NoticeMoneyShort = 2030, MessageYesNo = 0;
     // The gamble action (Protocol.GAMBLE): a = 0 enters with the win, 1 red, 2 black, 3 collects.
     private const int SlotActionGamble = 16, GambleEnter = 0, GambleCollect = 3;
     private double _pendingWin, _gambleBank;
@@ -58,8 +61,8 @@ public sealed partial class StandInSession
         {
             // u8 lines, u32 bet per line, u8 coins, u8 by auto spin, then (SPINEX) u8 fast spin.
             int lines = p.U8(), bet = p.I32(), coins = p.U8();
-            p.U8();
-            Spin(game, lines, (uint)bet, coins, sub == (int)slot.protocol.SLOT_SPINEX && p.U8() != 0);
+            bool auto = p.U8() != 0;
+            Spin(game, lines, (uint)bet, coins, sub == (int)slot.protocol.SLOT_SPINEX && p.U8() != 0, auto);
             return;
         }
         if (game == DefGameID.SMALLMARIO && sub == fish_code.protocol_game.fish_game_type_client_to_gs.MARIO_CS_SPIN)
@@ -94,7 +97,8 @@ public sealed partial class StandInSession
             double win = _pendingWin;
             if (win > 0) { _account.Money += win; Send(MoneyUpdate()); }
             _pendingWin = 0;
-            _gambleBank = slotControl && game != DefGameID.CLUSTER ? win : 0;
+            // (A second report of the same spin keeps the offer.)
+            _gambleBank = slotControl && game != DefGameID.CLUSTER ? (win > 0 ? win : _gambleBank) : 0;
             Send(CtrlHead(game, _gambleBank > 0 ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_GAMBLE_DECISION : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
         }
         else if (type == SlotActionGamble && _seat >= 0 && _gambleBank > 0)
@@ -198,7 +202,7 @@ public sealed partial class StandInSession
     /// it: "5,4,3:500,100,20" pays 500, 100 or 20 times the line bet for 5, 4 or 3. Candy planet pays each cluster
     /// of five or more touching cells of one symbol as that symbol's lowest pay, times the cluster's cells over five.
     /// </summary>
-    private void Spin(int game, int lines, uint bet, int coins, bool fast)
+    private void Spin(int game, int lines, uint bet, int coins, bool fast, bool auto)
     {
         XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
         bool cluster = game == DefGameID.CLUSTER;
@@ -206,9 +210,13 @@ public sealed partial class StandInSession
         _gambleBank = 0;
         if (machine == null || _seat < 0 || lines < 1 || !TakeBet(total))
         {
-            // Not seated, no such machine or not enough money: no spin, the machine stays idle.
+            // Not seated, no such machine or not enough money: no spin. The refusal is the notice the client shows
+            // for too little money (MESSAGEBOX: i32 notice, u8 message window, u8 no parameter, i32 x2); a spin the
+            // player asked for leaves the machine idle, an auto spin gets no idle, so auto spin does not go on.
             Log(string.Format("spin refused: bet {0} x {1} lines x {2}", bet, lines, coins));
-            if (_seat >= 0) Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
+            if (_seat < 0) return;
+            Send(new StandInReply(RTSFlag.RTS_FC2C_MESSAGEBOX).I32(NoticeMoneyShort).U8(MessageYesNo).U8(0).I32(0).I32(0));
+            if (!auto) Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
             return;
         }
         int reels = StandInServer.Int(machine, "reel"), rows = StandInServer.Int(machine, "row"), symbols = StandInServer.Int(machine, "symbol");

@@ -1,7 +1,9 @@
+extern alias server;
 using System;
 using System.Linq;
 using TcpNet;
 using Xunit;
+using StandInAccount = server::StandInAccount;
 
 /// <summary>
 /// The slot-family games, each entered from the lobby as the game does it (GMethod.tryJoinGameArea of the table's bet
@@ -71,115 +73,6 @@ public class SlotJobTests
     static readonly int[] Result15 = { 7, 7, 7, 1, 2, 3, 4, 5, 6, 8, 9, 1, 2, 3, 4 };
 
     [Fact]
-    public void VideoSlotSpinResultIsAppliedToTheSeat()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 1 is slot 2, machine type 1: a video slot (game 3) in the normal arena.
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(1));
-        Assert.Equal(GameConfig.GAME_ID_SLOT, area >> 16);
-        Assert.Equal(1, area & 0xFF);
-        Assert.Equal(GameConfig.AREA_IN_COMMON, (area >> 12) & 0xF);
-        Assert.Equal(GameConfig.GAME_ID_SLOT, Me.table_Info.game_id);
-        Assert.Equal(7u, Me.table_Info.game_table_id);
-
-        JoinAndSit(cap, GameConfig.GAME_ID_SLOT, 1, new uint[] { 100, 500 }, Layout15);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME);
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<cs_slot_main>());
-        cs_game_control gc = Main.getCsGc;
-        Assert.True(gc.isSitDown);
-        Assert.Equal(0, Me.SeatID);
-        Assert.Equal(new uint[] { 100, 500 }, gc.getMachineConfig.bet_buffer);
-        Assert.Equal(25, gc.getMachineConfig.max_bet_line); // slots.xml line="25"
-        Assert.Equal(Layout15, gc.getStartResultData[0].source_symbol_types);
-
-        // Spin 25 lines at 500 (cs_slot_main's spin call), then the server's result for this seat.
-        cs_net_sender_slots.getInstance.sendSpin(25, 500, 1, false, false);
-        StandInPacket spin = WaitForGameCmd(cap, GameConfig.GAME_ID_SLOT, (int)slot.protocol.SLOT_SPINEX);
-        Assert.Equal(new[] { 25, 500, 1, 0, 0 }, new[] { spin.U8(), spin.I32(), spin.U8(), spin.U8(), spin.U8() });
-        cap.Send(Spin(GameConfig.GAME_ID_SLOT, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN, 500, 25, Result15, 2500, new[] { 0, 1, 2 }));
-        GameTestKit.RunUntil(() => gc.getResultData[0] != null, "the spin result");
-        cs_slots_result_data r = gc.getResultData[0];
-        Assert.Equal(Result15, r.source_symbol_types);
-        Assert.Equal(2500, r.win_line_value);
-        Assert.Equal(500u, r.play_bet);
-        Assert.Equal(new[] { 0, 1, 2 }, r.win_line_datas[0].win_locIDs);
-        Assert.Equal(7, r.win_line_datas[0].win_symbol);
-    }
-
-    [Fact]
-    public void Match3ComboSpinIsAppliedAsACombo()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 4 is slot 71, machine type 5: match3 (game 10), which the scene joins as game 10.
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(4));
-        Assert.Equal(GameConfig.GAME_ID_MATCH3, area >> 16);
-        JoinAndSit(cap, GameConfig.GAME_ID_MATCH3, 1, new uint[] { 100 }, Layout15);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MATCH3);
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<cs_slot_main>());
-        Assert.True(Main.getCsGc.isSitDown);
-
-        cap.Send(Spin(GameConfig.GAME_ID_MATCH3, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN, 100, 25, Result15, 300, new[] { 0, 1, 2 }));
-        GameTestKit.RunUntil(() => Main.getCsGc.getResultData[0] != null, "the combo spin");
-        Assert.Equal(Result15, Main.getCsGc.getResultData[0].source_symbol_types);
-        Assert.Equal(300, Main.getCsGc.getResultData[0].win_line_value);
-    }
-
-    [Fact]
-    public void PaylineMagSpinReadsTheMultiplierWalk()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 7 is slot 82, machine type 7: payline mag (game 13).
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(7));
-        Assert.Equal(GameConfig.GAME_ID_PAYLINEMAG, area >> 16);
-        JoinAndSit(cap, GameConfig.GAME_ID_PAYLINEMAG, 1, new uint[] { 100 }, Layout15);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_PAYLINEMAG);
-
-        // Game 13's spin ends with the packed multipliers (a 4-bit rate per step), the start cell, the steps and the
-        // win before the multiplier.
-        Pkt p = GameTestKit.Ctrl(GameConfig.GAME_ID_PAYLINEMAG, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN).U8(0).U32(100).U8(50).U8(1).U8(15);
-        foreach (int sym in Result15) p.U8(sym);
-        p.F64(900).U8(0).U8(0).U8(0).U8(0).U32(0).U8(0).U8(0)
-         .I64(0x321).I32(4).I32(3).F64(300);
-        cap.Send(p);
-        GameTestKit.RunUntil(() => Main.getCsGc.getResultData[0] != null, "the spin");
-        cs_slots_result_data r = Main.getCsGc.getResultData[0];
-        Assert.Equal(900, r.win_line_value);
-        Assert.Equal(4, r.start_pos);
-        Assert.Equal(3, r.step_num);
-        Assert.Equal(300, r.ori_win);
-        Assert.Equal(new[] { 1, 2, 3 }, r.symbol_rate.Take(3));
-    }
-
-    [Fact]
-    public void CandyPlanetComboSpinReadsTheClusterPayouts()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 9 is slot 115, machine type 31: Candy Planet (game 24, the cluster scene).
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(9));
-        Assert.Equal(GameConfig.GAME_ID_CLUSTER, area >> 16);
-        JoinAndSit(cap, GameConfig.GAME_ID_CLUSTER, 1, new uint[] { 100 }, new int[30]);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_CLUSTER);
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<cs_candyplanet_main>());
-        cs_candyplanet_control cc = Main.getCsCandyplanet;
-        Assert.True(cc.isSitDown);
-
-        // The cluster result: no VIP or amount-pay fields; each win line carries its own u32 payout and the spin
-        // the combo total.
-        int[] board = new int[30];
-        board[0] = board[1] = board[6] = board[7] = board[12] = 4;
-        Pkt p = GameTestKit.Ctrl(GameConfig.GAME_ID_CLUSTER, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN).U8(0).U32(100).U8(1).U8(1).U8(30);
-        foreach (int sym in board) p.U8(sym);
-        p.F64(250).F64(750).U8(0).U8(0).U8(0).U8(1).U8(0).U8(4).U32(250).U8(5).U8(0).U8(1).U8(6).U8(7).U8(12).U8(0);
-        cap.Send(p);
-        GameTestKit.RunUntil(() => cc.getResultData[0] != null, "the cluster spin");
-        cs_slots_result_data r = cc.getResultData[0];
-        Assert.Equal(board, r.source_symbol_types);
-        Assert.Equal(750, r.comboTotalWinMoney);
-        Assert.Equal(250u, r.win_line_datas[0].win_payout);
-        Assert.Equal(new[] { 0, 1, 6, 7, 12 }, r.win_line_datas[0].win_locIDs);
-    }
-
-    [Fact]
     public void VipSlotSpinReadsTheReelChange()
     {
         using NetCapture cap = NetCapture.LoginToLobby();
@@ -201,88 +94,6 @@ public class SlotJobTests
         Assert.Equal(2, r.reelChangeInfo.multiplier);
         Assert.Equal(0x0A, r.reelChangeInfo.reels);
         Assert.Equal(0, r.AmounPayCount);
-    }
-
-    [Fact]
-    public void ClassicSlotSpinResultIsApplied()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 6 is slot 83, machine type 11: a classic slot (game 14).
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(6));
-        Assert.Equal(GameConfig.GAME_ID_CLASICMACHINE, area >> 16);
-        JoinAndSit(cap, GameConfig.GAME_ID_CLASICMACHINE, cs_define_server.FUNC_REQUIRE_TYPE_SITDOWN, new uint[] { 100, 200 }, new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 });
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_CLASSIC);
-        Assert.Same(cs_classic_main.getInstance, Main.getPM.objProcNow);
-        cs_classic_control cc = Main.getCsClassic;
-        Assert.True(cc.isSitDown);
-        Assert.Equal(new uint[] { 100, 200 }, cc.getMachineConfig.bet_buffer);
-
-        cs_net_sender_slots.getInstance.sendSpin(1, 200, 3, false, false);
-        StandInPacket spin = WaitForGameCmd(cap, GameConfig.GAME_ID_CLASICMACHINE, (int)slot.protocol.SLOT_SPINEX);
-        Assert.Equal(new[] { 1, 200, 3 }, new[] { spin.U8(), spin.I32(), spin.U8() });
-        int[] reels = { 7, 7, 7, 1, 2, 3, 4, 5, 6 };
-        cap.Send(Spin(GameConfig.GAME_ID_CLASICMACHINE, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN, 200, 1, reels, 6000, new[] { 0, 1, 2 }));
-        GameTestKit.RunUntil(() => cc.getResultData[0] != null, "the classic spin");
-        Assert.Equal(reels, cc.getResultData[0].source_symbol_types);
-        Assert.Equal(6000, cc.getResultData[0].win_line_value);
-    }
-
-    [Fact]
-    public void MarioInitSeatsThePlayerAndTheSpinIsRead()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 202 is slot 72, machine type 3: little Mario (game 7), joined as bet 2; the table keeps 202.
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(202));
-        Assert.Equal(GameConfig.GAME_ID_MARIO, area >> 16);
-        Assert.Equal(2, area & 0xFF);
-        Assert.Equal(202u, Me.table_Info.getBetID());
-
-        // The loading screen asks for the table (MARIO_CS_INIT); the answer: bet levels, bars, seats, lights,
-        // the 24-cell board, 11 odds, the lowest spin and the bet bases.
-        var mario = fish_code.protocol_game.fish_game_type_client_to_gs.MARIO_CS_INIT;
-        WaitForGameCmd(cap, GameConfig.GAME_ID_MARIO, mario);
-        Pkt init = GameTestKit.Ctrl(GameConfig.GAME_ID_MARIO, 1).U8(2).U8(1).U32(777).U32(0).U32(0).U32(0).U32(0).Zero(3 * 5);
-        for (int i = 0; i < 24; i++) init.U8(i % 12);
-        for (int i = 0; i < 11; i++) init.U16((i + 1) * 5);
-        cap.Send(init.U32(10).U32(100).U32(1000));
-        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_MARIO, fish_code.protocol_game.fish_game_type_client_to_gs.MARIO_CS_SIT_DOWN);
-        Assert.Equal(1, sit.U8()); // seat 0 is taken
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_MARIO, 4).U8(1));
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MARIO);
-        cs_mario_control mc = Main.getCsMc;
-        Assert.True(mc.isSitDown);
-        Assert.Equal(1, Me.SeatID);
-        Assert.Equal(55, mc.OddsDate.Odds[10]);
-
-        cs_net_sender_mario.getInstance.SendSpin(mc.BetData, false);
-        StandInPacket spin = WaitForGameCmd(cap, GameConfig.GAME_ID_MARIO, fish_code.protocol_game.fish_game_type_client_to_gs.MARIO_CS_SPIN);
-        Assert.Equal((int)mc.BetData.BetNow, spin.I32());
-        // The light lands on cell 5 (odds type 3, spin cost 40) with the three slot icons.
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_MARIO, 6).U8(5).U8(3).U16(40).U8(2).U8(2).U8(9));
-        GameTestKit.RunUntil(() => mc.ResultData != null && mc.ResultData.ShowType == 2, "the Mario spin");
-        Assert.Equal(40, mc.ResultData.ShowSeed);
-        Assert.Equal(3, mc.ResultData.OddsType);
-        Assert.Equal(5, mc.ResultData.GetIcon);
-        Assert.Equal(new byte[] { 2, 2, 9 }, mc.ResultData.GetSlotIcons);
-    }
-
-    [Fact]
-    public void NineSquareSpinResultIsApplied()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 3 is slot 33, machine type 4: nine-square (game 8).
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(3));
-        Assert.Equal(GameConfig.GAME_ID_9XBAR, area >> 16);
-        JoinAndSit(cap, GameConfig.GAME_ID_9XBAR, (int)RequestCode.sitDownFinish, new uint[] { 100 }, new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }, nineSquare: true);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MAIN);
-        cs_nineSquare_control ns = Main.getCsNSc;
-        Assert.True(ns.isSitDown);
-
-        int[] board = { 3, 3, 3, 1, 2, 4, 5, 6, 7 };
-        cap.Send(Spin(GameConfig.GAME_ID_9XBAR, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN, 100, 8, board, 800, new[] { 0, 1, 2 }));
-        GameTestKit.RunUntil(() => ns.getResultData[0] != null, "the nine-square spin");
-        Assert.Equal(board, ns.getResultData[0].source_symbol_types);
-        Assert.Equal(800, ns.getResultData[0].win_line_value);
     }
 
     [Fact]
@@ -310,27 +121,205 @@ public class SlotJobTests
         Assert.False(super8.EnableActWager); // one request per opening
     }
 
-    [Fact]
-    public void PachislotJoinSeatsThePlayerAndTheSpinIsSent()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 5 is slot 64, machine type 6: pachislot (game 12).
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(5));
-        Assert.Equal(GameConfig.GAME_ID_PACHI, area >> 16);
-        Assert.Equal(GameConfig.LOAD_PACHISLOT_ASSETBUNDLE, Main.getPM.action_type);
-        int action = fish_code.protocol_game.fish_game_type_client_to_gs.PACHISLOT_CS_ACTION;
-        WaitForGameCmd(cap, GameConfig.GAME_ID_PACHI, action, q => q.I16() == DefProtocol.MgID_PACHI_Action.JOIN);
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_PACHI, cs_pachiSlot_control.ProtocolPachiRecv.JOIN).U32(555).U32(0).U32(0).U32(0).U32(0));
-        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_PACHI, action, q => q.I16() == protocol_pachi.pachi_action_protocol.PA_ACTION_SITDOWN);
-        sit.I16();
-        Assert.Equal(1, sit.I32());
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_PACHI, cs_pachiSlot_control.ProtocolPachiRecv.SIT_DOWN).U8(1));
-        GameTestKit.RunUntil(() => Main.getCsPachiSlot.isSitDown, "the seat");
-        Assert.Equal(1, Me.SeatID);
-        // (The scene itself waits for the machine's movies, which the patch data does not hold.)
+    // ---- against the stand-in server, from the guest login ----
 
+    /// <summary>
+    /// A guest in the lobby and its account on the stand-in server, which every test of this run shares (one device):
+    /// set back to a new player's money and level, which the client takes when it enters a table (SELF).
+    /// </summary>
+    static StandInAccount Guest()
+    {
+        GameTestKit.GuestLoginToLobby();
+        StandInAccount acc = GameTestKit.Server.ById(Me.full_show_info.accID);
+        acc.Money = StandInServer.StartingMoney;
+        acc.Exp = 0;
+        acc.Level = 1;
+        return acc;
+    }
+
+    /// <summary>Clicks spin and runs until its result has hidden the buttons and the machine has shown them again.</summary>
+    static void SpinAndWait()
+    {
+        GameTestKit.RunUntil(SpinShown, "the spin button", 30);
+        GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin");
+        GameTestKit.RunUntil(() => !SpinShown(), "the spin's result", 30);
+        GameTestKit.RunUntil(SpinShown, "the spin's end", 30);
+    }
+
+    /// <summary>Enters the table of this bet id as the lobby card does and waits for the game's scene and the seat.</summary>
+    static void Enter(int betId, string scene, Func<bool> seated)
+    {
+        GMethod.tryJoinGameArea(betId);
+        GameTestKit.WaitForScene(scene, 60);
+        GameTestKit.RunUntil(seated, "the seat", 30);
+    }
+
+    static bool SpinShown() => GameTestKit.Shown("panel_slot_menu(Clone)/menu_button_3/button_spin") && GameTestKit.Find("panel_slot_menu(Clone)/menu_button_3/button_spin").GetComponent<UIButtonColor>().isEnabled;
+
+    [Fact]
+    public void VideoSlotSpinsGrantExperienceUntilTheLevelTablesUnlockAndShowTheWin()
+    {
+        StandInAccount acc = Guest();
+        GameTestKit.Click("ObjectBigMainTable(Clone)/ButtonIn");
+        GameTestKit.Run(60);
+        GameTestKit.Click("ObjectBigMainTable(Clone)/ButtonIn");
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME, 60);
+        Assert.Equal(1u, Me.full_show_info.main_level);
+        // 25 lines at 100 take 2,500 and grant 250 experience a spin: level 2 at 1,000 (level.xml exp 10), 3 at 3,000.
+        bool won = false;
+        for (int spin = 1; spin <= 12 || !won; spin++)
+        {
+            double before = acc.Money;
+            SpinAndWait();
+            double win = Main.getCsGc.getResultData[Me.SeatID].win_line_value;
+            Assert.Equal(before - 2500 + win, acc.Money);
+            if (win > 0 && !won)
+            {
+                won = true;
+                GameTestKit.RunUntil(() => GameTestKit.Label("panel_slot_menu(Clone)/menu_info/label_win_num") == GMethod.conversionCashPoint(win, 3, ","), "the win read-out");
+            }
+            Assert.Equal(250.0 * spin, Me.full_show_info.main_exp);
+            Assert.Equal((uint)acc.Level, Me.full_show_info.main_level);
+            if (spin == 3 || spin == 4 || spin == 11 || spin == 12) Assert.Equal(spin < 4 ? 1 : spin < 12 ? 2 : 3, acc.Level);
+            Assert.True(spin < 400, "no win in 400 spins");
+        }
+        Assert.True(acc.Level >= 3);
+    }
+
+    [Fact]
+    public void GambleIsOfferedAfterAWinAndItsPickIsPaidOrTaken()
+    {
+        StandInAccount acc = Guest();
+        Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+        cs_slots_result_data r;
+        do
+        {
+            SpinAndWait();
+            r = Main.getCsGc.getResultData[Me.SeatID];
+        } while (r.win_line_value == 0);
+        // The win is paid and the gamble offered (GAMBLE_DECISION): the gamble button opens the double-up with it.
+        Assert.True(GameTestKit.Find("panel_slot_menu(Clone)/menu_button_1/button_gamble").GetComponent<UIButtonColor>().isEnabled);
+        double paid = acc.Money;
+        GameTestKit.Click("panel_slot_menu(Clone)/menu_button_1/button_gamble");
+        GameTestKit.RunUntil(() => GameTestKit.Label("panel_gamble(Clone)/label_bank") == GMethod.conversionCashPoint(r.win_line_value), "the gamble's bank");
+        GameTestKit.RunUntil(() => GameTestKit.Find("panel_gamble(Clone)/button_red").GetComponent<UIButton>().isEnabled, "the colour buttons");
+        GameTestKit.Click("panel_gamble(Clone)/button_red");
+        GameTestKit.RunUntil(() => acc.Money != paid, "the gamble's outcome");
+        Assert.Contains(acc.Money, new[] { paid + r.win_line_value, paid - r.win_line_value });
+    }
+
+    [Fact]
+    public void SpinWithoutTheMoneyIsRefusedWithTheMoneyNoticeAndAutoSpinStops()
+    {
+        StandInAccount acc = Guest();
+        Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+        acc.Money = 3000; // one spin of 2,500
+        var spins = new System.Collections.Generic.List<string>();
+        Action<string> log = GameTestKit.Server.Log;
+        GameTestKit.Server.Log = line => { if (line.Contains("spin")) lock (spins) spins.Add(line); log(line); };
+        try
+        {
+            GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
+            GameTestKit.RunUntil(() => { lock (spins) return spins.Count >= 2; }, "the refused auto spin", 30);
+            GameTestKit.Run(600);
+            lock (spins) Assert.Equal(new[] { "spin: ", "spin refused" }, spins.Select(l => l.Contains("refused") ? "spin refused" : "spin: ").ToArray());
+        }
+        finally { GameTestKit.Server.Log = log; }
+        Assert.Equal(500, acc.Money);
+        // The refusal is the client's own too-little-money notice in its yes/no window.
+        Assert.True(GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"));
+    }
+
+    [Fact]
+    public void Match3SpinIsAnsweredAsAComboWithTheBetTaken()
+    {
+        StandInAccount acc = Guest();
+        Enter(4, GameConfig.SCENE_IN_GAME_MATCH3, () => Main.getCsGc.isSitDown);
+        cs_net_sender_slots.getInstance.sendSpin(25, 100, 1, false, false);
+        GameTestKit.RunUntil(() => Main.getCsGc.getResultData[Me.SeatID] != null, "the combo spin");
+        cs_slots_result_data r = Main.getCsGc.getResultData[Me.SeatID];
+        Assert.Equal(15, r.source_symbol_types.Length);
+        Assert.Equal(StandInServer.StartingMoney - 2500, acc.Money);
+        Assert.All(r.win_line_datas, w => Assert.All(w.win_locIDs, c => Assert.Equal(w.win_symbol, r.source_symbol_types[c])));
+    }
+
+    [Fact]
+    public void PaylineMagSpinCarriesAPlainMultiplierWalk()
+    {
+        StandInAccount acc = Guest();
+        Enter(7, GameConfig.SCENE_IN_GAME_PAYLINEMAG, () => Main.getCsGc.isSitDown);
+        cs_net_sender_slots.getInstance.sendSpin(50, 100, 1, false, false);
+        GameTestKit.RunUntil(() => Main.getCsGc.getResultData[Me.SeatID] != null, "the spin");
+        cs_slots_result_data r = Main.getCsGc.getResultData[Me.SeatID];
+        Assert.Equal(r.win_line_value, r.ori_win);
+        Assert.Equal(0, r.step_num);
+        Assert.Equal(1, r.symbol_rate[0]);
+        Assert.Equal(StandInServer.StartingMoney - 5000, acc.Money);
+    }
+
+    [Fact]
+    public void CandyPlanetSpinPaysItsClusters()
+    {
+        StandInAccount acc = Guest();
+        Enter(9, GameConfig.SCENE_IN_GAME_CLUSTER, () => Main.getCsCandyplanet.isSitDown);
+        cs_candyplanet_control cc = Main.getCsCandyplanet;
+        cs_net_sender_slots.getInstance.sendSpin(1, 1000, 1, false, false);
+        GameTestKit.RunUntil(() => cc.getResultData[Me.SeatID] != null, "the cluster spin");
+        cs_slots_result_data r = cc.getResultData[Me.SeatID];
+        Assert.Equal(30, r.source_symbol_types.Length);
+        Assert.Equal(r.win_line_value, r.comboTotalWinMoney);
+        Assert.Equal(r.win_line_value, r.win_line_datas.Sum(w => (double)w.win_payout));
+        Assert.All(r.win_line_datas, w => Assert.True(w.win_locIDs.Length >= 5));
+        Assert.Equal(StandInServer.StartingMoney - 1000, acc.Money);
+    }
+
+    [Fact]
+    public void ClassicSpinIsAnsweredInTheClassicLayout()
+    {
+        StandInAccount acc = Guest();
+        Enter(6, GameConfig.SCENE_IN_GAME_CLASSIC, () => Main.getCsClassic.isSitDown);
+        cs_classic_control cc = Main.getCsClassic;
+        cs_net_sender_slots.getInstance.sendSpin(1, 200, 3, false, false);
+        GameTestKit.RunUntil(() => cc.getResultData[Me.SeatID] != null, "the classic spin");
+        Assert.Equal(9, cc.getResultData[Me.SeatID].source_symbol_types.Length);
+        Assert.Equal(1, cc.getResultData[Me.SeatID].WildWinScale);
+        Assert.Equal(StandInServer.StartingMoney - 600, acc.Money);
+    }
+
+    [Fact]
+    public void NineSquareSpinIsAnsweredInTheNineSquareLayout()
+    {
+        StandInAccount acc = Guest();
+        Enter(3, GameConfig.SCENE_IN_GAME_MAIN, () => Main.getCsNSc.isSitDown);
+        cs_nineSquare_control ns = Main.getCsNSc;
+        cs_net_sender_slots.getInstance.sendSpin(8, 100, 1, false);
+        GameTestKit.RunUntil(() => ns.getResultData[Me.SeatID] != null, "the nine-square spin");
+        Assert.Equal(9, ns.getResultData[Me.SeatID].source_symbol_types.Length);
+        Assert.Equal(StandInServer.StartingMoney - 800, acc.Money);
+    }
+
+    [Fact]
+    public void MarioSpinLandsTheLightOnABoardIconAndPaysWhenItStops()
+    {
+        StandInAccount acc = Guest();
+        Enter(202, GameConfig.SCENE_IN_GAME_MARIO, () => Main.getCsMc.isSitDown);
+        cs_mario_control mc = Main.getCsMc;
+        cs_net_sender_mario.getInstance.SendSpin(mc.BetData, false);
+        GameTestKit.RunUntil(() => mc.ResultData != null && mc.ResultData.GetIcon > 0, "the Mario spin");
+        Assert.Equal(StandInServer.StartingMoney - mc.BetData.BetNow * mc.BetData.AllBetValue, acc.Money);
+        cs_net_sender_mario.getInstance.SendSpinEnd(0, 0, 0);
+        GameTestKit.RunUntil(() => !mc.isSpin, "the spin's end");
+    }
+
+    [Fact]
+    public void PachislotLoadsItsBlankMoviesJoinsAndSpins()
+    {
+        StandInAccount acc = Guest();
+        Enter(5, GameConfig.SCENE_IN_GAME_PACHISLOT, () => Main.getCsPachiSlot.isSitDown);
+        Assert.True(System.IO.File.Exists(UnityEngine.Application.persistentDataPath + "/64MovieFileVersion.txt"));
+        double before = acc.Money;
         cs_net_sender_pachiSlot.getInstance.sendSpin(300, false);
-        StandInPacket spin = WaitForGameCmd(cap, GameConfig.GAME_ID_PACHI, fish_code.protocol_game.fish_game_type_client_to_gs.PACHISLOT_CS_SPIN);
-        Assert.Equal(300, spin.I32());
+        GameTestKit.RunUntil(() => acc.Money != before, "the pachislot spin");
+        Assert.Contains(acc.Money - before, new[] { -300.0, 3000 - 300, 6000 - 300, 9000 - 300 });
     }
 }
