@@ -30,7 +30,8 @@ public sealed partial class StandInSession
     private const int SlotWithScatterPoints = 119;
     // Slot action types (DefSlot.SLOTS_ACT_TYPE_*, APIProtocol.Value): the client asks for the machine's
     // next state when its scene starts, and when its reels stop it asks for a bonus event (no win shown
-    // line by line) or reports the result; the answer is the idle machine (this server plays no bonus).
+    // line by line) or reports the result; the answer is the idle machine, or after a win the gamble's decision
+    // (this server plays no bonus). Classic's 9 is its way back to the hall.
     private const int SlotActionNextState = 9, SlotActionCheckBonus = 10, SlotActionResult = 11;
     // The first symbols of a machine are the wild, the scatter and the bonus (the pay table's special
     // rows); paytableN of slots.xml pays symbol N + 3.
