@@ -313,7 +313,7 @@ public sealed partial class StandInSession
     private double _marioWin;
 
     /// <summary>
-    /// Little Mario's spin (i32 bet unit, 9 x u8 bets on the icons, u8 auto): the bet unit times the bets is taken;
+    /// Little Mario's spin (i32 bet unit, 9 x u8 bets on the icons, u8 by auto spin): the bet unit times the bets is taken;
     /// the light lands on a random board cell (the board MarioInit sends) and pays the bet on its icon times that
     /// icon's odds; the reply is u8 the icon, u8 odds type, u16 show seed, 3 x u8 slot icons. The win is paid when
     /// the light has stopped (SPIN_END).
@@ -322,11 +322,15 @@ public sealed partial class StandInSession
     {
         int unit = p.I32();
         int[] bets = Enumerable.Range(0, 9).Select(i => p.U8()).ToArray();
+        bool auto = p.U8() != 0;
         XElement slot = _server.Slots.FirstOrDefault(s => GameOf(s) == DefGameID.SMALLMARIO && BetOf(s) == (_playArea & 0xFF));
         if (slot == null || _seat < 0 || bets.Sum() == 0 || !TakeBet((double)unit * bets.Sum()))
         {
+            // Refused as the slot spin is: the money notice, and the end of the spin unless auto spin asked.
             Log(string.Format("mario spin refused: unit {0}, bets {1}", unit, bets.Sum()));
-            if (_seat >= 0) Send(CtrlHead(DefGameID.SMALLMARIO, MarioSpinEndReply).U8(0).U8(0));
+            if (_seat < 0) return;
+            Send(new StandInReply(RTSFlag.RTS_FC2C_MESSAGEBOX).I32(NoticeMoneyShort).U8(MessageYesNo).U8(0).I32(0).I32(0));
+            if (!auto) Send(CtrlHead(DefGameID.SMALLMARIO, MarioSpinEndReply).U8(0).U8(0));
             return;
         }
         string[] board = ((string)slot.Attribute("symbol_list") ?? "1").Split(',');
