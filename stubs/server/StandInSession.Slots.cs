@@ -382,7 +382,7 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// A pachislot spin: the bet is taken and the reels stop on a random reward row of pachislot_reward.xml for the
+    /// A pachislot spin (refused with the money notice when the money does not cover it): the bet is taken and the reels stop on a random reward row of pachislot_reward.xml for the
     /// table's machine, or on none (three mixed symbols); a reward pays the bet times its normal_mul. The reply is
     /// u8 reward no, 3 x u8 symbols, f64 win, u8 big-win type (none), u8 billing icon (none).
     /// </summary>
@@ -392,6 +392,7 @@ public sealed partial class StandInSession
         if (machine == null || _seat < 0 || bet <= 0 || !TakeBet(bet))
         {
             Log("pachislot spin refused: bet " + bet);
+            if (_seat >= 0) Send(new StandInReply(RTSFlag.RTS_FC2C_MESSAGEBOX).I32(NoticeMoneyShort).U8(MessageYesNo).U8(0).I32(0).I32(0));
             return;
         }
         if (_pachislotRewards == null)
