@@ -382,9 +382,10 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// A pachislot spin (refused with the money notice when the money does not cover it): the bet is taken and the reels stop on a random reward row of pachislot_reward.xml for the
-    /// table's machine, or on none (three mixed symbols); a reward pays the bet times its normal_mul. The reply is
-    /// u8 reward no, 3 x u8 symbols, f64 win, u8 big-win type (none), u8 billing icon (none).
+    /// A pachislot spin (refused with the money notice when the money does not cover it): the bet is taken and the
+    /// reels stop on a random reward row of pachislot_reward.xml for the table's machine, or on none (three mixed
+    /// symbols); a reward pays the bet times its normal_mul. The reply is u8 reward no, 3 x u8 symbols, f64 win,
+    /// u8 big-win type (none), u8 billing icon (none).
     /// </summary>
     private void PachislotSpinOf(int bet)
     {
