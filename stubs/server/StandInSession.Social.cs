@@ -2,25 +2,294 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 using TcpNet;
 
 public sealed partial class StandInSession
 {
+    // CLIENT_ACTION types: the VIP sale state asked at lobby entry (cs_net_sender.sendVipActivity).
+    private const int ActionVipActivity = 40;
+    // Gift replies (GiftHead sub, cs_gift_system.initNetGiftCallbackFunctions): the box, a handled gift, an accepted
+    // gift's item, a sent gift, the day's sends and asks, the box's changes.
+    private const int GiftBox = 1, GiftHandled = 2, GiftAccepted = 3, GiftSent = 4, GiftDaySends = 5, GiftDayAsks = 6, GiftBoxUpdate = 8;
+    // Gift reasons (cs_gift_recv_data.reason): a friend's gift, a friend invite; handle types: accept, reject.
+    private const int GiftFromFriend = 1, GiftInvite = 7, HandleAccept = 1, HandleReject = 2;
+    // Gift results: done, and the invite's answer "now friends" (cs_gift_system.doHandleFriendRequestResponse); a
+    // gift no longer in the box.
+    private const int GiftDone = 1, InviteFriends = 1, GiftGone = 2;
+    // A day's list whose high nibble is set clears the list and whose low nibble is set marks it complete.
+    private const int DayListWhole = 0xFF;
+    // A public id (GID): ten digits made from the account id.
+    private const uint GidBase = 1000000000;
+    // The shop's gift tab (eTabTypes.GIFT); the fixed name and uid fields (FriendInfoDef.NAME_MAX_BYTES,
+    // GameSocialDef.USER_WEB_UID_BYTES_MAX).
+    private const int ShopGiftTab = 4, NameBytes = 129, UidBytes = 129;
+    // The fast-join answer when no club takes the player (cs_ngui_club: 2 would be the cool down).
+    private const int ClubJoinRefused = 1;
+
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool SocialRequest(StandInPacket p)
     {
+        switch (p.Cmd)
+        {
+            case ProtocolSend.CMD_GIFT_HEAD:
+                Gift(p, p.I16());
+                return true;
+            case (int)NET_CMD.CS_GET_GID:
+            {
+                // u32 account, u32 key: the key is sent back with the account's public id.
+                uint id = (uint)p.I32(), key = (uint)p.I32();
+                byte[] gid = Encoding.UTF8.GetBytes((GidBase + id).ToString());
+                Send(new StandInReply(RTSFlag.RTS_FC2C_GID).U32(id).U32(key).U16(gid.Length).Bytes(gid));
+                return true;
+            }
+            case (int)NET_CMD.CS_SEARCH_PLAYER:
+            {
+                p.I32();
+                uint gid;
+                StandInAccount found = uint.TryParse(p.Strings()[0], out gid) && gid > GidBase ? _server.ById(gid - GidBase) : null;
+                Send(Share(new StandInReply(RTSFlag.RTS_FC2C_SEARCH_FRIEND), found));
+                return true;
+            }
+            case (int)NET_CMD.CS_GET_FRIEND_SHARE_BY_AID:
+            {
+                int n = p.U16();
+                for (int i = 0; i < n; i++)
+                {
+                    uint id = (uint)p.I32();
+                    StandInAccount a = _server.ById(id);
+                    if (a != null) Send(Share(new StandInReply(RTSFlag.RTS_FC2C_SHARE), a));
+                    else Send(new StandInReply(RTSFlag.RTS_FC2C_LOADSHARE_FAILED).U32(id).U16(0).U16(0));
+                }
+                return true;
+            }
+            case (int)NET_CMD.CS_CLUB_RANDOM_CLUBID:
+            {
+                // u16 n, per club: u32 id, u16 level, title, purpose, announcement, f64 funds, u8 banner, u8 apply,
+                // u16 size, u32 president, u16 flag style and pattern, u32 flag colour, u32 rank.
+                StandInClub[] clubs;
+                lock (_server.Clubs) clubs = _server.Clubs.ToArray();
+                StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_CLUB_MEMBER).U16(clubs.Length);
+                foreach (StandInClub c in clubs)
+                    Text(Text(Text(r.U32(c.Id).U16(1), c.Title), c.Purpose), "").F64(0).U8(0).U8(0)
+                        .U16(c.Members.Count).U32(c.Members[0]).U16(0).U16(0).U32(0).U32(0);
+                Send(r);
+                return true;
+            }
+            case (int)NET_CMD.CS_CLUB_FAST_JOIN:
+                // This server holds no club the player can be put in.
+                Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoinRefused).U32(0));
+                return true;
+        }
         return false;
     }
 
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool SocialAction(StandInPacket p, int type, int a, int b)
     {
+        if (type == ActionVipActivity)
+        {
+            // u8 VIP tier, u32 bonus, u8 sale running: the player's tier (Self sends tier 1), no sale.
+            Send(new StandInReply(RTSFlag.RTS_FC2C_VIP_LIMITEDTIMESALE_DATA).U8(1).U32(0).U8(0));
+            return true;
+        }
         return false;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>
     private void SocialLogin()
     {
+        // The top VIP tier: the tiers of vipfactor.xml.
+        Send(new StandInReply(RTSFlag.RTS_FC2C_SET_VIP_MAX_LEVEL).U32((uint)_server.VipTiers.Count));
+        // The shop's gift tab, from which a friend's gift is chosen (cs_gift_system.setBestGift).
+        Send(ShopItems());
+    }
+
+    /// <summary>The shop's gift tab (page group 4, page 0): one entry per item that can be given, its id the item's.</summary>
+    private StandInReply ShopItems()
+    {
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_SHOPITEM).U16(_server.GiftItems.Count);
+        foreach (XElement item in _server.GiftItems)
+            r.U16(StandInServer.Int(item, "id")).U16(StandInServer.Int(item, "id")).U8(ShopGiftTab).U8(0);
+        return r;
+    }
+
+    /// <summary>The friends of the player (u32 n, the accounts).</summary>
+    private StandInReply FriendRoster()
+    {
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_FRIEND_ROSTER);
+        lock (_account.Friends)
+        {
+            r.U32((uint)_account.Friends.Count);
+            foreach (uint f in _account.Friends) r.U32(f);
+        }
+        return r;
+    }
+
+    /// <summary>A string as FlashResponseBase.readString reads it: u16 length, the bytes.</summary>
+    private static StandInReply Text(StandInReply r, string s)
+    {
+        byte[] b = Encoding.UTF8.GetBytes(s);
+        return r.U16(b.Length).Bytes(b);
+    }
+
+    private static StandInReply Fixed(StandInReply r, string s, int size)
+    {
+        byte[] b = new byte[size];
+        byte[] text = Encoding.UTF8.GetBytes(s);
+        Array.Copy(text, b, Math.Min(text.Length, size - 1));
+        return r.Bytes(b);
+    }
+
+    /// <summary>
+    /// A player's shared profile (cs_main.onFriendShareData, onSearchFriend): u16 login type, u16 uid length, u32
+    /// account, u16 name length, f64 exp, money, u32 achievement points, f64 logout time, f64, u8 image, u16 frame,
+    /// 20 u16 and a u8, 10 records of u16 u8 u16 f64, the uid and the name. No player: account 0.
+    /// </summary>
+    private static StandInReply Share(StandInReply r, StandInAccount a)
+    {
+        byte[] uid = Encoding.UTF8.GetBytes(a == null ? "" : a.Uid), name = Encoding.UTF8.GetBytes(a == null ? "" : a.Name);
+        return r.U16(a == null ? 0 : a.WebType).U16(uid.Length).U32(a == null ? 0 : a.Id).U16(name.Length)
+            .F64(0).F64(a == null ? 0 : a.Money).U32(0).F64(DateTimeOffset.UtcNow.ToUnixTimeSeconds()).F64(0).U8(0).U16(0)
+            .Zero(2 * 20 + 1).Zero((2 + 1 + 2 + 8) * 10).Bytes(uid).Bytes(name);
+    }
+
+    /// <summary>
+    /// A gift as the box lists it: f64 id, u32 sender, u16 reason, shop, item, count, u64 coins, u64 seconds left,
+    /// the sender (name[129], u16 login type, uid[129], u16 level, u64 money, u16 sort level, u16 mail flags, u16
+    /// frame); the box adds the message (u16 length, bytes).
+    /// </summary>
+    private StandInReply GiftRecord(StandInReply r, StandInGift g)
+    {
+        StandInAccount from = _server.ById(g.Sender);
+        r.F64(g.Id).U32(g.Sender).U16(g.Reason).U16(g.Shop).U16(g.Proto).U16(g.Count).U64(0).U64(86400);
+        Fixed(r, from == null ? "" : from.Name, NameBytes).U16(from == null ? 0 : from.WebType);
+        Fixed(r, from == null ? "" : from.Uid, UidBytes);
+        return r.U16(1).U64(from == null ? 0 : (ulong)from.Money).U16(1).U16(0).U16(0);
+    }
+
+    /// <summary>A friend as the day's send list names it: the account id for a guest account, else its uid.</summary>
+    private static string DayListUid(StandInAccount a)
+    {
+        return a.WebType == DefLoginType.LOGIN_WEB_TYPE_EXTERNAL_ACC ? a.Id.ToString() : a.Uid;
+    }
+
+    /// <summary>The day's list of friends given a gift: u8 op, u16 n, per friend u16 login type and uid length, then the uids.</summary>
+    private StandInReply DaySends(int op, IEnumerable<StandInAccount> friends)
+    {
+        List<byte[]> uids = friends.Select(f => Encoding.UTF8.GetBytes(DayListUid(f))).ToList();
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftDaySends).U8(op).U16(uids.Count);
+        foreach (StandInAccount f in friends) r.U16(f.WebType).U16(Encoding.UTF8.GetByteCount(DayListUid(f)));
+        foreach (byte[] u in uids) r.Bytes(u);
+        return r;
+    }
+
+    /// <summary>Sends to the sessions of this account, if it is logged in.</summary>
+    private void SendTo(uint account, Func<StandInSession, StandInReply> reply)
+    {
+        foreach (StandInSession s in _server.Online())
+            if (s._account != null && s._account.Id == account) s.Send(reply(s));
+    }
+
+    /// <summary>The gift requests (CMD_GIFT_HEAD, then i16 sub: 1 query, 2 send, 3 handle, 4 handle several).</summary>
+    private void Gift(StandInPacket p, int sub)
+    {
+        if (sub == fish_code.protocol_gift.MSG_FG_GIFT_QUERY)
+        {
+            // The whole box, then the day's sends and asks (none asked).
+            StandInGift[] gifts;
+            lock (_account.Gifts) gifts = _account.Gifts.ToArray();
+            StandInReply box = new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBox).U8(1).U16(gifts.Length);
+            foreach (StandInGift g in gifts) GiftRecord(box, g).U16(0);
+            Send(box);
+            Send(DaySends(DayListWhole, _account.SentToday.Select(_server.ById).Where(a => a != null)));
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftDayAsks).U8(DayListWhole).U16(0));
+        }
+        else if (sub == fish_code.protocol_gift.MSG_FG_GIFT_SEND)
+        {
+            // u16 reason, shop, item, count, f64, u16, 400 bytes, u16, u16, i64, u16 frame; u16 n, per receiver
+            // u16 login type, a uid (string index), u32 account.
+            int reason = p.U16(), shop = p.U16(), proto = p.U16(), count = p.U16();
+            p.Pos += 8 + 2 + 400 + 2 + 2 + 8 + 2;
+            int n = p.U16();
+            List<StandInAccount> sentTo = new List<StandInAccount>();
+            for (int i = 0; i < n; i++)
+            {
+                p.U16();
+                p.I32();
+                StandInAccount to = _server.ById((uint)p.I32());
+                if (to == null || to == _account) continue;
+                StandInGift g = new StandInGift { Id = _server.NewGiftId(), Sender = _account.Id, Reason = reason, Shop = shop, Proto = proto, Count = count };
+                lock (to.Gifts) to.Gifts.Add(g);
+                SendTo(to.Id, s => s.GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBoxUpdate).U16(0).U16(1), g).U16(0));
+                sentTo.Add(to);
+            }
+            Log(string.Format("gift (reason {0}, item {1}) to {2}", reason, proto, string.Join(", ", sentTo.Select(a => a.Id))));
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftSent).U16(sentTo.Count > 0 ? GiftDone : GiftGone)
+                .U16(reason).U16(shop).U16(proto).U16(count));
+            if (reason == GiftFromFriend && sentTo.Count > 0)
+            {
+                lock (_account.SentToday) _account.SentToday.AddRange(sentTo.Select(a => a.Id));
+                Send(DaySends(0, sentTo));
+            }
+        }
+        else if (sub == fish_code.protocol_gift.MSG_FG_GIFT_HANDLE)
+        {
+            HandleGift(BitConverter.Int64BitsToDouble(p.I64()), p.U16());
+        }
+        else if (sub == fish_code.protocol_gift.MSG_FG_GIFT_HANDLE_BATCH)
+        {
+            int n = p.U16();
+            for (int i = 0; i < n; i++)
+            {
+                double id = BitConverter.Int64BitsToDouble(p.I64());
+                int handle = p.U16();
+                p.U16();
+                HandleGift(id, handle);
+            }
+        }
+        else
+        {
+            Unanswered(p, "gift " + sub);
+        }
+    }
+
+    /// <summary>
+    /// Accepts or rejects a gift of the box: u16 result, u16 handle type, f64 id, then the gift (an invite adds the
+    /// answer). An accepted invite makes both players friends; an accepted gift hands its item over.
+    /// </summary>
+    private void HandleGift(double id, int handle)
+    {
+        StandInGift g;
+        lock (_account.Gifts)
+        {
+            g = _account.Gifts.FirstOrDefault(x => x.Id == id);
+            if (g != null) _account.Gifts.Remove(g);
+        }
+        if (g == null)
+        {
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftHandled).U16(GiftGone).U16(handle).F64(id));
+            return;
+        }
+        bool befriend = handle == HandleAccept && g.Reason == GiftInvite;
+        StandInReply r = GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftHandled).U16(GiftDone).U16(handle).F64(id), g);
+        if (g.Reason == GiftInvite) r.U16(befriend ? InviteFriends : 0);
+        Send(r);
+        if (befriend)
+        {
+            StandInAccount other = _server.ById(g.Sender);
+            lock (_account.Friends) if (!_account.Friends.Contains(g.Sender)) _account.Friends.Add(g.Sender);
+            if (other != null) lock (other.Friends) if (!other.Friends.Contains(_account.Id)) other.Friends.Add(_account.Id);
+            // u8 operation, u32 n, the accounts now friends.
+            Send(new StandInReply(RTSFlag.RTS_FC2C_SYNC_FRIEND_RESPONSE).U8(1).U32(1).U32(g.Sender));
+            uint me = _account.Id;
+            SendTo(g.Sender, s => new StandInReply(RTSFlag.RTS_FC2C_SYNC_FRIEND_RESPONSE).U8(1).U32(1).U32(me));
+        }
+        else if (handle == HandleAccept)
+        {
+            // f64 id, i32 item, u64 count, u8 doubled.
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftAccepted).F64(id).I32(g.Proto).U64((ulong)g.Count).U8(0));
+        }
     }
 }

@@ -236,7 +236,7 @@ public sealed partial class StandInSession
                 Send(Self());
                 Send(Achievements());
                 Send(new StandInReply(RTSFlag.RTS_FC2C_SHOPALLITEM));
-                Send(new StandInReply(RTSFlag.RTS_FC2C_FRIEND_ROSTER).U32(0));
+                Send(FriendRoster());
                 Send(AccountBinding());
                 foreach (Action job in JobLogins) job();
                 break;

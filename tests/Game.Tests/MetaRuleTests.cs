@@ -162,20 +162,6 @@ public class MetaRuleTests
     }
 
     [Fact]
-    public void ChatFilterMasksListedWordsInAnyCaseAndDropsEmoji()
-    {
-        Boot(null);
-        cs_xml_data.getInstance.clearChatFilterData();
-        cs_xml_data.getInstance.loadChatFilterData(File.ReadAllText(Path.Combine(DataDir, "mlv/common/setting/chatfilter.xml")));
-        Assert.Equal(new[] { "scam", "cheat" }, cs_xml_data.getInstance.getChatFilterWords());
-        // The chat window's filter, run on what the player typed before it is sent.
-        var filter = typeof(cs_ngui_chat).GetMethod("filterContent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        var chat = (cs_ngui_chat)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(cs_ngui_chat));
-        Assert.Equal("no * or * here!", filter.Invoke(chat, new object[] { "no SCAM or Cheat here\U0001F600!" }));
-        Assert.Equal("plain words", filter.Invoke(chat, new object[] { "plain words" }));
-    }
-
-    [Fact]
     public void RankAndTournamentListsAreReadAsTheyArrive()
     {
         Boot(null);

@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.Collections;
 using System.Linq;
@@ -6,6 +7,8 @@ using TcpNet;
 using UnityEngine;
 using Xunit;
 using static GameTestKit;
+using StandInAccount = server::StandInAccount;
+using StandInGift = server::StandInGift;
 
 /// <summary>
 /// Jobs of social play and competition: the lobby's buttons and windows, the requests they send, and cs_main's
@@ -30,6 +33,48 @@ public class SocialJobTests
         return p.F64(id).U32(sender).U16(reason).U16(0).U16(item).U16(1).I64(1000).I64(86400)
             .Fixed("Friend" + sender, (int)FriendInfoDef.NAME_MAX_BYTES).U16(2).Fixed(sender.ToString(), (int)GameSocialDef.USER_WEB_UID_BYTES_MAX)
             .U16(5).I64(5000).U16(1).U16(0).U16(0).Str("hi");
+    }
+
+    [Fact]
+    public void GuestsBefriendByIdAndGiveAndReceiveAGift()
+    {
+        StandInAccount friend = Server.AccountFor("qp:social-friend", 2, null, "Guest");
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The other guest found by id (its ten-digit public id) and invited.
+        Click("ButtonFriend");
+        Click("FriendCountInfo/ButtonFriendSearch");
+        Assert.True(GameHost.TypeText("PanelSearchFriend/Tween/Anchor/Input/Label", (1000000000 + friend.Id).ToString()));
+        Click("PanelSearchFriend/Tween/Anchor/ButtonYes");
+        RunUntil(() => Label("panel_message_friends_request(Clone)/label_nickname_value") == friend.Name, "the player found");
+        Click("panel_message_friends_request(Clone)/button_ok");
+        RunUntil(() => friend.Gifts.Any(g => g.Sender == me.Id && g.Reason == 7), "the invite in the other box");
+        Click("PanelMessageYes(Clone)/ButtonYes");
+
+        // The other guest's invite waits in this box (asked again when the window closes): accepted, both are friends.
+        me.Gifts.Add(new StandInGift { Id = Server.NewGiftId(), Sender = friend.Id, Reason = 7, Proto = StandInServer.InviteItem, Count = 1 });
+        Click("Main/ButtonClose");
+        Run(60);
+        Click("ButtonFriend");
+        Click("Main/ButtonFriendRequest");
+        Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
+        Click("PanelMessageYes(Clone)/ButtonYes");
+        RunUntil(() => cs_main.getInstance.getCsGs.getFriendRosterCount() == 1, "the friend roster " + me.Friends.Count);
+        Click("Main/ButtonFriend");
+        RunUntil(() => Label("Friend/Content/svi00/LabelName") == friend.Name, "the friend listed");
+        Assert.Contains(friend.Id, me.Friends);
+
+        // A gift to the friend, and the friend's gift received.
+        Click("Friend/Content/svi00/ButtonGift");
+        RunUntil(() => friend.Gifts.Any(g => g.Sender == me.Id && g.Reason == 1 && g.Proto == 601), "the gift in the friend's box");
+        Click("PanelMessageYes(Clone)/ButtonYes");
+        me.Gifts.Add(new StandInGift { Id = Server.NewGiftId(), Sender = friend.Id, Reason = 1, Proto = 601, Count = 1 });
+        Click("Main/ButtonClose");
+        Run(60);
+        Click("ButtonFriend");
+        Click("Main/ButtonGift");
+        Click("GiftBox/Content/svi00/ButtonAccept");
+        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvGiftData.Count == 0 && me.Gifts.Count == 0, "the gift taken");
     }
 
     [Fact]

@@ -1,0 +1,74 @@
+// Stand-in of the game server: what the social jobs keep: friends, gifts, clubs, chat channels, tournament
+// scores, and the VIP tiers and gift items of the shipped data (part of StandInServer).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+/// <summary>A gift waiting in its receiver's box (cs_gift_recv_data): reason 1 a friend's gift, 7 a friend invite.</summary>
+public sealed class StandInGift
+{
+    public double Id;
+    public uint Sender;
+    public int Reason, Shop, Proto, Count;
+}
+
+public sealed partial class StandInAccount
+{
+    public readonly List<uint> Friends = new List<uint>();
+    public readonly List<StandInGift> Gifts = new List<StandInGift>();
+    public readonly List<uint> SentToday = new List<uint>(); // friends given a gift today
+    public double TournamentScore;
+    public int TournamentSpins;
+}
+
+/// <summary>A club (ClubInfo): its id, title, purpose and members, the first being the president.</summary>
+public sealed class StandInClub
+{
+    public uint Id;
+    public string Title, Purpose;
+    public readonly List<uint> Members = new List<uint>();
+}
+
+public sealed partial class StandInServer
+{
+    // The item a friend invite carries (cs_gift_system.sendInvite): a gift, but not one the shop offers.
+    public const int InviteItem = 598;
+
+    public readonly List<StandInClub> Clubs = new List<StandInClub>();
+    private double _lastGiftId;
+    private List<XElement> _vipTiers, _giftItems;
+
+    /// <summary>The tiers of vipfactor.xml.</summary>
+    public List<XElement> VipTiers { get { return _vipTiers ?? (_vipTiers = Rows("common", "vipfactor.xml", "vipfactor")); } }
+
+    /// <summary>The items that can be given (item.xml types 300 and 301 but the invite), as the shop's gift tab lists them.</summary>
+    public List<XElement> GiftItems
+    {
+        get { return _giftItems ?? (_giftItems = Rows("us", "item.xml", "item").Where(i => (Int(i, "type") == 300 || Int(i, "type") == 301) && Int(i, "id") != InviteItem).ToList()); }
+    }
+
+    private List<XElement> Rows(string folder, string file, string row)
+    {
+        string path = DataDir == null ? null : Path.Combine(DataDir, "mlv", folder, "setting", file);
+        return path != null && File.Exists(path) ? XDocument.Load(path).Root.Elements(row).ToList() : new List<XElement>();
+    }
+
+    public double NewGiftId()
+    {
+        lock (_lock) return ++_lastGiftId;
+    }
+
+    /// <summary>The sessions of the players now logged in.</summary>
+    public StandInSession[] Online()
+    {
+        lock (_lock) return _sessions.ToArray();
+    }
+
+    /// <summary>Every account this server knows.</summary>
+    public StandInAccount[] Known()
+    {
+        lock (_lock) return _accounts.Values.Distinct().ToArray();
+    }
+}
