@@ -54,12 +54,12 @@ public class SocialJobTests
         // The other guest's invite waits in this box (asked again when the window closes): accepted, both are friends.
         me.Gifts.Add(new StandInGift { Id = Server.NewGiftId(), Sender = friend.Id, Reason = 7, Proto = StandInServer.InviteItem, Count = 1 });
         Click("Main/ButtonClose");
-        Run(60);
+        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvFriendRequestGiftData.Count == 1, "the invite in this box");
         Click("ButtonFriend");
         Click("Main/ButtonFriendRequest");
         Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
         Click("PanelMessageYes(Clone)/ButtonYes");
-        RunUntil(() => cs_main.getInstance.getCsGs.getFriendRosterCount() == 1, "the friend roster " + me.Friends.Count);
+        RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(friend.Id) != null, "the friend's profile");
         Click("Main/ButtonFriend");
         RunUntil(() => Label("Friend/Content/svi00/LabelName") == friend.Name, "the friend listed");
         Assert.Contains(friend.Id, me.Friends);
@@ -70,7 +70,7 @@ public class SocialJobTests
         Click("PanelMessageYes(Clone)/ButtonYes");
         me.Gifts.Add(new StandInGift { Id = Server.NewGiftId(), Sender = friend.Id, Reason = 1, Proto = 601, Count = 1 });
         Click("Main/ButtonClose");
-        Run(60);
+        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvGiftData.Count == 1, "the gift in this box");
         Click("ButtonFriend");
         Click("Main/ButtonGift");
         Click("GiftBox/Content/svi00/ButtonAccept");
@@ -264,6 +264,19 @@ public class SocialJobTests
         net.Clear();
         Click("ButtonDailyRank");
         Assert.Equal(ActivityDef.ACT_GAMBLEGODFIGHT, net.WaitForAction(72).I32());
+    }
+
+    [Fact]
+    public void VipWindowShowsTheTiersOfTheServer()
+    {
+        GuestLoginToLobby();
+        Click("ButtonVip");
+        RunUntil(() => Shown("PanelVip(Clone)/ContentPage/PageInfo/scroll_menu/content/page0"), "the VIP window");
+        // vipfactor.xml's three tiers fill one page; the player's tier 1 is unmasked.
+        Assert.Equal(3, cs_main.getInstance.getVipMaxLv);
+        Assert.Equal(3, Find("PanelVip(Clone)/ContentPage/PageInfo/scroll_menu/content/page0").transform.childCount);
+        Assert.False(Find("PanelVip(Clone)/ContentPage/PageInfo").transform.Find("vip_black_mask_0").gameObject.activeSelf);
+        Click("PanelVip(Clone)/ButtonClose");
     }
 
     [Fact]
