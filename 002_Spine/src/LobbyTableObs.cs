@@ -30,7 +30,7 @@ public class LobbyTableObs : Observer
     }
     public enum Notify_kind
     {
-        ESCAPE = 4340,
+        ESCAPE = LobbyTableSubject.NotifyKind_BackLobby1,
     }
 
 	public LobbyTableObs()

@@ -17,7 +17,7 @@ public class TournamentObs : Observer
     {
         TOURNAMENT_INFO = TournamentSubject.NotifyKind_UpdateInfo,
         TOURNAMENT_USERINFO = TournamentSubject.NotifyKind_UpdateSelfInfo,
-        TOURNAMENT_RANKINFO = TournamentSubject.NotifyKind_UpdateRank,
+        TOURNAMENT_RANKINFO = TournamentSubject.NotifyKind_UpdateOverRall,
     }
 
 	//======================================================

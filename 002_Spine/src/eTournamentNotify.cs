@@ -3,10 +3,10 @@
 /// </summary>
 public enum eTournamentNotify
 {
-	UPDATE_PRIZE = TournamentSubject.NotifyKind_UpdateTurnAward,
-	CLIENT_UPDATE_TOURNAMENT_INFO = TournamentSubject.NotifyKind_UpdateInfo,
+	UPDATE_PRIZE = TournamentSubject.NotifyKind_UpdateInfo,
+	CLIENT_UPDATE_TOURNAMENT_INFO = TournamentSubject.NotifyKind_UpdateSelf,
 	MESSAGE_TOURNAMENT_RANK_POS = TournamentSubject.NotifyKind_UpdateRank,
-	UPDATE_RANK = TournamentSubject.NotifyKind_UpdateSelf,
+	UPDATE_RANK = TournamentSubject.NotifyKind_UpdateTurnAward,
 	IN_BONUS_TRIGGER_SUPER_ANIMATION = 4511,
 	InGame_CURTAIN_DOWN = 4512,
 }

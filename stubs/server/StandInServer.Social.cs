@@ -19,8 +19,15 @@ public sealed partial class StandInAccount
     public readonly List<uint> Friends = new List<uint>();
     public readonly List<StandInGift> Gifts = new List<StandInGift>();
     public readonly List<uint> SentToday = new List<uint>(); // friends given a gift today
-    public double TournamentScore;
-    public int TournamentSpins;
+    public readonly Dictionary<int, StandInTournamentPlay> Tournaments = new Dictionary<int, StandInTournamentPlay>(); // by tournament type
+}
+
+/// <summary>A player's play in one round of a tournament: the round, the score (the wins), the spins and their bets.</summary>
+public sealed class StandInTournamentPlay
+{
+    public long Round;
+    public double Score, Bets;
+    public int Spins;
 }
 
 /// <summary>A club (ClubInfo): its id, title, purpose and members, the first being the president.</summary>
@@ -38,7 +45,7 @@ public sealed partial class StandInServer
 
     public readonly List<StandInClub> Clubs = new List<StandInClub>();
     private double _lastGiftId;
-    private List<XElement> _vipTiers, _giftItems;
+    private List<XElement> _vipTiers, _giftItems, _tournaments;
 
     /// <summary>The tiers of vipfactor.xml.</summary>
     public List<XElement> VipTiers { get { return _vipTiers ?? (_vipTiers = Rows("common", "vipfactor.xml", "vipfactor")); } }
@@ -47,6 +54,24 @@ public sealed partial class StandInServer
     public List<XElement> GiftItems
     {
         get { return _giftItems ?? (_giftItems = Rows("us", "item.xml", "item").Where(i => (Int(i, "type") == 300 || Int(i, "type") == 301) && Int(i, "id") != InviteItem).ToList()); }
+    }
+
+    /// <summary>The open tournaments of tournamentdata.xml, by type (tournament_id).</summary>
+    public List<XElement> Tournaments
+    {
+        get { return _tournaments ?? (_tournaments = Rows("common", "tournamentdata.xml", "row").Where(t => Int(t, "is_open") == 1).ToList()); }
+    }
+
+    /// <summary>
+    /// A tournament's round now: rounds of running_sec then cool_down_sec follow each other from the epoch; left is
+    /// the round's seconds still to run, 0 while it cools down.
+    /// </summary>
+    public static long TournamentRound(XElement t, out int left)
+    {
+        long running = Int(t, "running_sec"), cycle = running + Math.Max(0, Int(t, "cool_down_sec"));
+        long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), at = now % cycle;
+        left = at < running ? (int)(running - at) : 0;
+        return now / cycle;
     }
 
     private List<XElement> Rows(string folder, string file, string row)

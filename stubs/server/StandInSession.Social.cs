@@ -27,6 +27,12 @@ public sealed partial class StandInSession
     private const int ShopGiftTab = 4, NameBytes = 129, UidBytes = 129;
     // The fast-join answer when no club takes the player (cs_ngui_club: 2 would be the cool down).
     private const int ClubJoinRefused = 1;
+    // CLIENT_ACTION 41 (ClientAction.TOURNAMENT_REQUEST_DATA), valueA: every tournament's info, the player's standing in
+    // tournament valueB, the overall top ranks (PanelTournamentMenuControl).
+    private const int ActionTournament = 41, TournamentAll = 0, TournamentSelf = 1, TournamentTop = 2;
+    // A tournament row's kind: a player (0 would be a club); the overall list's length and the machine board's
+    // (cs_ngui_tournament_inFishHunterGame: six frames, the player's last).
+    private const int TournamentPlayer = 1, TournamentTopRows = 10, TournamentGameRows = 6;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool SocialRequest(StandInPacket p)
@@ -88,6 +94,11 @@ public sealed partial class StandInSession
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool SocialAction(StandInPacket p, int type, int a, int b)
     {
+        if (type == ActionTournament && a >= TournamentAll && a <= TournamentTop)
+        {
+            Tournament(a, b);
+            return true;
+        }
         if (type == ActionVipActivity)
         {
             // u8 VIP tier, u32 bonus, u8 sale running: the player's tier (Self sends tier 1), no sale.
@@ -291,5 +302,113 @@ public sealed partial class StandInSession
             // f64 id, i32 item, u64 count, u8 doubled.
             Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftAccepted).F64(id).I32(g.Proto).U64((ulong)g.Count).U8(0));
         }
+    }
+
+    /// <summary>The score of a player in this round of a tournament type (0 when not played).</summary>
+    private static StandInTournamentPlay TournamentPlay(StandInAccount a, int type, long round)
+    {
+        StandInTournamentPlay play;
+        lock (a.Tournaments) return a.Tournaments.TryGetValue(type, out play) && play.Round == round ? play : new StandInTournamentPlay();
+    }
+
+    /// <summary>The players this server knows, best score first (ties by account) in these rounds of these tournaments.</summary>
+    private List<StandInAccount> TournamentStanding(IEnumerable<XElement> tournaments)
+    {
+        var rounds = tournaments.Select(t => { int left; return new { Type = StandInServer.Int(t, "tournament_id"), Round = StandInServer.TournamentRound(t, out left) }; }).ToList();
+        return _server.Known().OrderByDescending(a => rounds.Sum(r => TournamentPlay(a, r.Type, r.Round).Score)).ThenBy(a => a.Id).ToList();
+    }
+
+    /// <summary>A player in a tournament packet: u32 account, u16 login type, uid[129], u8 image, u16 frame, u16 name length, name.</summary>
+    private static StandInReply TournamentPerson(StandInReply r, StandInAccount a)
+    {
+        byte[] name = Encoding.UTF8.GetBytes(a.Name);
+        return Fixed(r.U32(a.Id).U16(a.WebType), a.Uid, UidBytes).U8(0).U16(0).U16(name.Length).Bytes(name);
+    }
+
+    /// <summary>
+    /// The tournament requests: each open tournament's info (TOURNAMENT_INFO: u16 type, u64 pool (the round's bets),
+    /// i32 seconds left, f64 the leader's score, u8 kind, the leader); the player's standing in one
+    /// (TOURNAMENT_INFO_RESPONSE: u16 type, i32 rank (0 unranked), u8 kind, f64 score twice, the name); the overall top
+    /// (TOURNAMENT_INFO_OVERALL: u8 n, per row f64 score, i32 rank, i32 spins played and counted, u8 kind, the player).
+    /// </summary>
+    private void Tournament(int kind, int type)
+    {
+        List<XElement> tournaments = kind == TournamentSelf
+            ? _server.Tournaments.Where(t => StandInServer.Int(t, "tournament_id") == type).ToList()
+            : _server.Tournaments;
+        if (kind == TournamentTop)
+        {
+            List<StandInAccount> top = TournamentStanding(tournaments).Take(TournamentTopRows).ToList();
+            StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_INFO_OVERALL).U8(top.Count);
+            for (int i = 0; i < top.Count; i++)
+            {
+                List<StandInTournamentPlay> plays = tournaments.Select(t => { int left; return TournamentPlay(top[i], StandInServer.Int(t, "tournament_id"), StandInServer.TournamentRound(t, out left)); }).ToList();
+                int spins = plays.Sum(p => p.Spins);
+                TournamentPerson(r.F64(plays.Sum(p => p.Score)).I32(i + 1).I32(spins).I32(spins).U8(TournamentPlayer), top[i]);
+            }
+            Send(r);
+            return;
+        }
+        foreach (XElement t in tournaments)
+        {
+            int id = StandInServer.Int(t, "tournament_id"), left;
+            long round = StandInServer.TournamentRound(t, out left);
+            List<StandInAccount> standing = TournamentStanding(new[] { t });
+            if (kind == TournamentAll)
+            {
+                Send(TournamentInfo(id, round, left, standing));
+            }
+            else
+            {
+                double score = TournamentPlay(_account, id, round).Score;
+                Send(Text(new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_INFO_RESPONSE).U16(id).I32(standing.IndexOf(_account) + 1)
+                    .U8(TournamentPlayer).F64(score).F64(score), _account.Name));
+            }
+        }
+    }
+
+    private StandInReply TournamentInfo(int id, long round, int left, List<StandInAccount> standing)
+    {
+        double pool = _server.Known().Sum(a => TournamentPlay(a, id, round).Bets);
+        return TournamentPerson(new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_INFO).U16(id).U64((ulong)pool).I32(left)
+            .F64(TournamentPlay(standing[0], id, round).Score).U8(TournamentPlayer), standing[0]);
+    }
+
+    /// <summary>
+    /// Scores a slot spin in the tournament its machine belongs to (slots.xml tournament_machine, tournament_id) while
+    /// that tournament's round runs: the bet goes to the pool, the win to the player's score.
+    /// </summary>
+    private void TournamentSpin(XElement machine, double bet, double win)
+    {
+        int type = StandInServer.Int(machine, "tournament_id"), left;
+        XElement t = _server.Tournaments.FirstOrDefault(x => StandInServer.Int(x, "tournament_id") == type);
+        if (StandInServer.Int(machine, "tournament_machine") != 1 || t == null) return;
+        long round = StandInServer.TournamentRound(t, out left);
+        if (left <= 0) return;
+        lock (_account.Tournaments)
+        {
+            StandInTournamentPlay play;
+            if (!_account.Tournaments.TryGetValue(type, out play) || play.Round != round)
+                _account.Tournaments[type] = play = new StandInTournamentPlay { Round = round };
+            play.Score += win;
+            play.Bets += bet;
+            play.Spins++;
+        }
+        // The machine's tournament board: the round, its ranks (the best five others, then the player: TOURNAMENT_RANK
+        // u16 type, u8 n, rows as the overall list's), and the player's own (TOURNAMENT_SELF: f64 score, i32 spins
+        // played and counted, f64 bets, i32 rank, i32 type, u8 doubled score, u8 lucky star).
+        List<StandInAccount> standing = TournamentStanding(new[] { t });
+        List<StandInAccount> rows = standing.Where(a => a != _account).Take(TournamentGameRows - 1).Concat(new[] { _account }).ToList();
+        StandInReply rank = new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_RANK).U16(type).U8(rows.Count);
+        foreach (StandInAccount a in rows)
+        {
+            StandInTournamentPlay p = TournamentPlay(a, type, round);
+            TournamentPerson(rank.F64(p.Score).I32(standing.IndexOf(a) + 1).I32(p.Spins).I32(p.Spins).U8(TournamentPlayer), a);
+        }
+        StandInTournamentPlay mine = TournamentPlay(_account, type, round);
+        Send(TournamentInfo(type, round, left, standing));
+        Send(rank);
+        Send(new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_SELF).F64(mine.Score).I32(mine.Spins).I32(mine.Spins).F64(mine.Bets)
+            .I32(standing.IndexOf(_account) + 1).I32(type).U8(0).U8(0));
     }
 }

@@ -9,6 +9,7 @@ using Xunit;
 using static GameTestKit;
 using StandInAccount = server::StandInAccount;
 using StandInGift = server::StandInGift;
+using StandInTournamentPlay = server::StandInTournamentPlay;
 
 /// <summary>
 /// Jobs of social play and competition: the lobby's buttons and windows, the requests they send, and cs_main's
@@ -193,30 +194,27 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void TournamentMenuOpensAndTheRankingAndLeaderAreRead()
+    public void TournamentMenuShowsTheLeaderTheStandingAndTheRanksAndBackClosesIt()
     {
-        using var net = NetCapture.LoginToLobby();
-        net.Clear();
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The player has scored in this round of tournament 1 (its slot's spins), more than any other player.
+        int left;
+        long round = StandInServer.TournamentRound(Server.Tournaments[0], out left);
+        me.Tournaments[1] = new StandInTournamentPlay { Round = round, Score = 1e12, Bets = 5000, Spins = 2 };
+        // A running boss fight or unions battle takes the bottom bar's place: both end (GETACTIVITYINFO: not shown).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(2).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0)
+            .I32(ActivityDef.ACT_UNIONSBATTLE).U8(0).U8(0).I32(0));
         Click("ButtonTournament");
-        RunUntil(() => Shown("PanelTournamentMenu(Clone)"), "the tournament menu");
-        net.WaitForAction(41);
-
-        // u16 type, u8 n, per row f64 score, i32 rank, i32 used and total spins, u8 kind (1 = a player: u32 id,
-        // u16 login type, uid[129], u8 image, u16 frame, u16 name length, name).
-        Pkt Player(Pkt p, uint id, string name) { byte[] n = Encoding.UTF8.GetBytes(name); return p.U32(id).U16(2).Fixed(id.ToString(), 129).U8(1).U16(0).U16(n.Length).Bytes(n); }
-        Pkt Row(Pkt p, double score, int rank, uint id, string name) => Player(p.F64(score).I32(rank).I32(3).I32(10).U8(1), id, name);
-        Feed(Row(Row(new Pkt(RTSFlag.RTS_FC2C_TOURNAMENT_RANK).U16(2).U8(2), 900, 1, 8, "Top"), 500, 2, 9, "Second"));
-        cs_tournament_data data = cs_main.getInstance.getTournamentData;
-        Assert.Equal(2, data.tournamentRankInfo.Length);
-        Assert.Equal("Second", data.tournamentRankInfo[1].PersonData.ShowName);
-        Assert.Equal("9", data.tournamentRankInfo[1].PersonData.ShowUID);
-
-        // The tournament's own info: u16 type, u64 score, i32 time left, f64 bet, u8 kind, then the leader.
-        using var heard = new Heard(TournamentObs.Instance);
-        Feed(Player(new Pkt(RTSFlag.RTS_FC2C_TOURNAMENT_INFO).U16(2).I64(1500).I32(600).F64(100).U8(1), 8, "Top"));
-        ArrayList info = heard.Of((int)NotifyCode.UPDATE_MAIN);
-        Assert.Equal(600, data.tournamentTime);
-        Assert.Equal("Top", ((cs_tournament_person_data)info[5]).ShowName);
+        RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName") == me.Name, "the leader of tournament 1");
+        Assert.Equal("$ 5,000", Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold"));
+        Click("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/ButtonInfo");
+        RunUntil(() => Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerRank") == "NO. 1", "the player's standing");
+        Click("PanelTournamentMenu(Clone)/ButtonPageRank");
+        RunUntil(() => Label("RankPage/ScrollView/svi00/LabelName") == me.Name, "the overall ranks");
+        // The top bar's back closes the menu.
+        Click("Content/ButtonBacklobby");
+        RunUntil(() => !Shown("PanelTournamentMenu(Clone)"), "the menu closed");
     }
 
     [Fact]
