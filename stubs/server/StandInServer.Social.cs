@@ -20,6 +20,8 @@ public sealed partial class StandInAccount
     public readonly List<StandInGift> Gifts = new List<StandInGift>();
     public readonly List<uint> SentToday = new List<uint>(); // friends given a gift today
     public readonly Dictionary<int, StandInTournamentPlay> Tournaments = new Dictionary<int, StandInTournamentPlay>(); // by tournament type
+    public double SlotWins;                       // the day's slot wins (the leaderboard's day of slots)
+    public DateTime SlotWinsDay;
 }
 
 /// <summary>A player's play in one round of a tournament: the round, the score (the wins), the spins and their bets.</summary>

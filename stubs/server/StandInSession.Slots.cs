@@ -152,7 +152,7 @@ public sealed partial class StandInSession
         }
         _account.Money -= total;
         _pendingWin = win;
-        TournamentSpin(machine, total, win);
+        ScoreSpin(machine, total, win);
         Send(MoneyUpdate());
         StandInReply r = CtrlHead(game, fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN)
             .U8(_seat).U32(bet).U8(lines).U8(coins).U8(cells.Length);

@@ -33,6 +33,13 @@ public sealed partial class StandInSession
     // A tournament row's kind: a player (0 would be a club); the overall list's length and the machine board's
     // (cs_ngui_tournament_inFishHunterGame: six frames, the player's last).
     private const int TournamentPlayer = 1, TournamentTopRows = 10, TournamentGameRows = 6;
+    // CLIENT_ACTION 27 (cs_net_sender.sendRankActType), valueA: close, open, opened and switched (valueB main kind *
+    // 100 + sub kind); REQUIRE type 1 (eValueAType.OPEN_HIT_PARADE) with valueA 1 (cs_rank_def.RANK_REQ_OPEN) opens it.
+    private const int ActionRank = 27, RankClose = 0, RankOpen = 1, RankOpened = 2, RankSwitch = 3, RequireOpenHitParade = 1, RankReqOpen = 1;
+    // Main kinds (cs_rank_def.MAIN_TYPE) and the sub kinds this server keeps: a day of slots (RANKING_REGION and
+    // RANKING_GLOBAL 2) and the tournaments (1; RANKING_HOF 0); the ladder's length (RANK_COUNT.COUNT_NEW) and the
+    // rows around the player (RANKING_LADDER_RANGE).
+    private const int RankHallOfFame = 2, RankSlotsWin = 2, RankTournament = 1, RankHofTournament = 0, RankRows = 50, RankAround = 3;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool SocialRequest(StandInPacket p)
@@ -97,6 +104,19 @@ public sealed partial class StandInSession
         if (type == ActionTournament && a >= TournamentAll && a <= TournamentTop)
         {
             Tournament(a, b);
+            return true;
+        }
+        if (type == ActionRank && a == RankClose)
+            return true;
+        if (type == ActionRank && a == RankOpen)
+        {
+            // u16 type, i32 valueA, i32 valueB: the board's seconds left.
+            Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireOpenHitParade).I32(RankReqOpen).I32(RankDayLeft()));
+            return true;
+        }
+        if (type == ActionRank && (a == RankOpened || a == RankSwitch))
+        {
+            Ladder(b / 100, b % 100);
             return true;
         }
         if (type == ActionVipActivity)
@@ -375,11 +395,18 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// Scores a slot spin in the tournament its machine belongs to (slots.xml tournament_machine, tournament_id) while
-    /// that tournament's round runs: the bet goes to the pool, the win to the player's score.
+    /// Scores a slot spin: its win counts in the player's day of slots, and in the tournament its machine belongs to
+    /// (slots.xml tournament_machine, tournament_id) while that tournament's round runs: the bet goes to the pool, the
+    /// win to the player's score.
     /// </summary>
-    private void TournamentSpin(XElement machine, double bet, double win)
+    private void ScoreSpin(XElement machine, double bet, double win)
     {
+        // The day's slot wins (the leaderboard's day of slots).
+        lock (_account.Tournaments)
+        {
+            if (_account.SlotWinsDay != DateTime.UtcNow.Date) { _account.SlotWinsDay = DateTime.UtcNow.Date; _account.SlotWins = 0; }
+            _account.SlotWins += win;
+        }
         int type = StandInServer.Int(machine, "tournament_id"), left;
         XElement t = _server.Tournaments.FirstOrDefault(x => StandInServer.Int(x, "tournament_id") == type);
         if (StandInServer.Int(machine, "tournament_machine") != 1 || t == null) return;
@@ -410,5 +437,43 @@ public sealed partial class StandInSession
         Send(rank);
         Send(new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_SELF).F64(mine.Score).I32(mine.Spins).I32(mine.Spins).F64(mine.Bets)
             .I32(standing.IndexOf(_account) + 1).I32(type).U8(0).U8(0));
+    }
+
+    private static int RankDayLeft()
+    {
+        return (int)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
+    }
+
+    /// <summary>A player's score on a leaderboard: the day's slot wins, this round's tournament scores, else none kept.</summary>
+    private double RankScore(StandInAccount a, int main, int sub)
+    {
+        if (main == RankHallOfFame ? sub == RankHofTournament : sub == RankTournament)
+            return _server.Tournaments.Sum(t => { int left; return TournamentPlay(a, StandInServer.Int(t, "tournament_id"), StandInServer.TournamentRound(t, out left)).Score; });
+        if (main != RankHallOfFame && sub == RankSlotsWin)
+            return a.SlotWinsDay == DateTime.UtcNow.Date ? a.SlotWins : 0;
+        return 0;
+    }
+
+    /// <summary>
+    /// A leaderboard of the players this server knows, best first: RANK_LADDER (u16 main, u16 sub, i32 seconds left,
+    /// u16 uid size, u16 name size, u16 n, the rows) and RANK_PERSONAL (u16 main, u16 sub, the sizes, the three rows
+    /// around the player). A row: u32 account, name, u16 level, u8 image, u16 frame, u32 club, u16 login type, uid,
+    /// f64 score, u32 rank, u32 move, u32 club colour, u16 pattern, u16 banner.
+    /// </summary>
+    private void Ladder(int main, int sub)
+    {
+        List<StandInAccount> ladder = _server.Known().OrderByDescending(a => RankScore(a, main, sub)).ThenBy(a => a.Id).ToList();
+        Func<StandInReply, int, StandInReply> row = (r, i) => i < 0 || i >= ladder.Count
+            ? r.Zero(4 + NameBytes + 2 + 1 + 2 + 4 + 2 + UidBytes + 8 + 4 + 4 + 4 + 2 + 2)
+            : Fixed(Fixed(r.U32(ladder[i].Id), ladder[i].Name, NameBytes).U16(1).U8(0).U16(0).U32(0).U16(ladder[i].WebType), ladder[i].Uid, UidBytes)
+                .F64(RankScore(ladder[i], main, sub)).U32((uint)(i + 1)).U32(0).U32(0).U16(0).U16(0);
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_RANK_LADDER).U16(main).U16(sub).I32(RankDayLeft()).U16(UidBytes).U16(NameBytes)
+            .U16(Math.Min(ladder.Count, RankRows));
+        for (int i = 0; i < Math.Min(ladder.Count, RankRows); i++) row(r, i);
+        Send(r);
+        int first = Math.Max(0, Math.Min(ladder.IndexOf(_account) - 1, ladder.Count - RankAround));
+        StandInReply around = new StandInReply(RTSFlag.RTS_FC2C_RANK_PERSONAL).U16(main).U16(sub).U16(UidBytes).U16(NameBytes);
+        for (int i = first; i < first + RankAround; i++) row(around, i);
+        Send(around);
     }
 }

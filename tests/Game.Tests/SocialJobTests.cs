@@ -218,25 +218,18 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void LeaderboardAsksForTheLadderAndKeepsItsRows()
+    public void LeaderboardShowsTheDaysBestSlotPlayersTheServerKnows()
     {
-        using var net = NetCapture.LoginToLobby();
-        net.Clear();
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The player has won more on the slots today than any other player.
+        me.SlotWinsDay = DateTime.UtcNow.Date;
+        me.SlotWins = 1e12;
         Click("Content/ButtonLeaderboard");
-        net.WaitForAction(27);
-        // u16 main type, u16 sub type, i32 seconds left, u16 uid size, u16 name size, u16 n, per row u32 id, name,
-        // u16 level, u8 image, u16 frame, u32 club, u16 login type, uid, f64 score, u32 rank, u32 move, u32 colour,
-        // u16 pattern, u16 banner.
-        var p = new Pkt(RTSFlag.RTS_FC2C_RANK_LADDER).U16((int)cs_rank_def.MAIN_TYPE.REGIONAL).U16(2).I32(3600).U16(16).U16(32).U16(2);
-        for (uint i = 1; i <= 2; i++)
-            p.U32(100 + i).Fixed("P" + i, 32).U16(10).U8(0).U16(0).U32(0).U16(2).Fixed("u" + i, 16).F64(5000 * (3 - i)).U32(i).U32(0).U32(0).U16(0).U16(0);
-        Feed(p);
-        cs_rank_manager rank = cs_main.getInstance.getCsRM;
-        Assert.Equal(2, rank.GetPlayerCount(cs_rank_def.MAIN_TYPE.REGIONAL, 2));
-        cs_rank_player_info first = rank.AllRankData[cs_rank_def.MAIN_TYPE.REGIONAL][2]._info[0];
-        Assert.Equal(101, first._nAccID);
-        Assert.Equal("P1", first._sNickName);
-        Assert.Equal(10000.0, first._fScore);
+        RunUntil(() => Label("PanelRank(Clone)/Top/No1/LabelName") == me.Name, "the day's best slot player");
+        Assert.Equal(cs_rank_def.GetRankStrV2(1), Label("PanelRank(Clone)/Self/LabelRank"));
+        Click("PanelRank(Clone)/BtnClose");
+        RunUntil(() => !Shown("PanelRank(Clone)"), "the leaderboard closed");
     }
 
     [Fact]
