@@ -13,7 +13,7 @@ public class ChatSubject : Subject
     }
     public enum NotifyAction
     {
-        ChatSettingChanged = 4347,
+        ChatSettingChanged = NotifyKind_ChatClose,
     }
 
     public ChatSubject() : base("ChatSubject")

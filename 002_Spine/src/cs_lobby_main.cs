@@ -393,6 +393,9 @@ public class cs_lobby_main : cs_proc_base
 
 		if (_cs_ngui_club != null)
 			_cs_ngui_club.Update();
+
+		if (_cs_ngui_chat != null)
+			_cs_ngui_chat.Update();
 		
 		if (_cs_ngui_bingo_lobby != null) {
 			_cs_ngui_bingo_lobby.Update();
@@ -409,6 +412,9 @@ public class cs_lobby_main : cs_proc_base
 	}
 
 	private void FixedUpdate() {
+		if (_cs_ngui_chat != null)
+			_cs_ngui_chat.FixedUpdate();
+
 		// jp ping
 		if (_ping_jp_timer < 250) {
 			++_ping_jp_timer;

@@ -20,6 +20,7 @@ public sealed partial class StandInAccount
     public readonly List<StandInGift> Gifts = new List<StandInGift>();
     public readonly List<uint> SentToday = new List<uint>(); // friends given a gift today
     public readonly Dictionary<int, StandInTournamentPlay> Tournaments = new Dictionary<int, StandInTournamentPlay>(); // by tournament type
+    public bool ChatStopped;                      // the player turned chat off (extra flag 3)
     public double SlotWins;                       // the day's slot wins (the leaderboard's day of slots)
     public DateTime SlotWinsDay;
 }

@@ -39,6 +39,14 @@ public sealed partial class StandInSession
     // Main kinds (cs_rank_def.MAIN_TYPE) and the sub kinds this server keeps: a day of slots (RANKING_REGION and
     // RANKING_GLOBAL 2) and the tournaments (1; RANKING_HOF 0); the ladder's length (RANK_COUNT.COUNT_NEW) and the
     // rows around the player (RANKING_LADDER_RANGE).
+    // Chat channels (CMD_FLASH): a room of a language (each language has ChatRooms rooms of ChatRoomSize players; a
+    // room's state byte is 0, or 70 when full), and a club's channel; a new player joins the first room of language 0
+    // with space.
+    private const int ChatRoomChannel = 9, ChatRooms = 10, ChatRoomSize = 50, ChatRoomFull = 70;
+    private int _chatLanguage = -1, _chatRoom = -1;
+    // The player's extra flags (PLAYER_EX_FLAGS_DATA, cs_player_exflag_server_type): fifteen, 3 is chat turned off, set
+    // by client action 42 (flag, value) from the side bar.
+    private const int ExFlags = 15, ExFlagStopChat = 3, ActionSetExFlag = 42;
     private const int RankHallOfFame = 2, RankSlotsWin = 2, RankTournament = 1, RankHofTournament = 0, RankRows = 50, RankAround = 3;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
@@ -90,6 +98,42 @@ public sealed partial class StandInSession
                 Send(r);
                 return true;
             }
+            case (int)NET_CMD.NET_CHANNEL_CHANGE:
+                ChatEnter(p.I16(), p.I16());
+                return true;
+            case (int)NET_CMD.NET_CHANNEL_ASK_ROOM:
+            {
+                // i16 language, i32 rooms, u16 length, a state byte per room.
+                int language = p.I16();
+                StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_CHANNEL_STATE).U16(language).I32(ChatRooms).U16(ChatRooms);
+                for (int room = 1; room <= ChatRooms; room++) r.U8(ChatRoomCount(language, room) >= ChatRoomSize ? ChatRoomFull : 0);
+                Send(r);
+                return true;
+            }
+            case (int)NET_CMD.NET_CHANNEL_ASK_SILENT_TIME:
+                // u32 seconds the player is kept silent: none.
+                Send(new StandInReply(RTSFlag.RTS_FC2C_SILENT).U32(0));
+                return true;
+            case (int)NET_CMD.NET_CHANNEL_SAY:
+            {
+                // u8 channel, the text (a string index): said to every player in the speaker's room.
+                int channel = p.U8();
+                p.I32();
+                string text = p.Strings()[0];
+                if (channel != ChatRoomChannel || _chatRoom < 0)
+                {
+                    Unanswered(p, "channel " + channel);
+                    return true;
+                }
+                byte[] name = Encoding.UTF8.GetBytes(_account.Name), said = Encoding.UTF8.GetBytes(text), uid = Encoding.UTF8.GetBytes(_account.Uid);
+                // u8 channel, u8 face, u16 frame, u16 login type, u32 account, i16 lengths of the name, text and uid, them.
+                StandInReply line = new StandInReply(RTSFlag.RTS_FC2C_CHAT).U8(channel).U8(0).U16(0).U16(_account.WebType).U32(_account.Id)
+                    .U16(name.Length).U16(said.Length).U16(uid.Length).Bytes(name).Bytes(said).Bytes(uid);
+                foreach (StandInSession s in _server.Online())
+                    if (s._chatLanguage == _chatLanguage && s._chatRoom == _chatRoom) s.Send(line);
+                Log(string.Format("chat room {0}-{1}: \"{2}\"", _chatLanguage, _chatRoom, text));
+                return true;
+            }
             case (int)NET_CMD.CS_CLUB_FAST_JOIN:
                 // This server holds no club the player can be put in.
                 Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoinRefused).U32(0));
@@ -104,6 +148,11 @@ public sealed partial class StandInSession
         if (type == ActionTournament && a >= TournamentAll && a <= TournamentTop)
         {
             Tournament(a, b);
+            return true;
+        }
+        if (type == ActionSetExFlag && a == ExFlagStopChat)
+        {
+            _account.ChatStopped = b == 1;
             return true;
         }
         if (type == ActionRank && a == RankClose)
@@ -135,6 +184,30 @@ public sealed partial class StandInSession
         Send(new StandInReply(RTSFlag.RTS_FC2C_SET_VIP_MAX_LEVEL).U32((uint)_server.VipTiers.Count));
         // The shop's gift tab, from which a friend's gift is chosen (cs_gift_system.setBestGift).
         Send(ShopItems());
+        // The player's extra flags (u8 n, a byte each), then the chat room the player is placed in.
+        StandInReply flags = new StandInReply(RTSFlag.RTS_FC2C_PLAYER_EX_FLAGS_DATA).U8(ExFlags);
+        for (int i = 0; i < ExFlags; i++) flags.U8(i == ExFlagStopChat && _account.ChatStopped ? 1 : 0);
+        Send(flags);
+        int first = 1;
+        while (first < ChatRooms && ChatRoomCount(0, first) >= ChatRoomSize) first++;
+        ChatEnter(0, first);
+    }
+
+    private int ChatRoomCount(int language, int room)
+    {
+        return _server.Online().Count(s => s != this && s._chatLanguage == language && s._chatRoom == room);
+    }
+
+    /// <summary>Puts the player in a room (CHANNEL_ENTER: i16 result, u8 channel, i32 language, i32 room); a full or unknown room is refused (-1).</summary>
+    private void ChatEnter(int language, int room)
+    {
+        bool ok = language >= 0 && room >= 1 && room <= ChatRooms && ChatRoomCount(language, room) < ChatRoomSize;
+        if (ok)
+        {
+            _chatLanguage = language;
+            _chatRoom = room;
+        }
+        Send(new StandInReply(RTSFlag.RTS_FC2C_CHANNEL_ENTER).U16(0).U8(ChatRoomChannel).I32(ok ? language : -1).I32(ok ? room : -1));
     }
 
     /// <summary>The shop's gift tab (page group 4, page 0): one entry per item that can be given, its id the item's.</summary>

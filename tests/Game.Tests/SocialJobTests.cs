@@ -120,6 +120,31 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void ChatRoomSaysFilteredLinesToTheRoomAndDropsAnEmptyOne()
+    {
+        GuestLoginToLobby();
+        var lines = cs_main.getInstance.getChatMgr.RecvDate_N.GetChatBuf;
+        // No lobby screen opens the chat: the lobby's own opener, as the select table's chat button calls it.
+        cs_lobby_main.getInstance.showChat();
+        RunUntil(() => Shown("chat_main/panel_input/button_enter") && cs_main.getInstance.getChatMgr.RoomID > 0, "the chat room");
+        // A line with a word of chatfilter.xml comes back from the room masked.
+        Assert.True(GameHost.TypeText("chat_main/panel_input/Input", "no scam here"));
+        Click("chat_main/panel_input/button_enter");
+        RunUntil(() => lines.Any(l => l.Content == "no * here"), "the first line said in the room");
+        int said = lines.Count;
+        Assert.True(GameHost.TypeText("chat_main/panel_input/Input", ""));
+        Click("chat_main/panel_input/button_enter");
+        System.Threading.Thread.Sleep(1100); // one line a second
+        Assert.True(GameHost.TypeText("chat_main/panel_input/Input", "second"));
+        Click("chat_main/panel_input/button_enter");
+        RunUntil(() => lines.Last().Content == "second", "the second line");
+        Assert.Equal(said + 1, lines.Count);
+        // The room's view shows the lines.
+        Transform rows = Find("chatView_Lobby/scroll_content/anchor").transform;
+        RunUntil(() => Enumerable.Range(0, rows.childCount).Any(r => rows.GetChild(r).Find("Label_content").GetComponent<UILabel>().text == "second"), "the line shown");
+    }
+
+    [Fact]
     public void ChatJoinsARoomKeepsItsLinesAndFollowsSilenceAndLevel()
     {
         using var net = NetCapture.LoginToLobby();
