@@ -3,7 +3,7 @@
 /// </summary>
 public class ActivityObsCmd
 {
-	public const int DAILY_RANK_OPEN = 4502;
-	public const int DAILY_RANK_RESULT = 4503;
-	public const int DAILY_RANK_LIST = 4504;
+	public const int DAILY_RANK_OPEN = ActivitySubject.NotifyKind_OpenDailyRank;
+	public const int DAILY_RANK_RESULT = ActivitySubject.NotifyKind_UpdateData;
+	public const int DAILY_RANK_LIST = ActivitySubject.NotifyKind_UpdateDailyRankRewardList;
 }

@@ -21,7 +21,7 @@ public sealed partial class StandInAccount
     public readonly List<uint> SentToday = new List<uint>(); // friends given a gift today
     public readonly Dictionary<int, StandInTournamentPlay> Tournaments = new Dictionary<int, StandInTournamentPlay>(); // by tournament type
     public bool ChatStopped;                      // the player turned chat off (extra flag 3)
-    public double SlotWins;                       // the day's slot wins (the leaderboard's day of slots)
+    public readonly Dictionary<int, double> SlotWins = new Dictionary<int, double>(); // the day's slot wins by machine
     public DateTime SlotWinsDay;
 }
 
@@ -48,7 +48,7 @@ public sealed partial class StandInServer
 
     public readonly List<StandInClub> Clubs = new List<StandInClub>();
     private double _lastGiftId;
-    private List<XElement> _vipTiers, _giftItems, _tournaments;
+    private List<XElement> _vipTiers, _giftItems, _tournaments, _dailyBoards, _dailyBoardGames;
 
     /// <summary>The tiers of vipfactor.xml.</summary>
     public List<XElement> VipTiers { get { return _vipTiers ?? (_vipTiers = Rows("common", "vipfactor.xml", "vipfactor")); } }
@@ -64,6 +64,10 @@ public sealed partial class StandInServer
     {
         get { return _tournaments ?? (_tournaments = Rows("common", "tournamentdata.xml", "row").Where(t => Int(t, "is_open") == 1).ToList()); }
     }
+
+    /// <summary>The daily boards of dailyboard.xml and their games and machines (dailyboardicon.xml).</summary>
+    public List<XElement> DailyBoards { get { return _dailyBoards ?? (_dailyBoards = Rows("common", "dailyboard.xml", "row")); } }
+    public List<XElement> DailyBoardGames { get { return _dailyBoardGames ?? (_dailyBoardGames = Rows("common", "dailyboardicon.xml", "row")); } }
 
     /// <summary>
     /// A tournament's round now: rounds of running_sec then cool_down_sec follow each other from the epoch; left is

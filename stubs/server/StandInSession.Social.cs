@@ -47,6 +47,9 @@ public sealed partial class StandInSession
     // The player's extra flags (PLAYER_EX_FLAGS_DATA, cs_player_exflag_server_type): fifteen, 3 is chat turned off, set
     // by client action 42 (flag, value) from the side bar.
     private const int ExFlags = 15, ExFlagStopChat = 3, ActionSetExFlag = 42;
+    // CLIENT_ACTION 62, the daily board (cs_ngui_dailyRank_view, cs_lobby_main): valueA 1 its prizes, 2 its info at lobby
+    // entry; CS_GET_DAILY_RANK day 1 is today (DefDailyRank), state 0 running, 1 ended (DefDailyRank.ST_*).
+    private const int ActionDailyBoard = 62, DailyBoardPrizes = 1, DailyBoardInfo = 2, DailyToday = 1, DailyRunning = 0, DailyEnded = 1, DailyRows = 20;
     private const int RankHallOfFame = 2, RankSlotsWin = 2, RankTournament = 1, RankHofTournament = 0, RankRows = 50, RankAround = 3;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
@@ -134,6 +137,15 @@ public sealed partial class StandInSession
                 Log(string.Format("chat room {0}-{1}: \"{2}\"", _chatLanguage, _chatRoom, text));
                 return true;
             }
+            case (int)NET_CMD.CS_GET_DAILY_RANK:
+            {
+                // u8 day, u8 update, u16 first and last rank.
+                int day = p.U8();
+                p.U8();
+                int first = p.U16(), last = p.U16();
+                DailyBoard(day, first, last);
+                return true;
+            }
             case (int)NET_CMD.CS_CLUB_FAST_JOIN:
                 // This server holds no club the player can be put in.
                 Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoinRefused).U32(0));
@@ -153,6 +165,17 @@ public sealed partial class StandInSession
         if (type == ActionSetExFlag && a == ExFlagStopChat)
         {
             _account.ChatStopped = b == 1;
+            return true;
+        }
+        if (type == ActionDailyBoard && a == DailyBoardInfo)
+        {
+            DailyBoard(DailyToday, 0, DailyRows - 1);
+            return true;
+        }
+        if (type == ActionDailyBoard && a == DailyBoardPrizes)
+        {
+            // u8 n, per prize u16 first and last rank, u64 prize: the shipped data has no prize table.
+            Send(new StandInReply(RTSFlag.RTS_FC2C_DAILYBOARDPRIZEINFO).U8(0));
             return true;
         }
         if (type == ActionRank && a == RankClose)
@@ -474,11 +497,13 @@ public sealed partial class StandInSession
     /// </summary>
     private void ScoreSpin(XElement machine, double bet, double win)
     {
-        // The day's slot wins (the leaderboard's day of slots).
-        lock (_account.Tournaments)
+        // The day's slot wins (the leaderboard's day of slots, the daily board).
+        lock (_account.SlotWins)
         {
-            if (_account.SlotWinsDay != DateTime.UtcNow.Date) { _account.SlotWinsDay = DateTime.UtcNow.Date; _account.SlotWins = 0; }
-            _account.SlotWins += win;
+            if (_account.SlotWinsDay != DateTime.UtcNow.Date) { _account.SlotWinsDay = DateTime.UtcNow.Date; _account.SlotWins.Clear(); }
+            double sum;
+            _account.SlotWins.TryGetValue(StandInServer.Int(machine, "id"), out sum);
+            _account.SlotWins[StandInServer.Int(machine, "id")] = sum + win;
         }
         int type = StandInServer.Int(machine, "tournament_id"), left;
         XElement t = _server.Tournaments.FirstOrDefault(x => StandInServer.Int(x, "tournament_id") == type);
@@ -523,7 +548,7 @@ public sealed partial class StandInSession
         if (main == RankHallOfFame ? sub == RankHofTournament : sub == RankTournament)
             return _server.Tournaments.Sum(t => { int left; return TournamentPlay(a, StandInServer.Int(t, "tournament_id"), StandInServer.TournamentRound(t, out left)).Score; });
         if (main != RankHallOfFame && sub == RankSlotsWin)
-            return a.SlotWinsDay == DateTime.UtcNow.Date ? a.SlotWins : 0;
+            return DaySlotWins(a, null);
         return 0;
     }
 
@@ -548,5 +573,43 @@ public sealed partial class StandInSession
         StandInReply around = new StandInReply(RTSFlag.RTS_FC2C_RANK_PERSONAL).U16(main).U16(sub).U16(UidBytes).U16(NameBytes);
         for (int i = first; i < first + RankAround; i++) row(around, i);
         Send(around);
+    }
+
+    /// <summary>A player's slot wins today, on these machines only when given.</summary>
+    private static double DaySlotWins(StandInAccount a, ICollection<int> machines)
+    {
+        lock (a.SlotWins)
+            return a.SlotWinsDay != DateTime.UtcNow.Date ? 0 : a.SlotWins.Where(w => machines == null || machines.Contains(w.Key)).Sum(w => w.Value);
+    }
+
+    /// <summary>
+    /// The daily board of dailyboard.xml, its games and machines from dailyboardicon.xml, ranked by the day's wins on
+    /// them of the players this server knows (today only: it keeps no other day). DAILYBOARDINFO: u32 seconds left,
+    /// u16 board, u8 games, u16 rows, u16 own rank, u64 own score, u64 own prize, u8 state, u16 version, u16 first rank
+    /// index; per game u16 game, u8 n, u16 machines; per row u32 account, u16 login type, uid[129], u8 image, u16 frame,
+    /// u64 prize, u64 score, u8 no picture.
+    /// </summary>
+    private void DailyBoard(int day, int first, int last)
+    {
+        XElement board = _server.DailyBoards.FirstOrDefault();
+        var games = _server.DailyBoardGames.GroupBy(g => StandInServer.Int(g, "game_id")).ToList();
+        HashSet<int> machines = new HashSet<int>(_server.DailyBoardGames.Select(g => StandInServer.Int(g, "theme_id")));
+        List<StandInAccount> ranks = day == DailyToday
+            ? _server.Known().OrderByDescending(a => DaySlotWins(a, machines)).ThenBy(a => a.Id).ToList()
+            : new List<StandInAccount>();
+        first = Math.Max(0, first);
+        List<StandInAccount> rows = ranks.Skip(first).Take(Math.Max(0, last - first + 1)).ToList();
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_DAILYBOARDINFO).U32((uint)RankDayLeft()).U16(board == null ? 0 : StandInServer.Int(board, "id"))
+            .U8(games.Count).U16(rows.Count).U16(ranks.IndexOf(_account) + 1).U64((ulong)DaySlotWins(_account, machines)).U64(0)
+            .U8(day == DailyToday ? DailyRunning : DailyEnded).U16(DateTime.UtcNow.DayOfYear).U16(first);
+        foreach (var g in games)
+        {
+            r.U16(g.Key).U8(g.Count());
+            foreach (XElement m in g) r.U16(StandInServer.Int(m, "theme_id"));
+        }
+        foreach (StandInAccount a in rows)
+            Fixed(r.U32(a.Id).U16(a.WebType), a.Uid, UidBytes).U8(0).U16(0).U64(0).U64((ulong)DaySlotWins(a, machines))
+                .U8(a.WebType == DefLoginType.LOGIN_WEB_TYPE_EXTERNAL_ACC ? 1 : 0);
+        Send(r);
     }
 }

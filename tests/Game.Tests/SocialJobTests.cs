@@ -249,7 +249,7 @@ public class SocialJobTests
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
         // The player has won more on the slots today than any other player.
         me.SlotWinsDay = DateTime.UtcNow.Date;
-        me.SlotWins = 1e12;
+        me.SlotWins[2] = 1e12;
         Click("Content/ButtonLeaderboard");
         RunUntil(() => Label("PanelRank(Clone)/Top/No1/LabelName") == me.Name, "the day's best slot player");
         Assert.Equal(cs_rank_def.GetRankStrV2(1), Label("PanelRank(Clone)/Self/LabelRank"));
@@ -258,28 +258,21 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void DailyRankButtonShowsWhileTheBoardRunsAndTheBoardIsRead()
+    public void DailyRankBoardRanksTheDaysWinsOnItsMachines()
     {
-        using var net = NetCapture.LoginToLobby();
-        Activities(ActivityDef.ACT_GAMBLEGODFIGHT);
-        Assert.True(Shown("ButtonDailyRank"));
-        using var heard = new Heard(ActivityObs.Instance);
-        // u32 time, u16 board, u8 tasks, u16 rows, u16 own rank, u64 own value, u64 prize, u8 state, u16 version,
-        // u16 first index; per task u16 game, u8 n, u16 themes; per row u32 account, u16 login type, uid[129],
-        // u8 image, u16 frame, u64 reward, u64 money, u8 guest.
-        var p = new Pkt(RTSFlag.RTS_FC2C_DAILYBOARDINFO).U32(3600).U16(1).U8(1).U16(2).U16(2).I64(800).I64(0).U8(1).U16(1).U16(0)
-            .U16(3).U8(1).U16(2);
-        for (uint i = 1; i <= 2; i++) p.U32(300 + i).U16(2).Fixed("w" + i, 129).U8(0).U16(0).I64(1000 / i).I64(9000 / i).U8(0);
-        Feed(p);
-        cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
-        Assert.Equal(50, board.getDailyRankDataList().Count);
-        Assert.Equal(302u, (uint)board.getDailyRankData(1).AccId);
-        Assert.Equal(2, board.myRank);
-        Assert.True(heard.Has(1028));
-
-        net.Clear();
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The player has won the most today on the board's machine (dailyboardicon.xml: slot 2).
+        me.SlotWinsDay = DateTime.UtcNow.Date;
+        me.SlotWins[2] = 1e12;
+        // Marbles and the lucky box take the bottom bar's place: both end (GETACTIVITYINFO: not shown).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(2).I32(ActivityDef.ACT_MARBLES).U8(0).U8(0).I32(0)
+            .I32(ActivityDef.ACT_LUCKYBOX).U8(0).U8(0).I32(0));
         Click("ButtonDailyRank");
-        Assert.Equal(ActivityDef.ACT_GAMBLEGODFIGHT, net.WaitForAction(72).I32());
+        RunUntil(() => Label("obj_scroll_view/svi00/label_level") == "1", "the board");
+        cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
+        Assert.Equal(1, board.myRank);
+        Assert.Equal(me.Id, (uint)board.getDailyRankData(0).AccId);
     }
 
     [Fact]
