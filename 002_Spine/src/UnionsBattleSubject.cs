@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class UnionsBattleSubject : Subject
 {
-    public const int OPEN_ACTIVITY = 4391;
-    public const int CLOSE_ACTIVITY = NotifyKind_CloseInGameUI;
+    public const int OPEN_ACTIVITY = NotifyKind_OpenRankInfo;
+    public const int CLOSE_ACTIVITY = NotifyKind_CloseRankInfo;
 
 	// UI
 	public const int NotifyKind_UpdateInfo		    = 1000;

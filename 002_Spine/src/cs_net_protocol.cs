@@ -13,7 +13,7 @@ public class cs_net_protocol
         QUEST_FETCHUIDATA = 155,
         ReqLevelBankAllInfo = 156,
         SHOW_LUCKYBOX = 157,
-        UNION_BAT = 158,
+        UNION_BAT = 81,
     }
 
     public enum AD_REWARD_PHASE

@@ -50,6 +50,9 @@ public sealed partial class StandInSession
     // CLIENT_ACTION 62, the daily board (cs_ngui_dailyRank_view, cs_lobby_main): valueA 1 its prizes, 2 its info at lobby
     // entry; CS_GET_DAILY_RANK day 1 is today (DefDailyRank), state 0 running, 1 ended (DefDailyRank.ST_*).
     private const int ActionDailyBoard = 62, DailyBoardPrizes = 1, DailyBoardInfo = 2, DailyToday = 1, DailyRunning = 0, DailyEnded = 1, DailyRows = 20;
+    // CLIENT_ACTION 81 (cs_net_protocol.TYPE_REQUEST.UNION_BAT): the unions battle board, valueA 1 all or 2 the battle,
+    // valueB 1 the camps or 2..6 one camp's players. The shipped data names no camps, so this server holds none.
+    private const int ActionUnionsBattle = 81;
     private const int RankHallOfFame = 2, RankSlotsWin = 2, RankTournament = 1, RankHofTournament = 0, RankRows = 50, RankAround = 3;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
@@ -176,6 +179,17 @@ public sealed partial class StandInSession
         {
             // u8 n, per prize u16 first and last rank, u64 prize: the shipped data has no prize table.
             Send(new StandInReply(RTSFlag.RTS_FC2C_DAILYBOARDPRIZEINFO).U8(0));
+            return true;
+        }
+        if (type == ActionUnionsBattle)
+        {
+            // UNIONS_BATTLE_RANKINFO: u8 kind, u8 board, the player (u16 rank, u32 account, u64 score, u64 winnings, name,
+            // u16 level, u8 sex, u16 frame, u16 face, uid; strings u16 length, bytes), then u8 camps (none), and for
+            // one camp's board u16 players (none).
+            StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_UNIONS_BATTLE_RANKINFO).U8(a).U8(b).U16(0).U32(_account.Id).U64(0).U64(0);
+            Text(Text(r, _account.Name).U16(1).U8(0).U16(0).U16(0), _account.Uid).U8(0);
+            if (b != 1) r.U16(0);
+            Send(r);
             return true;
         }
         if (type == ActionRank && a == RankClose)

@@ -195,6 +195,18 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void UnionsBattleBoardOpensWithThePlayersStanding()
+    {
+        GuestLoginToLobby();
+        // A running boss fight takes the bottom bar's place: it ends (GETACTIVITYINFO: not shown).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(1).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0));
+        Click("ButtonUnionsBattle");
+        // The board opens; the server holds no camps (none shipped), and answers the player's own standing.
+        RunUntil(() => Shown("panel_unionsbattle_rank(Clone)/button_x"), "the unions battle board");
+        RunUntil(() => cs_main.getInstance.getCsUnionsBattle.SelfName == Server.ById(cs_player_self_data.getInstance.full_show_info.accID).Name, "the player's standing");
+    }
+
+    [Fact]
     public void UnionsBattleStateTeamsAndPoolsAreRead()
     {
         using var net = NetCapture.LoginToLobby();
