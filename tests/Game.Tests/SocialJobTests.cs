@@ -255,6 +255,48 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void TournamentMachineSpinsScoreInTheRunningRound()
+    {
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // A running boss fight puts its own board in the slot: it ends (GETACTIVITYINFO: not shown).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(1).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0));
+        // The big table is slot 2, a machine of tournament 1 (slots.xml tournament_machine).
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        var download = System.Diagnostics.Stopwatch.StartNew();
+        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        WaitForScene(GameConfig.SCENE_IN_GAME);
+        using var heard = new Heard(TournamentObs.Instance);
+        double money = me.Money;
+        int left;
+        long round = StandInServer.TournamentRound(Server.Tournaments[0], out left);
+        StandInTournamentPlay before;
+        int spins = me.Tournaments.TryGetValue(1, out before) && before.Round == round ? before.Spins : 0;
+        try
+        {
+            Click("menu_button_3/button_spin", 30);
+            RunUntil(() => me.Money != money, "the spin");
+            if (left == 0)
+            {
+                // Between rounds a spin is not scored.
+                Assert.True(!me.Tournaments.ContainsKey(1) || me.Tournaments[1].Spins == spins);
+                return;
+            }
+            // The spin counts in the round, and the machine's board is told the player's score and spins (TOURNAMENT_SELF).
+            RunUntil(() => heard.Has((int)NotifyCode.UPDATE_SELF), "the player's tournament score");
+            Assert.Equal(spins + 1, me.Tournaments[1].Spins);
+            Assert.Equal(spins + 1, (int)heard.Of((int)NotifyCode.UPDATE_SELF)[1]);
+        }
+        finally
+        {
+            // The guest account is shared with the other jobs' tests: its money back once the reels have stopped.
+            RunUntil(() => Shown("menu_button_3/button_spin"), "the reels stopped");
+            me.Money = money;
+        }
+    }
+
+    [Fact]
     public void LeaderboardShowsTheDaysBestSlotPlayersTheServerKnows()
     {
         GuestLoginToLobby();
