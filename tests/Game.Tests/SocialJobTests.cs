@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.Collections;
 using System.Linq;
@@ -6,6 +7,9 @@ using TcpNet;
 using UnityEngine;
 using Xunit;
 using static GameTestKit;
+using StandInAccount = server::StandInAccount;
+using StandInGift = server::StandInGift;
+using StandInTournamentPlay = server::StandInTournamentPlay;
 
 /// <summary>
 /// Jobs of social play and competition: the lobby's buttons and windows, the requests they send, and cs_main's
@@ -30,6 +34,48 @@ public class SocialJobTests
         return p.F64(id).U32(sender).U16(reason).U16(0).U16(item).U16(1).I64(1000).I64(86400)
             .Fixed("Friend" + sender, (int)FriendInfoDef.NAME_MAX_BYTES).U16(2).Fixed(sender.ToString(), (int)GameSocialDef.USER_WEB_UID_BYTES_MAX)
             .U16(5).I64(5000).U16(1).U16(0).U16(0).Str("hi");
+    }
+
+    [Fact]
+    public void GuestsBefriendByIdAndGiveAndReceiveAGift()
+    {
+        StandInAccount friend = Server.AccountFor("qp:social-friend", 2, null, "Guest");
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The other guest found by id (its ten-digit public id) and invited.
+        Click("ButtonFriend");
+        Click("FriendCountInfo/ButtonFriendSearch");
+        Assert.True(GameHost.TypeText("PanelSearchFriend/Tween/Anchor/Input/Label", (1000000000 + friend.Id).ToString()));
+        Click("PanelSearchFriend/Tween/Anchor/ButtonYes");
+        RunUntil(() => Label("panel_message_friends_request(Clone)/label_nickname_value") == friend.Name, "the player found");
+        Click("panel_message_friends_request(Clone)/button_ok");
+        RunUntil(() => friend.Gifts.Any(g => g.Sender == me.Id && g.Reason == 7), "the invite in the other box");
+        Click("PanelMessageYes(Clone)/ButtonYes");
+
+        // The other guest's invite waits in this box (asked again when the window closes): accepted, both are friends.
+        me.Gifts.Add(new StandInGift { Id = Server.NewGiftId(), Sender = friend.Id, Reason = 7, Proto = StandInServer.InviteItem, Count = 1 });
+        Click("Main/ButtonClose");
+        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvFriendRequestGiftData.Count == 1, "the invite in this box");
+        Click("ButtonFriend");
+        Click("Main/ButtonFriendRequest");
+        Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
+        Click("PanelMessageYes(Clone)/ButtonYes");
+        RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(friend.Id) != null, "the friend's profile");
+        Click("Main/ButtonFriend");
+        RunUntil(() => Label("Friend/Content/svi00/LabelName") == friend.Name, "the friend listed");
+        Assert.Contains(friend.Id, me.Friends);
+
+        // A gift to the friend, and the friend's gift received.
+        Click("Friend/Content/svi00/ButtonGift");
+        RunUntil(() => friend.Gifts.Any(g => g.Sender == me.Id && g.Reason == 1 && g.Proto == 601), "the gift in the friend's box");
+        Click("PanelMessageYes(Clone)/ButtonYes");
+        me.Gifts.Add(new StandInGift { Id = Server.NewGiftId(), Sender = friend.Id, Reason = 1, Proto = 601, Count = 1 });
+        Click("Main/ButtonClose");
+        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvGiftData.Count == 1, "the gift in this box");
+        Click("ButtonFriend");
+        Click("Main/ButtonGift");
+        Click("GiftBox/Content/svi00/ButtonAccept");
+        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvGiftData.Count == 0 && me.Gifts.Count == 0, "the gift taken");
     }
 
     [Fact]
@@ -71,6 +117,31 @@ public class SocialJobTests
         net.WaitForAction(12);
         Run(2);
         Assert.Null(Find("panel_day_reward(Clone)"));
+    }
+
+    [Fact]
+    public void ChatRoomSaysFilteredLinesToTheRoomAndDropsAnEmptyOne()
+    {
+        GuestLoginToLobby();
+        var lines = cs_main.getInstance.getChatMgr.RecvDate_N.GetChatBuf;
+        // No lobby screen opens the chat: the lobby's own opener, as the select table's chat button calls it.
+        cs_lobby_main.getInstance.showChat();
+        RunUntil(() => Shown("chat_main/panel_input/button_enter") && cs_main.getInstance.getChatMgr.RoomID > 0, "the chat room");
+        // A line with a word of chatfilter.xml comes back from the room masked.
+        Assert.True(GameHost.TypeText("chat_main/panel_input/Input", "no scam here"));
+        Click("chat_main/panel_input/button_enter");
+        RunUntil(() => lines.Any(l => l.Content == "no * here"), "the first line said in the room");
+        int said = lines.Count;
+        Assert.True(GameHost.TypeText("chat_main/panel_input/Input", ""));
+        Click("chat_main/panel_input/button_enter");
+        System.Threading.Thread.Sleep(1100); // one line a second
+        Assert.True(GameHost.TypeText("chat_main/panel_input/Input", "second"));
+        Click("chat_main/panel_input/button_enter");
+        RunUntil(() => lines.Last().Content == "second", "the second line");
+        Assert.Equal(said + 1, lines.Count);
+        // The room's view shows the lines.
+        Transform rows = Find("chatView_Lobby/scroll_content/anchor").transform;
+        RunUntil(() => Enumerable.Range(0, rows.childCount).Any(r => rows.GetChild(r).Find("Label_content").GetComponent<UILabel>().text == "second"), "the line shown");
     }
 
     [Fact]
@@ -124,6 +195,18 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void UnionsBattleBoardOpensWithThePlayersStanding()
+    {
+        GuestLoginToLobby();
+        // A running boss fight takes the bottom bar's place: it ends (GETACTIVITYINFO: not shown).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(1).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0));
+        Click("ButtonUnionsBattle");
+        // The board opens; the server holds no camps (none shipped), and answers the player's own standing.
+        RunUntil(() => Shown("panel_unionsbattle_rank(Clone)/button_x"), "the unions battle board");
+        RunUntil(() => cs_main.getInstance.getCsUnionsBattle.SelfName == Server.ById(cs_player_self_data.getInstance.full_show_info.accID).Name, "the player's standing");
+    }
+
+    [Fact]
     public void UnionsBattleStateTeamsAndPoolsAreRead()
     {
         using var net = NetCapture.LoginToLobby();
@@ -148,77 +231,115 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void TournamentMenuOpensAndTheRankingAndLeaderAreRead()
+    public void TournamentMenuShowsTheLeaderTheStandingAndTheRanksAndBackClosesIt()
     {
-        using var net = NetCapture.LoginToLobby();
-        net.Clear();
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The player has scored in this round of tournament 1 (its slot's spins), more than any other player.
+        int left;
+        long round = StandInServer.TournamentRound(Server.Tournaments[0], out left);
+        me.Tournaments[1] = new StandInTournamentPlay { Round = round, Score = 1e12, Bets = 5000, Spins = 2 };
+        // A running boss fight or unions battle takes the bottom bar's place: both end (GETACTIVITYINFO: not shown).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(2).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0)
+            .I32(ActivityDef.ACT_UNIONSBATTLE).U8(0).U8(0).I32(0));
         Click("ButtonTournament");
-        RunUntil(() => Shown("PanelTournamentMenu(Clone)"), "the tournament menu");
-        net.WaitForAction(41);
+        RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName") == me.Name, "the leader of tournament 1");
+        Assert.Equal("$ 5,000", Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold"));
+        Click("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/ButtonInfo");
+        RunUntil(() => Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerRank") == "NO. 1", "the player's standing");
+        Click("PanelTournamentMenu(Clone)/ButtonPageRank");
+        RunUntil(() => Label("RankPage/ScrollView/svi00/LabelName") == me.Name, "the overall ranks");
+        // The top bar's back closes the menu.
+        Click("Content/ButtonBacklobby");
+        RunUntil(() => !Shown("PanelTournamentMenu(Clone)"), "the menu closed");
+    }
 
-        // u16 type, u8 n, per row f64 score, i32 rank, i32 used and total spins, u8 kind (1 = a player: u32 id,
-        // u16 login type, uid[129], u8 image, u16 frame, u16 name length, name).
-        Pkt Player(Pkt p, uint id, string name) { byte[] n = Encoding.UTF8.GetBytes(name); return p.U32(id).U16(2).Fixed(id.ToString(), 129).U8(1).U16(0).U16(n.Length).Bytes(n); }
-        Pkt Row(Pkt p, double score, int rank, uint id, string name) => Player(p.F64(score).I32(rank).I32(3).I32(10).U8(1), id, name);
-        Feed(Row(Row(new Pkt(RTSFlag.RTS_FC2C_TOURNAMENT_RANK).U16(2).U8(2), 900, 1, 8, "Top"), 500, 2, 9, "Second"));
-        cs_tournament_data data = cs_main.getInstance.getTournamentData;
-        Assert.Equal(2, data.tournamentRankInfo.Length);
-        Assert.Equal("Second", data.tournamentRankInfo[1].PersonData.ShowName);
-        Assert.Equal("9", data.tournamentRankInfo[1].PersonData.ShowUID);
-
-        // The tournament's own info: u16 type, u64 score, i32 time left, f64 bet, u8 kind, then the leader.
+    [Fact]
+    public void TournamentMachineSpinsScoreInTheRunningRound()
+    {
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // A running boss fight puts its own board in the slot: it ends (GETACTIVITYINFO: not shown).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(1).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0));
+        // The big table is slot 2, a machine of tournament 1 (slots.xml tournament_machine).
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        var download = System.Diagnostics.Stopwatch.StartNew();
+        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        WaitForScene(GameConfig.SCENE_IN_GAME);
         using var heard = new Heard(TournamentObs.Instance);
-        Feed(Player(new Pkt(RTSFlag.RTS_FC2C_TOURNAMENT_INFO).U16(2).I64(1500).I32(600).F64(100).U8(1), 8, "Top"));
-        ArrayList info = heard.Of((int)NotifyCode.UPDATE_MAIN);
-        Assert.Equal(600, data.tournamentTime);
-        Assert.Equal("Top", ((cs_tournament_person_data)info[5]).ShowName);
+        double money = me.Money;
+        int left;
+        long round = StandInServer.TournamentRound(Server.Tournaments[0], out left);
+        StandInTournamentPlay before;
+        int spins = me.Tournaments.TryGetValue(1, out before) && before.Round == round ? before.Spins : 0;
+        try
+        {
+            Click("menu_button_3/button_spin", 30);
+            RunUntil(() => me.Money != money, "the spin");
+            if (left == 0)
+            {
+                // Between rounds a spin is not scored.
+                Assert.True(!me.Tournaments.ContainsKey(1) || me.Tournaments[1].Spins == spins);
+                return;
+            }
+            // The spin counts in the round, and the machine's board is told the player's score and spins (TOURNAMENT_SELF).
+            RunUntil(() => heard.Has((int)NotifyCode.UPDATE_SELF), "the player's tournament score");
+            Assert.Equal(spins + 1, me.Tournaments[1].Spins);
+            Assert.Equal(spins + 1, (int)heard.Of((int)NotifyCode.UPDATE_SELF)[1]);
+        }
+        finally
+        {
+            // The guest account is shared with the other jobs' tests: its money back once the reels have stopped.
+            RunUntil(() => Shown("menu_button_3/button_spin"), "the reels stopped");
+            me.Money = money;
+        }
     }
 
     [Fact]
-    public void LeaderboardAsksForTheLadderAndKeepsItsRows()
+    public void LeaderboardShowsTheDaysBestSlotPlayersTheServerKnows()
     {
-        using var net = NetCapture.LoginToLobby();
-        net.Clear();
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The player has won more on the slots today than any other player.
+        me.SlotWinsDay = DateTime.UtcNow.Date;
+        me.SlotWins[2] = 1e12;
         Click("Content/ButtonLeaderboard");
-        net.WaitForAction(27);
-        // u16 main type, u16 sub type, i32 seconds left, u16 uid size, u16 name size, u16 n, per row u32 id, name,
-        // u16 level, u8 image, u16 frame, u32 club, u16 login type, uid, f64 score, u32 rank, u32 move, u32 colour,
-        // u16 pattern, u16 banner.
-        var p = new Pkt(RTSFlag.RTS_FC2C_RANK_LADDER).U16((int)cs_rank_def.MAIN_TYPE.REGIONAL).U16(2).I32(3600).U16(16).U16(32).U16(2);
-        for (uint i = 1; i <= 2; i++)
-            p.U32(100 + i).Fixed("P" + i, 32).U16(10).U8(0).U16(0).U32(0).U16(2).Fixed("u" + i, 16).F64(5000 * (3 - i)).U32(i).U32(0).U32(0).U16(0).U16(0);
-        Feed(p);
-        cs_rank_manager rank = cs_main.getInstance.getCsRM;
-        Assert.Equal(2, rank.GetPlayerCount(cs_rank_def.MAIN_TYPE.REGIONAL, 2));
-        cs_rank_player_info first = rank.AllRankData[cs_rank_def.MAIN_TYPE.REGIONAL][2]._info[0];
-        Assert.Equal(101, first._nAccID);
-        Assert.Equal("P1", first._sNickName);
-        Assert.Equal(10000.0, first._fScore);
+        RunUntil(() => Label("PanelRank(Clone)/Top/No1/LabelName") == me.Name, "the day's best slot player");
+        Assert.Equal(cs_rank_def.GetRankStrV2(1), Label("PanelRank(Clone)/Self/LabelRank"));
+        Click("PanelRank(Clone)/BtnClose");
+        RunUntil(() => !Shown("PanelRank(Clone)"), "the leaderboard closed");
     }
 
     [Fact]
-    public void DailyRankButtonShowsWhileTheBoardRunsAndTheBoardIsRead()
+    public void DailyRankBoardRanksTheDaysWinsOnItsMachines()
     {
-        using var net = NetCapture.LoginToLobby();
-        Activities(ActivityDef.ACT_GAMBLEGODFIGHT);
-        Assert.True(Shown("ButtonDailyRank"));
-        using var heard = new Heard(ActivityObs.Instance);
-        // u32 time, u16 board, u8 tasks, u16 rows, u16 own rank, u64 own value, u64 prize, u8 state, u16 version,
-        // u16 first index; per task u16 game, u8 n, u16 themes; per row u32 account, u16 login type, uid[129],
-        // u8 image, u16 frame, u64 reward, u64 money, u8 guest.
-        var p = new Pkt(RTSFlag.RTS_FC2C_DAILYBOARDINFO).U32(3600).U16(1).U8(1).U16(2).U16(2).I64(800).I64(0).U8(1).U16(1).U16(0)
-            .U16(3).U8(1).U16(2);
-        for (uint i = 1; i <= 2; i++) p.U32(300 + i).U16(2).Fixed("w" + i, 129).U8(0).U16(0).I64(1000 / i).I64(9000 / i).U8(0);
-        Feed(p);
-        cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
-        Assert.Equal(50, board.getDailyRankDataList().Count);
-        Assert.Equal(302u, (uint)board.getDailyRankData(1).AccId);
-        Assert.Equal(2, board.myRank);
-        Assert.True(heard.Has(1028));
-
-        net.Clear();
+        GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The player has won the most today on the board's machine (dailyboardicon.xml: slot 2).
+        me.SlotWinsDay = DateTime.UtcNow.Date;
+        me.SlotWins[2] = 1e12;
+        // Marbles and the lucky box take the bottom bar's place: both end (GETACTIVITYINFO: not shown).
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(2).I32(ActivityDef.ACT_MARBLES).U8(0).U8(0).I32(0)
+            .I32(ActivityDef.ACT_LUCKYBOX).U8(0).U8(0).I32(0));
         Click("ButtonDailyRank");
-        Assert.Equal(ActivityDef.ACT_GAMBLEGODFIGHT, net.WaitForAction(72).I32());
+        RunUntil(() => Label("obj_scroll_view/svi00/label_level") == "1", "the board");
+        cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
+        Assert.Equal(1, board.myRank);
+        Assert.Equal(me.Id, (uint)board.getDailyRankData(0).AccId);
+    }
+
+    [Fact]
+    public void VipWindowShowsTheTiersOfTheServer()
+    {
+        GuestLoginToLobby();
+        Click("ButtonVip");
+        RunUntil(() => Shown("PanelVip(Clone)/ContentPage/PageInfo/scroll_menu/content/page0"), "the VIP window");
+        // vipfactor.xml's three tiers fill one page; the player's tier 1 is unmasked.
+        Assert.Equal(3, cs_main.getInstance.getVipMaxLv);
+        Assert.Equal(3, Find("PanelVip(Clone)/ContentPage/PageInfo/scroll_menu/content/page0").transform.childCount);
+        Assert.False(Find("PanelVip(Clone)/ContentPage/PageInfo").transform.Find("vip_black_mask_0").gameObject.activeSelf);
+        Click("PanelVip(Clone)/ButtonClose");
     }
 
     [Fact]
