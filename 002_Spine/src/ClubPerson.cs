@@ -1,8 +1,8 @@
 /// <summary>
-/// Kind of a tournament rank row: a single player or a club.
+/// Kind of a tournament rank row, as the rank readers take it: a club (0) or a single player (1).
 /// </summary>
 public enum ClubPerson : byte
 {
-    PERSON = 0,
-    CLUB = 1,
+    CLUB = 0,
+    PERSON = 1,
 }
