@@ -275,7 +275,7 @@ public class SocialJobTests
         int spins = me.Tournaments.TryGetValue(1, out before) && before.Round == round ? before.Spins : 0;
         try
         {
-            Click("menu_button_3/button_spin", 30);
+            Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
             RunUntil(() => me.Money != money, "the spin");
             if (left == 0)
             {
@@ -291,7 +291,7 @@ public class SocialJobTests
         finally
         {
             // The guest account is shared with the other jobs' tests: its money back once the reels have stopped.
-            RunUntil(() => Shown("menu_button_3/button_spin"), "the reels stopped");
+            RunUntil(() => Shown("panel_slot_menu(Clone)/menu_button_3/button_spin"), "the reels stopped");
             me.Money = money;
         }
     }
