@@ -104,7 +104,10 @@ public class cs_ngui_horseracing_bet : cs_ngui_base
 		setOrder(DefNguiOrder.SLOT_MENU);
 	}
 
-	/// <summary>Starts the board one frame after creation, once the scene's bars exist.</summary>
+	/// <summary>
+	/// Starts the board one frame after creation, once the scene's bars exist, and takes the player's seat at the
+	/// races: the server then sends the rounds (the horses, odds, betting time, results).
+	/// </summary>
 	public IEnumerator InitPanel()
 	{
 		yield return null;
@@ -115,6 +118,7 @@ public class cs_ngui_horseracing_bet : cs_ngui_base
 		ShowOdds();
 		ShowHot();
 		SetAutoState(0, 0);
+		cs_net_sender.getInstance.sendClientAction(DefActType.ACT_TYPE_TYR_TO_START_WHR_GAMBLE, cs_main.getInstance.getCsHorseRacing.tableType, 0);
 	}
 
 	protected override bool V_OnNguiWndEvent(aNguiEvent e)

@@ -1,5 +1,5 @@
-// Stand-in of the game server: what scratch cards and bingo keep per account and server-wide and read from the shipped
-// data (part of StandInAccount and StandInServer).
+// Stand-in of the game server: what scratch cards, bingo and horse betting keep per account and server-wide and read
+// from the shipped data (part of StandInAccount and StandInServer).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -15,9 +15,10 @@ public sealed partial class StandInAccount
 
 public sealed partial class StandInServer
 {
-    private List<XElement> _scratches, _bingoRooms, _bingoLines;
+    private List<XElement> _scratches, _bingoRooms, _bingoLines, _horses;
     private readonly Dictionary<int, HashSet<uint>> _bingoPlayers = new Dictionary<int, HashSet<uint>>();
     private long _bingoCards;
+    private int _horseRounds;
 
     /// <summary>The scratch cards of the shipped scratch.xml that are on sale (action above 0).</summary>
     public List<XElement> Scratches => _scratches ?? (_scratches = Setting("scratch.xml").Where(r => Int(r, "action") > 0).ToList());
@@ -27,6 +28,12 @@ public sealed partial class StandInServer
 
     /// <summary>The lines of a bingo card (bingoline.xml): five cell indexes each.</summary>
     public List<XElement> BingoLines => _bingoLines ?? (_bingoLines = Setting("bingoline.xml"));
+
+    /// <summary>The race horses of the shipped horse_data.xml (id and the ratings speed, start_run, sprint, curve, breakout).</summary>
+    public List<XElement> Horses => _horses ?? (_horses = Setting("horse_data.xml"));
+
+    /// <summary>A new horse race's number, counted while the server runs.</summary>
+    public int NewHorseRound() { return System.Threading.Interlocked.Increment(ref _horseRounds); }
 
     /// <summary>A new card id, unique while the server runs.</summary>
     public long NewBingoCard() { return System.Threading.Interlocked.Increment(ref _bingoCards); }

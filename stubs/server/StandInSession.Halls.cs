@@ -19,8 +19,15 @@ public sealed partial class StandInSession
     // this many of the 75 numbers, one every BingoCallMs. Room states (BINGO_INFO): open for cards, or a game on.
     private const int BingoCells = 25, BingoFreeCell = 12, BingoNumbers = 75, BingoCalls = 30, BingoCallMs = 500;
     private const int BingoOpen = 1, BingoPlaying = 2, BingoBought = 0, BingoCancelled = 0;
-    // Horse betting's bet (eGameAction.REQ_TYPE_HORSE_BET: a = horse 1-6 or a pair as tens and units, b = tickets).
-    private const int HorseBet = 182, Horses = 6;
+    // Horse betting: the player takes a seat at the races and leaves them (DefActType try to start / leave the WHR
+    // gamble, a = the table type) and bets (eGameAction.REQ_TYPE_HORSE_BET: a = horse 1-6 or a pair as tens and units,
+    // b = tickets). A round takes bets for HorseBetSeconds, then the race is run over HorseLegs legs and paid, and the
+    // next round opens HorseRaceSeconds later. The odds are HorseReturn over each target's chance in HorseTrials races.
+    private const int HorseStart = 57, HorseLeave = 58, HorseBet = 182, Horses = 6, HorseHistory = 7;
+    private const int HorseBetSeconds = 15, HorseRaceSeconds = 5, HorseLegs = 20, HorseTrials = 2000, HorseDie = 6;
+    private const double HorseReturn = 0.9, HorseMaxOdds = 655.3;
+    // The rating a horse runs on in each quarter of the race.
+    private static readonly string[] HorseQuarters = { "start_run", "speed", "curve", "sprint" };
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool HallRequest(StandInPacket p)
@@ -57,8 +64,10 @@ public sealed partial class StandInSession
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool HallAction(StandInPacket p, int type, int a, int b)
     {
-        if (type != HorseBet) return false;
-        HorseBetTickets(a, b);
+        if (type == HorseStart) HorseJoin();
+        else if (type == HorseLeave) HorseEnd();
+        else if (type == HorseBet) HorseBetTickets(a, b);
+        else return false;
         return true;
     }
 
@@ -316,21 +325,172 @@ public sealed partial class StandInSession
     #endregion
 
     #region horse betting
+    // The player's races: the six horses on the board (rows of horse_data.xml), the odds and the tickets by target,
+    // when the betting closes, whether the round's race is run, the last races (newest first) and the round's timer.
+    private XElement[] _horseRunners;
+    private Dictionary<int, double> _horseOdds = new Dictionary<int, double>();
+    private readonly Dictionary<int, int> _horseTickets = new Dictionary<int, int>();
+    private readonly List<ulong> _horseResults = new List<ulong>();
+    private DateTime _horseBetEnd;
+    private bool _horseRaced;
+    private System.Threading.Timer _horseRound;
+
+    /// <summary>The targets in the order of the odds: the horses 1-6, then the pairs 12 .. 56.</summary>
+    private static IEnumerable<int> HorseTargets => Enumerable.Range(1, Horses)
+        .Concat(Enumerable.Range(1, Horses).SelectMany(i => Enumerable.Range(i + 1, Horses - i).Select(j => i * 10 + j)));
+
+    /// <summary>The player takes a seat at the races: a round opens at once, unless one is on.</summary>
+    private void HorseJoin()
+    {
+        lock (_horseTickets)
+        {
+            if (_horseRound != null) return;
+            _horseRound = new System.Threading.Timer(_ => HorseTick(), null, System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
+            HorseOpen();
+        }
+    }
+
+    /// <summary>The round's timer: the race when the betting closes, the next round after it; a connection closed meanwhile ends the races.</summary>
+    private void HorseTick()
+    {
+        try
+        {
+            lock (_horseTickets)
+            {
+                if (_horseRound == null) return;
+                if (_horseRaced) HorseOpen();
+                else HorseRun();
+            }
+        }
+        catch (System.IO.IOException) { HorseEnd(); }
+        catch (ObjectDisposedException) { HorseEnd(); }
+    }
+
     /// <summary>
-    /// Tickets bought on a horse or a pair at the lowest bet each (betsetting.xml): the price is taken and the new
-    /// tickets are told (BETDATA: u8 members, u8 targets, the targets, the tickets of each); a target that is no
-    /// horse or pair, or tickets the money does not cover, are logged and left unanswered.
+    /// A new round: six horses of horse_data.xml and the odds of each horse and pair from HorseTrials races, told on
+    /// the board (GAMBLEHORSEID: u16 each horse's id; GAMBLEODDS: u16 hundredths per target; STARTHORSERACING u8 1;
+    /// SHOWGAMBLENOWTIME: u8 seconds to bet, u8 seconds of the round; SETINFOTEXT: u32 the round's number).
+    /// </summary>
+    private void HorseOpen()
+    {
+        _horseRunners = _server.Horses.OrderBy(_ => _random.Next()).Take(Horses).ToArray();
+        Dictionary<int, int> won = HorseTargets.ToDictionary(t => t, t => 0);
+        for (int i = 0; i < HorseTrials; i++)
+        {
+            int[] order = HorseOrder(HorseRace());
+            won[order[0]]++;
+            won[Math.Min(order[0], order[1]) * 10 + Math.Max(order[0], order[1])]++;
+        }
+        _horseOdds = won.ToDictionary(w => w.Key, w => w.Value == 0 ? HorseMaxOdds : Math.Min(HorseMaxOdds, Math.Max(1, Math.Round(HorseReturn * HorseTrials / w.Value, 1))));
+        _horseTickets.Clear();
+        _horseRaced = false;
+        _horseBetEnd = DateTime.UtcNow.AddSeconds(HorseBetSeconds);
+        StandInReply horses = new StandInReply(RTSFlag.RTS_FC2C_GAMBLEHORSEID), odds = new StandInReply(RTSFlag.RTS_FC2C_GAMBLEODDS);
+        foreach (XElement horse in _horseRunners) horses.U16(StandInServer.Int(horse, "id"));
+        foreach (int target in HorseTargets) odds.U16((int)Math.Round(_horseOdds[target] * 100));
+        Send(horses);
+        Send(odds);
+        Send(new StandInReply(RTSFlag.RTS_FC2C_STARTHORSERACING).U8(1));
+        Send(new StandInReply(RTSFlag.RTS_FC2C_SHOWGAMBLENOWTIME).U8(HorseBetSeconds).U8(HorseBetSeconds + HorseRaceSeconds));
+        Send(new StandInReply(RTSFlag.RTS_FC2C_SETINFOTEXT).U32((uint)_server.NewHorseRound()));
+        _horseRound.Change(HorseBetSeconds * 1000, System.Threading.Timeout.Infinite);
+    }
+
+    /// <summary>
+    /// A race of the board's horses: on each leg every horse runs its rating of that quarter of the race plus a throw
+    /// of a die its breakout rating widens; per leg the place of each horse by board number (ties to the lower one).
+    /// </summary>
+    private int[][] HorseRace()
+    {
+        int[] run = new int[Horses];
+        int[][] places = new int[HorseLegs][];
+        for (int leg = 0; leg < HorseLegs; leg++)
+        {
+            string rating = HorseQuarters[leg * HorseQuarters.Length / HorseLegs];
+            for (int h = 0; h < Horses; h++)
+                run[h] += StandInServer.Int(_horseRunners[h], rating) + _random.Next(HorseDie + StandInServer.Int(_horseRunners[h], "breakout"));
+            places[leg] = Enumerable.Range(0, Horses).Select(h => 1 + Enumerable.Range(0, Horses).Count(k => run[k] > run[h] || (run[k] == run[h] && k < h))).ToArray();
+        }
+        return places;
+    }
+
+    /// <summary>The board numbers (1-6) of the horses in the order they crossed the line.</summary>
+    private static int[] HorseOrder(int[][] places) => Enumerable.Range(1, Horses).OrderBy(h => places[places.Length - 1][h - 1]).ToArray();
+
+    /// <summary>
+    /// The race when the betting closes: its legs (SHOWHORSERACING: u8 page, ten legs of six places;
+    /// SHOWHORSERACINGFINAL: the places at the line), the finishing order (GAMBLEJPANDRANK: six board numbers, u8 mode),
+    /// the winning tickets paid by their odds (WINMONEY: u64 win, u64 jackpot, u64 star prize, i32 jackpot mode), the
+    /// money, and the last races (HORSERANKHISTORY: seven u64 of winner, second, and their odds in hundredths).
+    /// </summary>
+    private void HorseRun()
+    {
+        int[][] places = HorseRace();
+        int[] order = HorseOrder(places);
+        for (int page = 1; page <= HorseLegs / 10; page++)
+        {
+            StandInReply legs = new StandInReply(RTSFlag.RTS_FC2C_SHOWHORSERACING).U8(page);
+            for (int leg = (page - 1) * 10; leg < page * 10; leg++)
+                foreach (int place in places[leg]) legs.U8(place);
+            Send(legs);
+        }
+        StandInReply line = new StandInReply(RTSFlag.RTS_FC2C_SHOWHORSERACINGFINAL), rank = new StandInReply(RTSFlag.RTS_FC2C_GAMBLEJPANDRANK);
+        foreach (int place in places[HorseLegs - 1]) line.U8(place);
+        foreach (int horse in order) rank.U8(horse);
+        Send(line);
+        Send(rank.U8(0));
+        int pair = Math.Min(order[0], order[1]) * 10 + Math.Max(order[0], order[1]);
+        double price = BetsOf(DefGameID.HORSERACING).Min(), win = 0;
+        foreach (KeyValuePair<int, int> ticket in _horseTickets)
+            if (ticket.Key == order[0] || ticket.Key == pair) win += Math.Round(price * ticket.Value * _horseOdds[ticket.Key]);
+        _account.Money += win;
+        Send(new StandInReply(RTSFlag.RTS_FC2C_WINMONEY).U64((ulong)win).U64(0).U64(0).I32(0));
+        Send(MoneyUpdate());
+        _horseResults.Insert(0, (ulong)order[0] * 10000000000000000UL + (ulong)order[1] * 10000000000UL
+            + (ulong)Math.Round(_horseOdds[order[0]] * 100) * 100000UL + (ulong)Math.Round(_horseOdds[pair] * 100));
+        if (_horseResults.Count > HorseHistory) _horseResults.RemoveAt(HorseHistory);
+        StandInReply history = new StandInReply(RTSFlag.RTS_FC2C_HORSERANKHISTORY);
+        for (int i = 0; i < HorseHistory; i++) history.U64(i < _horseResults.Count ? _horseResults[i] : 0);
+        Send(history);
+        _horseRaced = true;
+        _horseRound.Change(HorseRaceSeconds * 1000, System.Threading.Timeout.Infinite);
+        Log(string.Format("horse race: order {0}, paid {1}", string.Join(" ", order), win));
+    }
+
+    /// <summary>The player leaves the races, or the connection closed: the rounds stop and the tickets of the round are lost.</summary>
+    private void HorseEnd()
+    {
+        lock (_horseTickets)
+        {
+            _horseRound?.Dispose();
+            _horseRound = null;
+            _horseTickets.Clear();
+        }
+    }
+
+    /// <summary>
+    /// Tickets bought on a horse or a pair at the lowest bet each (betsetting.xml) while the round takes bets: the
+    /// price is taken and the new tickets are told (BETDATA: u8 members, u8 targets, the targets, the tickets of
+    /// each); a target that is no horse or pair, tickets the money does not cover, or a bet after the betting closed
+    /// are logged and left unanswered.
     /// </summary>
     private void HorseBetTickets(int target, int tickets)
     {
         int first = target > Horses ? target / 10 : target, second = target > Horses ? target % 10 : 0;
         double price = (double)BetsOf(DefGameID.HORSERACING).Min() * tickets;
-        if (first < 1 || first > Horses || (target > Horses && (second <= first || second > Horses)) || tickets < 1 || tickets > 255 || price > _account.Money)
+        lock (_horseTickets)
         {
-            Log(string.Format("horse bet refused: target {0}, {1} tickets", target, tickets));
-            return;
+            if (_horseRound == null || _horseRaced || DateTime.UtcNow >= _horseBetEnd || first < 1 || first > Horses
+                || (target > Horses && (second <= first || second > Horses)) || tickets < 1 || tickets > 255 || price > _account.Money)
+            {
+                Log(string.Format("horse bet refused: target {0}, {1} tickets", target, tickets));
+                return;
+            }
+            _account.Money -= price;
+            int owned;
+            _horseTickets.TryGetValue(target, out owned);
+            _horseTickets[target] = owned + tickets;
         }
-        _account.Money -= price;
         Send(MoneyUpdate());
         Send(new StandInReply(RTSFlag.RTS_FC2C_BETDATA).U8(1).U8(1).U8(target).U8(tickets));
     }

@@ -70,20 +70,20 @@ public class HallJobTests
     }
 
     [Fact]
-    public void HorseBettingBoardSellsTicketsOnAHorseAndAPair()
+    public void HorseBettingBoardTakesTicketsRunsTheRaceAndPaysTheWinners()
     {
         GameTestKit.GuestLoginToLobby();
         Table(80000).GotoTable();
         GameTestKit.WaitForScene("_InGameHorseBet");
         const string board = "panel_bet(Clone)/group_bet/";
-        GameTestKit.RunUntil(() => GameTestKit.Shown(board + "btn_3"), "the board");
 
-        // Nothing the board sends asks for the race: its opening (a new race, 30 s to bet) is handed to cs_main as the
-        // server sends it.
-        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_STARTHORSERACING).U8(1));
-        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_SHOWGAMBLENOWTIME).U8(30).U8(60));
+        // The board takes the player's seat at the races; the server opens a round: six horses of horse_data.xml and
+        // the odds of each horse and pair, from the races it runs with their ratings.
         Game.Gamble.GambleData gamble = Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance;
-        double money = Me.full_show_info.money;
+        GameTestKit.RunUntil(() => gamble.odds.Count == 21 && Me.playerState == 1, "the round");
+        Assert.Equal(6, gamble.horseNumber.Count);
+        Assert.Equal(gamble.odds["3"].ToString("0.0"), GameTestKit.Label(board + "btn_3/label_odds"));
+        double money = Me.full_show_info.money, odds3 = gamble.odds["3"], odds25 = gamble.odds["2|5"];
 
         // A ticket on horse 3 and one on the pair 2|5 (CLIENT_ACTION 182): the server takes 100 a ticket and tells them.
         GameTestKit.Click(board + "btn_3");
@@ -92,6 +92,17 @@ public class HallJobTests
         GameTestKit.RunUntil(() => gamble.betQuantity == 2, "the ticket on 2|5");
         Assert.Equal("1", GameTestKit.Label(board + "btn_2_5/label_count"));
         GameTestKit.RunUntil(() => Me.full_show_info.money == money - 200, "the price paid");
+
+        // When the betting closes the race is run: the finishing order, then the winning tickets paid by their odds.
+        GameTestKit.RunUntil(() => gamble.inGameRank.Count == 6, "the race", 30);
+        int first = gamble.inGameRank[0], second = gamble.inGameRank[1];
+        double win = (first == 3 ? Math.Round(100 * odds3) : 0) + (Math.Min(first, second) == 2 && Math.Max(first, second) == 5 ? Math.Round(100 * odds25) : 0);
+        GameTestKit.RunUntil(() => Me.full_show_info.money == money - 200 + win, "the win paid");
+        Assert.Equal((long)win, gamble.willWinMoney);
+        // The board's history tab leads with this race: the winner, the second, and their odds.
+        GameTestKit.Click("panel_bet(Clone)/group_info/tab_1");
+        Assert.Equal(string.Format("{0}  {1}  {2:0.00}  {3:0.00}", first, second, gamble.odds[first.ToString()],
+            gamble.odds[Math.Min(first, second) + "|" + Math.Max(first, second)]), GameTestKit.Label("panel_bet(Clone)/group_info/page_1/label_history_1"));
     }
 
     [Fact]
