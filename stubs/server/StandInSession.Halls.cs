@@ -339,9 +339,10 @@ public sealed partial class StandInSession
     private static IEnumerable<int> HorseTargets => Enumerable.Range(1, Horses)
         .Concat(Enumerable.Range(1, Horses).SelectMany(i => Enumerable.Range(i + 1, Horses - i).Select(j => i * 10 + j)));
 
-    /// <summary>The player takes a seat at the races: a round opens at once, unless one is on.</summary>
+    /// <summary>The player takes a seat at the races: the money is told to the scene's top bar, and a round opens at once, unless one is on.</summary>
     private void HorseJoin()
     {
+        Send(MoneyUpdate());
         lock (_horseTickets)
         {
             if (_horseRound != null) return;

@@ -15,6 +15,7 @@ public class HallJobTests
     static cs_main Main => cs_main.getInstance;
     static cs_player_self_data Me => cs_player_self_data.getInstance;
     static GameTableData Table(int id) => DatasManager.Get<GameTableDatas>().GetData(id);
+    const string Coin = "PanelTopBar(Clone)/Content/LabelCoin";
 
     [Fact]
     public void ScratchHallSellsTheCardAndItsPrizeIsPaidOnTheClaim()
@@ -54,7 +55,7 @@ public class HallJobTests
         // The live-dealer room list joins blackjack room 1.
         Main.tryJoinGameArea(GameConfig.GAME_ID_BLACKJACK, 1, 0);
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BLACKJACK);
-        GameTestKit.RunUntil(() => GameTestKit.Label("PanelTopBar(Clone)/Content/LabelCoin") == "1,000,000", "the money");
+        GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == "1,000,000", "the money");
 
         // The table tells its free seats; a free seat's button sits the player there, the same button stands up.
         const string seat = "panel_Bj_menu(Clone)/button_2";
@@ -81,6 +82,7 @@ public class HallJobTests
         // the odds of each horse and pair, from the races it runs with their ratings.
         Game.Gamble.GambleData gamble = Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance;
         GameTestKit.RunUntil(() => gamble.odds.Count == 21 && Me.playerState == 1, "the round");
+        GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == "1,000,000", "the money");
         Assert.Equal(6, gamble.horseNumber.Count);
         Assert.Equal(gamble.odds["3"].ToString("0.0"), GameTestKit.Label(board + "btn_3/label_odds"));
         double money = Me.full_show_info.money, odds3 = gamble.odds["3"], odds25 = gamble.odds["2|5"];
@@ -98,6 +100,7 @@ public class HallJobTests
         int first = gamble.inGameRank[0], second = gamble.inGameRank[1];
         double win = (first == 3 ? Math.Round(100 * odds3) : 0) + (Math.Min(first, second) == 2 && Math.Max(first, second) == 5 ? Math.Round(100 * odds25) : 0);
         GameTestKit.RunUntil(() => Me.full_show_info.money == money - 200 + win, "the win paid");
+        GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == (money - 200 + win).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the money shown");
         Assert.Equal((long)win, gamble.willWinMoney);
         // The board's history tab leads with this race: the winner, the second, and their odds.
         GameTestKit.Click("panel_bet(Clone)/group_info/tab_1");
