@@ -28,18 +28,22 @@ public sealed partial class StandInSession
             MarblesBall();
         else if (type == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO && a == MarblesPlayEnd)
             MarblesPay();
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.MARBLES_BUY && a == MarblesGetPayItem)
+            Send(Payment(PayMarbles, PayGroupMarbles, new[] { MarblesPack }, 0));
         else if (type == (int)CAction.BOSSFIGHT_ACTIVITY_OPEN || type == ActionBossRefresh)
             Send(BossSetting());
         else if (type == ActionBossRanking)
             Send(BossRanking(a));
         else if (type == ActionCoinBankPayment)
-            Send(Payment(PayCoinBank, PayGroupCoinBank, CoinBankItems.Take(CoinBanks.Length), _account.CoinBank));
+            Send(Payment(PayCoinBank, PayGroupCoinBank, CoinBankItems, _account.CoinBank));
         else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenBank)
             Send(Payment(PayDailyBank, PayGroupDailyBank, DailyBankItems, 0));
         else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenFund)
             Send(Payment(PayLevelBank, PayGroupLevelBank, LevelBankItems, 0));
         else if (type == ActionMonthlyCardPayment)
             Send(Payment(PayMonthlyCard, PayGroupMonthlyCard, MonthlyCardItems, 0));
+        else if (type == ActionMonthlyCardCanBuy)
+            Send(new StandInReply(RTSFlag.RTS_FC2C_SETACTIVITY).U8(1).U8(ActivityMonthlyCardCanBuy).U8(a).U16(0));
         else
             return false;
         return true;
@@ -57,10 +61,10 @@ public sealed partial class StandInSession
     // Money rebound reward states (two bits a row): 1 not reached yet, 2 to collect, 3 collected.
     private const int RewardNotReached = 1, RewardToCollect = 2;
 
-    // The marbles window's steps (MarblesEvent: 0 its info, 1 the ball's box, 2 shot, 3 landed), its game types
+    // The marbles window's steps (MarblesEvent: 0 its info, 1 the ball's box, 2 shot, 3 landed, 4 its packs), its game types
     // (MarblesEvent.GameType: 0 none, 1 the day's free ball) and pack (cs_purchase_def.ITEM_MARBLES_US25); it has
     // ten boxes, each of one of the five reward colours (MarblesEvent.Reward).
-    private const int MarblesGetInfo = 0, MarblesGetReward = 1, MarblesPlayEnd = 3, MarblesNone = 0, MarblesFree = 1, MarblesPack = 20025;
+    private const int MarblesGetInfo = 0, MarblesGetReward = 1, MarblesPlayEnd = 3, MarblesGetPayItem = 4, MarblesNone = 0, MarblesFree = 1, MarblesPack = 20025;
     private const int MarblesBoxes = 10, MarblesColours = 5;
     // A common resource that pays coins (ResourceItemType.Money).
     private const int ResourceMoney = 1;
@@ -73,19 +77,23 @@ public sealed partial class StandInSession
     // A boss's state (DefBossFight.BOSS_STATE): 0 fighting.
     private const int BossFighting = 0;
 
-    // SETACTIVITY kinds (cs_main.OnSetActivity): 1 the account's monthly cards; the two card types (cs_ngui_activity_monthlycard).
-    private const int ActivityMonthlyCards = 1, MonthlyCardTypes = 2;
+    // SETACTIVITY kinds (cs_main.OnSetActivity): 1 the account's monthly cards, 3 whether a card may be bought (u8 type,
+    // u16 ack: 0 yes; none is bought here, so each may be); the two card types (cs_ngui_activity_monthlycard).
+    private const int ActivityMonthlyCards = 1, ActivityMonthlyCardCanBuy = 3, MonthlyCardTypes = 2;
 
     // The bank and card windows ask for their packs: the coin bank (CA 45), the daily bank and level fund (CA 55 with
     // EDailyBankTypeDef 1 the bank, 2 the fund) and the monthly card (CA 74).
     private const int ActionCoinBankPayment = 45, ActionMonthlyCardPayment = 74, DailyBankOpenBank = 1, DailyBankOpenFund = 2;
+    // The monthly card window asks whether a card (valueA its type) may be bought before buying it.
+    private const int ActionMonthlyCardCanBuy = 76;
     // PAYMENT resources (cs_InAppPurchase_manager.TYPE_*) and pay item groups (cs_purchase_def.PAYITEM_GROUPID_*).
-    private const int PayCoinBank = 4, PayDailyBank = 5, PayLevelBank = 6, PayMonthlyCard = 8;
-    private const int PayGroupCoinBank = 200000004, PayGroupDailyBank = 200000005, PayGroupLevelBank = 200000006, PayGroupMonthlyCard = 200000008;
+    private const int PayCoinBank = 4, PayDailyBank = 5, PayLevelBank = 6, PayMonthlyCard = 8, PayMarbles = 14;
+    private const int PayGroupCoinBank = 200000004, PayGroupDailyBank = 200000005, PayGroupLevelBank = 200000006, PayGroupMonthlyCard = 200000008, PayGroupMarbles = 200000014;
     // The game's pack ids of each group (cs_InAppPurchase_manager._item*ID_list): the group's id offset (a multiple
     // of 1000, cs_purchase_def.GetPayitemIDOffset) plus the price in dollars.
     private static readonly int[] CoinBankItems = { 12007, 12010 }, DailyBankItems = { 13070 }, LevelBankItems = { 14033 }, MonthlyCardItems = { 16025, 16100 };
-    // The coin banks this server runs (cs_coinbank_view: bank 0 the normal coin bank, paid with pack 12007).
+    // The coin banks this server runs (cs_coinbank_view: bank 0 the normal coin bank, paid with pack 12007; the window
+    // asks the store for both packs of the group).
     private static readonly int[] CoinBanks = { 0 };
 
     /// <summary>Seconds until the day's quests and offers renew (local midnight).</summary>
@@ -152,11 +160,16 @@ public sealed partial class StandInSession
     /// Packs of a group (cs_InAppPurchase_manager.onPayment): i32 resource, i32 group, u32 seconds left, u16 name length,
     /// u16 count, per pack i32 id, i32 pay event, i32 buy type, i32 coins, i32 bonus, i32 total coins, i32 price, u8 on
     /// sale, u32 check code; then the background name. A pack's price is its id above the group's offset; a bank pack
-    /// gives what the bank holds.
+    /// gives what the bank holds. The packs are the ones this player may order (CS_MDP_CREATE).
     /// </summary>
     private StandInReply Payment(int resource, int group, IEnumerable<int> items, double coins)
     {
         List<int> packs = items.ToList();
+        lock (_account.OfferedPacks)
+        {
+            _account.OfferedPacks.Clear();
+            _account.OfferedPacks.AddRange(packs);
+        }
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_PAYMENT).I32(resource).I32(group).U32(SecondsToMidnight()).U16(0).U16(packs.Count);
         foreach (int id in packs)
             r.I32(id).I32(0).I32(0).I32((int)coins).I32(0).I32((int)coins).I32(id % 1000).U8(0).U32(0);

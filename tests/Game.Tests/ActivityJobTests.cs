@@ -48,6 +48,9 @@ public class ActivityJobTests
         Assert.Equal(new[] { "1,000", "2,000", "3,000", "4,000", "5,000", "6,000" },
             Enumerable.Range(0, prizes.childCount).Select(i => prizes.GetChild(i).Find("label_info").GetComponent<UILabel>().text));
         Assert.False(Find("content/button_GO").GetComponent<UIButton>().isEnabled);
+        // The box level's art bundle is listed in update.xml, so it loads (blank) with no error box 4003.
+        Run(120);
+        Assert.DoesNotContain("4003", GameTestKit.Screen);
         Click("panel_activity_luckybox(Clone)/content/button_x");
         RunUntil(() => !Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box to close");
     }
@@ -84,7 +87,6 @@ public class ActivityJobTests
         // The server's boxes and rewards (com_res_object.xml row 1 pays 10,000 coins) and its ball, ready to shoot.
         Assert.Equal("10,000", Label("PanelMarbles(Clone)/Rewards/LabelReward0"));
         Assert.Equal("icon_ball_silver", Find("PanelMarbles(Clone)/SpriteBall").GetComponent<UISprite>().spriteName);
-        double money = cs_player_self_data.getInstance.full_show_info.money;
 
         // The ball has landed (CA 93 PLAY_END, as the window reports it): the day's free ball is used.
         cs_net_sender.getInstance.sendClientAction((int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO, MarblesEvent.PLAY_END, 0);
@@ -92,10 +94,6 @@ public class ActivityJobTests
         CoroutineV2.Single(MarblesEvent.GetInfo(again)).Start();
         RunUntil(() => again.ResultData != null, "the marbles info again");
         Assert.Equal(MarblesEvent.GameType.CanNotPlay, again.ResultData.Type);
-        // The run's one guest account gets its day's ball and money back for the other tests.
-        var account = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
-        account.MarblesPlayed = default;
-        account.Money = money;
     }
 
     [Fact]
@@ -161,11 +159,13 @@ public class ActivityJobTests
         RunUntil(() => cards.Count == 2, "the account's monthly cards");
         Assert.All(cards.Values, c => Assert.Equal(0, c.RemainRewardCount));
         double money = cs_player_self_data.getInstance.full_show_info.money;
-        ShopJobTests.BillingKey();
+        // The cards' packs (CA 74 -> PAYMENT), listed by the store, open the window; a card's buy asks the server
+        // (CA 76), which lets it be bought: the order goes to the store, which refuses it (popup 2502), no coins.
         Click("Activity13");
-        // The cards' packs (CA 74 -> PAYMENT) go to the store, which lists none: popup 2503, no coins.
+        RunUntil(() => Shown("panel_activity_monthlyCard(Clone)/Content/CardGroup/Card0/Buy"), "the monthly card window");
+        Click("panel_activity_monthlyCard(Clone)/Content/CardGroup/Card0/Buy");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2503", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 
@@ -176,11 +176,15 @@ public class ActivityJobTests
         RunUntil(() => Shown("ButtonLuckybank"), "the coin bank button");
         Assert.Equal(0.0, cs_main.getInstance.getCsCBManager.getCoinBankData[0].NowCoin);
         double money = cs_player_self_data.getInstance.full_show_info.money;
-        ShopJobTests.BillingKey();
+        // The server's packs of the bank (CA 45 -> PAYMENT), listed by the store, open the bank; breaking it is a
+        // purchase the store refuses (popup 2502), no coins.
         Click("ButtonLuckybank");
-        // The server's packs of the bank (CA 45 -> PAYMENT) go to the store, which lists none: popup 2503, no coins.
+        const string Enter = "panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/button_enter";
+        RunUntil(() => Shown(Enter), "the coin bank window");
+        Click(Enter);
+        Click("PanelMessageYesNo(Clone)/ButtonYes");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2503", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 }
