@@ -4,6 +4,6 @@
 public enum DefCommonObsMessage
 {
 	ACTIVITY_BANK_STATE = CommonSubject.NotifyKind_SaveLevelBankData,
-	ACTIVITY_BANK_BUY = 4500,
+	ACTIVITY_BANK_BUY = CommonSubject.NotifyKind_ShowLevelBank,
 	RESOURCE_DOWNLOAD_STATE = 4501,
 }

@@ -187,4 +187,14 @@ public class ActivityJobTests
         Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
+
+    [Fact]
+    public void LevelFundWindowOpensWithItsPackOnceTheStoreListsIt()
+    {
+        GuestLoginToLobby();
+        Click("Activity7");
+        // With the fund's state, the window asks for its pack (CA 55, fund) as here; the store's listing opens it.
+        cs_main.getInstance.getCsIAP.requestLevelBankPayment(true);
+        RunUntil(() => Shown("panel_activity_levelbank(Clone)/button_buy"), "the level fund window");
+    }
 }
