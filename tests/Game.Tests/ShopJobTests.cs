@@ -73,6 +73,7 @@ public class ShopJobTests
     public void ClosingTheShopStartsTheDiscountOfferWhosePurchaseTheStoreRefuses()
     {
         GuestLoginToLobby();
+        RunUntil(() => Shown("panel_day_reward(Clone)/level_1/button_item_0"), "the day reward");
         double money = cs_player_self_data.getInstance.full_show_info.money;
         Assert.False(Shown("Content/ButtonSettingDiscount"));
 

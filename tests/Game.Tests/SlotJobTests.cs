@@ -179,7 +179,7 @@ public class SlotJobTests
                 GameTestKit.RunUntil(() => GameTestKit.Label("panel_slot_menu(Clone)/menu_info/label_win_num") == GMethod.conversionCashPoint(win, 3, ","), "the win read-out");
             }
             Assert.Equal(250.0 * spin, Me.full_show_info.main_exp);
-            Assert.Equal((uint)acc.Level, Me.full_show_info.main_level);
+            GameTestKit.RunUntil(() => Me.full_show_info.main_level == (uint)acc.Level, "the level");
             if (spin == 3 || spin == 4 || spin == 11 || spin == 12) Assert.Equal(spin < 4 ? 1 : spin < 12 ? 2 : 3, acc.Level);
             Assert.True(spin < 400, "no win in 400 spins");
         }
