@@ -244,7 +244,9 @@ public class SocialJobTests
             .I32(ActivityDef.ACT_UNIONSBATTLE).U8(0).U8(0).I32(0));
         Click("ButtonTournament");
         RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName") == me.Name, "the leader of tournament 1");
-        Assert.Equal("$ 5,000", Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold"));
+        // The pool is the round's bets of every player the server knows (the run's other tests play slot 2 too).
+        double pool = Server.Known().Sum(a => a.Tournaments.TryGetValue(1, out var p) && p.Round == round ? p.Bets : 0);
+        Assert.Equal("$ " + pool.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold"));
         Click("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/ButtonInfo");
         RunUntil(() => Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerRank") == "NO. 1", "the player's standing");
         Click("PanelTournamentMenu(Clone)/ButtonPageRank");
@@ -309,6 +311,7 @@ public class SocialJobTests
         Assert.Equal(cs_rank_def.GetRankStrV2(1), Label("PanelRank(Clone)/Self/LabelRank"));
         Click("PanelRank(Clone)/BtnClose");
         RunUntil(() => !Shown("PanelRank(Clone)"), "the leaderboard closed");
+        me.SlotWins.Clear(); // the run's other boards rank this server's players too
     }
 
     [Fact]
@@ -327,6 +330,7 @@ public class SocialJobTests
         cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
         Assert.Equal(1, board.myRank);
         Assert.Equal(me.Id, (uint)board.getDailyRankData(0).AccId);
+        me.SlotWins.Clear(); // the run's other boards rank this server's players too
     }
 
     [Fact]
