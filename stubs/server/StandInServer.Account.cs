@@ -2,7 +2,6 @@
 // web service has sent, and the avatar frame and item card tables of the shipped data (part of StandInServer).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -34,19 +33,12 @@ public sealed partial class StandInServer
 {
     private readonly Dictionary<string, string> _smsCodes = new Dictionary<string, string>();
     private readonly Random _smsRandom = new Random();
-    private List<XElement> _avaterFrames, _itemCards;
 
     /// <summary>The rows of the shipped avater_frame.xml.</summary>
-    public List<XElement> AvaterFrames { get { return _avaterFrames ?? (_avaterFrames = SettingRows("avater_frame.xml")); } }
+    public List<XElement> AvaterFrames { get { return Setting("avater_frame.xml"); } }
 
     /// <summary>The rows of the shipped itemcard.xml.</summary>
-    public List<XElement> ItemCards { get { return _itemCards ?? (_itemCards = SettingRows("itemcard.xml")); } }
-
-    private List<XElement> SettingRows(string name)
-    {
-        string file = DataDir == null ? null : Path.Combine(DataDir, "mlv", "common", "setting", name);
-        return file != null && File.Exists(file) ? XDocument.Load(file).Root.Elements("row").ToList() : new List<XElement>();
-    }
+    public List<XElement> ItemCards { get { return Setting("itemcard.xml"); } }
 
     /// <summary>Makes a six-digit code for a phone number (a mobile number, as the phone window checks) and prints it in the log.</summary>
     private bool SendSmsCode(string phone)

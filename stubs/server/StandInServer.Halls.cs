@@ -15,7 +15,7 @@ public sealed partial class StandInAccount
 
 public sealed partial class StandInServer
 {
-    private List<XElement> _scratches, _bingoRooms, _bingoLines, _horses;
+    private List<XElement> _scratches, _bingoRooms;
     private readonly Dictionary<int, HashSet<uint>> _bingoPlayers = new Dictionary<int, HashSet<uint>>();
     private long _bingoCards;
     private int _horseRounds;
@@ -27,10 +27,10 @@ public sealed partial class StandInServer
     public List<XElement> BingoRooms => _bingoRooms ?? (_bingoRooms = Setting("bingo_info.xml").Where(r => Int(r, "open_state") == 1).ToList());
 
     /// <summary>The lines of a bingo card (bingoline.xml): five cell indexes each.</summary>
-    public List<XElement> BingoLines => _bingoLines ?? (_bingoLines = Setting("bingoline.xml"));
+    public List<XElement> BingoLines => Setting("bingoline.xml");
 
     /// <summary>The race horses of the shipped horse_data.xml (id and the ratings speed, start_run, sprint, curve, breakout).</summary>
-    public List<XElement> Horses => _horses ?? (_horses = Setting("horse_data.xml"));
+    public List<XElement> Horses => Setting("horse_data.xml");
 
     /// <summary>A new horse race's number, counted while the server runs.</summary>
     public int NewHorseRound() { return System.Threading.Interlocked.Increment(ref _horseRounds); }

@@ -48,10 +48,10 @@ public sealed partial class StandInServer
 
     public readonly List<StandInClub> Clubs = new List<StandInClub>();
     private double _lastGiftId;
-    private List<XElement> _vipTiers, _giftItems, _tournaments, _dailyBoards, _dailyBoardGames;
+    private List<XElement> _giftItems;
 
     /// <summary>The tiers of vipfactor.xml.</summary>
-    public List<XElement> VipTiers { get { return _vipTiers ?? (_vipTiers = Rows("common", "vipfactor.xml", "vipfactor")); } }
+    public List<XElement> VipTiers { get { return Setting("vipfactor.xml"); } }
 
     /// <summary>The items that can be given (item.xml types 300 and 301 but the invite), as the shop's gift tab lists them.</summary>
     public List<XElement> GiftItems
@@ -62,12 +62,12 @@ public sealed partial class StandInServer
     /// <summary>The open tournaments of tournamentdata.xml, by type (tournament_id).</summary>
     public List<XElement> Tournaments
     {
-        get { return _tournaments ?? (_tournaments = Rows("common", "tournamentdata.xml", "row").Where(t => Int(t, "is_open") == 1).ToList()); }
+        get { return Setting("tournamentdata.xml").Where(t => Int(t, "is_open") == 1).ToList(); }
     }
 
     /// <summary>The daily boards of dailyboard.xml and their games and machines (dailyboardicon.xml).</summary>
-    public List<XElement> DailyBoards { get { return _dailyBoards ?? (_dailyBoards = Rows("common", "dailyboard.xml", "row")); } }
-    public List<XElement> DailyBoardGames { get { return _dailyBoardGames ?? (_dailyBoardGames = Rows("common", "dailyboardicon.xml", "row")); } }
+    public List<XElement> DailyBoards { get { return Setting("dailyboard.xml"); } }
+    public List<XElement> DailyBoardGames { get { return Setting("dailyboardicon.xml"); } }
 
     /// <summary>
     /// A tournament's round now: rounds of running_sec then cool_down_sec follow each other from the epoch; left is

@@ -276,7 +276,13 @@ public sealed partial class StandInSession
     /// <summary>The pay (times the line bet) of count of a symbol by the machine's paytableN (symbol N + 3); 0 if unlisted.</summary>
     private static double Pay(XElement machine, int symbol, int count)
     {
-        string table = (string)machine.Attribute("paytable" + (symbol - FirstPayingSymbol + 1));
+        return PayTable(machine, symbol - FirstPayingSymbol + 1, count);
+    }
+
+    /// <summary>The pay of count of a kind by the machine's paytableN ("5,4,3:500,100,20"); 0 if unlisted or no machine.</summary>
+    private static double PayTable(XElement machine, int n, int count)
+    {
+        string table = (string)machine?.Attribute("paytable" + n);
         if (table == null) return 0;
         string[] part = table.Split(':');
         int at = Array.IndexOf(part[0].Split(','), count.ToString());
@@ -336,9 +342,7 @@ public sealed partial class StandInSession
         }
         string[] board = ((string)slot.Attribute("symbol_list") ?? "1").Split(',');
         int icon = int.Parse(board[_random.Next(MarioCells) % board.Length]);
-        string[] table = ((string)slot.Attribute("paytable" + icon) ?? "3:0").Split(':');
-        int at = Array.IndexOf(table[0].Split(','), "3");
-        _marioWin = icon <= bets.Length && at >= 0 ? (double)unit * bets[icon - 1] * int.Parse(table[1].Split(',')[at]) : 0;
+        _marioWin = icon <= bets.Length ? (double)unit * bets[icon - 1] * PayTable(slot, icon, 3) : 0;
         Send(CtrlHead(DefGameID.SMALLMARIO, MarioSpinReply).U8(icon).U8(MarioPlainOdds).U16(_random.Next(MarioSeeds))
             .U8(int.Parse(board[_random.Next(board.Length)])).U8(int.Parse(board[_random.Next(board.Length)])).U8(int.Parse(board[_random.Next(board.Length)])));
         Log(string.Format("mario spin: unit {0} x {1}, icon {2}, win {3}", unit, bets.Sum(), icon, _marioWin));
@@ -361,7 +365,6 @@ public sealed partial class StandInSession
     // seat) and the spin (u32 bet, u8 auto); the replies of cs_pachiSlot_control: join (5 seats), own seat, spin.
     private const int PachislotAction = 25, PachislotSpin = 27, PachislotJoin = 1, PachislotSitDown = 2;
     private const int PachislotJoinReply = 1, PachislotSitDownReply = 2, PachislotSpinReply = 6;
-    private XElement[] _pachislotRewards;
 
     private bool PachislotRequest(StandInPacket p, int sub)
     {
@@ -397,12 +400,7 @@ public sealed partial class StandInSession
             if (_seat >= 0) Send(new StandInReply(RTSFlag.RTS_FC2C_MESSAGEBOX).I32(NoticeMoneyShort).U8(MessageYesNo).U8(0).I32(0).I32(0));
             return;
         }
-        if (_pachislotRewards == null)
-        {
-            string file = System.IO.Path.Combine(_server.DataDir, "mlv", "common", "setting", "pachislot_reward.xml");
-            _pachislotRewards = System.IO.File.Exists(file) ? XDocument.Load(file).Root.Elements("row").ToArray() : new XElement[0];
-        }
-        XElement[] rows = _pachislotRewards.Where(r => StandInServer.Int(r, "theme_id") == StandInServer.Int(machine, "id")).ToArray();
+        XElement[] rows = _server.Setting("pachislot_reward.xml").Where(r => StandInServer.Int(r, "theme_id") == StandInServer.Int(machine, "id")).ToArray();
         int pick = _random.Next(rows.Length + 1); // rows.Length: no reward
         XElement row = pick < rows.Length ? rows[pick] : null;
         int[] symbols = row == null ? new[] { 1, 2, 3 } : new[] { StandInServer.Int(row, "symbol_1"), StandInServer.Int(row, "symbol_2"), StandInServer.Int(row, "symbol_3") };

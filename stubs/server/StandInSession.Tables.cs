@@ -45,11 +45,12 @@ public sealed partial class StandInSession
         {
             // u8 rooms; per room u8 state (1 = open), u8 bet count, the bets (1-based rows of fish2_bullet_bet.xml,
             // by bet): every room is open with every bullet bet.
+            int bets = _server.Setting("fish2_bullet_bet.xml").Count;
             StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_FISH_SETTING).U8(FishHunter2Rooms);
             for (int room = 0; room < FishHunter2Rooms; room++)
             {
-                r.U8(1).U8(_server.FishBulletBets.Count);
-                for (int i = 1; i <= _server.FishBulletBets.Count; i++) r.U8(i);
+                r.U8(1).U8(bets);
+                for (int i = 1; i <= bets; i++) r.U8(i);
             }
             Send(r);
         }
@@ -68,7 +69,7 @@ public sealed partial class StandInSession
         // The lottery round (cs_main.onLotteryInfo): u8 state (2 = tickets on sale, 4 = waiting for the draw, the
         // last cool-down seconds before it), i32 seconds to the next draw of lotteryinfo.xml (week day, hour,
         // minute, UTC), i64 the pool, i64 its limit (none).
-        XElement draw = _server.LotteryInfo.FirstOrDefault();
+        XElement draw = _server.Setting("lotteryinfo.xml").FirstOrDefault();
         if (draw == null) return;
         DateTime now = DateTime.UtcNow, next = now.Date.AddDays((StandInServer.Int(draw, "draw_time_week_day") - (int)now.DayOfWeek + 7) % 7)
             .AddHours(StandInServer.Int(draw, "draw_time_hour")).AddMinutes(StandInServer.Int(draw, "draw_time_min"));
@@ -283,12 +284,7 @@ public sealed partial class StandInSession
         string[] symbols = ((string)slot?.Attribute("symbol_list") ?? "1").Split(',');
         StandInReply r = Seats(CtrlHead(DefGameID.SMALLMARIO, MarioInitReply).U8(bets.Count).U8(slot == null ? 1 : StandInServer.Int(slot, "line")), _server.SeatsOf(_tableId)).Zero(3 * 5);
         for (int i = 0; i < MarioCells; i++) r.U8(int.Parse(symbols[i % symbols.Length]));
-        for (int i = 0; i < MarioOdds; i++)
-        {
-            string[] table = ((string)slot?.Attribute("paytable" + (i + 1)) ?? "3:0").Split(':');
-            int at = Array.IndexOf(table[0].Split(','), "3");
-            r.U16(at < 0 ? 0 : int.Parse(table[1].Split(',')[at]));
-        }
+        for (int i = 0; i < MarioOdds; i++) r.U16((int)PayTable(slot, i + 1, 3));
         r.U32(TableBet(DefGameID.SMALLMARIO, bets));
         foreach (uint b in bets) r.U32(b);
         return r;
