@@ -18,6 +18,8 @@ public sealed partial class StandInSession
     {
         if (type == (int)cs_net_protocol.TYPE_REQUEST.QUEST_FETCHUIDATA && a == (int)DAILY_QUEST_OPERATION_TYPE.QUEST_UI_INFO_REQ)
             Send(DayQuizInfo());
+        else if (type == ActionQuestAward && a == QuestAwardRequest)
+            QuestAward(b);
         else if (type == ActionLuckyBoxInfo)
             Send(LuckyBoxInfo());
         else if (type == (int)cs_net_protocol.TYPE_REQUEST.ACCUMULATE_PAYMENT)
@@ -102,18 +104,93 @@ public sealed partial class StandInSession
         return (uint)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
     }
 
+    // The quest window's claim (CA 51, valueA refu.CasinoActivityGameAwardFun.SUB_GAME_ACTIVITY_REQ, valueB the quest's
+    // key); a quest's states (cs_ngui_dailyquest.quest_info.UpdateInfo): 0 under way, 1 to claim, 2 claimed; reward
+    // type 1 pays the row's value in coins.
+    private const int ActionQuestAward = 51, QuestAwardRequest = 1;
+    private const int QuestUnderWay = 0, QuestToClaim = 1, QuestClaimed = 2, QuestRewardCoins = 1;
+
     /// <summary>
     /// The day's quests (cs_main.GetDayQuizInfo, as the quest window reads them): u32 seconds left, u8 count, then per
-    /// quest u8 key, u16 dayquizsetting id, u8 state (0 under way), u8 theme (the row's fixed theme), u16 progress.
-    /// Each row of dayquizsetting.xml is a quest, keyed from 1, none begun.
+    /// quest u8 key, u16 dayquizsetting id, u8 state, u8 theme (the row's fixed theme), u16 progress.
+    /// Each row of dayquizsetting.xml is a quest, keyed from 1.
     /// </summary>
     private StandInReply DayQuizInfo()
     {
         List<XElement> quests = _server.Setting("dayquizsetting.xml");
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_DAYQUIZINFO).U32(SecondsToMidnight()).U8(quests.Count);
-        for (int i = 0; i < quests.Count; i++)
-            r.U8(i + 1).U16(StandInServer.Int(quests[i], "id")).U8(0).U8(Math.Max(0, StandInServer.Int(quests[i], "fix_theme_id"))).U16(0);
+        lock (_account.QuestProgress)
+        {
+            NewQuestDay();
+            for (int i = 0; i < quests.Count; i++)
+                r.U8(i + 1).U16(StandInServer.Int(quests[i], "id")).U8(QuestState(quests[i], i + 1))
+                    .U8(Math.Max(0, StandInServer.Int(quests[i], "fix_theme_id"))).U16(_account.QuestProgress.GetValueOrDefault(i + 1));
+        }
         return r;
+    }
+
+    /// <summary>A new day clears the account's quests (under the lock of its progress).</summary>
+    private void NewQuestDay()
+    {
+        if (_account.QuestDay == DateTime.Today) return;
+        _account.QuestDay = DateTime.Today;
+        _account.QuestProgress.Clear();
+        _account.QuestsClaimed.Clear();
+    }
+
+    /// <summary>A quest is claimed, to claim once its progress reaches its target (arg1), or under way.</summary>
+    private int QuestState(XElement quest, int key)
+    {
+        if (_account.QuestsClaimed.Contains(key)) return QuestClaimed;
+        return _account.QuestProgress.GetValueOrDefault(key) >= StandInServer.Int(quest, "arg1") ? QuestToClaim : QuestUnderWay;
+    }
+
+    /// <summary>
+    /// A slot spin was taken: each of the day's quests under way counts it (the shipped quest is any slot's spins), and
+    /// the window hears its progress (DAYQUIZINFOUPDATE: u8 key, u16 progress, u8 state).
+    /// </summary>
+    private void QuestSpin()
+    {
+        List<XElement> quests = _server.Setting("dayquizsetting.xml");
+        var updates = new List<StandInReply>();
+        lock (_account.QuestProgress)
+        {
+            NewQuestDay();
+            for (int key = 1; key <= quests.Count; key++)
+            {
+                if (QuestState(quests[key - 1], key) != QuestUnderWay) continue;
+                _account.QuestProgress[key] = _account.QuestProgress.GetValueOrDefault(key) + 1;
+                updates.Add(new StandInReply(RTSFlag.RTS_FC2C_DAYQUIZINFOUPDATE).U8(key).U16(_account.QuestProgress[key]).U8(QuestState(quests[key - 1], key)));
+            }
+        }
+        foreach (StandInReply update in updates) Send(update);
+    }
+
+    /// <summary>
+    /// The claim of a quest to claim (its key): its coins are paid (the money, then REQUIRE DAY_QUIZ_CONTENT: a = key,
+    /// b = coins, which the top bar shows added) and it is claimed (DAYQUIZINFOUPDATE with state 2).
+    /// </summary>
+    private void QuestAward(int key)
+    {
+        List<XElement> quests = _server.Setting("dayquizsetting.xml");
+        int progress;
+        lock (_account.QuestProgress)
+        {
+            NewQuestDay();
+            if (key < 1 || key > quests.Count || QuestState(quests[key - 1], key) != QuestToClaim)
+            {
+                Log("quest " + key + " is not to claim");
+                return;
+            }
+            _account.QuestsClaimed.Add(key);
+            progress = _account.QuestProgress[key];
+        }
+        XElement quest = quests[key - 1];
+        int coins = StandInServer.Int(quest, "reward_type") == QuestRewardCoins ? StandInServer.Int(quest, "value") : 0;
+        _account.Money += coins;
+        Send(MoneyUpdate());
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.DAY_QUIZ_CONTENT).I32(key).I32(coins));
+        Send(new StandInReply(RTSFlag.RTS_FC2C_DAYQUIZINFOUPDATE).U8(key).U16(progress).U8(QuestClaimed));
     }
 
     /// <summary>

@@ -135,9 +135,9 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// Takes a spin's bet and grants its experience: each level reached by level.xml is announced (REQUIRE
-    /// LEVEL_UP, a = the level) before the new experience (UPDATEDATA 6). False, with nothing taken, when the money
-    /// does not cover the bet.
+    /// Takes a spin's bet, counts the spin in the day's quests and grants its experience: each level reached by
+    /// level.xml is announced (REQUIRE LEVEL_UP, a = the level) before the new experience (UPDATEDATA 6). False, with
+    /// nothing taken, when the money does not cover the bet.
     /// </summary>
     private bool TakeBet(double total)
     {
@@ -145,6 +145,7 @@ public sealed partial class StandInSession
         _account.Money -= total;
         _account.Exp += Math.Floor(total / BetPerExp);
         Send(MoneyUpdate());
+        QuestSpin();
         int level = _server.LevelOf(_account.Exp);
         for (int l = _account.Level + 1; l <= level; l++)
             Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireLevelUp).I32(l).I32(0));

@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.Collections;
 using System.Linq;
@@ -5,6 +6,7 @@ using TcpNet;
 using UnityEngine;
 using Xunit;
 using static GameTestKit;
+using StandInAccount = server::StandInAccount;
 
 /// <summary>
 /// Jobs of the activity windows, from the guest login against the stand-in server: the side bar or the bottom bar
@@ -13,27 +15,47 @@ using static GameTestKit;
 /// </summary>
 public class ActivityJobTests
 {
-    static Pkt Require(int type, int a, int b) => new Pkt(RTSFlag.RTS_FC2C_REQUIRE).U16(type).I32(a).I32(b);
-
     const string Quest = "panel_dailyquest(Clone)/obj_quest_list/obj_scroll_view/grid/Quest_0";
 
     [Fact]
-    public void DailyQuestWindowShowsTheDayQuestsCountsDownAndTakesTheQuizReward()
+    public void DailyQuestCountsTheDaysSpinsAndItsClaimPaysTheReward()
     {
         GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // The run's guest has spun nine of the quest's ten today (dayquizsetting.xml row 1: arg1 10 spins, 10,000 coins).
+        lock (me.QuestProgress) { me.QuestDay = DateTime.Today; me.QuestProgress[1] = 9; me.QuestsClaimed.Clear(); }
         Click("Activity4");
         RunUntil(() => Shown(Quest), "the day's quest");
+        Assert.Equal("Spin 10 times in any slot (9/10).", Label(Quest + "/obj_info/label_type"));
         Assert.Equal("+" + GMethod.conversionCash(10000, 2), Label(Quest + "/obj_info/label_coin"));
         Assert.True(Shown(Quest + "/obj_NoGoto"));
         // The window's timer shows the seconds to midnight the server gave, counting down.
         RunUntil(() => Label("panel_dailyquest(Clone)/Label_time_number") != "", "the time left");
         double left = (DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
         Assert.InRange(TimeSpan.Parse(Label("panel_dailyquest(Clone)/Label_time_number")).TotalSeconds, left - 5, left + 1);
+        Click("panel_dailyquest(Clone)/button_x");
 
-        // The quiz reward (REQUIRE DAY_QUIZ_CONTENT: quest key, coins): the top bar shows the coins added and the
-        // window tells of the reward.
-        Feed(Require((int)eValueAType.DAY_QUIZ_CONTENT, 1, 750));
-        Assert.Equal("+ 750", Find("PanelTopBar(Clone)").transform.Find("add_gold(Clone)/tween/Label").GetComponent<UILabel>().text);
+        // The tenth spin, on the video slot of the big table card, ends the quest.
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        var download = System.Diagnostics.Stopwatch.StartNew();
+        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        WaitForScene(GameConfig.SCENE_IN_GAME);
+        Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
+        RunUntil(() => Shown("panel_slot_menu(Clone)/menu_button_3/button_spin") && me.QuestProgress[1] == 10, "the spin");
+        Click("Content/ButtonBacklobby");
+        RunUntil(() => cs_lobby_main.IsInstance && Shown("Activity4"), "the lobby", 60);
+        Click("Activity4");
+        RunUntil(() => Shown(Quest + "/button_Award"), "the quest to claim");
+        Assert.Equal("Spin 10 times in any slot (10/10).", Label(Quest + "/obj_info/label_type"));
+
+        // The claim pays the coins into the top bar's money and the quest is claimed.
+        double money = me.Money;
+        Click(Quest + "/button_Award");
+        RunUntil(() => Shown(Quest + "/obj_Awarded"), "the quest claimed");
+        Assert.Equal("+ 10000", Find("PanelTopBar(Clone)").transform.Find("add_gold(Clone)/tween/Label").GetComponent<UILabel>().text);
+        Assert.Equal(money + 10000, me.Money);
+        RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == me.Money.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the money shown");
         RunUntil(() => Shown("PanelMessageYes(Clone)"), "the reward message");
     }
 
