@@ -1,5 +1,6 @@
 // Stand-in of the game server: what an account keeps of the activity windows (part of StandInServer).
 using System;
+using System.Collections.Generic;
 
 public sealed partial class StandInAccount
 {
@@ -7,4 +8,36 @@ public sealed partial class StandInAccount
     public double CoinBank;
     /// <summary>The day the account's free marbles ball was played.</summary>
     public DateTime MarblesPlayed;
+}
+
+// The boss fights: each account's damage of the week, and each boss's fight.
+public sealed partial class StandInAccount
+{
+    /// <summary>The week (its Sunday) of the account's boss fight damage, and the bets it hit bosses with in that week.</summary>
+    public DateTime BossWeek;
+    public double BossDamage;
+}
+
+/// <summary>One weekly fight of a boss of boss_setting.xml: when it began and the bets each account hit it with.</summary>
+public sealed class StandInBossFight
+{
+    public DateTime Start;
+    public readonly Dictionary<uint, double> Damage = new Dictionary<uint, double>();
+}
+
+public sealed partial class StandInServer
+{
+    private readonly Dictionary<int, StandInBossFight> _bossFights = new Dictionary<int, StandInBossFight>();
+
+    /// <summary>The fight of this boss (its boss_setting.xml row id) that began at start: a new one each week.</summary>
+    public StandInBossFight BossFight(int boss, DateTime start)
+    {
+        lock (_bossFights)
+        {
+            StandInBossFight fight;
+            if (!_bossFights.TryGetValue(boss, out fight) || fight.Start != start)
+                _bossFights[boss] = fight = new StandInBossFight { Start = start };
+            return fight;
+        }
+    }
 }

@@ -34,6 +34,8 @@ public sealed partial class StandInSession
             Send(BossSetting());
         else if (type == ActionBossRanking)
             Send(BossRanking(a));
+        else if (type == ActionBossGame)
+            BossGame();
         else if (type == ActionCoinBankPayment)
             Send(Payment(PayCoinBank, PayGroupCoinBank, CoinBankItems, _account.CoinBank));
         else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenBank)
@@ -74,8 +76,18 @@ public sealed partial class StandInSession
     private const int ActionBossRefresh = 71;
     // The boss fight lobby's leader board asks for the week's ranking (valueA the version it holds).
     private const int ActionBossRanking = 73;
-    // A boss's state (DefBossFight.BOSS_STATE): 0 fighting.
-    private const int BossFighting = 0;
+    // The boss fight over a slot asks for its boss on opening, every three seconds while the boss fights and when it dies.
+    private const int ActionBossGame = 77;
+    // A boss's states (DefBossFight.BOSS_STATE_*): 2 fighting, 3 died, 4 gone.
+    private const int BossAlive = 2, BossDied = 3, BossLeave = 4;
+    // GET_BOSS_GAME kinds (cs_main.OnGetBossGame): 0 the state, 1 the player's hit, 2 the hearts left, 4 a reward's news,
+    // 5 the player's reward, 6 the fight's top places, 7 the whole boss; a plain hit (HIT_TYPE_NORMAL), a reward of coins.
+    private const int BossGameState = 0, BossGameHit = 1, BossGameHeart = 2, BossGameRewardNews = 4, BossGameReward = 5, BossGameRank = 6, BossGameBoss = 7;
+    private const int BossHitNormal = 0, BossRewardCoins = 0;
+    // The fight's top places, who share its prize (the overlay's board has three rows, DefBossFight.MAX_RANKS_NUM).
+    private const int BossPlaces = 3;
+    // The boss whose fight this player's overlay was last told of (0 none).
+    private int _bossShown;
 
     // SETACTIVITY kinds (cs_main.OnSetActivity): 1 the account's monthly cards, 3 whether a card may be bought (u8 type,
     // u16 ack: 0 yes; none is bought here, so each may be); the two card types (cs_ngui_activity_monthlycard).
@@ -180,27 +192,26 @@ public sealed partial class StandInSession
     /// The boss fights (cs_main.OnGetBossSetting, kept by cs_bossfight_data.SetBossSetting): u8 week day, u8 hour, u8
     /// minute, u8 second of the server's clock (the lobby lists the bosses starting in the next twelve hours from it),
     /// u8 count, then per boss fighting now i32 session, i32 hearts, u64 prize, i32 seconds left, u8 state, i32 total
-    /// prize, i32 guaranteed places. Each row of boss_setting.xml fights from its start for time_alive_min minutes a
-    /// week, with all its hearts (nobody hits it here).
+    /// prize, i32 guaranteed places (BossLeft, BossHearts).
     /// </summary>
     private StandInReply BossSetting()
     {
-        DateTime now = DateTime.Now;
-        int week = 7 * 86400, sec = (int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds;
+        DateTime now = DateTime.Now, start;
         var live = new List<XElement>();
         var left = new List<int>();
+        var hearts = new List<int>();
         foreach (XElement row in _server.Setting("boss_setting.xml"))
         {
-            int start = StandInServer.Int(row, "start_week_day") % 7 * 86400 + StandInServer.Int(row, "start_time_hour") * 3600 + StandInServer.Int(row, "start_time_min") * 60;
-            int gone = ((sec - start) % week + week) % week, alive = StandInServer.Int(row, "time_alive_min") * 60;
-            if (gone >= alive) continue;
+            int l = BossLeft(row, now, out start);
+            if (l == 0) continue;
             live.Add(row);
-            left.Add(alive - gone);
+            left.Add(l);
+            hearts.Add(BossHearts(row, _server.BossFight(StandInServer.Int(row, "id"), start)));
         }
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_SETTING).U8((int)now.DayOfWeek).U8(now.Hour).U8(now.Minute).U8(now.Second).U8(live.Count);
         for (int i = 0; i < live.Count; i++)
-            r.I32(StandInServer.Int(live[i], "id")).I32(StandInServer.Int(live[i], "total_heart")).U64((ulong)StandInServer.Int(live[i], "prize"))
-                .I32(left[i]).U8(BossFighting).I32(StandInServer.Int(live[i], "total_prize")).I32(0);
+            r.I32(StandInServer.Int(live[i], "id")).I32(hearts[i]).U64((ulong)StandInServer.Int(live[i], "prize"))
+                .I32(left[i]).U8(hearts[i] > 0 ? BossAlive : BossDied).I32(StandInServer.Int(live[i], "total_prize")).I32(BossPlaces);
         return r;
     }
 
@@ -242,14 +253,140 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// The week's boss fight ranking (cs_main.OnGetBossOverallRank): i32 the player's rank (0 none), i32 seconds to the
-    /// week's end, i32 count, i32 version, then the ranked players. Nobody hits a boss here, so nobody is ranked: the
-    /// version is the one after the lobby's.
+    /// week's end, i32 count, i32 version, then per ranked player u64 score, i32 rank and the player (as a tournament's).
+    /// The players who hit a boss this week rank by their hits' bets, as many as bossoverallprize.xml pays; the version
+    /// is the one after the lobby's.
     /// </summary>
     private StandInReply BossRanking(int version)
     {
-        DateTime now = DateTime.Now;
+        DateTime now = DateTime.Now, week = BossWeek();
         int left = 7 * 86400 - ((int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds);
-        return new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_OVERALL_RANK).I32(0).I32(left).I32(0).I32(Math.Max(version, 0) + 1);
+        List<StandInAccount> standing = _server.Known().Where(a => a.BossWeek == week && a.BossDamage > 0).OrderByDescending(a => a.BossDamage).ThenBy(a => a.Id).ToList();
+        List<StandInAccount> top = standing.Take(_server.Setting("bossoverallprize.xml").Count).ToList();
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_OVERALL_RANK).I32(standing.IndexOf(_account) + 1).I32(left).I32(top.Count).I32(Math.Max(version, 0) + 1);
+        for (int i = 0; i < top.Count; i++)
+            TournamentPerson(r.U64((ulong)top[i].BossDamage).I32(i + 1), top[i]);
+        return r;
+    }
+
+    /// <summary>The boss fight week's start (Sunday, by the server's clock).</summary>
+    private static DateTime BossWeek()
+    {
+        return DateTime.Today.AddDays(-(int)DateTime.Today.DayOfWeek);
+    }
+
+    /// <summary>
+    /// The seconds this boss fights on from now (0: it does not fight now), and when its fight began: each row of
+    /// boss_setting.xml fights from its start for time_alive_min minutes a week.
+    /// </summary>
+    private static int BossLeft(XElement row, DateTime now, out DateTime start)
+    {
+        int week = 7 * 86400, sec = (int)now.DayOfWeek * 86400 + (int)now.TimeOfDay.TotalSeconds;
+        int begin = StandInServer.Int(row, "start_week_day") % 7 * 86400 + StandInServer.Int(row, "start_time_hour") * 3600 + StandInServer.Int(row, "start_time_min") * 60;
+        int gone = ((sec - begin) % week + week) % week, alive = StandInServer.Int(row, "time_alive_min") * 60;
+        start = now.Date.AddDays(-(int)now.DayOfWeek).AddSeconds(sec - gone);
+        return gone < alive ? alive - gone : 0;
+    }
+
+    /// <summary>The hearts a boss has left in its fight: each heart takes its share of the prize in hits' bets.</summary>
+    private static int BossHearts(XElement row, StandInBossFight fight)
+    {
+        int hearts = StandInServer.Int(row, "total_heart");
+        lock (fight) return Math.Max(0, hearts - (int)(fight.Damage.Values.Sum() * hearts / StandInServer.Int(row, "prize")));
+    }
+
+    /// <summary>The fight's top places: the accounts that hit it most, with their hits' bets.</summary>
+    private List<KeyValuePair<uint, double>> BossTop(StandInBossFight fight)
+    {
+        lock (fight) return fight.Damage.OrderByDescending(d => d.Value).ThenBy(d => d.Key).Take(BossPlaces).ToList();
+    }
+
+    /// <summary>The boss fighting now on this slot machine (boss_setting.xml slots_id) and its fight, or null.</summary>
+    private XElement BossOn(XElement machine, out StandInBossFight fight, out int left)
+    {
+        DateTime start;
+        foreach (XElement row in _server.Setting("boss_setting.xml"))
+            if (machine != null && StandInServer.Int(row, "slots_id") == StandInServer.Int(machine, "id") && (left = BossLeft(row, DateTime.Now, out start)) > 0)
+            {
+                fight = _server.BossFight(StandInServer.Int(row, "id"), start);
+                return row;
+            }
+        fight = null;
+        left = 0;
+        return null;
+    }
+
+    private static StandInReply BossGameHead(int kind, int boss)
+    {
+        return new StandInReply(RTSFlag.RTS_FC2C_GET_BOSS_GAME).U8(kind).I32(boss);
+    }
+
+    /// <summary>
+    /// The boss over the player's slot (GET_BOSS_GAME, u8 kind, i32 session): the whole boss (7: i32 hearts, u64 prize,
+    /// i32 seconds left, u8 state, i32 total prize, i32 places), then the fight's top places (6: u8 n, per place u64 its
+    /// hits' bets, the name). Once that fight is over, the overlay is told the boss is gone (0: u8 state, i32 seconds).
+    /// </summary>
+    private void BossGame()
+    {
+        XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == _gameId && BetOf(s) == (_playArea & 0xFF));
+        StandInBossFight fight;
+        int left;
+        XElement row = BossOn(machine, out fight, out left);
+        if (row == null)
+        {
+            if (_bossShown != 0) Send(BossGameHead(BossGameState, _bossShown).U8(BossLeave).I32(0));
+            _bossShown = 0;
+            return;
+        }
+        _bossShown = StandInServer.Int(row, "id");
+        int hearts = BossHearts(row, fight);
+        Send(BossGameHead(BossGameBoss, _bossShown).I32(hearts).U64((ulong)StandInServer.Int(row, "prize")).I32(left)
+            .U8(hearts > 0 ? BossAlive : BossDied).I32(StandInServer.Int(row, "total_prize")).I32(BossPlaces));
+        List<KeyValuePair<uint, double>> top = BossTop(fight);
+        StandInReply r = BossGameHead(BossGameRank, _bossShown).U8(top.Count);
+        foreach (KeyValuePair<uint, double> t in top) Text(r.U64((ulong)t.Value), _server.ById(t.Key).Name);
+        Send(r);
+    }
+
+    /// <summary>
+    /// A spin on a machine whose boss fights hits the boss with its bet (1: u8 hit type, u64 damage; then 2: u8 hearts
+    /// left), counted in the fight and in the player's week. The hit that takes the last heart defeats the boss: its
+    /// prize goes to the fight's top places by their share of the hits (the money, 5: u8 reward type, u64 coins, i32
+    /// gambles; and to each of them the news of each share, 4: u8 type, u64 coins, u32 account, the name).
+    /// </summary>
+    private void BossHit(XElement machine, double bet)
+    {
+        StandInBossFight fight;
+        int left, hearts;
+        XElement row = BossOn(machine, out fight, out left);
+        if (row == null) return;
+        int boss = StandInServer.Int(row, "id");
+        lock (fight)
+        {
+            if (BossHearts(row, fight) == 0) return;
+            double dealt;
+            fight.Damage.TryGetValue(_account.Id, out dealt);
+            fight.Damage[_account.Id] = dealt + bet;
+            hearts = BossHearts(row, fight);
+        }
+        if (_account.BossWeek != BossWeek()) { _account.BossWeek = BossWeek(); _account.BossDamage = 0; }
+        _account.BossDamage += bet;
+        Send(BossGameHead(BossGameHit, boss).U8(BossHitNormal).U64((ulong)bet));
+        Send(BossGameHead(BossGameHeart, boss).U8(hearts));
+        if (hearts > 0) return;
+        List<KeyValuePair<uint, double>> top = BossTop(fight);
+        var news = new List<StandInReply>();
+        foreach (KeyValuePair<uint, double> t in top)
+        {
+            StandInAccount a = _server.ById(t.Key);
+            double share = Math.Floor(StandInServer.Int(row, "prize") * t.Value / top.Sum(d => d.Value));
+            a.Money += share;
+            SendTo(a.Id, s => s.MoneyUpdate());
+            SendTo(a.Id, s => BossGameHead(BossGameReward, boss).U8(BossRewardCoins).U64((ulong)share).I32(0));
+            news.Add(Text(BossGameHead(BossGameRewardNews, boss).U8(BossRewardCoins).U64((ulong)share).U32(a.Id), a.Name));
+        }
+        foreach (KeyValuePair<uint, double> t in top)
+            foreach (StandInReply n in news) SendTo(t.Key, s => n);
     }
 
     /// <summary>

@@ -265,6 +265,7 @@ public sealed partial class StandInSession
         else if (NineSquareGames.Contains(game))
             r.U8(0).U8(NoRabbit).U8(0).U8(0); // no full-board win, no rabbit, no stars, no bells
         Send(r);
+        BossHit(machine, total); // a boss fighting on this machine takes the spin's hit
         Log(string.Format("spin: bet {0} x {1} lines x {2}, win {3}", bet, lines, coins, win));
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Xml.Linq;
 using TcpNet;
 using UnityEngine;
 using Xunit;
@@ -111,6 +112,67 @@ public class ActivityJobTests
         Click("LeaderBoard(Clone)/Close");
         Click("BossFightLobby(Clone)/Close");
         Assert.False(Shown("BossFightLobby(Clone)/Close"));
+    }
+
+    [Fact]
+    public void BossOverTheOceanSlotTakesEachSpinsHitDiesAndRanksItsHitter()
+    {
+        GuestLoginToLobby();
+        var acc = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        acc.Money = StandInServer.StartingMoney; // the run's one guest account, which the table's SELF brings back
+        // The boss of boss_setting.xml fights on slot 2 (the ocean video slot, bet id 1) on Sundays at 20:00; here it
+        // fights from now on for a prize of 10,000, so each of its five hearts takes 2,000 of the hits' bets.
+        XElement row = Server.Setting("boss_setting.xml")[0], shipped = new XElement(row);
+        DateTime now = DateTime.Now;
+        row.SetAttributeValue("start_week_day", (int)now.DayOfWeek);
+        row.SetAttributeValue("start_time_hour", now.Hour);
+        row.SetAttributeValue("start_time_min", now.Minute);
+        row.SetAttributeValue("prize", 10000);
+        const string SpinButton = "panel_slot_menu(Clone)/menu_button_3/button_spin", Overlay = "BossFightInGame(Clone)/anim2d_main/";
+        bool spinReady() => Shown(SpinButton) && Find(SpinButton).GetComponent<UIButtonColor>().isEnabled;
+        void spin()
+        {
+            RunUntil(spinReady, "the spin button", 30);
+            Click(SpinButton);
+            RunUntil(() => !spinReady(), "the spin", 30);
+            RunUntil(spinReady, "the spin's end", 30);
+        }
+        try
+        {
+            GMethod.tryJoinGameArea(1);
+            WaitForScene(GameConfig.SCENE_IN_GAME, 60);
+            // The overlay asks for its boss (CA 77): fighting, with all its hearts.
+            InGameBossData boss = cs_main.getInstance.getBossFightData.InGameBossData;
+            RunUntil(() => boss.State == 2 && boss.CurHeart == 5 && Shown(Overlay + "Hp/Heart_5"), "the boss fighting");
+            // A spin of 2,500 hits it: the hit shows, a heart goes and the player heads the fight's board.
+            RunUntil(spinReady, "the spin button", 30);
+            Click(SpinButton);
+            RunUntil(() => Label(Overlay + "Hit") == "-2500", "the spin's hit");
+            RunUntil(spinReady, "the spin's end", 30);
+            Assert.Equal(4, boss.CurHeart);
+            Assert.False(Shown(Overlay + "Hp/Heart_5"));
+            RunUntil(() => Label(Overlay + "NguiLayer/RankBoard/Anchor/Rank1/Score") == "2.5K", "the fight's board");
+            Assert.Equal(acc.Name, Label(Overlay + "NguiLayer/RankBoard/Anchor/Rank1/Name"));
+            // The fourth hit takes the last hearts: the boss dies and its prize goes to its only hitter.
+            spin();
+            spin();
+            double before = acc.Money;
+            spin();
+            Assert.Equal(before - 2500 + cs_main.getInstance.getCsGc.getResultData[cs_player_self_data.getInstance.SeatID].win_line_value + 10000, acc.Money);
+            RunUntil(() => boss.State == 3 && Shown(Overlay + "BossDied"), "the boss's death");
+            // The week's ranking (CA 73) ranks the player first by the bets of its hits.
+            Click("Content/ButtonBacklobby");
+            RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 60);
+            Click("ButtonBoss");
+            Click("BossFightLobby(Clone)/LeaderBoard");
+            RunUntil(() => Label("LeaderBoard(Clone)/Content/MyRank") == "NO. 1", "the week's ranking");
+            Assert.Equal("10K", Label("LeaderBoard(Clone)/Content/ScrollContent/UIGrid/list_LeaderBoard(Clone)/Score"));
+        }
+        finally
+        {
+            row.ReplaceAttributes(shipped.Attributes());
+            acc.BossDamage = 0; // unranked again for the other tests
+        }
     }
 
     [Fact]
