@@ -43,8 +43,11 @@ public sealed partial class StandInServer
         }
     }
 
-    /// <summary>The running activities: each row of activity.xml (id 0 rows are ads only, not activities).</summary>
-    public List<XElement> Activities { get { return Setting("activity.xml").Where(r => Int(r, "id") > 0).ToList(); } }
+    /// <summary>The running activities: the rows of activity.xml that RunningActivities names, else each row (id 0 rows are ads only, not activities).</summary>
+    public List<XElement> Activities
+    {
+        get { return Setting("activity.xml").Where(r => Int(r, "id") > 0 && (RunningActivities == null || RunningActivities.Contains(Int(r, "id")))).ToList(); }
+    }
 
     /// <summary>A row of a setting file by its id, or null.</summary>
     public XElement SettingRow(string file, int id)

@@ -42,6 +42,7 @@ public sealed partial class StandInServer
     public int TcpPort { get; private set; }
     public string DataDir { get; }
     public string Country = "US";
+    public HashSet<int> RunningActivities;   // the activity.xml ids that run (--activities); null: every row
     public Action<string> Log = line => Console.WriteLine("[server] " + line);
 
     private readonly int _httpPortWanted, _tcpPortWanted;

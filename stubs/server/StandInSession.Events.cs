@@ -84,7 +84,7 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// The running activities (cs_main.OnGetActivityInfo): i32 count, then per activity i32 id, u8 shown,
-    /// u8 kind (not read by the client: the side-bar category type), i32 red dots. Each of activity.xml runs.
+    /// u8 kind (not read by the client: the side-bar category type), i32 red dots: the server's running activities.
     /// </summary>
     private StandInReply ActivityInfo()
     {
