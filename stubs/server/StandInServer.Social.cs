@@ -65,6 +65,12 @@ public sealed partial class StandInServer
         get { return Setting("tournamentdata.xml").Where(t => Int(t, "is_open") == 1).ToList(); }
     }
 
+    /// <summary>The unions battle's machines (slots.xml unions_battle_ui 1).</summary>
+    public HashSet<int> UnionsBattleMachines
+    {
+        get { return new HashSet<int>(Slots.Where(s => Int(s, "unions_battle_ui") == 1).Select(s => Int(s, "id"))); }
+    }
+
     /// <summary>The daily boards of dailyboard.xml and their games and machines (dailyboardicon.xml).</summary>
     public List<XElement> DailyBoards { get { return Setting("dailyboard.xml"); } }
     public List<XElement> DailyBoardGames { get { return Setting("dailyboardicon.xml"); } }

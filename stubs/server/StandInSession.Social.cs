@@ -51,8 +51,10 @@ public sealed partial class StandInSession
     // entry; CS_GET_DAILY_RANK day 1 is today (DefDailyRank), state 0 running, 1 ended (DefDailyRank.ST_*).
     private const int ActionDailyBoard = 62, DailyBoardPrizes = 1, DailyBoardInfo = 2, DailyToday = 1, DailyRunning = 0, DailyEnded = 1, DailyRows = 20;
     // CLIENT_ACTION 81 (cs_net_protocol.TYPE_REQUEST.UNION_BAT): the unions battle board, valueA 1 all or 2 the battle,
-    // valueB 1 the camps or 2..6 one camp's players. The shipped data names no camps, so this server holds none.
-    private const int ActionUnionsBattle = 81;
+    // valueB 1 the camps or 2..6 one camp's players. The battle (activity.xml 17, ActivityDef.ACT_UNIONSBATTLE) has the
+    // client's five camps (cs_unionsbattle_control: five, colours 1..5); each player the server knows is in camp id % 5.
+    // UNIONS_BATTLE_GLOBAL_INFO blocks: 3 the camps (u8 n, a colour each), 4 the player's camp.
+    private const int ActionUnionsBattle = 81, ActivityUnionsBattle = 17, UnionsCamps = 5, UnionsAllCamps = 1, UnionsCampsBlock = 3, UnionsOwnCampBlock = 4;
     private const int RankHallOfFame = 2, RankSlotsWin = 2, RankTournament = 1, RankHofTournament = 0, RankRows = 50, RankAround = 3;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
@@ -183,13 +185,7 @@ public sealed partial class StandInSession
         }
         if (type == ActionUnionsBattle)
         {
-            // UNIONS_BATTLE_RANKINFO: u8 kind, u8 board, the player (u16 rank, u32 account, u64 score, u64 winnings, name,
-            // u16 level, u8 sex, u16 frame, u16 face, uid; strings u16 length, bytes), then u8 camps (none), and for
-            // one camp's board u16 players (none).
-            StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_UNIONS_BATTLE_RANKINFO).U8(a).U8(b).U16(0).U32(_account.Id).U64(0).U64(0);
-            Text(Text(r, _account.Name).U16(1).U8(0).U16(0).U16(0), _account.Uid).U8(0);
-            if (b != 1) r.U16(0);
-            Send(r);
+            UnionsBattleBoard(a, b);
             return true;
         }
         if (type == ActionRank && a == RankClose)
@@ -228,6 +224,14 @@ public sealed partial class StandInSession
         int first = 1;
         while (first < ChatRooms && ChatRoomCount(0, first) >= ChatRoomSize) first++;
         ChatEnter(0, first);
+        // While the unions battle runs: its camps and the player's.
+        if (_server.Activities.Any(r => StandInServer.Int(r, "id") == ActivityUnionsBattle))
+        {
+            StandInReply camps = new StandInReply(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(UnionsCampsBlock).U8(UnionsCamps);
+            for (int c = 1; c <= UnionsCamps; c++) camps.U8(c);
+            Send(camps);
+            Send(new StandInReply(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(UnionsOwnCampBlock).U8(UnionsCamp(_account)));
+        }
     }
 
     private int ChatRoomCount(int language, int room)
@@ -511,7 +515,7 @@ public sealed partial class StandInSession
     /// </summary>
     private void ScoreSpin(XElement machine, double bet, double win)
     {
-        // The day's slot wins (the leaderboard's day of slots, the daily board).
+        // The day's slot wins (the leaderboard's day of slots, the daily board, the unions battle).
         lock (_account.SlotWins)
         {
             if (_account.SlotWinsDay != DateTime.UtcNow.Date) { _account.SlotWinsDay = DateTime.UtcNow.Date; _account.SlotWins.Clear(); }
@@ -594,6 +598,47 @@ public sealed partial class StandInSession
     {
         lock (a.SlotWins)
             return a.SlotWinsDay != DateTime.UtcNow.Date ? 0 : a.SlotWins.Where(w => machines == null || machines.Contains(w.Key)).Sum(w => w.Value);
+    }
+
+    private static int UnionsCamp(StandInAccount a)
+    {
+        return (int)(a.Id % UnionsCamps);
+    }
+
+    /// <summary>A player's unions battle score: the day's wins on the battle's machines (slots.xml unions_battle_ui 1).</summary>
+    private double UnionsScore(StandInAccount a)
+    {
+        return DaySlotWins(a, _server.UnionsBattleMachines);
+    }
+
+    /// <summary>
+    /// The unions battle board of the players this server knows (UNIONS_BATTLE_RANKINFO): u8 kind, u8 board, the player's
+    /// row, u8 camps, per camp u64 score (its players' sum) and on board 1 u8 n and its best players' rows; on boards 2..6
+    /// then u16 n and the rows of camp board - 2. A row: u16 rank in its camp, u32 account, u64 score, u64 winnings, name,
+    /// u16 level, u8 sex, u16 frame, u16 face, uid (strings u16 length, bytes).
+    /// </summary>
+    private void UnionsBattleBoard(int kind, int board)
+    {
+        StandInAccount[] known = _server.Known();
+        List<List<StandInAccount>> camps = Enumerable.Range(0, UnionsCamps)
+            .Select(c => known.Where(a => UnionsCamp(a) == c).OrderByDescending(UnionsScore).ThenBy(a => a.Id).ToList()).ToList();
+        Func<StandInReply, StandInAccount, StandInReply> row = (r, a) => Text(Text(r.U16(camps[UnionsCamp(a)].IndexOf(a) + 1).U32(a.Id)
+            .U64((ulong)UnionsScore(a)).U64(0), a.Name).U16(a.Level).U8(0).U16(0).U16(0), a.Uid);
+        StandInReply reply = row(new StandInReply(RTSFlag.RTS_FC2C_UNIONS_BATTLE_RANKINFO).U8(kind).U8(board), _account).U8(UnionsCamps);
+        foreach (List<StandInAccount> camp in camps)
+        {
+            reply.U64((ulong)camp.Sum(UnionsScore));
+            if (board != UnionsAllCamps) continue;
+            reply.U8(Math.Min(camp.Count, RankRows));
+            foreach (StandInAccount a in camp.Take(RankRows)) row(reply, a);
+        }
+        if (board != UnionsAllCamps)
+        {
+            List<StandInAccount> camp = board - 2 >= 0 && board - 2 < UnionsCamps ? camps[board - 2] : new List<StandInAccount>();
+            reply.U16(Math.Min(camp.Count, RankRows));
+            foreach (StandInAccount a in camp.Take(RankRows)) row(reply, a);
+        }
+        Send(reply);
     }
 
     /// <summary>

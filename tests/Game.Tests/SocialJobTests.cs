@@ -18,6 +18,13 @@ using StandInTournamentPlay = server::StandInTournamentPlay;
 public class SocialJobTests
 {
 
+    // The activities (activity.xml ids) the stand-in runs for the logins of a test: every one again after it.
+    sealed class Running : IDisposable
+    {
+        public Running(params int[] ids) { Server.RunningActivities = new System.Collections.Generic.HashSet<int>(ids); }
+        public void Dispose() { Server.RunningActivities = null; }
+    }
+
     static void Activities(params int[] ids)
     {
         var p = new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(ids.Length);
@@ -197,13 +204,19 @@ public class SocialJobTests
     [Fact]
     public void UnionsBattleBoardOpensWithThePlayersStanding()
     {
+        // The server runs the unions battle without the boss fight, which would take the bottom bar's place.
+        using var running = new Running(ActivityDef.ACT_UNIONSBATTLE);
         GuestLoginToLobby();
-        // A running boss fight takes the bottom bar's place: it ends (GETACTIVITYINFO: not shown).
-        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(1).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0));
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        cs_unionsbattle_control battle = cs_main.getInstance.getCsUnionsBattle;
         Click("ButtonUnionsBattle");
-        // The board opens; the server holds no camps (none shipped), and answers the player's own standing.
+        // The board opens with the server's five camps, the player in camp id % 5; its arrow lists that camp's players.
         RunUntil(() => Shown("panel_unionsbattle_rank(Clone)/button_x"), "the unions battle board");
-        RunUntil(() => cs_main.getInstance.getCsUnionsBattle.SelfName == Server.ById(cs_player_self_data.getInstance.full_show_info.accID).Name, "the player's standing");
+        RunUntil(() => battle.SelfName == me.Name, "the player's standing");
+        Assert.Equal(5, battle.UnionsBattleNumberNow);
+        Assert.Equal((int)(me.Id % 5), battle.UnionsBattleMyTeam);
+        Click("RankTeamTag/button_arrow_" + (me.Id % 5 + 1));
+        RunUntil(() => battle.SingleRankData.Any(d => d.PersonAccid == me.Id), "the player's camp");
     }
 
     [Fact]
@@ -233,15 +246,14 @@ public class SocialJobTests
     [Fact]
     public void TournamentMenuShowsTheLeaderTheStandingAndTheRanksAndBackClosesIt()
     {
+        // The server runs neither the boss fight nor the unions battle, which would take the bottom bar's place.
+        using var running = new Running();
         GuestLoginToLobby();
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
         // The player has scored in this round of tournament 1 (its slot's spins), more than any other player.
         int left;
         long round = StandInServer.TournamentRound(Server.Tournaments[0], out left);
         me.Tournaments[1] = new StandInTournamentPlay { Round = round, Score = 1e12, Bets = 5000, Spins = 2 };
-        // A running boss fight or unions battle takes the bottom bar's place: both end (GETACTIVITYINFO: not shown).
-        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(2).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0)
-            .I32(ActivityDef.ACT_UNIONSBATTLE).U8(0).U8(0).I32(0));
         Click("ButtonTournament");
         RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName") == me.Name, "the leader of tournament 1");
         // The pool is the round's bets of every player the server knows (the run's other tests play slot 2 too).
@@ -259,10 +271,10 @@ public class SocialJobTests
     [Fact]
     public void TournamentMachineSpinsScoreInTheRunningRound()
     {
+        // The server runs no boss fight, which would put its own board in the slot.
+        using var running = new Running();
         GuestLoginToLobby();
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
-        // A running boss fight puts its own board in the slot: it ends (GETACTIVITYINFO: not shown).
-        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(1).I32(ActivityDef.ACT_BOSS_WAR).U8(0).U8(0).I32(0));
         // The big table is slot 2, a machine of tournament 1 (slots.xml tournament_machine).
         Click("ObjectBigMainTable(Clone)/ButtonIn");
         var download = System.Diagnostics.Stopwatch.StartNew();
@@ -317,14 +329,13 @@ public class SocialJobTests
     [Fact]
     public void DailyRankBoardRanksTheDaysWinsOnItsMachines()
     {
+        // The server runs the daily rank without marbles and the lucky box, which would take the bottom bar's place.
+        using var running = new Running(ActivityDef.ACT_GAMBLEGODFIGHT);
         GuestLoginToLobby();
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
         // The player has won the most today on the board's machine (dailyboardicon.xml: slot 2).
         me.SlotWinsDay = DateTime.UtcNow.Date;
         me.SlotWins[2] = 1e12;
-        // Marbles and the lucky box take the bottom bar's place: both end (GETACTIVITYINFO: not shown).
-        Feed(new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(2).I32(ActivityDef.ACT_MARBLES).U8(0).U8(0).I32(0)
-            .I32(ActivityDef.ACT_LUCKYBOX).U8(0).U8(0).I32(0));
         Click("ButtonDailyRank");
         RunUntil(() => Label("obj_scroll_view/svi00/label_level") == "1", "the board");
         cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
