@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Club window of every scene. A player without a club sees clubs to join (random ones, fast join,
-/// the join cool down); a member sees the club (level, members, funds, announcement) and may donate,
+/// the join cool down) or creates one (title, purpose, announcement; the flag and apply setting as
+/// ClubInfo leaves them); a member sees the club (level, members, funds, announcement) and may donate,
 /// raise the level or quit. Cs_ngui_club.Create() opens the window of the current scene.
 /// </summary>
 public class cs_ngui_club : cs_ngui_base
@@ -18,12 +19,19 @@ public class cs_ngui_club : cs_ngui_base
 
 	GameObject _page_my_club;
 	GameObject _page_join;
+	GameObject _page_create;
 	GameObject _btn_close;
 	GameObject _btn_donate;
 	GameObject _btn_level_up;
 	GameObject _btn_quit;
 	GameObject _btn_fast_join;
 	GameObject _btn_refresh;
+	GameObject _btn_create;
+	GameObject _btn_create_ok;
+	UIInput _input_title;
+	UIInput _input_purpose;
+	UIInput _input_announcement;
+	UILabel _label_create_failed;
 	UILabel _label_title;
 	UILabel _label_level;
 	UILabel _label_size;
@@ -55,6 +63,7 @@ public class cs_ngui_club : cs_ngui_base
 	{
 		_page_my_club = bindGameObject("page_my_club");
 		_page_join = bindGameObject("page_join");
+		_page_create = bindGameObject("page_create");
 		_btn_close = bindGameObject("button_close");
 		_btn_donate = bindGameObject("page_my_club/button_donate");
 		_btn_level_up = bindGameObject("page_my_club/button_level_up");
@@ -68,6 +77,12 @@ public class cs_ngui_club : cs_ngui_base
 		_btn_fast_join = bindGameObject("page_join/button_fast_join");
 		_btn_refresh = bindGameObject("page_join/button_refresh");
 		_label_cool_down = bindLabel("page_join/label_cool_down");
+		_btn_create = bindGameObject("page_join/button_create");
+		_input_title = bindInput("page_create/input_title");
+		_input_purpose = bindInput("page_create/input_purpose");
+		_input_announcement = bindInput("page_create/input_announcement");
+		_label_create_failed = bindLabel("page_create/label_failed");
+		_btn_create_ok = bindGameObject("page_create/button_create");
 		_grid_clubs = bindGameObject("page_join/grid_clubs").GetComponent<UIGrid>();
 		_club_template = bindGameObject("page_join/grid_clubs/item_template");
 		_club_template.SetActive(false);
@@ -110,6 +125,7 @@ public class cs_ngui_club : cs_ngui_base
 	{
 		_page_my_club.SetActive(true);
 		_page_join.SetActive(false);
+		_page_create.SetActive(false);
 		SelfClubInfo club = cs_main.getInstance.getCC.myClub;
 		_label_title.text = club.title;
 		_label_level.text = club.level.ToString();
@@ -124,7 +140,24 @@ public class cs_ngui_club : cs_ngui_base
 	{
 		_page_my_club.SetActive(false);
 		_page_join.SetActive(true);
+		_page_create.SetActive(false);
 		_label_cool_down.gameObject.SetActive(_coolDown > 0);
+	}
+
+	void showCreate()
+	{
+		_page_join.SetActive(false);
+		_page_create.SetActive(true);
+		_label_create_failed.text = string.Empty;
+	}
+
+	void createClub()
+	{
+		ClubInfo club = new ClubInfo();
+		club.title = _input_title.value;
+		club.purpose = _input_purpose.value;
+		club.announcement = _input_announcement.value;
+		cs_net_sender.getInstance.sendCreateClub(club);
 	}
 
 	/// <summary>One row per club: name, members, and a join button.</summary>
@@ -161,6 +194,10 @@ public class cs_ngui_club : cs_ngui_base
 			cs_net_sender.getInstance.sendGetRandomClubForJoin();
 		else if (go.Equals(_btn_fast_join) && _coolDown <= 0)
 			cs_net_sender.getInstance.sendClubFastJoin();
+		else if (go.Equals(_btn_create))
+			showCreate();
+		else if (go.Equals(_btn_create_ok))
+			createClub();
 		else if (_join_buttons.TryGetValue(go, out club_id) && _coolDown <= 0)
 			cs_net_sender.getInstance.sendApplyClubForClubJoin(club_id);
 		return true;
@@ -191,6 +228,10 @@ public class cs_ngui_club : cs_ngui_base
 		case ClubSubject.NotifyKind_OnModifyAnnouncement:
 			if (cs_main.getInstance.getCC.hasClub)
 				showMyClub();
+			break;
+		case ClubSubject.NotifyKind_ShowCreateFailed:
+			// The reason byte of the server's refusal.
+			_label_create_failed.text = args[0].ToString();
 			break;
 		case ClubSubject.NotifyKind_ShowRandomClub:
 			showClubs((List<ClubInfo>)args[0]);

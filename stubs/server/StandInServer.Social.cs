@@ -33,11 +33,14 @@ public sealed class StandInTournamentPlay
     public int Spins;
 }
 
-/// <summary>A club (ClubInfo): its id, title, purpose and members, the first being the president.</summary>
+/// <summary>A club (ClubInfo) as its president created it: id, title, purpose, announcement, flag, apply setting, and
+/// its members, the first being the president.</summary>
 public sealed class StandInClub
 {
     public uint Id;
-    public string Title, Purpose;
+    public string Title, Purpose, Announcement;
+    public int FlagStyle, FlagPattern, Apply;
+    public uint FlagColour;
     public readonly List<uint> Members = new List<uint>();
 }
 

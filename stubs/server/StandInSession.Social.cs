@@ -25,8 +25,12 @@ public sealed partial class StandInSession
     // The shop's gift tab (eTabTypes.GIFT); the fixed name and uid fields (FriendInfoDef.NAME_MAX_BYTES,
     // GameSocialDef.USER_WEB_UID_BYTES_MAX).
     private const int ShopGiftTab = 4, NameBytes = 129, UidBytes = 129;
-    // The fast-join answer when no club takes the player (cs_ngui_club: 2 would be the cool down).
-    private const int ClubJoinRefused = 1;
+    // The join answers (cs_club_control.onApplyClubForClubJoin): not joined (no club took the player) and joined
+    // (cs_ngui_club: 2 would be the cool down); a club's room (no shipped table names one) and the president's and a
+    // member's class (ClubClass). Create refusals (the reason byte cs_ngui_club shows): no title, a title another club
+    // has, a player already in a club.
+    private const int ClubJoinRefused = 0, ClubJoined = 1, ClubRoom = 50, ClassLeader = 1, ClassMember = 0;
+    private const int ClubNoTitle = 1, ClubTitleTaken = 2, ClubAlreadyIn = 3;
     // CLIENT_ACTION 41 (ClientAction.TOURNAMENT_REQUEST_DATA), valueA: every tournament's info, the player's standing in
     // tournament valueB, the overall top ranks (PanelTournamentMenuControl).
     private const int ActionTournament = 41, TournamentAll = 0, TournamentSelf = 1, TournamentTop = 2;
@@ -93,17 +97,43 @@ public sealed partial class StandInSession
             }
             case (int)NET_CMD.CS_CLUB_RANDOM_CLUBID:
             {
-                // u16 n, per club: u32 id, u16 level, title, purpose, announcement, f64 funds, u8 banner, u8 apply,
-                // u16 size, u32 president, u16 flag style and pattern, u32 flag colour, u32 rank.
-                StandInClub[] clubs;
-                lock (_server.Clubs) clubs = _server.Clubs.ToArray();
-                StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_CLUB_MEMBER).U16(clubs.Length);
-                foreach (StandInClub c in clubs)
-                    Text(Text(Text(r.U32(c.Id).U16(1), c.Title), c.Purpose), "").F64(0).U8(0).U8(0)
-                        .U16(c.Members.Count).U32(c.Members[0]).U16(0).U16(0).U32(0).U32(0);
+                // u16 n, the clubs.
+                StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_CLUB_MEMBER);
+                lock (_server.Clubs)
+                {
+                    r.U16(_server.Clubs.Count);
+                    foreach (StandInClub c in _server.Clubs) Club(r, c);
+                }
                 Send(r);
                 return true;
             }
+            case (int)NET_CMD.CS_CREATE_CLUB:
+            {
+                // Title, purpose, announcement (u16 length, bytes), u16 flag style and pattern, u32 flag colour, u8 apply.
+                StandInClub club = new StandInClub { Title = p.Serial(), Purpose = p.Serial(), Announcement = p.Serial(),
+                    FlagStyle = p.U16(), FlagPattern = p.U16(), FlagColour = (uint)p.I32(), Apply = p.U8() };
+                int refused = 0;
+                lock (_server.Clubs)
+                {
+                    if (club.Title.Length == 0) refused = ClubNoTitle;
+                    else if (_server.Clubs.Any(c => c.Title == club.Title)) refused = ClubTitleTaken;
+                    else if (MyClub() != null) refused = ClubAlreadyIn;
+                    else
+                    {
+                        club.Id = (uint)_server.Clubs.Count + 1;
+                        club.Members.Add(_account.Id);
+                        _server.Clubs.Add(club);
+                    }
+                }
+                // Failed: u8 reason; done: the club (the player its president).
+                Send(refused != 0 ? new StandInReply(RTSFlag.RTS_FC2C_CREATE_CLUB_FAILED).U8(refused)
+                    : Club(new StandInReply(RTSFlag.RTS_FC2C_CREATE_CLUB_SUCCESS), club));
+                if (refused == 0) Log(string.Format("club {0} \"{1}\" created", club.Id, club.Title));
+                return true;
+            }
+            case (int)NET_CMD.CS_GET_CLUB_SELFCLUB_INFO:
+                Send(SelfClub());
+                return true;
             case (int)NET_CMD.NET_CHANNEL_CHANGE:
                 ChatEnter(p.I16(), p.I16());
                 return true;
@@ -150,9 +180,16 @@ public sealed partial class StandInSession
                 return true;
             }
             case (int)NET_CMD.CS_CLUB_FAST_JOIN:
-                // This server holds no club the player can be put in.
-                Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoinRefused).U32(0));
+                // The first club with room.
+                lock (_server.Clubs) ClubJoin(_server.Clubs.FirstOrDefault(c => c.Members.Count < ClubRoom));
                 return true;
+            case (int)NET_CMD.CS_CLUB_APPLY_JOIN:
+            {
+                // u32 club: joined when it has room.
+                uint id = (uint)p.I32();
+                lock (_server.Clubs) ClubJoin(_server.Clubs.FirstOrDefault(c => c.Id == id && c.Members.Count < ClubRoom));
+                return true;
+            }
         }
         return false;
     }
@@ -228,6 +265,50 @@ public sealed partial class StandInSession
         int first = 1;
         while (first < ChatRooms && ChatRoomCount(0, first) >= ChatRoomSize) first++;
         ChatEnter(0, first);
+        // The player's club, which the club window shows.
+        Send(SelfClub());
+    }
+
+    /// <summary>
+    /// A club (cs_club_control.readClubInfo): u32 id, u16 level, title, purpose, announcement, f64 funds, u8 banner,
+    /// u8 apply, u16 size, u32 president, u16 flag style and pattern, u32 flag colour, u32 rank.
+    /// </summary>
+    private static StandInReply Club(StandInReply r, StandInClub c)
+    {
+        return Text(Text(Text(r.U32(c.Id).U16(1), c.Title), c.Purpose), c.Announcement).F64(0).U8(0).U8(c.Apply)
+            .U16(c.Members.Count).U32(c.Members[0]).U16(c.FlagStyle).U16(c.FlagPattern).U32(c.FlagColour).U32(0);
+    }
+
+    /// <summary>The club the player is in, or null.</summary>
+    private StandInClub MyClub()
+    {
+        lock (_server.Clubs) return _server.Clubs.FirstOrDefault(c => c.Members.Contains(_account.Id));
+    }
+
+    /// <summary>The player's club: u8 result (0 in a club, 1 none), then the club, u8 class, u32 reputation.</summary>
+    private StandInReply SelfClub()
+    {
+        StandInClub c = MyClub();
+        if (c == null) return new StandInReply(RTSFlag.RTS_FC2C_GET_SELF_CLUB_INFO).U8(1);
+        lock (_server.Clubs)
+            return Club(new StandInReply(RTSFlag.RTS_FC2C_GET_SELF_CLUB_INFO).U8(0), c).U8(c.Members[0] == _account.Id ? ClassLeader : ClassMember).U32(0);
+    }
+
+    /// <summary>
+    /// Puts the player in the club (then the player's club, the join answer: u8 result, u32 club); no club, or a
+    /// player already in one, is refused (club 0).
+    /// </summary>
+    private void ClubJoin(StandInClub club)
+    {
+        if (club == null || MyClub() != null)
+        {
+            Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoinRefused).U32(0));
+            return;
+        }
+        club.Members.Add(_account.Id);
+        Send(SelfClub());
+        Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoined).U32(club.Id));
+        Log(string.Format("club {0} joined", club.Id));
     }
 
     private int ChatRoomCount(int language, int room)

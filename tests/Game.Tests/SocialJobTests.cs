@@ -183,15 +183,38 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void ClubWindowAsksForClubsToJoinAndFastJoins()
+    public void GuestCreatesAClubThatAnotherGuestListsAndFastJoins()
     {
-        using var net = NetCapture.LoginToLobby();
-        net.Clear();
+        GuestLoginToLobby();
+        string title = "Club" + cs_player_self_data.getInstance.full_show_info.accID;
         Click("ButtonClub");
-        RunUntil(() => Shown("panel_club(Clone)"), "the club window");
-        net.WaitFor((int)NET_CMD.CS_CLUB_RANDOM_CLUBID);
+        Click("page_join/button_create");
+        // No title: the server's refusal (reason 1) shows; with a title the window shows the player's club.
+        Click("page_create/button_create");
+        RunUntil(() => Label("page_create/label_failed") == "1", "the refusal of an empty title");
+        Assert.True(GameHost.TypeText("page_create/input_title", title));
+        Assert.True(GameHost.TypeText("page_create/input_announcement", "hello"));
+        Click("page_create/button_create");
+        RunUntil(() => Shown("page_my_club") && Label("page_my_club/label_title") == title, "the created club");
+        Assert.Equal("hello", Label("page_my_club/label_announcement"));
+        Assert.True(Shown("page_my_club/button_level_up"));
+
+        // Another guest lists it, cannot take its title (reason 2), and fast join puts them in it.
+        GuestLoginToLobby();
+        Click("ButtonClub");
+        RunUntil(() => Label("grid_clubs/item_template(Clone)/label_name") == title, "the club in the list");
+        Click("page_join/button_create");
+        Assert.True(GameHost.TypeText("page_create/input_title", title));
+        Click("page_create/button_create");
+        RunUntil(() => Label("page_create/label_failed") == "2", "the refusal of a title taken");
+        Click("button_close");
+        // The bottom bar takes a click again after its delay (UIButtonBaseEx.DelayTime, 0.3 s).
+        Run(10);
+        Click("ButtonClub");
         Click("page_join/button_fast_join");
-        net.WaitFor((int)NET_CMD.CS_CLUB_FAST_JOIN);
+        RunUntil(() => Shown("page_my_club") && Label("page_my_club/label_title") == title, "the joined club");
+        Assert.Equal("2", Label("page_my_club/label_size"));
+        Assert.False(Shown("page_my_club/button_level_up"));
     }
 
     [Fact]
