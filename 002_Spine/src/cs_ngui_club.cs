@@ -236,6 +236,9 @@ public class cs_ngui_club : cs_ngui_base
 		case ClubSubject.NotifyKind_ShowRandomClub:
 			showClubs((List<ClubInfo>)args[0]);
 			break;
+		case ClubSubject.NotifyKind_OnGetMembersAccIDs:
+			cs_net_sender.getInstance.sendGetClubMemberInfo((List<uint>)args[0]);
+			break;
 		case ClubSubject.NotifyKind_OnGetMembersInfo:
 			string names = string.Empty;
 			foreach (ClubMember member in (List<ClubMember>)args[0])

@@ -134,6 +134,39 @@ public sealed partial class StandInSession
             case (int)NET_CMD.CS_GET_CLUB_SELFCLUB_INFO:
                 Send(SelfClub());
                 return true;
+            case (int)NET_CMD.CS_GET_CLUB_MEMBERS:
+            {
+                // u16 n, the accounts of the player's club.
+                StandInClub c = MyClub();
+                StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_CLUB_MEMBERS);
+                lock (_server.Clubs)
+                {
+                    r.U16(c == null ? 0 : c.Members.Count);
+                    if (c != null) foreach (uint id in c.Members) r.U32(id);
+                }
+                Send(r);
+                return true;
+            }
+            case (int)NET_CMD.CS_GET_CLUB_MEMBERS_INFO:
+            {
+                // i32 n, the accounts: u16 n, per member of the player's club among them u16 login type, uid, u32
+                // account, name, f64 exp, money, u32 achievement points, u8 face, u32 club, u8 class, u32 reputation,
+                // f64 today's total.
+                StandInClub c = MyClub();
+                List<StandInAccount> members = new List<StandInAccount>();
+                for (int i = p.I32(); i > 0; i--)
+                {
+                    uint id = (uint)p.I32();
+                    StandInAccount a = _server.ById(id);
+                    lock (_server.Clubs) if (a != null && c != null && c.Members.Contains(id)) members.Add(a);
+                }
+                StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GET_CLUB_MEMBER_INFO).U16(members.Count);
+                foreach (StandInAccount a in members)
+                    Text(Text(r.U16(a.WebType), a.Uid).U32(a.Id), a.Name).F64(a.Exp).F64(a.Money).U32(0).U8(a.Face)
+                        .U32(c.Id).U8(c.Members[0] == a.Id ? ClassLeader : ClassMember).U32(0).F64(0);
+                Send(r);
+                return true;
+            }
             case (int)NET_CMD.NET_CHANNEL_CHANGE:
                 ChatEnter(p.I16(), p.I16());
                 return true;

@@ -186,7 +186,8 @@ public class SocialJobTests
     public void GuestCreatesAClubThatAnotherGuestListsAndFastJoins()
     {
         GuestLoginToLobby();
-        string title = "Club" + cs_player_self_data.getInstance.full_show_info.accID;
+        uint president = cs_player_self_data.getInstance.full_show_info.accID;
+        string title = "Club" + president;
         Click("ButtonClub");
         Click("page_join/button_create");
         // No title: the server's refusal (reason 1) shows; with a title the window shows the player's club.
@@ -199,7 +200,7 @@ public class SocialJobTests
         Assert.Equal("hello", Label("page_my_club/label_announcement"));
         Assert.True(Shown("page_my_club/button_level_up"));
 
-        // Another guest lists it, cannot take its title (reason 2), and fast join puts them in it.
+        // Another guest lists it, cannot take its title (reason 2), and fast join puts them in it beside its president.
         GuestLoginToLobby();
         Click("ButtonClub");
         RunUntil(() => Label("grid_clubs/item_template(Clone)/label_name") == title, "the club in the list");
@@ -215,6 +216,8 @@ public class SocialJobTests
         RunUntil(() => Shown("page_my_club") && Label("page_my_club/label_title") == title, "the joined club");
         Assert.Equal("2", Label("page_my_club/label_size"));
         Assert.False(Shown("page_my_club/button_level_up"));
+        string members = Server.ById(president).Name + "\n" + Server.ById(cs_player_self_data.getInstance.full_show_info.accID).Name + "\n";
+        RunUntil(() => Label("page_my_club/label_members") == members, "both members");
     }
 
     [Fact]
