@@ -453,13 +453,16 @@ public class ActivityDef
 
     /// <summary>
     /// Returns the UI bundle names an activity needs, or null. Null is also returned for ids with
-    /// no case, such as ACT_NONE, ACT_BIGWINCOLLECT, ACT_DAILYQUEST and ACT_BOSS_WAR, so callers
-    /// need a null check. Each call builds a new array.
+    /// no case, such as ACT_NONE, ACT_DAILYQUEST and ACT_BOSS_WAR, so callers need a null check.
+    /// Each call builds a new array.
     /// </summary>
     public static string[] GetBundleNames(int actId)
     {
         switch(actId)
         {
+            // 搶大獎集點: the scratch atlas of the activity's theme (param 1), as cs_ngui_activity binds it
+            case ActivityDef.ACT_BIGWINCOLLECT:
+                return new string[] { ActivityManager.ATLAS_NAME_SCRATCH + cs_xml_data.getInstance.getActDataFormID(actId).getParam1 };
             // 小豬金庫-常態
             case ActivityDef.ACT_COINBANK_NORMAL:
             // 發財樹

@@ -90,7 +90,7 @@ namespace Holoville.HOTween.Core
             if (!started) { started = true; Startup(); if (fire) Fire(CallbackType.OnStart); }
             float full = fullDuration;
             t = t < 0 ? 0 : t > full ? full : t;
-            bool done = loops >= 0 && (toEnd || (full > 0 && t >= full));
+            bool done = loops >= 0 && (toEnd || t >= full); // a tween of no length completes once its delay is over
             int loop = done ? loops : _duration > 0 ? (int)(t / _duration) : 0;
             if (loop < completedLoops) completedLoops = loop;
             while (completedLoops < loop)

@@ -119,16 +119,21 @@ namespace UnityEngine
         public Transform Find(string n)
         {
             if (n == null) return null;
-            Transform t = this;
-            foreach (var part in n.Split('/'))
-            {
-                if (part.Length == 0) continue; // "a/b/" finds b (the side bar binds its scroll view so)
-                Transform next = null;
-                foreach (var c in t.m_Children) if (c.gameObject.m_Name == part) { next = c; break; }
-                if (next == null) return null;
-                t = next;
-            }
-            return t;
+            return Find(n.Split('/'), 0);
+        }
+        // Among children of one name, the first under which the rest of the path is found (a page replaced this frame
+        // stays until its Destroy takes effect at the frame's end, as in Unity).
+        Transform Find(string[] parts, int at)
+        {
+            if (at == parts.Length) return this;
+            if (parts[at].Length == 0) return Find(parts, at + 1); // "a/b/" finds b (the side bar binds its scroll view so)
+            foreach (var c in m_Children)
+                if (c.gameObject.m_Name == parts[at])
+                {
+                    Transform found = c.Find(parts, at + 1);
+                    if (found != null) return found;
+                }
+            return null;
         }
         public Transform FindChild(string n) => Find(n);
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();

@@ -7,4 +7,13 @@ public sealed partial class StandInAccount
     public double CoinBank;
     /// <summary>The day the account's free marbles ball was played.</summary>
     public DateTime MarblesPlayed;
+
+    #region big-win collect
+    /// <summary>The week (its first day) the big-win collect counts are of.</summary>
+    public DateTime BigWinWeek;
+    /// <summary>The big wins of each day of that week from the slot spins.</summary>
+    public readonly int[] BigWins = new int[7];
+    /// <summary>The goals (1 to 14) whose scratch card has been paid.</summary>
+    public readonly bool[] BigWinTaken = new bool[14];
+    #endregion
 }

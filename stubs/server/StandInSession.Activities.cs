@@ -44,7 +44,7 @@ public sealed partial class StandInSession
             Send(Payment(PayMonthlyCard, PayGroupMonthlyCard, MonthlyCardItems, 0));
         else if (type == ActionMonthlyCardCanBuy)
             Send(new StandInReply(RTSFlag.RTS_FC2C_SETACTIVITY).U8(1).U8(ActivityMonthlyCardCanBuy).U8(a).U16(0));
-        else
+        else if (!BigWinCollectAction(type, a, b))
             return false;
         return true;
     }
@@ -54,6 +54,7 @@ public sealed partial class StandInSession
     {
         Send(CoinBankInfo());
         Send(MonthlyCards());
+        Send(BigWinCollectInfo(false));
     }
 
     // The lucky box window asks for its state (OpenLuckyBox, valueA 0 on opening, 1 after a big win).
@@ -262,4 +263,128 @@ public sealed partial class StandInSession
         for (int type = 0; type < MonthlyCardTypes; type++) r.U16(0).U8(type).U8(0).U8(0).U16(0).U16(0);
         return r;
     }
+
+    #region big-win collect
+    // The big-win collect window (BigWinCollectEvent, cs_ngui_activity's scratch) asks for the goals with CA 186
+    // (valueB ActivityMessageLevel: 0 INFO on opening, 1 Query); a reached goal is scratched with CA 183
+    // (ACR_KIND.ACR_ScratchCollect: valueA GMethod.MessageHandleType 0 CHECK for the card, 1 UPDATE once it is
+    // scratched; valueB the goal).
+    private const int ActionScratchCollect = 183, BigWinInfoLevel = 0, ScratchCheck = 0, ScratchUpdate = 1;
+    // Its row of activity.xml (param_1 the game, param_2 the slot, param_3 and param_4 the hour and minute the days
+    // begin, at UTC+8 as the window dates its tabs); seven days of two goals each: goals 1 to 7 (the right button
+    // of each day's tab) take one big win of that day, goals 8 to 14 (the left) two.
+    private const int ActivityBigWinCollect = 1, BigWinDays = 7, BigWinCardCells = 16, BigWinCardValues = 8;
+    private static readonly int[] BigWinGoalNeeds = { 1, 2 };
+    // The card being scratched: its goal and prize.
+    private int _bigWinCard = -1;
+    private double _bigWinPrize;
+
+    private bool BigWinCollectAction(int type, int a, int b)
+    {
+        if (type == (int)CAction.POP_BIGGER_WIN_COLLECT)
+            Send(BigWinCollectInfo(b == BigWinInfoLevel));
+        else if (type == ActionScratchCollect && a == ScratchCheck)
+            BigWinCard(b);
+        else if (type == ActionScratchCollect && a == ScratchUpdate)
+            BigWinPay(b);
+        else
+            return false;
+        return true;
+    }
+
+    /// <summary>The week's day (0 to 6) of the collect's clock and the seconds to the week's end.</summary>
+    private int BigWinDay(out int secondsLeft)
+    {
+        XElement row = _server.Setting("activity.xml").FirstOrDefault(r => StandInServer.Int(r, "id") == ActivityBigWinCollect);
+        DateTime now = DateTime.UtcNow.AddHours(8 - (row == null ? 0 : StandInServer.Int(row, "param_3"))).AddMinutes(-(row == null ? 0 : StandInServer.Int(row, "param_4")));
+        int day = (int)now.DayOfWeek;
+        secondsLeft = (int)(now.Date.AddDays(BigWinDays - day) - now).TotalSeconds;
+        if (_account.BigWinWeek != now.Date.AddDays(-day))
+        {
+            _account.BigWinWeek = now.Date.AddDays(-day);
+            Array.Clear(_account.BigWins, 0, _account.BigWins.Length);
+            Array.Clear(_account.BigWinTaken, 0, _account.BigWinTaken.Length);
+        }
+        return day;
+    }
+
+    /// <summary>
+    /// The goals (cs_main.onPromoEventAccuInfo): u8 open the window, u32 seconds left, u8 count, per goal u8 id, u16
+    /// big wins counted (up to its need), u16 its need, u8 taken.
+    /// </summary>
+    private StandInReply BigWinCollectInfo(bool open)
+    {
+        int left;
+        BigWinDay(out left);
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_PROMO_EVENT_ACCUINFO).U8(open ? 1 : 0).U32((uint)left).U8(BigWinDays * BigWinGoalNeeds.Length);
+        for (int goal = 0; goal < BigWinDays * BigWinGoalNeeds.Length; goal++)
+        {
+            int need = BigWinGoalNeeds[goal / BigWinDays];
+            r.U8(goal + 1).U16(Math.Min(_account.BigWins[goal % BigWinDays], need)).U16(need).U8(_account.BigWinTaken[goal] ? 1 : 0);
+        }
+        return r;
+    }
+
+    /// <summary>
+    /// A slot spin's win: a big win as the client shows one (the win at least bigwin_mul_copper times the total bet)
+    /// counts for the day, and the window's goals are sent again.
+    /// </summary>
+    private void BigWinCollectSpin(XElement machine, double total, double win)
+    {
+        if (total <= 0 || win / total < StandInServer.Int(machine, "bigwin_mul_copper")) return;
+        int left;
+        _account.BigWins[BigWinDay(out left)]++;
+        Send(BigWinCollectInfo(false));
+    }
+
+    /// <summary>
+    /// The scratch card of a reached goal of this week up to today, not yet taken (LOTTERY_TICKET_INFO: u8 the goal,
+    /// u8 cells, f64 each cell's value in the order they are scratched). Its eight values are one to eight times a big
+    /// win at the activity's slot at its lowest bet (bigwin_mul_copper x lines x bet); the prize, drawn among them, is
+    /// on three cells, the last among them (the window puts its chests on the cells of the last value), each other
+    /// value on two cells or one.
+    /// </summary>
+    private void BigWinCard(int goal)
+    {
+        int left, today = BigWinDay(out left), day = (goal - 1) % BigWinDays;
+        if (goal < 1 || goal > BigWinDays * BigWinGoalNeeds.Length || day > today || _account.BigWinTaken[goal - 1]
+            || _account.BigWins[day] < BigWinGoalNeeds[(goal - 1) / BigWinDays])
+        {
+            Log("big-win collect: goal " + goal + " not reached");
+            return;
+        }
+        XElement row = _server.Setting("activity.xml").FirstOrDefault(r => StandInServer.Int(r, "id") == ActivityBigWinCollect);
+        XElement slot = _server.Slots.FirstOrDefault(s => row != null && StandInServer.Int(s, "id") == StandInServer.Int(row, "param_2"));
+        double unit = slot == null ? 0 : (double)StandInServer.Int(slot, "bigwin_mul_copper") * StandInServer.Int(slot, "line") * BetsOf(StandInServer.Int(row, "param_1")).Min();
+        int prize = 1 + _random.Next(BigWinCardValues);
+        var cells = new List<int> { prize, prize };
+        foreach (int v in Enumerable.Range(1, BigWinCardValues).Where(v => v != prize)) cells.AddRange(new[] { v, v });
+        cells.RemoveAt(2 + _random.Next(cells.Count - 2)); // one other value on a single cell
+        cells = cells.OrderBy(c => _random.Next()).Concat(new[] { prize }).ToList();
+        _bigWinCard = goal;
+        _bigWinPrize = prize * unit;
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_LOTTERY_TICKET_INFO).U8(goal).U8(BigWinCardCells);
+        foreach (int c in cells) r.F64(c * unit);
+        Send(r);
+    }
+
+    /// <summary>
+    /// The card is scratched: its prize is paid into the money and the goal is taken (REQUIRE PROMO_EVENT_ACCU_REWARD:
+    /// a the goal, b the prize), then the goals are sent again.
+    /// </summary>
+    private void BigWinPay(int goal)
+    {
+        if (goal != _bigWinCard)
+        {
+            Log("big-win collect: no card of goal " + goal);
+            return;
+        }
+        _bigWinCard = -1;
+        _account.BigWinTaken[goal - 1] = true;
+        _account.Money += _bigWinPrize;
+        Send(MoneyUpdate());
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.PROMO_EVENT_ACCU_REWARD).I32(goal).I32((int)_bigWinPrize));
+        Send(BigWinCollectInfo(false));
+    }
+    #endregion
 }

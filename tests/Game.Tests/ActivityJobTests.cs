@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.Collections;
 using System.Linq;
@@ -5,6 +6,7 @@ using TcpNet;
 using UnityEngine;
 using Xunit;
 using static GameTestKit;
+using StandInAccount = server::StandInAccount;
 
 /// <summary>
 /// Jobs of the activity windows, from the guest login against the stand-in server: the side bar or the bottom bar
@@ -196,5 +198,37 @@ public class ActivityJobTests
         // With the fund's state, the window asks for its pack (CA 55, fund) as here; the store's listing opens it.
         cs_main.getInstance.getCsIAP.requestLevelBankPayment(true);
         RunUntil(() => Shown("panel_activity_levelbank(Clone)/button_buy"), "the level fund window");
+    }
+
+    [Fact]
+    public void BigWinCollectShowsTheDaysBigWinsAndItsScratchCardPaysThePrizeShown()
+    {
+        GuestLoginToLobby();
+        const string Goals = "panel_activity(Clone)/content_panel/page_1/", Card = "panel_activity(Clone)/content_panel/page_2/award_obj/";
+        Click("Activity1");
+        RunUntil(() => Shown(Goals + "label_right"), "the day's goals");
+        Assert.Equal("0/1", Label(Goals + "label_right"));
+        Assert.Equal("0/2", Label(Goals + "label_left"));
+        Assert.False(Shown(Goals + "obj_dl_atlas/button_right"));
+
+        // A big win of the day (as a slot spin counts it); the window's query brings the goals again.
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        Array.Fill(me.BigWins, 1);
+        cs_main.getInstance.getActivityMng.getEvtBigWinCollect.check();
+        RunUntil(() => ActivityData.wAccuCount[0] == 1, "the goals again");
+        Click("panel_activity(Clone)/content_panel/button_cancal");
+        Click("Activity1");
+        RunUntil(() => Label(Goals + "label_right") == "1/1", "the reached goal");
+
+        // The reached goal's card: sixteen cells scratched one by one; the last value is the prize, paid and shown.
+        double money = me.Money;
+        Click(Goals + "obj_dl_atlas/button_right");
+        for (int i = 0; i < 16; i++) Click(Card + "button_collect_" + i);
+        string prize = Label(Card + "button_collect_15/award");
+        RunUntil(() => Shown("panel_activity(Clone)/content_panel/page_3/button_share"), "the reward page");
+        Assert.Equal(GMethod.conversionCash(me.Money - money, 0), prize);
+        Assert.Equal(GMethod.conversionCashPoint((int)(me.Money - money), 3, ","), Label("panel_activity(Clone)/content_panel/page_3/award"));
+        Click("panel_activity(Clone)/content_panel/page_3/button_share");
+        RunUntil(() => !Shown("panel_activity(Clone)/content_panel"), "the window to close");
     }
 }
