@@ -332,8 +332,9 @@ public sealed partial class StandInSession
     private void BigWinCollectSpin(XElement machine, double total, double win)
     {
         if (total <= 0 || win / total < StandInServer.Int(machine, "bigwin_mul_copper")) return;
-        int left;
-        _account.BigWins[BigWinDay(out left)]++;
+        int left, day = BigWinDay(out left);
+        _account.BigWins[day]++;
+        Log("big-win collect: big win " + _account.BigWins[day] + " of the day");
         Send(BigWinCollectInfo(false));
     }
 
