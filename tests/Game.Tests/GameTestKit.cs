@@ -96,6 +96,7 @@ public static class GameTestKit
         // GetAllData return without asking.
         SetStatic(typeof(BufferDatas), "_reqAllData", null);
         SetStatic(typeof(DiscountPurchaseDatas), "_reqAllData", null);
+        SetStatic(typeof(DiscountPurchaseDatas), "_reqTrigger", null);
         Type slotIds = typeof(cs_main).Assembly.GetType("DefSlotID");
         foreach (string list in new[] { "SERVER_OPEN_MACHINE", "SERVER_OPEN_VIP_MACHINE" })
             ((System.Collections.IList)slotIds.GetField(list).GetValue(null)).Clear();
