@@ -13,6 +13,13 @@ public sealed partial class StandInAccount
     /// <summary>The day the account's free marbles ball was played.</summary>
     public DateTime MarblesPlayed;
 
+    #region lucky box
+    /// <summary>The day the lucky box counts for, its points from that day's slot bets and the big wins counted.</summary>
+    public DateTime LuckyBoxDay;
+    public double LuckyBoxPoints;
+    public int LuckyBoxBigWins;
+    #endregion
+
     #region big-win collect
     /// <summary>The week (its first day) the big-win collect counts are of.</summary>
     public DateTime BigWinWeek;

@@ -206,16 +206,42 @@ public sealed partial class StandInSession
         Send(new StandInReply(RTSFlag.RTS_FC2C_DAYQUIZINFOUPDATE).U8(key).U16(progress).U8(QuestClaimed));
     }
 
+    #region lucky box
     /// <summary>
     /// The lucky box (cs_main.OnGetLuckyBoxInfo): i32 box level, u64 points, u8 big wins counted, u32 seconds left.
-    /// A player starts at the lowest level of luckybox.xml with no points and no big win.
+    /// The level is the highest row of luckybox.xml whose need_point the day's points reach (the lowest at first).
     /// </summary>
     private StandInReply LuckyBoxInfo()
     {
-        List<XElement> levels = _server.Setting("luckybox.xml");
-        int level = levels.Count == 0 ? 1 : levels.Min(l => StandInServer.Int(l, "level"));
-        return new StandInReply(RTSFlag.RTS_FC2C_GETLUCKYBOXINFO).I32(level).U64(0).U8(0).U32(SecondsToMidnight());
+        XElement row = LuckyBoxLevel();
+        return new StandInReply(RTSFlag.RTS_FC2C_GETLUCKYBOXINFO).I32(row == null ? 1 : StandInServer.Int(row, "level"))
+            .U64((ulong)_account.LuckyBoxPoints).U8(Math.Min(_account.LuckyBoxBigWins, byte.MaxValue)).U32(SecondsToMidnight());
     }
+
+    /// <summary>The row of the account's box level today; the box starts again each day.</summary>
+    private XElement LuckyBoxLevel()
+    {
+        if (_account.LuckyBoxDay != DateTime.Today)
+        {
+            _account.LuckyBoxDay = DateTime.Today;
+            _account.LuckyBoxPoints = 0;
+            _account.LuckyBoxBigWins = 0;
+        }
+        List<XElement> levels = _server.Setting("luckybox.xml").OrderBy(l => StandInServer.Int(l, "level")).ToList();
+        return levels.LastOrDefault(l => _account.LuckyBoxPoints >= StandInServer.Int(l, "need_point")) ?? levels.FirstOrDefault();
+    }
+
+    /// <summary>
+    /// A slot spin: its total bet, up to the box level's total_bet_limit, adds to the points, and a big win (as the
+    /// big-win collect counts one) to the big wins.
+    /// </summary>
+    private void LuckyBoxSpin(XElement machine, double total, double win)
+    {
+        XElement row = LuckyBoxLevel();
+        _account.LuckyBoxPoints += row == null ? total : Math.Min(total, StandInServer.Int(row, "total_bet_limit"));
+        if (BigWin(machine, total, win)) _account.LuckyBoxBigWins++;
+    }
+    #endregion
 
     /// <summary>
     /// The money rebound (cs_main.OnMoneyReboundInfo): u8 shown, i32 reward group, u32 paid, u32 seconds left, u32
@@ -540,16 +566,21 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// A slot spin's win: a big win as the client shows one (the win at least bigwin_mul_copper times the total bet)
-    /// counts for the day, and the window's goals are sent again.
+    /// A slot spin's win: a big win counts for the day, and the window's goals are sent again.
     /// </summary>
     private void BigWinCollectSpin(XElement machine, double total, double win)
     {
-        if (total <= 0 || win / total < StandInServer.Int(machine, "bigwin_mul_copper")) return;
+        if (!BigWin(machine, total, win)) return;
         int left, day = BigWinDay(out left);
         _account.BigWins[day]++;
         Log("big-win collect: big win " + _account.BigWins[day] + " of the day");
         Send(BigWinCollectInfo(false));
+    }
+
+    /// <summary>A big win as the client shows one: the win at least bigwin_mul_copper times the total bet.</summary>
+    private static bool BigWin(XElement machine, double total, double win)
+    {
+        return total > 0 && win / total >= StandInServer.Int(machine, "bigwin_mul_copper");
     }
 
     /// <summary>

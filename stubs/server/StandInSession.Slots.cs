@@ -242,6 +242,7 @@ public sealed partial class StandInSession
         _pendingWin = win;
         ScoreSpin(machine, total, win);
         BigWinCollectSpin(machine, total, win);
+        LuckyBoxSpin(machine, total, win);
         // Match3 and candy planet take the combo spin, the others the plain one (nine-square has no fast one).
         int ctrl = game == DefGameID.MATCH3 || cluster
             ? (fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN)

@@ -61,21 +61,33 @@ public class ActivityJobTests
     }
 
     [Fact]
-    public void LuckyBoxWindowShowsTheFirstBoxLevelAndItsPrizes()
+    public void LuckyBoxFillsWithTheSlotBetsUpToTheNextLevel()
     {
         GuestLoginToLobby();
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // A spin of 2,500 on the ocean video slot: its bet is the box's points, past level 2 (need_point 2,000).
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        var download = System.Diagnostics.Stopwatch.StartNew();
+        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        WaitForScene(GameConfig.SCENE_IN_GAME);
+        Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
+        RunUntil(() => Shown("panel_slot_menu(Clone)/menu_button_3/button_spin") && me.LuckyBoxPoints > 0, "the spin");
+        Assert.Equal(2500, me.LuckyBoxPoints);
+        me.LuckyBoxBigWins = 2; // level 2's big_win_count
+        Click("Content/ButtonBacklobby");
+        RunUntil(() => cs_lobby_main.IsInstance && Shown("Activity11"), "the lobby", 60);
         Click("Activity11");
         RunUntil(() => Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box");
-        // Level 1 of luckybox.xml: six prizes of 1,000 to 6,000; no big win yet, so GO is off.
+        // Level 2's page: its six prizes, 500 of the 1,000 points to level 3, and GO on with its two big wins.
         var prizes = Find("panel_activity_luckybox(Clone)/content/content/anchor").transform;
-        Assert.Equal(new[] { "1,000", "2,000", "3,000", "4,000", "5,000", "6,000" },
+        Assert.Equal(new[] { "2,000", "4,000", "6,000", "8,000", "10,000", "12,000" },
             Enumerable.Range(0, prizes.childCount).Select(i => prizes.GetChild(i).Find("label_info").GetComponent<UILabel>().text));
-        Assert.False(Find("content/button_GO").GetComponent<UIButton>().isEnabled);
+        Assert.Equal("500/1000", Label("panel_activity_luckybox(Clone)/content/info/notMaxPage/label_bar_info"));
+        Assert.True(Find("content/button_GO").GetComponent<UIButton>().isEnabled);
         // The box level's art bundle is listed in update.xml, so it loads (blank) with no error box 4003.
         Run(120);
         Assert.DoesNotContain("4003", GameTestKit.Screen);
-        Click("panel_activity_luckybox(Clone)/content/button_x");
-        RunUntil(() => !Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box to close");
     }
 
     [Fact]
