@@ -37,11 +37,7 @@ public class ActivityJobTests
         Click("panel_dailyquest(Clone)/button_x");
 
         // The tenth spin, on the video slot of the big table card, ends the quest.
-        Click("ObjectBigMainTable(Clone)/ButtonIn");
-        var download = System.Diagnostics.Stopwatch.StartNew();
-        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
-        Click("ObjectBigMainTable(Clone)/ButtonIn");
-        WaitForScene(GameConfig.SCENE_IN_GAME);
+        EnterBigTableSlot();
         Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
         RunUntil(() => Shown("panel_slot_menu(Clone)/menu_button_3/button_spin") && me.QuestProgress[1] == 10, "the spin");
         Click("Content/ButtonBacklobby");
@@ -66,11 +62,7 @@ public class ActivityJobTests
         GuestLoginToLobby();
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
         // A spin of 2,500 on the ocean video slot: its bet is the box's points, past level 2 (need_point 2,000).
-        Click("ObjectBigMainTable(Clone)/ButtonIn");
-        var download = System.Diagnostics.Stopwatch.StartNew();
-        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
-        Click("ObjectBigMainTable(Clone)/ButtonIn");
-        WaitForScene(GameConfig.SCENE_IN_GAME);
+        EnterBigTableSlot();
         Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
         RunUntil(() => Shown("panel_slot_menu(Clone)/menu_button_3/button_spin") && me.LuckyBoxPoints > 0, "the spin");
         Assert.Equal(2500, me.LuckyBoxPoints);

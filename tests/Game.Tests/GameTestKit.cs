@@ -216,6 +216,16 @@ public static class GameTestKit
     /// <summary>A game's reply under RTS_FC2C_GameCtrlHead: u8 game, i16 control id, then the fields.</summary>
     public static Pkt Ctrl(int game, int ctrl) => new Pkt(RTSFlag.RTS_FC2C_GameCtrlHead).U8(game).U16(ctrl);
 
+    /// <summary>Into the video slot of the lobby's big table card: the first click downloads it, the second enters.</summary>
+    public static void EnterBigTableSlot()
+    {
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        var download = System.Diagnostics.Stopwatch.StartNew();
+        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        WaitForScene(GameConfig.SCENE_IN_GAME);
+    }
+
     public static void WaitForScene(string scene, double seconds = 20) =>
         RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == scene, "scene " + scene, seconds);
 }

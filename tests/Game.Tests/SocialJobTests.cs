@@ -302,11 +302,7 @@ public class SocialJobTests
         GuestLoginToLobby();
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
         // The big table is slot 2, a machine of tournament 1 (slots.xml tournament_machine).
-        Click("ObjectBigMainTable(Clone)/ButtonIn");
-        var download = System.Diagnostics.Stopwatch.StartNew();
-        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
-        Click("ObjectBigMainTable(Clone)/ButtonIn");
-        WaitForScene(GameConfig.SCENE_IN_GAME);
+        EnterBigTableSlot();
         using var heard = new Heard(TournamentObs.Instance);
         double money = me.Money;
         int left;
