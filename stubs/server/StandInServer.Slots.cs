@@ -14,10 +14,13 @@ public sealed partial class StandInServer
 {
     /// <summary>
     /// The level of this much experience by level.xml: the highest level whose exp (in hundreds, as
-    /// cs_xml_data.getLevelUpExp reads it) has been reached; level 1 without the table.
+    /// cs_xml_data.getLevelUpExp reads it) has been reached and that has a next row (cs_xml_data.getLevelByExp ends
+    /// the walk there: the last row is the top's threshold, no level of its own); level 1 without the table.
     /// </summary>
     public int LevelOf(double exp)
     {
-        return Setting("level.xml").Where(l => Int(l, "exp") * 100.0 <= exp).Select(l => Int(l, "id")).DefaultIfEmpty(1).Max();
+        List<XElement> levels = Setting("level.xml");
+        return levels.Where(l => Int(l, "exp") * 100.0 <= exp && levels.Any(n => Int(n, "id") == Int(l, "id") + 1))
+            .Select(l => Int(l, "id")).DefaultIfEmpty(1).Max();
     }
 }

@@ -322,4 +322,16 @@ public class SlotJobTests
         GameTestKit.RunUntil(() => acc.Money != before, "the pachislot spin");
         Assert.Contains(acc.Money - before, new[] { -300.0, 3000 - 300, 6000 - 300, 9000 - 300 });
     }
+
+    [Fact]
+    public void TheLevelTablesLastRowIsTheTopsThresholdForServerAndClientAlike()
+    {
+        StandInAccount acc = Guest();
+        acc.Exp = 100 * 447.5; // one spin short of the last row (level 10, exp 450)
+        Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+        SpinAndWait();
+        GameTestKit.RunUntil(() => Me.full_show_info.main_exp == 45000, "the experience");
+        Assert.Equal(9, acc.Level);
+        Assert.Equal(9u, Me.full_show_info.main_level);
+    }
 }
