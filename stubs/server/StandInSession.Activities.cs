@@ -232,14 +232,14 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// A slot spin: its total bet, up to the box level's total_bet_limit, adds to the points, and a big win (as the
-    /// big-win collect counts one) to the big wins.
+    /// A slot spin: its total bet, up to the box level's total_bet_limit, adds to the points, and a big win (BigWin) to
+    /// the big wins.
     /// </summary>
-    private void LuckyBoxSpin(XElement machine, double total, double win)
+    private void LuckyBoxSpin(double total, bool bigWin)
     {
         XElement row = LuckyBoxLevel();
         _account.LuckyBoxPoints += row == null ? total : Math.Min(total, StandInServer.Int(row, "total_bet_limit"));
-        if (BigWin(machine, total, win)) _account.LuckyBoxBigWins++;
+        if (bigWin) _account.LuckyBoxBigWins++;
     }
     #endregion
 
@@ -432,7 +432,7 @@ public sealed partial class StandInSession
     /// </summary>
     private void BossGame()
     {
-        XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == _gameId && BetOf(s) == (_playArea & 0xFF));
+        XElement machine = MachineOf(_gameId);
         StandInBossFight fight;
         int left;
         XElement row = BossOn(machine, out fight, out left);
@@ -535,7 +535,7 @@ public sealed partial class StandInSession
     /// <summary>The week's day (0 to 6) of the collect's clock and the seconds to the week's end.</summary>
     private int BigWinDay(out int secondsLeft)
     {
-        XElement row = _server.Setting("activity.xml").FirstOrDefault(r => StandInServer.Int(r, "id") == ActivityBigWinCollect);
+        XElement row = _server.SettingRow("activity.xml", ActivityBigWinCollect);
         DateTime now = DateTime.UtcNow.AddHours(8 - (row == null ? 0 : StandInServer.Int(row, "param_3"))).AddMinutes(-(row == null ? 0 : StandInServer.Int(row, "param_4")));
         int day = (int)now.DayOfWeek;
         secondsLeft = (int)(now.Date.AddDays(BigWinDays - day) - now).TotalSeconds;
@@ -566,11 +566,10 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// A slot spin's win: a big win counts for the day, and the window's goals are sent again.
+    /// A slot spin's big win (BigWin) counts for the day, and the window's goals are sent again.
     /// </summary>
-    private void BigWinCollectSpin(XElement machine, double total, double win)
+    private void BigWinCollectSpin()
     {
-        if (!BigWin(machine, total, win)) return;
         int left, day = BigWinDay(out left);
         _account.BigWins[day]++;
         Log("big-win collect: big win " + _account.BigWins[day] + " of the day");
@@ -599,7 +598,7 @@ public sealed partial class StandInSession
             Log("big-win collect: goal " + goal + " not reached");
             return;
         }
-        XElement row = _server.Setting("activity.xml").FirstOrDefault(r => StandInServer.Int(r, "id") == ActivityBigWinCollect);
+        XElement row = _server.SettingRow("activity.xml", ActivityBigWinCollect);
         XElement slot = _server.Slots.FirstOrDefault(s => row != null && StandInServer.Int(s, "id") == StandInServer.Int(row, "param_2"));
         double unit = slot == null ? 0 : (double)StandInServer.Int(slot, "bigwin_mul_copper") * StandInServer.Int(slot, "line") * BetsOf(StandInServer.Int(row, "param_1")).Min();
         int prize = 1 + _random.Next(BigWinCardValues);

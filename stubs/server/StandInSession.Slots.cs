@@ -160,7 +160,7 @@ public sealed partial class StandInSession
     /// </summary>
     private void Join(int game, bool slotControl, bool nineSquare)
     {
-        XElement slot = _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
+        XElement slot = MachineOf(game);
         int reels = slot == null ? 5 : StandInServer.Int(slot, "reel"), rows = slot == null ? 3 : StandInServer.Int(slot, "row");
         int symbols = slot == null ? 10 : Math.Max(1, StandInServer.Int(slot, "symbol"));
         List<uint> bets = BetsOf(game);
@@ -206,7 +206,7 @@ public sealed partial class StandInSession
     /// </summary>
     private void Spin(int game, int lines, uint bet, int coins, bool fast, bool auto)
     {
-        XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
+        XElement machine = MachineOf(game);
         bool cluster = game == DefGameID.CLUSTER;
         double lineBet = (double)bet * Math.Max(1, coins), total = lineBet * (cluster ? 1 : lines);
         _gambleBank = 0;
@@ -241,8 +241,9 @@ public sealed partial class StandInSession
         double win = pays.Sum();
         _pendingWin = win;
         ScoreSpin(machine, total, win);
-        BigWinCollectSpin(machine, total, win);
-        LuckyBoxSpin(machine, total, win);
+        bool bigWin = BigWin(machine, total, win);
+        if (bigWin) BigWinCollectSpin();
+        LuckyBoxSpin(total, bigWin);
         // Match3 and candy planet take the combo spin, the others the plain one (nine-square has no fast one).
         int ctrl = game == DefGameID.MATCH3 || cluster
             ? (fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN)
@@ -334,7 +335,7 @@ public sealed partial class StandInSession
         int unit = p.I32();
         int[] bets = Enumerable.Range(0, 9).Select(i => p.U8()).ToArray();
         bool auto = p.U8() != 0;
-        XElement slot = _server.Slots.FirstOrDefault(s => GameOf(s) == DefGameID.SMALLMARIO && BetOf(s) == (_playArea & 0xFF));
+        XElement slot = MachineOf(DefGameID.SMALLMARIO);
         if (slot == null || _seat < 0 || bets.Sum() == 0 || !TakeBet((double)unit * bets.Sum()))
         {
             // Refused as the slot spin is: the money notice, and the end of the spin unless auto spin asked.
@@ -397,7 +398,7 @@ public sealed partial class StandInSession
     /// </summary>
     private void PachislotSpinOf(int bet)
     {
-        XElement machine = _server.Slots.FirstOrDefault(s => GameOf(s) == DefGameID.PACHISLOT && BetOf(s) == (_playArea & 0xFF));
+        XElement machine = MachineOf(DefGameID.PACHISLOT);
         if (machine == null || _seat < 0 || bet <= 0 || !TakeBet(bet))
         {
             Log("pachislot spin refused: bet " + bet);

@@ -719,29 +719,26 @@ public sealed partial class StandInSession
         return (int)(a.Id % UnionsCamps);
     }
 
-    /// <summary>A player's unions battle score: the day's wins on the battle's machines (slots.xml unions_battle_ui 1).</summary>
-    private double UnionsScore(StandInAccount a)
-    {
-        return DaySlotWins(a, _server.UnionsBattleMachines);
-    }
-
     /// <summary>
     /// The unions battle board of the players this server knows (UNIONS_BATTLE_RANKINFO): u8 kind, u8 board, the player's
     /// row, u8 camps, per camp u64 score (its players' sum) and on board 1 u8 n and its best players' rows; on boards 2..6
-    /// then u16 n and the rows of camp board - 2. A row: u16 rank in its camp, u32 account, u64 score, u64 winnings, name,
-    /// u16 level, u8 sex, u16 frame, u16 face, uid (strings u16 length, bytes).
+    /// then u16 n and the rows of camp board - 2. A row: u16 rank in its camp, u32 account, u64 score (the day's wins on
+    /// the battle's machines, slots.xml unions_battle_ui 1), u64 winnings, name, u16 level, u8 sex, u16 frame, u16 face,
+    /// uid (strings u16 length, bytes).
     /// </summary>
     private void UnionsBattleBoard(int kind, int board)
     {
         StandInAccount[] known = _server.Known();
+        HashSet<int> machines = _server.UnionsBattleMachines;
+        Func<StandInAccount, double> score = a => DaySlotWins(a, machines);
         List<List<StandInAccount>> camps = Enumerable.Range(0, UnionsCamps)
-            .Select(c => known.Where(a => UnionsCamp(a) == c).OrderByDescending(UnionsScore).ThenBy(a => a.Id).ToList()).ToList();
+            .Select(c => known.Where(a => UnionsCamp(a) == c).OrderByDescending(score).ThenBy(a => a.Id).ToList()).ToList();
         Func<StandInReply, StandInAccount, StandInReply> row = (r, a) => Text(Text(r.U16(camps[UnionsCamp(a)].IndexOf(a) + 1).U32(a.Id)
-            .U64((ulong)UnionsScore(a)).U64(0), a.Name).U16(a.Level).U8(0).U16(0).U16(0), a.Uid);
+            .U64((ulong)score(a)).U64(0), a.Name).U16(a.Level).U8(0).U16(0).U16(0), a.Uid);
         StandInReply reply = row(new StandInReply(RTSFlag.RTS_FC2C_UNIONS_BATTLE_RANKINFO).U8(kind).U8(board), _account).U8(UnionsCamps);
         foreach (List<StandInAccount> camp in camps)
         {
-            reply.U64((ulong)camp.Sum(UnionsScore));
+            reply.U64((ulong)camp.Sum(score));
             if (board != UnionsAllCamps) continue;
             reply.U8(Math.Min(camp.Count, RankRows));
             foreach (StandInAccount a in camp.Take(RankRows)) row(reply, a);

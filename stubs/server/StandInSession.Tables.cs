@@ -279,7 +279,7 @@ public sealed partial class StandInSession
     /// </summary>
     private StandInReply MarioInit()
     {
-        XElement slot = _server.Slots.FirstOrDefault(s => GameOf(s) == DefGameID.SMALLMARIO && BetOf(s) == (_playArea & 0xFF));
+        XElement slot = MachineOf(DefGameID.SMALLMARIO);
         List<uint> bets = BetsOf(DefGameID.SMALLMARIO);
         string[] symbols = ((string)slot?.Attribute("symbol_list") ?? "1").Split(',');
         StandInReply r = Seats(CtrlHead(DefGameID.SMALLMARIO, MarioInitReply).U8(bets.Count).U8(slot == null ? 1 : StandInServer.Int(slot, "line")), _server.SeatsOf(_tableId)).Zero(3 * 5);

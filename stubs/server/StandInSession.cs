@@ -391,6 +391,12 @@ public sealed partial class StandInSession
         return GameOfMachineType.TryGetValue(StandInServer.Int(slot, "mac_type"), out game) ? game : DefGameID.SLOT;
     }
 
+    /// <summary>The slot row of this game at the player's table (its play area's bet id), or null.</summary>
+    private XElement MachineOf(int game)
+    {
+        return _server.Slots.FirstOrDefault(s => GameOf(s) == game && BetOf(s) == (_playArea & 0xFF));
+    }
+
     /// <summary>The bet (table) id of a slot row as the join packs it; Mario's are 200 lower.</summary>
     private static int BetOf(XElement slot)
     {
