@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
@@ -52,7 +51,6 @@ public sealed partial class StandInServer
     private readonly Dictionary<string, StandInAccount> _tokens = new Dictionary<string, StandInAccount>();
     private readonly Dictionary<uint, uint[]> _seats = new Dictionary<uint, uint[]>();
     private readonly List<StandInSession> _sessions = new List<StandInSession>();
-    private readonly System.Diagnostics.Stopwatch _clock = System.Diagnostics.Stopwatch.StartNew();
     private uint _nextNetId;
 
     // Data the game fetches from the patch folder, read here for the tables, bets and achievements.
@@ -79,11 +77,10 @@ public sealed partial class StandInServer
         AchievementWords = maxId < 0 ? 0 : maxId / 32 + 1;
     }
 
-    /// <summary>The folder 002_Spine/Data above this project, the working directory or the program.</summary>
+    /// <summary>The folder 002_Spine/Data in or above the working directory, else in or above the program's (a test's) folder.</summary>
     public static string FindDataDir()
     {
-        string project = typeof(StandInServer).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Where(a => a.Key == "ProjectDir").Select(a => a.Value).FirstOrDefault();
-        foreach (string start in new[] { project, Directory.GetCurrentDirectory(), AppContext.BaseDirectory }.Where(d => d != null))
+        foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
             for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
                 if (Directory.Exists(Path.Combine(d.FullName, "002_Spine", "Data")))
                     return Path.Combine(d.FullName, "002_Spine", "Data");
@@ -226,10 +223,19 @@ public sealed partial class StandInServer
         lock (_lock) if (_seats.TryGetValue(table, out seats)) for (int i = 0; i < seats.Length; i++) if (seats[i] == netId) seats[i] = 0;
     }
 
-    /// <summary>A progressive pool per machine and room that grows with the server's running time.</summary>
-    public double Jackpot(int game, int theme, int tempo)
+    // The jackpot pools by game and machine (slot id). No shipped table names a share of the bet or a start, so a
+    // pool starts at 0 and each bet placed on its machine adds to it whole.
+    private readonly Dictionary<(int Game, int Machine), double> _pools = new Dictionary<(int Game, int Machine), double>();
+
+    public void AddToJackpot(int game, int machine, double bet)
     {
-        return 50000.0 * (tempo + 1) + 1000.0 * theme + 25.0 * Math.Floor(_clock.Elapsed.TotalSeconds);
+        lock (_lock) _pools[(game, machine)] = Jackpot(game, machine) + bet;
+    }
+
+    /// <summary>The pool of a machine of this game; a game's own pool (machine -1) is its machines' together.</summary>
+    public double Jackpot(int game, int machine)
+    {
+        lock (_lock) return _pools.Where(p => p.Key.Game == game && (machine < 0 || p.Key.Machine == machine)).Sum(p => p.Value);
     }
     #endregion
 

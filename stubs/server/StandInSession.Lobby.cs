@@ -35,9 +35,9 @@ public sealed partial class StandInSession
         {
             case (int)NET_CMD.CS_JACKPOT_INFO_REQUEST:
             {
-                // u8 game, u8 pool (the slot pool's tempo, Monopoly's pool type): the pool's value now.
+                // u8 game, u8 pool (the slot pool's tempo, Monopoly's pool type): the game's pool now, its machines' together.
                 int game = p.U8(), pool = p.U8();
-                Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATEJACKPOTCOINS).U8(game).U8(pool).F64(_server.Jackpot(game, pool, 0)));
+                Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATEJACKPOTCOINS).U8(game).U8(pool).F64(_server.Jackpot(game, -1)));
                 return true;
             }
             case ProtocolSend.CMD_DAILY_PURCHASE_LIMIT_STATE:

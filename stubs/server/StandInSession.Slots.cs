@@ -240,6 +240,7 @@ public sealed partial class StandInSession
             }
         double win = pays.Sum();
         _pendingWin = win;
+        _server.AddToJackpot(game, StandInServer.Int(machine, "id"), total);
         ScoreSpin(machine, total, win);
         bool bigWin = BigWin(machine, total, win);
         if (bigWin) BigWinCollectSpin();

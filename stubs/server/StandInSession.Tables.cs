@@ -76,7 +76,7 @@ public sealed partial class StandInSession
         if (next <= now) next = next.AddDays(7);
         int left = (int)(next - now).TotalSeconds;
         Send(new StandInReply(RTSFlag.RTS_FC2C_LOTTERYINFO).U8(left > StandInServer.Int(draw, "cool_down_sec") ? LotteryOnSale : LotteryWaiting)
-            .I32(left).U64((ulong)_server.Jackpot(DefGameID.LOTTERY, 0, 0)).U64(0));
+            .I32(left).U64((ulong)_server.Jackpot(DefGameID.LOTTERY, -1)).U64(0));
     }
 
     // CLIENT_ACTION types: the horse racing hall's tables (cs_lobby_main), Monopoly's rooms

@@ -255,15 +255,10 @@ public sealed partial class StandInSession
                 break;
             case (int)NET_CMD.NET_MACHINE_JACKPOT_INFO:
             {
-                int game = p.U8(), theme = p.U8(), tempo = p.U8();
-                // The lobby asks for a fixed list of machines; one this server's slots.xml does not have is not known.
-                if (!_server.Slots.Any(s => StandInServer.Int(s, "id") == theme))
-                {
-                    Unanswered(p, "machine " + theme);
-                    break;
-                }
-                // The lobby reads the theme (slot id) back, then big-win and win counts and the pool.
-                Send(new StandInReply(RTSFlag.RTS_FC2C_GET_MACHINE_JACKPOT_INFO).U8(theme).U8(0).U8(0).F64(_server.Jackpot(game, theme, tempo)));
+                int game = p.U8(), theme = p.U8();
+                // The lobby reads the theme (slot id) back, then big-win and win counts and the pool (a machine the
+                // data does not have takes no bets: 0).
+                Send(new StandInReply(RTSFlag.RTS_FC2C_GET_MACHINE_JACKPOT_INFO).U8(theme).U8(0).U8(0).F64(_server.Jackpot(game, theme)));
                 break;
             }
             case (int)NET_CMD.NET_MACHINE_FAVAORITE:

@@ -9,16 +9,12 @@ using static GameTestKit;
 /// </summary>
 public class LobbyJobTests
 {
-    static bool Showing(string nameOrPath) => GameHost.Find(nameOrPath) is GameObject go && GameHost.IsShown(go)
-        && go.GetComponent<UILabel>() is UILabel l && l.text.Trim('0', ',', ' ').Length > 0;
-
     [Fact]
     public void DraggingTheTableListReachesTheLaterCardsWithTheirPools()
     {
         GuestLoginToLobby();
-        // The classic machine the lobby asks about (NET_MACHINE_JACKPOT_INFO) shows its pool on the first page;
         // Monopoly's card is further on.
-        RunUntil(() => Showing("ObjectMainTable(Clone)/JP/LabelJP"), "a machine's pool");
+        RunUntil(() => Shown("ObjectMainTable(Clone)/ButtonIn"), "the cards");
         Assert.False(Shown("ObjectMainTable(Clone)/MonopolyJP"));
 
         // NGUI's drag on a card moves the list; Monopoly's card shows the two pools the lobby asked for
@@ -31,7 +27,32 @@ public class LobbyJobTests
             Assert.True(GameHost.Drag(GameHost.PathOf(right.GetComponentInChildren<UIDragScrollView>().gameObject), -700, 0));
             Run(60);
         }
-        RunUntil(() => Showing("MonopolyJP/LabelC") && Showing("MonopolyJP/LabelD"), "Monopoly's pools");
+        RunUntil(() => Shown("MonopolyJP/LabelC") && Shown("MonopolyJP/LabelD"), "Monopoly's pools");
+    }
+
+    static string Coins(double value) => value.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
+
+    [Fact]
+    public void SlotBetsRaiseTheTopBarsJackpotAndTheirMachinesCardPool()
+    {
+        GuestLoginToLobby();
+        // The top bar shows the video slots' pool (CS_JACKPOT_INFO_REQUEST 3): an ocean spin of 2,500 adds its bet.
+        double slots = Server.Jackpot(GameConfig.GAME_ID_SLOT, -1), classic = Server.Jackpot(GameConfig.GAME_ID_CLASICMACHINE, 96);
+        RunUntil(() => Label("Carousel/JP/LabelJP") == Coins(slots), "the slot jackpot");
+        EnterBigTableSlot();
+        Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
+        RunUntil(() => cs_main.getInstance.getCsGc.getResultData[cs_player_self_data.getInstance.SeatID] != null, "the spin");
+        Click("Content/ButtonBacklobby");
+        RunUntil(() => cs_lobby_main.IsInstance && Label("Carousel/JP/LabelJP") == Coins(slots + 2500), "the raised slot jackpot", 60);
+
+        // The classic machine 96 (NET_MACHINE_JACKPOT_INFO): a spin of 3 x 200 there raises the pool its card shows.
+        GMethod.tryJoinGameArea(12);
+        WaitForScene(GameConfig.SCENE_IN_GAME_CLASSIC, 60);
+        RunUntil(() => cs_main.getInstance.getCsClassic.isSitDown, "the seat");
+        cs_net_sender_slots.getInstance.sendSpin(1, 200, 3, false, false); // the classic menu's buttons need its engine scene
+        RunUntil(() => cs_main.getInstance.getCsClassic.getResultData[cs_player_self_data.getInstance.SeatID] != null, "the classic spin");
+        Click("Content/ButtonBacklobby");
+        RunUntil(() => cs_lobby_main.IsInstance && Label("ObjectMainTable(Clone)/JP/LabelJP") == Coins(classic + 600), "the machine's pool", 60);
     }
 
     [Fact]

@@ -408,19 +408,4 @@ public class SocialJobTests
         var shown = heard.Notes.Where(n => n.Kind == (int)NotifyCode.NEWS_NEW_NOTIFY).Select(n => ((cs_news_content)n.Args[0]).news_param_str);
         Assert.Equal(new[] { "jackpot", "same tempo" }, shown);
     }
-
-    [Fact]
-    public void JackpotMarqueeFollowsTheServersJackpotAndMachinePools()
-    {
-        using var net = NetCapture.LoginToLobby();
-        Assert.Contains(net.Received, p => p.Cmd == (int)NET_CMD.CS_JACKPOT_INFO_REQUEST);
-        // u8 game, u8 theme, f64 value.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_UPDATEJACKPOTCOINS).U8((int)Define.currency_exchange_from_web_game_type.MEGA888_SLOT).U8(0).F64(123456789));
-        RunUntil(() => (Label("Carousel/JP/LabelJP") ?? "").Contains("123,456,789"), "the jackpot on the top bar");
-
-        using var heard = new Heard(LobbyTableObs.Instance);
-        // A machine's pool: u8 theme, u8 big wins, u8 wins, f64 pool.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_GET_MACHINE_JACKPOT_INFO).U8(7).U8(1).U8(4).F64(5000));
-        Assert.Equal(new object[] { 7, 1, 4, 5000.0 }, heard.Of(LobbyTableSubject.NotifyKind_MachineJP).ToArray());
-    }
 }
