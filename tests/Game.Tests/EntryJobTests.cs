@@ -99,6 +99,19 @@ public class EntryJobTests
     }
 
     [Fact]
+    public void SideBarsLogOutAsksInWordsAndYesGoesBackToTheTitle()
+    {
+        GameTestKit.GuestLoginToLobby();
+        GameTestKit.Click("Content/ButtonSetting");
+        GameTestKit.Click("SettingSelect");
+        GameTestKit.Click("Setting10");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"), "the log out question");
+        Assert.Equal("Log out now?", GameTestKit.Label("PanelMessageYesNo(Clone)/Content"));
+        GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonYes");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("Anywhere"), "the title screen");
+    }
+
+    [Fact]
     public void RenameIsOfferedOnceAndTheNextLoginShowsTheNewNameAndFace()
     {
         NewDevice();
