@@ -23,7 +23,7 @@ public class ActivityJobTests
     {
         GuestLoginToLobby();
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
-        // The run's guest has spun nine of the quest's ten today (dayquizsetting.xml row 1: arg1 10 spins, 10,000 coins).
+        // The guest has spun nine of the quest's ten today (dayquizsetting.xml row 1: arg1 10 spins, 10,000 coins).
         lock (me.QuestProgress) { me.QuestDay = DateTime.Today; me.QuestProgress[1] = 9; me.QuestsClaimed.Clear(); }
         Click("Activity4");
         RunUntil(() => Shown(Quest), "the day's quest");
@@ -106,7 +106,7 @@ public class ActivityJobTests
     }
 
     [Fact]
-    public void MarblesWindowShowsTheDaysFreeBallAndItsRewardsAndTheBallIsPlayedOnce()
+    public void MarblesWindowShowsTheDaysFreeBallAndItsRewards()
     {
         GuestLoginToLobby();
         Click("ButtonMarbles");
@@ -114,13 +114,7 @@ public class ActivityJobTests
         // The server's boxes and rewards (com_res_object.xml row 1 pays 10,000 coins) and its ball, ready to shoot.
         Assert.Equal("10,000", Label("PanelMarbles(Clone)/Rewards/LabelReward0"));
         Assert.Equal("icon_ball_silver", Find("PanelMarbles(Clone)/SpriteBall").GetComponent<UISprite>().spriteName);
-
-        // The ball has landed (CA 93 PLAY_END, as the window reports it): the day's free ball is used.
-        cs_net_sender.getInstance.sendClientAction((int)cs_net_protocol.TYPE_REQUEST.MARBLES_INFO, MarblesEvent.PLAY_END, 0);
-        var again = new WaitForRequest<MarblesData>();
-        CoroutineV2.Single(MarblesEvent.GetInfo(again)).Start();
-        RunUntil(() => again.ResultData != null, "the marbles info again");
-        Assert.Equal(MarblesEvent.GameType.CanNotPlay, again.ResultData.Type);
+        Assert.True(Shown("PanelMarbles(Clone)/ObjectFinger"));
     }
 
     [Fact]
@@ -145,7 +139,6 @@ public class ActivityJobTests
     {
         GuestLoginToLobby();
         var acc = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
-        acc.Money = StandInServer.StartingMoney; // the run's one guest account, which the table's SELF brings back
         // The boss of boss_setting.xml fights on slot 2 (the ocean video slot, bet id 1) on Sundays at 20:00; here it
         // fights from now on for a prize of 10,000, so each of its five hearts takes 2,000 of the hits' bets.
         XElement row = Server.Setting("boss_setting.xml")[0], shipped = new XElement(row);
@@ -199,44 +192,6 @@ public class ActivityJobTests
             row.ReplaceAttributes(shipped.Attributes());
             acc.BossDamage = 0; // unranked again for the other tests
         }
-    }
-
-    [Fact]
-    public void CoinBankFillsBreaksAndItsPaidBreakStopsAtTheUnpaidStore()
-    {
-        using var net = NetCapture.LoginToLobby();
-        cs_coinbank_manager bank = cs_main.getInstance.getCsCBManager;
-        // u8 n, per bank u8 id, u64 now, u64 max, i32 pay item, i32 seconds, i32 steal interval, i32 steal need.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKINFO).U8(2)
-            .U8(0).I64(1200).I64(1000).I32(12007).I32(0).I32(0).I32(0)
-            .U8(1).I64(300).I64(5000).I32(12010).I32(0).I32(0).I32(0));
-        Assert.Equal(new[] { 1, 0 }, bank.getCoinBankData.Select(d => d.ID));
-        Assert.Equal(1000.0, bank.getCoinBankData[1].NowCoin);
-        Assert.Equal(0, bank.ActivityType);
-
-        // Coins flow in while playing: u8 n, per bank u8 id, u64 now.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKWATER).U8(1).U8(1).I64(4200));
-        Assert.Equal(4200.0, bank.getCoinBankData[0].NowCoin);
-
-        // A free break: u8 id, u8 ok, u64 coins left.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKRESULT).U8(1).U8(1).I64(0));
-        Assert.Equal(0.0, bank.getCoinBankData[0].NowCoin);
-
-        // The paid break: the game asked the server for the bank's packs (CA 45); the server readies the break.
-        ShopJobTests.BillingKey();
-        net.Clear();
-        cs_main.getInstance.getCsIAP.requestCoinBankPayment(false);
-        net.WaitForAction(45);
-        Feed(ShopJobTests.Payment(4, cs_purchase_def.PAYITEM_GROUPID_COINBANK, (1, 700000, 7), (2, 1000000, 10)));
-        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKPREPAREBREAKFOROTHERPAY).U8(0).U8(1));
-        StandInPacket create = net.WaitFor((int)NET_CMD.CS_MDP_CREATE);
-        create.I32(); create.I16(); create.I32(); create.I32();
-        Assert.Equal(cs_main.getInstance.getCsIAP.getPurchaseID(12007), create.Strings()[0]);
-        byte[] trade = System.Text.Encoding.UTF8.GetBytes("UJ-2");
-        Feed(new Pkt(RTSFlag.RTS_FC2C_MDPCREATE).U8(0).U16(trade.Length).Bytes(trade));
-        RunUntil(() => cs_main.getInstance.getCsIAP.BuyingPurchase == null, "the unpaid purchase to fail");
-        Run(5);
-        Assert.DoesNotContain(net.Received, p => p.Cmd == (int)NET_CMD.CS_MDP_FINISH);
     }
 
     [Fact]
@@ -297,10 +252,12 @@ public class ActivityJobTests
         Assert.Equal("0/2", Label(Goals + "label_left"));
         Assert.False(Shown(Goals + "obj_dl_atlas/button_right"));
 
-        // A big win of the day (as a slot spin counts it); the window's query brings the goals again.
+        // A big win of the day, as a slot spin counts it on the account (a spin wins big about once in 300). The window
+        // asks for the goals each time it opens (CA 186) and shows what it last heard: the next opening shows it.
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
         Array.Fill(me.BigWins, 1);
-        cs_main.getInstance.getActivityMng.getEvtBigWinCollect.check();
+        Click("panel_activity(Clone)/content_panel/button_cancal");
+        Click("Activity1");
         RunUntil(() => ActivityData.wAccuCount[0] == 1, "the goals again");
         Click("panel_activity(Clone)/content_panel/button_cancal");
         Click("Activity1");

@@ -61,13 +61,9 @@ public class EntryJobTests
         Assert.Equal(7u, table.FavoriteSortID);
     }
 
-    /// <summary>A new device: the next guest login makes a new account on the stand-in server.</summary>
-    static void NewDevice() => typeof(SystemInfo).GetField("s_Id", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
-
     [Fact]
     public void ANewAccountsFirstLoginMakesItsCharacter()
     {
-        NewDevice();
         GameTestKit.GuestLoginToLobby();
         // The server's ENTER_PROC made the new character: its first lobby starts the new player's status count.
         Assert.True(PlayerPrefs.HasKey(cs_player_self_data.getInstance.full_show_info.accID.ToString()));
@@ -101,7 +97,6 @@ public class EntryJobTests
     [Fact]
     public void RenameIsOfferedOnceAndTheNextLoginShowsTheNewNameAndFace()
     {
-        NewDevice();
         GameTestKit.GuestLoginToLobby();
         cs_player_self_data self = cs_player_self_data.getInstance;
         GameTestKit.RunUntil(() => self.CanRename, "the rename right");

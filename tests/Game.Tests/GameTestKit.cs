@@ -1,7 +1,6 @@
 // Shared test code: a clean engine per test, the game started the way the program starts it, frames run
 // against a deadline, server packets fed to cs_main the way cs_net_agent hands them on, what the game sends
 // captured on a 127.0.0.1 listener the real cs_net_agent connects to, and UI found by name.
-// Build with your own output: dotnet test tests/Game.Tests/Game.Tests.csproj --artifacts-path /tmp/tb/<name>/art
 // The stand-in server links the game's id tables (RTSFlag, NET_CMD, DefGameID, ...), so its project is referenced
 // under the alias "server" and only its own types are named here for every test file.
 extern alias server;
@@ -161,10 +160,6 @@ public static class GameTestKit
         cs_main.getInstance.onSvrNetEvent(r.prt, r);
     }
 
-    /// <summary>
-    /// A new player through the guest login against the shared stand-in server, into the lobby: the setup
-    /// other jobs start from (the login itself is LoginJobTests' job).
-    /// </summary>
     /// <summary>The server's list of running activities (GETACTIVITYINFO: i32 n, per id i32 id, u8 shown, u8 kind, i32 red dots).</summary>
     public static void Activities(params int[] ids)
     {
@@ -174,6 +169,10 @@ public static class GameTestKit
         Run(2);
     }
 
+    /// <summary>
+    /// A new player through the guest login against the shared stand-in server, into the lobby: the setup
+    /// other jobs start from (the login itself is LoginJobTests' job).
+    /// </summary>
     public static cs_main GuestLoginToLobby()
     {
         Boot("_Login");
@@ -220,8 +219,9 @@ public static class GameTestKit
     public static void EnterBigTableSlot()
     {
         Click("ObjectBigMainTable(Clone)/ButtonIn");
-        var download = System.Diagnostics.Stopwatch.StartNew();
-        RunUntil(() => download.Elapsed.TotalSeconds > 3, "the machine's download");
+        GameTableData table = DatasManager.Get<GameTableDatas>().GetDataBySlotId(cs_xml_data.getInstance.XmlBigIconMachineList[0]);
+        RunUntil(() => table.State == GameTableData.TableState.DownloadComplete, "the machine's download");
+        Run(10); // the card takes a click again after its delay (UIButtonBaseEx.DelayTime, 0.3 s)
         Click("ObjectBigMainTable(Clone)/ButtonIn");
         WaitForScene(GameConfig.SCENE_IN_GAME);
     }

@@ -39,6 +39,8 @@ public class LobbyJobTests
     {
         GuestLoginToLobby();
         // The lobby asks for the latest news (CA 22); the server's news is the lottery's next draw (lotteryinfo.xml).
-        RunUntil(() => (Label("PanelNews(Clone)/PointStart/ObjectNewsItem(Clone)/Label0") ?? "").Contains("Lottery draw in"), "the news");
+        const string Item = "PanelNews(Clone)/PointStart/ObjectNewsItem(Clone)/Label0";
+        RunUntil(() => !string.IsNullOrEmpty(Label(Item)), "the news");
+        Assert.Contains("Lottery draw in", Label(Item));
     }
 }

@@ -115,6 +115,12 @@ public class MetaRuleTests
         Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKWATER).U8(1).U8(0).I64(77));
         Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKRESULT).U8(1).U8(0).I64(0));
         Assert.Equal(5000.0, bank.getCoinBankData.Single().NowCoin);
+        // Water for the listed bank (u8 n, per bank u8 id, u64 now) fills it; a break that went through
+        // (u8 id, u8 ok, u64 coins left) empties it.
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKWATER).U8(1).U8(1).I64(4200));
+        Assert.Equal(4200.0, bank.getCoinBankData.Single().NowCoin);
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKRESULT).U8(1).U8(1).I64(0));
+        Assert.Equal(0.0, bank.getCoinBankData.Single().NowCoin);
         // A new info replaces the list instead of adding to it.
         Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKINFO).U8(1).U8(0).I64(10).I64(100).I32(12007).I32(0).I32(0).I32(0));
         Assert.Equal(0, bank.getCoinBankData.Single().ID);

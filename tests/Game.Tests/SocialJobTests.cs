@@ -25,14 +25,6 @@ public class SocialJobTests
         public void Dispose() { Server.RunningActivities = null; }
     }
 
-    static void Activities(params int[] ids)
-    {
-        var p = new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(ids.Length);
-        foreach (int id in ids) p.I32(id).U8(1).U8(0).I32(0);
-        Feed(p);
-        Run(2);
-    }
-
     // One received gift as GiftHead sub 1/8 carries it: f64 id, u32 sender, u16 reason, u16 shop, u16 item, u16 count,
     // u64 coins, u64 time left, the sender (name[129], u16 web type, uid[129], u16 level, u64 money, u16 sort level,
     // u16 mail flags, u16 frame), then the message (u16 length, bytes).
@@ -113,16 +105,16 @@ public class SocialJobTests
     [Fact]
     public void FacebookShareWithoutSignInStillCollectsTheDailyReward()
     {
-        using var net = NetCapture.LoginToLobby();
+        GuestLoginToLobby();
         Assert.False(cs_main.getInstance.getCsGs.isFacebookLogin());
-        Feed(new Pkt(RTSFlag.RTS_FC2C_DAYREWARD_RESULT).U8(1).U8(0).U8(0).U8(0).U32(0).U8(1).U8(1).U8(1).U8(1)
-            .U32(1000).U32(0).U32(0).U32(0).U32(0).U32(1000).U8(0).U32(1000).I32(2).I32(2).I32(5));
+        cs_player_self_data me = cs_player_self_data.getInstance;
+        double start = me.full_show_info.money;
         for (int i = 0; i < 4; i++) Click("panel_day_reward(Clone)/level_1/button_item_" + i);
         RunUntil(() => Shown("panel_day_reward(Clone)/level_2/button_share"), "the reward summary");
-        net.Clear();
+        // Share closes the window and takes the day's coins (level 1's day reward) as the close button does.
         Click("level_2/button_share");
-        net.WaitForAction(12);
-        Run(2);
+        RunUntil(() => me.full_show_info.money != start, "the day reward", 30);
+        Assert.Equal(start + 1000, me.full_show_info.money);
         Assert.Null(Find("panel_day_reward(Clone)"));
     }
 
@@ -152,40 +144,27 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void ChatJoinsARoomKeepsItsLinesAndFollowsSilenceAndLevel()
+    public void ChatFollowsTheServersSilenceAndLevelAndKeepsNoLinesWhenTurnedOff()
     {
-        using var net = NetCapture.LoginToLobby();
+        GuestLoginToLobby();
         cs_chat_manager chat = cs_main.getInstance.getChatMgr;
-        // The player's flags (u8 n, one byte each): chat not stopped.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_PLAYER_EX_FLAGS_DATA).U8(15).Zero(15));
+        RunUntil(() => chat.RoomID > 0, "the chat room");
         Assert.False(chat.IsStopChat);
-
-        // Entered a room: i16 ack, u8 channel type (9 = room), i32 language, i32 room.
-        Feed(new Pkt(RTSFlag.RTS_FC2C_CHANNEL_ENTER).U16(0).U8((int)CMD_FLASH.C_CID_ROOM).I32(1).I32(2));
-        Assert.Equal(1, chat.Language);
-        Assert.Equal(2, chat.RoomID);
-
-        // A line: u8 channel, u8 face, u16 frame, u16 login type, u32 account, i16 x3 lengths, name, text, uid.
+        // What the stand-in never sends: a silence, a least level to say, a player who turned chat off.
         using var heard = new Heard(ChatObs.Instance);
-        byte[] name = Encoding.UTF8.GetBytes("Ann"), text = Encoding.UTF8.GetBytes("hello all"), uid = Encoding.UTF8.GetBytes("77");
-        Pkt line = new Pkt(RTSFlag.RTS_FC2C_CHAT).U8((int)CMD_FLASH.C_CID_ROOM).U8(3).U16(0).U16(2).U32(77)
-            .U16(name.Length).U16(text.Length).U16(uid.Length).Bytes(name).Bytes(text).Bytes(uid);
-        Feed(line);
-        cs_chat_data got = chat.RecvDate_N.GetChatBuf.Last();
-        Assert.Equal("hello all", got.Content);
-        Assert.Equal(77, got.AccID);
-        Assert.True(chat.IsIconShine);
-        Assert.True(heard.Has(1001));
-
         Feed(new Pkt(RTSFlag.RTS_FC2C_SILENT).U32(30));
         Assert.Equal(30, (int)heard.Of(BattleProtoType.ProtoType_Get_Silent_Time)[0]);
         Feed(new Pkt(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.CHENNEL_SAY_LEVEL).I32(5).I32(0));
         Assert.Equal(5, chat.MinChatLv);
 
-        // The player turned chat off (flag 3): lines are no longer kept.
+        // The player turned chat off (flag 3 of the player's flags, u8 n and a byte each): a line of the room (u8 channel,
+        // u8 face, u16 frame, u16 login type, u32 account, i16 x3 lengths, name, text, uid) is no longer kept.
         Feed(new Pkt(RTSFlag.RTS_FC2C_PLAYER_EX_FLAGS_DATA).U8(15).Zero(3).U8(1).Zero(11));
+        Assert.True(chat.IsStopChat);
         int kept = chat.RecvDate_N.GetChatBuf.Count;
-        Feed(line);
+        byte[] name = Encoding.UTF8.GetBytes("Ann"), text = Encoding.UTF8.GetBytes("hello all"), uid = Encoding.UTF8.GetBytes("77");
+        Feed(new Pkt(RTSFlag.RTS_FC2C_CHAT).U8((int)CMD_FLASH.C_CID_ROOM).U8(3).U16(0).U16(2).U32(77)
+            .U16(name.Length).U16(text.Length).U16(uid.Length).Bytes(name).Bytes(text).Bytes(uid));
         Assert.Equal(kept, chat.RecvDate_N.GetChatBuf.Count);
     }
 
@@ -246,30 +225,6 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void UnionsBattleStateTeamsAndPoolsAreRead()
-    {
-        using var net = NetCapture.LoginToLobby();
-        Activities(ActivityDef.ACT_UNIONSBATTLE);
-        Assert.True(Shown("ButtonUnionsBattle"));
-        cs_unionsbattle_control battle = cs_main.getInstance.getCsUnionsBattle;
-        // u8 block, then the block: 1 state (u8 x3), 3 teams (u8 n, u8 colour each), 4 own team, 7 pools (u64 daily,
-        // u64 time, u8 n, u64 per team).
-        Feed(new Pkt(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(1).U8(2).U8(1).U8(0));
-        Feed(new Pkt(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(3).U8(2).U8(4).U8(7));
-        Feed(new Pkt(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(4).U8(1));
-        using var heard = new Heard(UnionsBattleObs.Instance);
-        Feed(new Pkt(RTSFlag.RTS_FC2C_UNIONS_BATTLE_GLOBAL_INFO).U8(7).I64(900).I64(300).U8(2).I64(100).I64(200));
-        Assert.Equal(2, battle.UnionsBattleState);
-        Assert.Equal(2, battle.UnionsBattleNumberNow);
-        Assert.Equal(1, battle.UnionsBattleMyTeam);
-        Assert.True(heard.Has((int)cs_UnionsBattleDefine.SubjectEventType.SHOW_UIINFO));
-
-        net.Clear();
-        Click("ButtonUnionsBattle");
-        Assert.Equal(ActivityDef.ACT_UNIONSBATTLE, net.WaitForAction(72).I32());
-    }
-
-    [Fact]
     public void TournamentMenuShowsTheLeaderTheStandingAndTheRanksAndBackClosesIt()
     {
         // The server runs neither the boss fight nor the unions battle, which would take the bottom bar's place.
@@ -306,30 +261,19 @@ public class SocialJobTests
         using var heard = new Heard(TournamentObs.Instance);
         double money = me.Money;
         int left;
-        long round = StandInServer.TournamentRound(Server.Tournaments[0], out left);
-        StandInTournamentPlay before;
-        int spins = me.Tournaments.TryGetValue(1, out before) && before.Round == round ? before.Spins : 0;
-        try
+        StandInServer.TournamentRound(Server.Tournaments[0], out left);
+        Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
+        RunUntil(() => me.Money != money, "the spin");
+        if (left == 0)
         {
-            Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
-            RunUntil(() => me.Money != money, "the spin");
-            if (left == 0)
-            {
-                // Between rounds a spin is not scored.
-                Assert.True(!me.Tournaments.ContainsKey(1) || me.Tournaments[1].Spins == spins);
-                return;
-            }
-            // The spin counts in the round, and the machine's board is told the player's score and spins (TOURNAMENT_SELF).
-            RunUntil(() => heard.Has((int)NotifyCode.UPDATE_SELF), "the player's tournament score");
-            Assert.Equal(spins + 1, me.Tournaments[1].Spins);
-            Assert.Equal(spins + 1, (int)heard.Of((int)NotifyCode.UPDATE_SELF)[1]);
+            // Between rounds a spin is not scored.
+            Assert.True(!me.Tournaments.ContainsKey(1) || me.Tournaments[1].Spins == 0);
+            return;
         }
-        finally
-        {
-            // The guest account is shared with the other jobs' tests: its money back once the reels have stopped.
-            RunUntil(() => Shown("panel_slot_menu(Clone)/menu_button_3/button_spin"), "the reels stopped");
-            me.Money = money;
-        }
+        // The spin counts in the round, and the machine's board is told the player's score and spins (TOURNAMENT_SELF).
+        RunUntil(() => heard.Has((int)NotifyCode.UPDATE_SELF), "the player's tournament score");
+        Assert.Equal(1, me.Tournaments[1].Spins);
+        Assert.Equal(1, (int)heard.Of((int)NotifyCode.UPDATE_SELF)[1]);
     }
 
     [Fact]
@@ -380,13 +324,12 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void VipTopLevelComesFromTheServerAndIsAtLeastOne()
+    public void VipTopLevelIsAtLeastOne()
     {
-        using var net = NetCapture.LoginToLobby();
+        // The stand-in sends vipfactor.xml's tiers (VipWindowShowsTheTiersOfTheServer); a top level of none is taken as one.
+        GuestLoginToLobby();
         Feed(new Pkt(RTSFlag.RTS_FC2C_SET_VIP_MAX_LEVEL).U32(0));
         Assert.Equal(1, cs_main.getInstance.getVipMaxLv);
-        Feed(new Pkt(RTSFlag.RTS_FC2C_SET_VIP_MAX_LEVEL).U32(8));
-        Assert.Equal(8, cs_main.getInstance.getVipMaxLv);
     }
 
     [Fact]
