@@ -101,7 +101,7 @@ public class MetaRuleTests
     }
 
     [Fact]
-    public void CoinBankKeepsItsDataOnAnEmptyInfoAndCapsTheAmountAtTheMaximum()
+    public void CoinBankCapsTheAmountKeepsItsDataOnAnEmptyInfoAndTakesWaterAndBreaksOnlyForAListedBank()
     {
         using var net = NetCapture.LoginToLobby();
         cs_coinbank_manager bank = cs_main.getInstance.getCsCBManager;
