@@ -1,8 +1,8 @@
 /// <summary>
-/// Tournament match kinds.
+/// Tournament match kinds (tournamentdata.xml type_id: 0 a club match, 1 a lifetime one).
 /// </summary>
 public enum MatchType
 {
-	LIFETIME = 0,
-	CLUB = 1,
+	CLUB = 0,
+	LIFETIME = 1,
 }

@@ -1143,12 +1143,13 @@ public partial class cs_xml_data
 			exp = 0;
 		}
 
-		for (int i = 1; i <= _xmlLevelDataDic.Count; i++)
+		// The walk stops at the last row, whose threshold is the top's: past it the player stays
+		// at the level below it.
+		for (int i = 1; i < _xmlLevelDataDic.Count; i++)
 		{
 			current_exp = getLevelUpExp(i);
 			next_exp = getLevelUpExp(i + 1);
-			// A threshold of 0 means level i + 1 has no row, and this is what ends the walk at the
-			// top of the table.
+			// A threshold of 0 means level i + 1 has no row.
 			if (next_exp == 0)
 			{
 				level = i - 1;
@@ -1171,7 +1172,7 @@ public partial class cs_xml_data
 
 	/// <summary>
 	/// The XML stores experience in units of 100, so a value of 2.5 returns 250. A missing level
-	/// returns 0, and getLevelByExp reads that 0 as the end of the table.
+	/// returns 0, and getLevelByExp reads that 0 as a gap in the table.
 	/// </summary>
 	public double getLevelUpExp(int level)
 	{

@@ -653,7 +653,9 @@ public sealed partial class StandInSession
         }
         // The machine's tournament board: the round, its ranks (the best five others, then the player: TOURNAMENT_RANK
         // u16 type, u8 n, rows as the overall list's), and the player's own (TOURNAMENT_SELF: f64 score, i32 spins
-        // played and counted, f64 bets, i32 rank, i32 type, u8 doubled score, u8 lucky star).
+        // played and counted, then the same three of the player's side, which the board shows as the player's row
+        // (cs_ngui_tournament_inFishHunterGame: sumScore, sumSpin, sumTotalSpins; a player's own in a personal
+        // tournament), u8 in bonus, u8 lucky star).
         List<StandInAccount> standing = TournamentStanding(new[] { t });
         List<StandInAccount> rows = standing.Where(a => a != _account).Take(TournamentGameRows - 1).Concat(new[] { _account }).ToList();
         StandInReply rank = new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_RANK).U16(type).U8(rows.Count);
@@ -665,8 +667,8 @@ public sealed partial class StandInSession
         StandInTournamentPlay mine = TournamentPlay(_account, type, round);
         Send(TournamentInfo(type, round, left, standing));
         Send(rank);
-        Send(new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_SELF).F64(mine.Score).I32(mine.Spins).I32(mine.Spins).F64(mine.Bets)
-            .I32(standing.IndexOf(_account) + 1).I32(type).U8(0).U8(0));
+        Send(new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_SELF).F64(mine.Score).I32(mine.Spins).I32(mine.Spins).F64(mine.Score)
+            .I32(mine.Spins).I32(mine.Spins).U8(0).U8(0));
     }
 
     private static int RankDayLeft()

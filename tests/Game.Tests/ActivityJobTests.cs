@@ -61,6 +61,11 @@ public class ActivityJobTests
     {
         GuestLoginToLobby();
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        // No points yet: level 1's page, 0 of the 2,000 points to level 2.
+        Click("Activity11");
+        RunUntil(() => Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box");
+        Assert.Equal("0/2000", Label("panel_activity_luckybox(Clone)/content/info/notMaxPage/label_bar_info"));
+        Click("panel_activity_luckybox(Clone)/content/button_x");
         // A spin of 2,500 on the ocean video slot: its bet is the box's points, past level 2 (need_point 2,000).
         EnterBigTableSlot();
         Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);

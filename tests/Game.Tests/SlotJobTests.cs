@@ -96,45 +96,13 @@ public class SlotJobTests
         Assert.Equal(0, r.AmounPayCount);
     }
 
-    [Fact]
-    public void SuperEightTableTakesItsOwnSceneAndOpensTheWager()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // Bet id 8 is slot 86 (machine type 13, a nine-square game 8) which has the Super Eight scene.
-        var (area, _) = GameTestKit.EnterTable(cap, () => GMethod.tryJoinGameArea(8));
-        Assert.Equal(GameConfig.GAME_ID_9XBAR, area >> 16);
-        Assert.Equal(GameConfig.SCENE_IN_GAME_SUPEREIGHT, Main.getPM.scene_name);
-        Assert.Equal(GameConfig.LOAD_SUPEREIGHT_ASSETBUNDLE, Main.getPM.action_type);
-        JoinAndSit(cap, GameConfig.GAME_ID_9XBAR, (int)RequestCode.sitDownFinish, new uint[] { 100 }, new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }, nineSquare: true);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_SUPEREIGHT);
-        cs_superEight_main super8 = UnityEngine.Object.FindObjectOfType<cs_superEight_main>();
-        Assert.NotNull(super8);
-        Assert.True(Main.getCsNSc.isSitDown);
-
-        // The server opens the wager (double-up) for this seat with its income: the scene may then send the wager.
-        cap.Clear();
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_9XBAR, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_ENTER_WAGER).U8(0).F64(1200));
-        GameTestKit.RunUntil(() => super8.EnableActWager && super8.EnableWagerBank, "the wager opening");
-        super8.SedSeverActWager();
-        StandInPacket act = WaitForGameCmd(cap, GameConfig.GAME_ID_9XBAR, SlotAction);
-        Assert.Equal((int)DefGame.SLOT_74_ACT_KEY_ENTER_WAGER, act.I16());
-        Assert.False(super8.EnableActWager); // one request per opening
-    }
-
     // ---- against the stand-in server, from the guest login ----
 
-    /// <summary>
-    /// A guest in the lobby and its account on the stand-in server, which every test of this run shares (one device):
-    /// set back to a new player's money and level, which the client takes when it enters a table (SELF).
-    /// </summary>
+    /// <summary>A new guest in the lobby and its account on the stand-in server.</summary>
     static StandInAccount Guest()
     {
         GameTestKit.GuestLoginToLobby();
-        StandInAccount acc = GameTestKit.Server.ById(Me.full_show_info.accID);
-        acc.Money = StandInServer.StartingMoney;
-        acc.Exp = 0;
-        acc.Level = 1;
-        return acc;
+        return GameTestKit.Server.ById(Me.full_show_info.accID);
     }
 
     /// <summary>Clicks spin and runs until its result has hidden the buttons and the machine has shown them again.</summary>
@@ -231,6 +199,37 @@ public class SlotJobTests
     }
 
     [Fact]
+    public void SuperEightTableTakesItsOwnSceneAndOpensTheWager()
+    {
+        Guest();
+        // Bet id 8 is slot 86 (machine type 13, a nine-square game 8) which has the Super Eight scene.
+        Enter(8, GameConfig.SCENE_IN_GAME_SUPEREIGHT, () => Main.getCsNSc.isSitDown);
+        Assert.Equal(GameConfig.GAME_ID_9XBAR, Me.table_Info.game_id);
+        Assert.Equal(GameConfig.LOAD_SUPEREIGHT_ASSETBUNDLE, Main.getPM.action_type);
+        cs_superEight_main super8 = UnityEngine.Object.FindObjectOfType<cs_superEight_main>();
+        Assert.NotNull(super8);
+
+        // The wager (double-up) opening for this seat with its income, which this server never sends (it plays no
+        // bonus): the scene may then send the wager, once. (The handler goes on to move the scene's news panel, which
+        // the scene's blank bundle content never lets it build: the frame loop would log that error.)
+        Record.Exception(() => GameTestKit.Feed(GameTestKit.Ctrl(GameConfig.GAME_ID_9XBAR, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_ENTER_WAGER).U8(Me.SeatID).F64(1200)));
+        GameTestKit.RunUntil(() => super8.EnableActWager && super8.EnableWagerBank, "the wager opening");
+        var asked = new System.Collections.Generic.List<string>();
+        Action<string> log = GameTestKit.Server.Log;
+        GameTestKit.Server.Log = line => { lock (asked) asked.Add(line); log(line); };
+        try
+        {
+            super8.SedSeverActWager();
+            super8.SedSeverActWager();
+            string wager = string.Format("action {0} ", DefGame.SLOT_74_ACT_KEY_ENTER_WAGER);
+            GameTestKit.RunUntil(() => { lock (asked) return asked.Any(l => l.Contains(wager)); }, "the wager request");
+            GameTestKit.Run(30);
+            lock (asked) Assert.Single(asked, l => l.Contains(wager));
+        }
+        finally { GameTestKit.Server.Log = log; }
+    }
+
+    [Fact]
     public void Match3SpinIsAnsweredAsAComboWithTheBetTaken()
     {
         StandInAccount acc = Guest();
@@ -324,14 +323,45 @@ public class SlotJobTests
     }
 
     [Fact]
-    public void TheLevelTablesLastRowIsTheTopsThresholdForServerAndClientAlike()
+    public void AtTheLevelTablesLastRowTheSlotShowsTheLevelBelowItWithoutAskingPastTheTable()
     {
         StandInAccount acc = Guest();
         acc.Exp = 100 * 447.5; // one spin short of the last row (level 10, exp 450)
         Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
         SpinAndWait();
         GameTestKit.RunUntil(() => Me.full_show_info.main_exp == 45000, "the experience");
-        Assert.Equal(9, acc.Level);
-        Assert.Equal(9u, Me.full_show_info.main_level);
+        // The last row is the top's threshold: the top bar shows level 9, and no row past the table is looked up.
+        GameTestKit.RunUntil(() => GameTestKit.Label("PanelTopBar(Clone)/Content/LabelLevel") == "[b]9[/b]", "the level shown");
+        lock (GameTestKit.Errors) Assert.DoesNotContain(GameTestKit.Errors, e => e.StartsWith("_xmlLevelDataDic"));
+    }
+
+    [Fact]
+    public void TheSlotsTournamentBoardShowsThePlayersOwnScoreAndSpinsInTheirRow()
+    {
+        // Tournament 1's round runs now (no cool-down), and no boss fight puts its own board in the slot.
+        System.Xml.Linq.XElement tournament = GameTestKit.Server.Tournaments.First(t => StandInServer.Int(t, "tournament_id") == 1);
+        string coolDown = (string)tournament.Attribute("cool_down_sec");
+        tournament.SetAttributeValue("cool_down_sec", 0);
+        GameTestKit.Server.RunningActivities = new System.Collections.Generic.HashSet<int>();
+        try
+        {
+            Guest();
+            // The big table's video slot, slot 2, is a machine of tournament 1 (slots.xml tournament_machine).
+            GameTestKit.EnterBigTableSlot();
+            SpinAndWait();
+            double win = Main.getCsGc.getResultData[Me.SeatID].win_line_value;
+            // The player's row is the one the board's frame marks: this spin's win as its score, one spin of one.
+            UnityEngine.Transform list = GameTestKit.Find("panel_tournament_inFishHunterGame(Clone)/TopicType_0/panel_rank/list_anchor").transform;
+            Func<string, string> mine = label => Enumerable.Range(0, list.childCount).Select(list.GetChild)
+                .Where(r => r.name == "info_tournament_rank(Clone)" && r.localPosition.y + 2 == list.Find("Sprite_frame").localPosition.y)
+                .Select(r => r.Find(label).GetComponent<UILabel>().text).FirstOrDefault();
+            GameTestKit.RunUntil(() => mine("label_spin") == cs_xml_data.getInstance.getStr(475) + ":1 / 1", "the player's row");
+            Assert.Equal(string.Format(GMethod.getLocalizeString("406"), win > 0 ? GMethod.conversionCash(win, 1) : "-------"), mine("label_score"));
+        }
+        finally
+        {
+            tournament.SetAttributeValue("cool_down_sec", coolDown);
+            GameTestKit.Server.RunningActivities = null;
+        }
     }
 }
