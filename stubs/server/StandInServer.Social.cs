@@ -34,10 +34,12 @@ public sealed class StandInTournamentPlay
 }
 
 /// <summary>A club (ClubInfo) as its president created it: id, title, purpose, announcement, flag, apply setting, and
-/// its members, the first being the president.</summary>
+/// its members, the first being the president; its level and the funds its members gave.</summary>
 public sealed class StandInClub
 {
     public uint Id;
+    public int Level = 1;
+    public double Funds;
     public string Title, Purpose, Announcement;
     public int FlagStyle, FlagPattern, Apply;
     public uint FlagColour;

@@ -225,6 +225,15 @@ public sealed partial class StandInSession
                 lock (_server.Clubs) ClubJoin(_server.Clubs.FirstOrDefault(c => c.Id == id && c.Members.Count < ClubRoom));
                 return true;
             }
+            case (int)NET_CMD.CS_CLUB_DONATE:
+                ClubDonate(BitConverter.Int64BitsToDouble(p.I64()));
+                return true;
+            case (int)NET_CMD.CS_CLUB_LEVELUP:
+                ClubLevelUp();
+                return true;
+            case (int)NET_CMD.CS_CLUB_QUIT:
+                ClubQuit((uint)p.I32());
+                return true;
         }
         return false;
     }
@@ -312,7 +321,7 @@ public sealed partial class StandInSession
     /// </summary>
     private static StandInReply Club(StandInReply r, StandInClub c)
     {
-        return Text(Text(Text(r.U32(c.Id).U16(1), c.Title), c.Purpose), c.Announcement).F64(0).U8(0).U8(c.Apply)
+        return Text(Text(Text(r.U32(c.Id).U16(c.Level), c.Title), c.Purpose), c.Announcement).F64(c.Funds).U8(0).U8(c.Apply)
             .U16(c.Members.Count).U32(c.Members[0]).U16(c.FlagStyle).U16(c.FlagPattern).U32(c.FlagColour).U32(0);
     }
 
@@ -346,6 +355,71 @@ public sealed partial class StandInSession
         Send(SelfClub());
         Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoined).U32(club.Id));
         Log(string.Format("club {0} joined", club.Id));
+    }
+
+    /// <summary>
+    /// A member gives money to the club's funds (DONATE: f64 the funds, u32 the player's reputation); an amount the
+    /// player does not hold is refused (left unanswered).
+    /// </summary>
+    private void ClubDonate(double money)
+    {
+        StandInClub c = MyClub();
+        if (c == null || money <= 0 || money > _account.Money)
+        {
+            Log(string.Format("club donation of {0} refused", money));
+            return;
+        }
+        _account.Money -= money;
+        double funds;
+        lock (_server.Clubs) funds = c.Funds += money;
+        Send(MoneyUpdate());
+        Send(new StandInReply(RTSFlag.RTS_FC2C_DONATE).F64(funds).U32(0));
+        Log(string.Format("club {0} donated {1}", c.Id, money));
+    }
+
+    /// <summary>
+    /// The president raises the club's level (LEVEL_UP: u16 level, f64 the funds left); no shipped table names the
+    /// funds a level takes, so the funds stay. Anyone else is refused (ClubClass: members may not upgrade).
+    /// </summary>
+    private void ClubLevelUp()
+    {
+        StandInClub c = MyClub();
+        int level;
+        double funds;
+        lock (_server.Clubs)
+        {
+            if (c == null || c.Members[0] != _account.Id)
+            {
+                Log("club level up refused");
+                return;
+            }
+            level = ++c.Level;
+            funds = c.Funds;
+        }
+        Send(new StandInReply(RTSFlag.RTS_FC2C_LEVEL_UP).U16(level).F64(funds));
+        Log(string.Format("club {0} at level {1}", c.Id, level));
+    }
+
+    /// <summary>
+    /// A member leaves the club (QUIT_CLUB: u32 the account that left, sent to every member online). The president may
+    /// not leave (ClubClass: the leader has no leave privilege), nor take another out this way.
+    /// </summary>
+    private void ClubQuit(uint id)
+    {
+        StandInClub c = MyClub();
+        uint[] members;
+        lock (_server.Clubs)
+        {
+            if (c == null || id != _account.Id || c.Members[0] == id)
+            {
+                Log("club quit refused");
+                return;
+            }
+            members = c.Members.ToArray();
+            c.Members.Remove(id);
+        }
+        foreach (uint m in members) SendTo(m, s => new StandInReply(RTSFlag.RTS_FC2C_QUIT_CLUB).U32(id));
+        Log(string.Format("club {0} left", c.Id));
     }
 
     private int ChatRoomCount(int language, int room)
@@ -422,10 +496,17 @@ public sealed partial class StandInSession
     private StandInReply GiftRecord(StandInReply r, StandInGift g)
     {
         StandInAccount from = _server.ById(g.Sender);
-        r.F64(g.Id).U32(g.Sender).U16(g.Reason).U16(g.Shop).U16(g.Proto).U16(g.Count).U64(0).U64(86400);
+        r.F64(g.Id).U32(g.Sender).U16(g.Reason).U16(g.Shop).U16(g.Proto).U16(g.Count).U64((ulong)GiftCoins(g)).U64(86400);
         Fixed(r, from == null ? "" : from.Name, NameBytes).U16(from == null ? 0 : from.WebType);
         Fixed(r, from == null ? "" : from.Uid, UidBytes);
         return r.U16(1).U64(from == null ? 0 : (ulong)from.Money).U16(1).U16(0).U16(0);
+    }
+
+    /// <summary>A gift's coins: the amount item.xml names for its item, times the count (an invite pays none).</summary>
+    private long GiftCoins(StandInGift g)
+    {
+        XElement item = _server.GiftItems.FirstOrDefault(i => StandInServer.Int(i, "id") == g.Proto);
+        return item == null ? 0 : Math.Max(0, StandInServer.Int(item, "amount")) * (long)g.Count;
     }
 
     /// <summary>A friend as the day's send list names it: the account id for a guest account, else its uid.</summary>
@@ -516,7 +597,8 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// Accepts or rejects a gift of the box: u16 result, u16 handle type, f64 id, then the gift (an invite adds the
-    /// answer). An accepted invite makes both players friends; an accepted gift hands its item over.
+    /// answer). An accepted invite makes both players friends; an accepted gift pays its coins, told (sub 3) while the
+    /// client still holds the gift, before the handled reply drops it.
     /// </summary>
     private void HandleGift(double id, int handle)
     {
@@ -532,6 +614,14 @@ public sealed partial class StandInSession
             return;
         }
         bool befriend = handle == HandleAccept && g.Reason == GiftInvite;
+        if (handle == HandleAccept && !befriend)
+        {
+            // f64 id, i32 item, u64 count (the coins paid), u8 doubled.
+            long coins = GiftCoins(g);
+            _account.Money += coins;
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftAccepted).F64(id).I32(g.Proto).U64((ulong)coins).U8(0));
+            Send(MoneyUpdate());
+        }
         StandInReply r = GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftHandled).U16(GiftDone).U16(handle).F64(id), g);
         if (g.Reason == GiftInvite) r.U16(befriend ? InviteFriends : 0);
         Send(r);
@@ -544,11 +634,6 @@ public sealed partial class StandInSession
             Send(new StandInReply(RTSFlag.RTS_FC2C_SYNC_FRIEND_RESPONSE).U8(1).U32(1).U32(g.Sender));
             uint me = _account.Id;
             SendTo(g.Sender, s => new StandInReply(RTSFlag.RTS_FC2C_SYNC_FRIEND_RESPONSE).U8(1).U32(1).U32(me));
-        }
-        else if (handle == HandleAccept)
-        {
-            // f64 id, i32 item, u64 count, u8 doubled.
-            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftAccepted).F64(id).I32(g.Proto).U64((ulong)g.Count).U8(0));
         }
     }
 

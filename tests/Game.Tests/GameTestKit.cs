@@ -161,10 +161,6 @@ public static class GameTestKit
         cs_main.getInstance.onSvrNetEvent(r.prt, r);
     }
 
-    /// <summary>
-    /// A new player through the guest login against the shared stand-in server, into the lobby: the setup
-    /// other jobs start from (the login itself is LoginJobTests' job).
-    /// </summary>
     /// <summary>The server's list of running activities (GETACTIVITYINFO: i32 n, per id i32 id, u8 shown, u8 kind, i32 red dots).</summary>
     public static void Activities(params int[] ids)
     {
@@ -174,9 +170,19 @@ public static class GameTestKit
         Run(2);
     }
 
-    public static cs_main GuestLoginToLobby()
+    /// <summary>
+    /// A new player through the guest login against the shared stand-in server, into the lobby: the setup
+    /// other jobs start from (the login itself is LoginJobTests' job). With device (an earlier run's
+    /// SystemInfo.deviceUniqueIdentifier), that device's guest logs in again.
+    /// </summary>
+    public static cs_main GuestLoginToLobby(string device = null)
     {
-        Boot("_Login");
+        if (device != null)
+        {
+            Reset();
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "device_id.txt"), device);
+        }
+        Boot("_Login", device != null);
         RunUntil(() => Shown("Anywhere"), "the title screen");
         Run(30);
         PlayerPrefs.SetInt("AgeConfirmed", 1);

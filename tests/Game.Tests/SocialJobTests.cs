@@ -8,7 +8,6 @@ using UnityEngine;
 using Xunit;
 using static GameTestKit;
 using StandInAccount = server::StandInAccount;
-using StandInGift = server::StandInGift;
 using StandInTournamentPlay = server::StandInTournamentPlay;
 
 /// <summary>
@@ -46,64 +45,67 @@ public class SocialJobTests
     [Fact]
     public void GuestsBefriendByIdAndGiveAndReceiveAGift()
     {
-        StandInAccount friend = Server.AccountFor("qp:social-friend", 2, null, "Guest");
+        // The first guest, whom a second guest finds by id (the ten-digit public id) and invites.
         GuestLoginToLobby();
-        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
-        // The other guest found by id (its ten-digit public id) and invited.
+        string first = SystemInfo.deviceUniqueIdentifier;
+        uint firstId = cs_player_self_data.getInstance.full_show_info.accID;
+        string firstName = cs_player_self_data.getInstance.full_show_info.nickname.Trim('\0');
+        GuestLoginToLobby();
+        string second = SystemInfo.deviceUniqueIdentifier;
+        uint secondId = cs_player_self_data.getInstance.full_show_info.accID;
+        string secondName = cs_player_self_data.getInstance.full_show_info.nickname.Trim('\0');
         Click("ButtonFriend");
         Click("FriendCountInfo/ButtonFriendSearch");
-        Assert.True(GameHost.TypeText("PanelSearchFriend/Tween/Anchor/Input/Label", (1000000000 + friend.Id).ToString()));
+        Assert.True(GameHost.TypeText("PanelSearchFriend/Tween/Anchor/Input/Label", (1000000000 + firstId).ToString()));
         Click("PanelSearchFriend/Tween/Anchor/ButtonYes");
-        RunUntil(() => Label("panel_message_friends_request(Clone)/label_nickname_value") == friend.Name, "the player found");
+        RunUntil(() => Label("panel_message_friends_request(Clone)/label_nickname_value") == firstName, "the player found");
         Click("panel_message_friends_request(Clone)/button_ok");
-        RunUntil(() => friend.Gifts.Any(g => g.Sender == me.Id && g.Reason == 7), "the invite in the other box");
         Click("PanelMessageYes(Clone)/ButtonYes");
 
-        // The other guest's invite waits in this box (asked again when the window closes): accepted, both are friends.
-        me.Gifts.Add(new StandInGift { Id = Server.NewGiftId(), Sender = friend.Id, Reason = 7, Proto = StandInServer.InviteItem, Count = 1 });
-        Click("Main/ButtonClose");
-        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvFriendRequestGiftData.Count == 1, "the invite in this box");
+        // The first guest again: the invite is counted on the friend button and listed; accepted, both are friends,
+        // and the first gives the second a gift from the friend list.
+        GuestLoginToLobby(first);
+        RunUntil(() => Shown("ButtonFriend/RequestNotify"), "the invite counted");
         Click("ButtonFriend");
         Click("Main/ButtonFriendRequest");
         Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
         Click("PanelMessageYes(Clone)/ButtonYes");
-        RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(friend.Id) != null, "the friend's profile");
+        RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(secondId) != null, "the friend's profile");
         Click("Main/ButtonFriend");
-        RunUntil(() => Label("Friend/Content/svi00/LabelName") == friend.Name, "the friend listed");
-        Assert.Contains(friend.Id, me.Friends);
-
-        // A gift to the friend, and the friend's gift received.
+        RunUntil(() => Label("Friend/Content/svi00/LabelName") == secondName, "the friend listed");
         Click("Friend/Content/svi00/ButtonGift");
-        RunUntil(() => friend.Gifts.Any(g => g.Sender == me.Id && g.Reason == 1 && g.Proto == 601), "the gift in the friend's box");
         Click("PanelMessageYes(Clone)/ButtonYes");
-        me.Gifts.Add(new StandInGift { Id = Server.NewGiftId(), Sender = friend.Id, Reason = 1, Proto = 601, Count = 1 });
-        Click("Main/ButtonClose");
-        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvGiftData.Count == 1, "the gift in this box");
+
+        // The second guest again: the gift is counted and listed from the first; taking it shows the accept text and
+        // pays the coins item.xml names for the silver coin gift (amount 1000) into the top bar's money.
+        GuestLoginToLobby(second);
+        RunUntil(() => Shown("ButtonFriend/GiftNotify"), "the gift counted");
         Click("ButtonFriend");
         Click("Main/ButtonGift");
+        RunUntil(() => Label("GiftBox/Content/svi00/LabelTitle") == firstName, "the gift listed");
+        double gift = cs_main.getInstance.getCsGy.getMapRecvGiftData.Keys.Single();
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+        using var heard = new Heard(GiftObs.Instance);
         Click("GiftBox/Content/svi00/ButtonAccept");
-        RunUntil(() => cs_main.getInstance.getCsGy.getMapRecvGiftData.Count == 0 && me.Gifts.Count == 0, "the gift taken");
+        RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == (money + 1000).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the gift's coins");
+        Assert.Equal(gift, (double)heard.Of(GiftObs.NOTI_HANDLE_GIFT_RESULT)[0]);
+        Assert.False(Shown("ButtonFriend/GiftNotify"));
     }
 
     [Fact]
-    public void GiftBoxListsReceivedGiftsAndFriendInvitesAndCountsThem()
+    public void GiftBoxKeepsSystemGiftsDropsUnknownItemsAndFollowsRemovals()
     {
+        // Branches the server stand-in never sends: a system coin gift (reason 6), a gift of an item the tables do not
+        // know, and a removal from the box.
         using var net = NetCapture.LoginToLobby();
         Click("ButtonFriend");
         RunUntil(() => Shown("PanelGiftAndFriend(Clone)"), "the gift and friend window");
-        using var heard = new Heard(GiftObs.Instance);
-        // Sub 1, the full list: u8 clear, u16 n, the gifts. A coin gift (reason 6), a daily gift of an item of type 300
-        // (reason 1), a friend invite (reason 7), and an item the tables do not know (dropped).
-        var p = new Pkt(RTSFlag.RTS_FC2C_GiftHead).U16(1).U8(1).U16(4);
-        Gift(p, 11, 501, 6, 601); Gift(p, 12, 502, 1, 601); Gift(p, 13, 503, 7, 601); Gift(p, 14, 504, 6, 999);
+        // Sub 1, the full list: u8 clear, u16 n, the gifts; a daily gift (reason 1) beside them.
+        var p = new Pkt(RTSFlag.RTS_FC2C_GiftHead).U16(1).U8(1).U16(3);
+        Gift(p, 11, 501, 6, 601); Gift(p, 12, 502, 1, 601); Gift(p, 14, 504, 6, 999);
         Feed(p);
         cs_gift_system gifts = cs_main.getInstance.getCsGy;
         Assert.Equal(new[] { 11.0, 12.0 }, gifts.getMapRecvGiftData.Keys.OrderBy(k => k));
-        Assert.Equal(new[] { 13.0 }, gifts.getMapRecvFriendRequestGiftData.Keys);
-        Assert.Equal("Friend501", gifts.getMapRecvGiftData[11].senderName);
-        Assert.Equal(2, (int)heard.Of((int)GiftSubject.NotifyType.ON_UPDATE_GIFT_HASRECV_NUMBER)[0]);
-        Run(2);
-        Assert.True(Find("ButtonFriend/GiftNotify").activeSelf);
 
         // Sub 8, an update: u16 deleted, u16 added, the deleted ids, then the added gifts.
         Feed(new Pkt(RTSFlag.RTS_FC2C_GiftHead).U16(8).U16(1).U16(0).F64(12));
@@ -190,7 +192,7 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void GuestCreatesAClubThatAnotherGuestListsAndFastJoins()
+    public void GuestCreatesAClubThatAnotherGuestListsJoinsDonatesToAndQuits()
     {
         GuestLoginToLobby();
         uint president = cs_player_self_data.getInstance.full_show_info.accID;
@@ -206,6 +208,9 @@ public class SocialJobTests
         RunUntil(() => Shown("page_my_club") && Label("page_my_club/label_title") == title, "the created club");
         Assert.Equal("hello", Label("page_my_club/label_announcement"));
         Assert.True(Shown("page_my_club/button_level_up"));
+        // The president raises the level (no shipped table names its cost).
+        Click("page_my_club/button_level_up");
+        RunUntil(() => Label("page_my_club/label_level") == "2", "the club's next level");
 
         // Another guest lists it, cannot take its title (reason 2), and fast join puts them in it beside its president.
         GuestLoginToLobby();
@@ -225,6 +230,16 @@ public class SocialJobTests
         Assert.False(Shown("page_my_club/button_level_up"));
         string members = Server.ById(president).Name + "\n" + Server.ById(cs_player_self_data.getInstance.full_show_info.accID).Name + "\n";
         RunUntil(() => Label("page_my_club/label_members") == members, "both members");
+        Assert.Equal("2", Label("page_my_club/label_level"));
+
+        // The member gives the window's 10,000 to the club's funds out of the money, then leaves the club.
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+        Click("page_my_club/button_donate");
+        RunUntil(() => Label("page_my_club/label_money") == "10,000", "the club's funds");
+        RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == (money - 10000).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the money given");
+        Click("page_my_club/button_quit");
+        RunUntil(() => Shown("page_join") && !Shown("page_my_club"), "the club left");
+        Assert.False(cs_main.getInstance.getCC.hasClub);
     }
 
     [Fact]
