@@ -171,11 +171,17 @@ public static class GameTestKit
 
     /// <summary>
     /// A new player through the guest login against the shared stand-in server, into the lobby: the setup
-    /// other jobs start from (the login itself is LoginJobTests' job).
+    /// other jobs start from (the login itself is LoginJobTests' job). With device (an earlier run's
+    /// SystemInfo.deviceUniqueIdentifier), that device's guest logs in again.
     /// </summary>
-    public static cs_main GuestLoginToLobby()
+    public static cs_main GuestLoginToLobby(string device = null)
     {
-        Boot("_Login");
+        if (device != null)
+        {
+            Reset();
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "device_id.txt"), device);
+        }
+        Boot("_Login", device != null);
         RunUntil(() => Shown("Anywhere"), "the title screen");
         Run(30);
         PlayerPrefs.SetInt("AgeConfirmed", 1);
