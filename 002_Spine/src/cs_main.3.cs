@@ -369,6 +369,9 @@ public partial class cs_main : cs_proc_base {
 		
 		//捕魚機
 		setNetCallbackFunc((int)TcpNet.RTSFlag.RTS_FC2C_FISH_SETTING, new ResponseFun(OnFish2Setting));
+
+		//每日銀行、基金
+		setNetCallbackFunc((int)TcpNet.RTSFlag.RTS_FC2C_DAILYBANKINFO, new ResponseFun(OnDailyBankInfo));
 	}
 
 

@@ -54,6 +54,28 @@ public partial class cs_main : cs_proc_base {
         CommonSubject.Instance.SubjectNotify(1049, data);
     }
 
+    /// <summary>
+    /// The daily bank's or the level fund's state, in the order their windows read it: the bank's seconds left (the
+    /// fund's level), buy state, reward group, the seven rewards' states and the VIP level.
+    /// </summary>
+    private void OnDailyBankInfo(FlashResponseBase prt)
+    {
+        int cType = prt.readByte(); // EDailyBankTypeDef
+        uint dwValue = prt.readC_DWORD();
+        int cBuyState = prt.readByte();
+        int nShowID = prt.readInt();
+        int[] wState = new int[7];
+        for (int i = 0; i < wState.Length; i++)
+            wState[i] = prt.readC_WORD();
+        int nPlayerVipLevel = prt.readInt();
+
+        ArrayList data = new ArrayList() { dwValue, cBuyState, nShowID, wState, nPlayerVipLevel };
+        if (cType == (int)EDailyBankTypeDef.EDAILYBANK_OPEN_FUND_UI)
+            CommonSubject.Instance.SubjectNotify(CommonSubject.NotifyKind_SaveLevelBankData, data);
+        else
+            CommonSubject.Instance.SubjectNotify(CommonSubject.NotifyKind_SaveDailyBankData, data);
+    }
+
     private void OnGetItemCardList(FlashResponseBase prt)
     {
         // The count is a single byte, so at most 255 cards arrive in one message.

@@ -40,6 +40,10 @@ public sealed partial class StandInSession
             BossGame();
         else if (type == ActionCoinBankPayment)
             Send(Payment(PayCoinBank, PayGroupCoinBank, CoinBankItems, _account.CoinBank));
+        else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankState)
+            Send(DailyBankInfo(DailyBankOpenBank, SecondsToMidnight(), DailyBankGroup));
+        else if (type == (int)cs_net_protocol.TYPE_REQUEST.ReqLevelBankAllInfo)
+            Send(DailyBankInfo(DailyBankOpenFund, (uint)_account.Level, LevelFundGroup));
         else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenBank)
             Send(Payment(PayDailyBank, PayGroupDailyBank, DailyBankItems, 0));
         else if (type == (int)CAction.POP_DAILY_BANKROLL && a == DailyBankOpenFund)
@@ -99,6 +103,10 @@ public sealed partial class StandInSession
     // The bank and card windows ask for their packs: the coin bank (CA 45), the daily bank and level fund (CA 55 with
     // EDailyBankTypeDef 1 the bank, 2 the fund) and the monthly card (CA 74).
     private const int ActionCoinBankPayment = 45, ActionMonthlyCardPayment = 74, DailyBankOpenBank = 1, DailyBankOpenFund = 2;
+    // The daily bank window asks for its state with CA 55 valueA 0 (DailyBankEvent), the level fund with CA 156; their
+    // reward groups in investmentreward.xml (the bank's seven days, the fund's seven levels) and a reward's state
+    // (cs_ngui_dailybank: 1 collected, 2 to collect, 3 locked: nothing is bought here, so each is locked).
+    private const int DailyBankState = 0, DailyBankGroup = 3, LevelFundGroup = 4, BankRewardLocked = 3, BankRewards = 7;
     // The monthly card window asks whether a card (valueA its type) may be bought before buying it.
     private const int ActionMonthlyCardCanBuy = 76;
     // PAYMENT resources (cs_InAppPurchase_manager.TYPE_*) and pay item groups (cs_purchase_def.PAYITEM_GROUPID_*).
@@ -257,6 +265,17 @@ public sealed partial class StandInSession
         for (int i = 0; i < mine.Count; i++)
             states |= (uint)(paid >= StandInServer.Int(mine[i], "goal") ? RewardToCollect : RewardNotReached) << (2 * i);
         return new StandInReply(RTSFlag.RTS_FC2C_MONEYREBOUNDINFO).U8(1).I32(group).U32(paid).U32(SecondsToMidnight()).U32(states);
+    }
+
+    /// <summary>
+    /// The daily bank's or the level fund's state (cs_main.OnDailyBankInfo): u8 type (EDailyBankTypeDef), u32 the bank's
+    /// seconds left or the fund's level, u8 bought (never here), i32 reward group, u16 x 7 reward states, i32 VIP level.
+    /// </summary>
+    private StandInReply DailyBankInfo(int type, uint value, int group)
+    {
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_DAILYBANKINFO).U8(type).U32(value).U8(0).I32(group);
+        for (int i = 0; i < BankRewards; i++) r.U16(BankRewardLocked);
+        return r.I32(PlayerVip);
     }
 
     /// <summary>

@@ -17,18 +17,30 @@ public sealed partial class StandInSession
     // of the paid track (1 not paid: the purchase button shows).
     private const int LoginBonusCoins = 1, LoginBonusTrackFree = 0, LoginBonusNotPaid = 1;
     // The daily login wheels (cs_ngui_dailylogin: valueA the wheel, 1 daily login or 2 returning player; valueB 0 or 3
-    // asks for the wheel, 1 spins, 2 tells that the wheel stopped) and the REQUIRE types of the spin's slot and its
-    // reward (eValueAType.DAY_LOGIN_WHEEL_RESULT, REQ_TYPE_DAY_LOGIN_REWARD).
-    private const int ActionDailyLogin = 50, DailyLoginAsk = 0, DailyLoginSpin = 1, DailyLoginStopped = 2, DailyLoginAskAtEntry = 3;
+    // asks for the wheel, 1 spins, 2 tells that the wheel stopped, 4 asks for the paid spin's packs) and the REQUIRE
+    // types of the spin's slot and its reward (eValueAType.DAY_LOGIN_WHEEL_RESULT, REQ_TYPE_DAY_LOGIN_REWARD).
+    private const int ActionDailyLogin = 50, DailyLoginAsk = 0, DailyLoginSpin = 1, DailyLoginStopped = 2, DailyLoginAskAtEntry = 3, DailyLoginPacks = 4;
     private const int RequireWheelResult = 29, RequireWheelReward = 33;
     // The wheels' states (cs_ngui_dailylogin.SetDailyLoginStatus): daily login 0 to spin, 2 spun; returning player 4, 6.
     private static readonly Dictionary<int, int[]> WheelStates = new Dictionary<int, int[]> { { 1, new[] { 0, 2 } }, { 2, new[] { 4, 6 } } };
+    // The row of dailywheel.xml each wheel's window shows and spins in those states (cs_ngui_dailylogin.SetWheelInfo:
+    // the daily login wheel row 1, the returning player's row 2).
+    private static readonly Dictionary<int, int> WheelSpinRows = new Dictionary<int, int> { { 1, 1 }, { 2, 2 } };
+    // The daily login wheel's paid spin, once its day's free spin is taken: its packs (PAYMENT resource
+    // cs_InAppPurchase_manager.TYPE_DAILYWHEEL, group PAYITEM_GROUPID_DAILYWHEEL) and the one its window buys, as the
+    // window reads it from LOGIN_DAILY_INFO (lGameCode: 400, 401, 402 the packs 15025, 15050, 15100).
+    private const int DailyLoginWheel = 1, PayDailyWheel = 7, PayGroupDailyWheel = 200000007, DailyWheelGameCode = 400;
+    private static readonly int[] DailyWheelItems = { 15025, 15050, 15100 };
     // The wheel carnival (valueA the wheel x 100 + 3): its three wheels (normal, mega, epic) and their states
     // (cs_ngui_wheelCarnival.SetWheelInfo: 0 a free spin, 2 a paid spin); the normal wheel's free slots are row 0 of
     // wheel 3 in dailywheel.xml, its paid ones row 1, the mega and epic wheels' rows 2 and 3.
     private const int Carnival = 3, CarnivalWheels = 3, CarnivalFree = 0, CarnivalPaid = 2;
     private static readonly int[][] CarnivalRows = { new[] { 0, 1 }, new[] { 2 }, new[] { 3 } };
-    private const int WheelDays = 7, WheelRowDays = 0, WheelRowFree = 1, WheelRows = 3, WheelCoins = 1; // wheelreward.xml type 1: coins
+    // The carnival's paid spins: their packs (PAYMENT resource TYPE_WHEEL_CARNIVAL, group PAYITEM_GROUPID_CARNIVALWHEEL),
+    // the normal, mega and epic wheel's.
+    private const int PayWheelCarnival = 9, PayGroupWheelCarnival = 200000009;
+    private static readonly int[] CarnivalItems = { 17010, 17040, 17100 };
+    private const int WheelDays = 7, WheelRowDays = 0, WheelRows = 3, WheelCoins = 1; // wheelreward.xml type 1: coins
     // The level and VIP level Self() gives every player, whose rows of level.xml and vipfactor.xml rule the bonuses.
     private const int PlayerLevel = 1, PlayerVip = 1;
     // The day reward counts at most this many days in a row (its window shows "days / 6"); its nine boxes show
@@ -55,12 +67,16 @@ public sealed partial class StandInSession
             DayReward();
         else if (type == ActionDailyLogin && a == Carnival && (b == DailyLoginAsk || b == DailyLoginAskAtEntry))
             Send(CarnivalInfo());
+        else if (type == ActionDailyLogin && a == Carnival && b == DailyLoginPacks)
+            Send(Payment(PayWheelCarnival, PayGroupWheelCarnival, CarnivalItems, 0));
         else if (type == ActionDailyLogin && a == Carnival + 100 * (a / 100) && a / 100 < CarnivalWheels && b == DailyLoginSpin)
             CarnivalSpin(a / 100);
         else if (type == ActionDailyLogin && a == Carnival + 100 * (a / 100) && b == DailyLoginStopped && _wheelSlot >= 0)
             CarnivalReward(a / 100);
         else if (type == ActionDailyLogin && WheelStates.ContainsKey(a) && (b == DailyLoginAsk || b == DailyLoginAskAtEntry))
             Send(DailyWheelInfo(a));
+        else if (type == ActionDailyLogin && a == DailyLoginWheel && b == DailyLoginPacks)
+            Send(Payment(PayDailyWheel, PayGroupDailyWheel, DailyWheelItems, 0));
         else if (type == ActionDailyLogin && WheelStates.ContainsKey(a) && b == DailyLoginSpin)
             DailyWheelSpin(a);
         else if (type == ActionDailyLogin && WheelStates.ContainsKey(a) && b == DailyLoginStopped && _wheelSlot >= 0)
@@ -258,8 +274,9 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// LOGIN_DAILY_INFO of a daily login wheel (cs_main.GetDailyLoginInfo, as cs_ngui_dailylogin reads it): u8 size,
-    /// u32 seconds left today, u8 today's index, u8 wheel, i32 version, u8 state, u32 end of today, u32 server time
-    /// (UTC seconds), u8 rows (the days, the free wheel, the paid wheel), per row u8 n, n x (u8 type, u32 value, u32 0).
+    /// u32 seconds left today, u8 today's index, u8 wheel, i32 version, u8 state, u32 end of today, u32 the paid spin's
+    /// game code (the reader names it the server time; only the window reads it), u8 rows (the days, the free wheel,
+    /// the paid wheel), per row u8 n, n x (u8 type, u32 value, u32 0).
     /// </summary>
     private StandInReply DailyWheelInfo(int wheel)
     {
@@ -267,7 +284,7 @@ public sealed partial class StandInSession
         uint end = (uint)new DateTimeOffset(now.Date.AddDays(1)).ToUnixTimeSeconds();
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_LOGIN_DAILY_INFO).U8(WheelRows)
             .U32((uint)(now.Date.AddDays(1) - now).TotalSeconds).U8(WheelToday(wheel)).U8(wheel)
-            .I32(0).U8(WheelStates[wheel][WheelSpunToday(wheel) ? 1 : 0]).U32(end).U32((uint)new DateTimeOffset(now).ToUnixTimeSeconds()).U8(WheelRows);
+            .I32(0).U8(WheelStates[wheel][WheelSpunToday(wheel) ? 1 : 0]).U32(end).U32(DailyWheelGameCode).U8(WheelRows);
         for (int row = 0; row < WheelRows; row++)
         {
             List<XElement> slots = WheelRow(wheel, row);
@@ -277,10 +294,18 @@ public sealed partial class StandInSession
         return r;
     }
 
-    /// <summary>The day's free spin: the slot is drawn among the free wheel's slots (REQUIRE valueA the wheel, valueB the slot x 100).</summary>
+    /// <summary>
+    /// The day's free spin: the slot is drawn among the wheel's slots (REQUIRE valueA the wheel, valueB the slot x 100).
+    /// Once it is taken, the daily login wheel's spin is paid: its packs go to the store (never paid here).
+    /// </summary>
     private void DailyWheelSpin(int wheel)
     {
-        List<XElement> slots = WheelRow(wheel, WheelRowFree);
+        List<XElement> slots = WheelRow(wheel, WheelSpinRows[wheel]);
+        if (WheelSpunToday(wheel) && wheel == DailyLoginWheel)
+        {
+            Send(Payment(PayDailyWheel, PayGroupDailyWheel, DailyWheelItems, 0));
+            return;
+        }
         if (WheelSpunToday(wheel) || slots.Count == 0)
         {
             Log("daily wheel " + wheel + " already spun today");
@@ -294,7 +319,7 @@ public sealed partial class StandInSession
     private void DailyWheelReward(int wheel)
     {
         int today = WheelToday(wheel);
-        List<XElement> paid = new List<XElement> { WheelRow(wheel, WheelRowFree)[_wheelSlot] };
+        List<XElement> paid = new List<XElement> { WheelRow(wheel, WheelSpinRows[wheel])[_wheelSlot] };
         paid.AddRange(WheelRow(wheel, WheelRowDays).Skip(today).Take(1));
         double coins = paid.Where(s => StandInServer.Int(s, "reward_type") == WheelCoins).Sum(s => (double)Math.Max(0, StandInServer.Int(s, "value")));
         _account.WheelLastSpin[wheel] = DateTime.UtcNow.Date;
@@ -337,11 +362,16 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// The normal wheel's free spin: the slot is drawn among its free slots (REQUIRE valueA the wheel x 100 + 3, valueB
-    /// the wheel x 10000 + the slot x 100 + the wheel's new state). A paid spin is never paid here.
+    /// the wheel x 10000 + the slot x 100 + the wheel's new state). A paid spin's packs go to the store (never paid here).
     /// </summary>
     private void CarnivalSpin(int wheel)
     {
         List<XElement> slots = WheelRow(Carnival, CarnivalRows[wheel][0]);
+        if (CarnivalState(wheel) == CarnivalPaid)
+        {
+            Send(Payment(PayWheelCarnival, PayGroupWheelCarnival, CarnivalItems, 0));
+            return;
+        }
         if (CarnivalState(wheel) != CarnivalFree || slots.Count == 0)
         {
             Log("wheel carnival " + wheel + ": no free spin");

@@ -277,13 +277,45 @@ public class ActivityJobTests
     }
 
     [Fact]
-    public void LevelFundWindowOpensWithItsPackOnceTheStoreListsIt()
+    public void DailyBankOpensWithItsSevenDaysAndItsPurchaseEndsAtTheStoresRefusal()
     {
         GuestLoginToLobby();
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+        // The side bar's daily bank asks for its state (CA 55): the days of its group (investmentreward.xml), all locked
+        // while the bank is not bought, and the day's time left; then for its pack, whose listing opens it.
+        Click("Activity6");
+        const string Bank = "panel_activity_dailybank(Clone)/";
+        RunUntil(() => Shown(Bank + "button_buy"), "the daily bank window");
+        Assert.Equal(new[] { "10,000", "15,000", "20,000", "25,000", "30,000", "40,000", "60,000" },
+            Enumerable.Range(0, 7).Select(i => Label(Bank + "content/target_" + i + "/money")));
+        Assert.All(Enumerable.Range(0, 7), i => Assert.False(Find(Bank + "content/target_" + i + "/button").GetComponent<BoxCollider>().enabled));
+        double left = (DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+        Assert.InRange(TimeSpan.Parse(Label(Bank + "time_text")).TotalSeconds, left - 5, left + 1);
+        // Buying it is an order the store refuses (popup 2502), no coins.
+        Click(Bank + "button_buy");
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
+    }
+
+    [Fact]
+    public void LevelFundOpensWithThePlayersLevelAndItsGoalsAndItsPurchaseEndsAtTheStoresRefusal()
+    {
+        GuestLoginToLobby();
+        double money = cs_player_self_data.getInstance.full_show_info.money;
+        // The side bar's level fund asks for its state (CA 156): the player's level and its group's seven rewards; then
+        // for its pack (CA 55, fund), whose listing opens it.
         Click("Activity7");
-        // With the fund's state, the window asks for its pack (CA 55, fund) as here; the store's listing opens it.
-        cs_main.getInstance.getCsIAP.requestLevelBankPayment(true);
-        RunUntil(() => Shown("panel_activity_levelbank(Clone)/button_buy"), "the level fund window");
+        const string Fund = "panel_activity_levelbank(Clone)/";
+        RunUntil(() => Shown(Fund + "button_buy"), "the level fund window");
+        Assert.Equal("1", Label(Fund + "level_text"));
+        Assert.Equal(new[] { "50,000", "100,000", "150,000", "200,000", "300,000", "400,000", "500,000" },
+            Enumerable.Range(0, 7).Select(i => Label(Fund + "content/target_" + i + "/money")));
+        Assert.StartsWith("40 ", Label(Fund + "content/target_6/title"));
+        Click(Fund + "button_buy");
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 
     [Fact]

@@ -98,23 +98,54 @@ public class EventJobTests
     }
 
     [Fact]
-    public void WheelCarnivalPagesAreReadAndItsSpinGoesToTheCarnivalOnly()
+    public void WheelCarnivalsFreeSpinPaysItsSlotAndItsPaidSpinEndsAtTheStoresRefusal()
     {
-        using var net = NetCapture.LoginToLobby();
-        using var carnival = new Heard(WheelCarnivalObs.Instance);
+        GuestLoginToLobby();
         using var daily = new Heard(DailyLoginObs.Instance);
-        // Carnival layout after the common head: i32 pages, per page u8 type, u32 end, u32 sum, u8 items,
-        // per item u8 n and n x (u8, u32, u32).
-        Feed(new Pkt(RTSFlag.RTS_FC2C_LOGIN_DAILY_INFO).U8(1).U32(2).U8(3).U8((int)DailyLoginType.WHEEL_CARNIVAL)
-            .I32(1).U8(4).U32(1700003600).U32(900).U8(2).U8(1).U8(1).U32(300).U32(0).U8(2).U8(1).U32(250).U32(0).U8(2).U32(7).U32(1));
-        ArrayList info = carnival.Of((int)NotifyCode.UI_ACTIVITY_WHEELCARNIVAL);
-        Assert.Equal(1, (int)info[0]);
-        Assert.Equal(900u, ((uint[])info[2])[0]);
-        Assert.Equal(new[] { 1, 2 }, ((System.Collections.Generic.List<int>)info[4]).ToArray());
-
-        Feed(Require((int)eValueAType.DAY_LOGIN_WHEEL_RESULT, 500 + WheelCarnivalControl.TYPE_WHEEL_3, 7));
-        Assert.Equal(new object[] { 503, 7 }, carnival.Of(WheelCarnivalSubject.ACTION.WHEEL_RESULT).ToArray());
+        cs_player_self_data me = cs_player_self_data.getInstance;
+        double start = me.full_show_info.money;
+        const string Wheels = "panel_wheel_carnival(Clone)/tween/";
+        // The day's free spin of the normal wheel pays one of its free slots (dailywheel.xml wheel 3, row 0); the
+        // spin's result goes to the carnival, not the daily login wheel.
+        Click("Activity16");
+        Click(Wheels + "panel_circle/button_spin", 30);
+        RunUntil(() => me.full_show_info.money > start, "the free spin's prize", 30);
+        var free = Server.Setting("server/dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == 3 && StandInServer.Int(r, "row") == 0);
+        Assert.Contains(me.full_show_info.money - start, free.Select(r => (double)StandInServer.Int(r, "value")));
         Assert.False(daily.Has(DailyLoginSubject.ACTION.WHEEL_RESULT));
+        Click("panel_wheel_carnival(Clone)/Panel_Reward/button_close", 30);
+
+        // A paid spin of the mega wheel buys its pack (the wheel's packs, PAYMENT): the store refuses (popup 2502), no
+        // coins, and the wheels' buttons come back.
+        double prized = me.full_show_info.money;
+        Click(Wheels + "panel_mega_circle/button_spin_pay");
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        RunUntil(() => Find(Wheels + "panel_mega_circle/button_spin_pay").GetComponent<BoxCollider>().enabled, "the wheels back");
+        Assert.Equal(prized, me.full_show_info.money);
+        Server.ById(me.full_show_info.accID).Money = start; // the run's one guest account keeps its money for the other tests
+    }
+
+    [Fact]
+    public void ReturningPlayersWheelPaysThePrizeItsPopupShows()
+    {
+        GuestLoginToLobby();
+        cs_player_self_data me = cs_player_self_data.getInstance;
+        double start = me.full_show_info.money;
+        // The returning player's wheel draws its slots from row 2 (dailywheel.xml wheel 2); its popup shows the day's
+        // reward and the slot the wheel stopped on: those are what is paid.
+        Click("Activity15");
+        RunUntil(() => !string.IsNullOrEmpty(Label("panel_dailylogin(Clone)/label_time")), "the returning player's wheel");
+        Click("panel_dailylogin(Clone)/panel_circle/button_spin", 30);
+        RunUntil(() => me.full_show_info.money > start, "the wheel's prize", 30);
+        const string Popup = "panel_dailylogin(Clone)/Panel_Message/Reward/";
+        RunUntil(() => Shown(Popup + "label2-1"), "the prize popup", 30);
+        int day = Server.Setting("server/dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == 2 && StandInServer.Int(r, "row") == 0)
+            .Select(r => StandInServer.Int(r, "value")).First();
+        string coins = cs_xml_data.getInstance.getStr(cs_xml_data.getInstance.getWheelReward(1).name);
+        Assert.Equal(coins + GMethod.conversionCash(day, 2), Label(Popup + "label1-1"));
+        Assert.Equal(coins + GMethod.conversionCash(me.full_show_info.money - start - day, 2), Label(Popup + "label2-1"));
+        Server.ById(me.full_show_info.accID).Money = start; // the run's one guest account keeps its money for the other tests
     }
 
     [Fact]
@@ -139,7 +170,7 @@ public class EventJobTests
     }
 
     [Fact]
-    public void FreeSpinButtonOpensTheDailyWheelWhoseSpinPaysASlotOfTheShippedWheel()
+    public void FreeSpinButtonOpensTheDailyWheelWhoseSpinPaysASlotOfTheShippedWheelAndWhosePaidSpinEndsAtTheStoresRefusal()
     {
         GuestLoginToLobby();
         cs_player_self_data me = cs_player_self_data.getInstance;
@@ -151,6 +182,15 @@ public class EventJobTests
         var rows = Server.Setting("server/dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == 1).ToList();
         int day = rows.Where(r => StandInServer.Int(r, "row") == 0).Select(r => StandInServer.Int(r, "value")).First();
         Assert.Contains(me.full_show_info.money - start, rows.Where(r => StandInServer.Int(r, "row") == 1).Select(r => (double)StandInServer.Int(r, "value") + day));
+
+        // The day's spin taken, the wheel's paid spin buys its pack (the wheel's packs, PAYMENT): the store refuses
+        // (popup 2502), no coins, and the paid spin stays.
+        double prized = me.full_show_info.money;
+        Click("panel_dailylogin(Clone)/panel_circle/button_spin_pay", 30);
+        RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
+        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal(prized, me.full_show_info.money);
+        Assert.True(Shown("panel_dailylogin(Clone)/panel_circle/button_spin_pay"));
         Server.ById(me.full_show_info.accID).Money = start; // the run's one guest account keeps its money for the other tests
     }
 }
