@@ -108,8 +108,6 @@ public class EventJobTests
         var rows = Server.Setting("server/dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == 1).ToList();
         int day = rows.Where(r => StandInServer.Int(r, "row") == 0).Select(r => StandInServer.Int(r, "value")).First();
         Assert.Contains(me.full_show_info.money - start, rows.Where(r => StandInServer.Int(r, "row") == 1).Select(r => (double)StandInServer.Int(r, "value") + day));
-<<<<<<< HEAD
-=======
 
         // The day's spin taken, the wheel's paid spin buys its pack (the wheel's packs, PAYMENT): the store refuses
         // (popup 2502), no coins, and the paid spin stays.
@@ -119,6 +117,5 @@ public class EventJobTests
         Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
         Assert.Equal(prized, me.full_show_info.money);
         Assert.True(Shown("panel_dailylogin(Clone)/panel_circle/button_spin_pay"));
->>>>>>> banks
     }
 }
