@@ -691,22 +691,22 @@ public partial class cs_main : cs_proc_base {
         // The loop index starts at 1 because ShowHistory takes the 1-based slot number. The server
         // always sends exactly seven entries.
         for (int i = 1; i <= rankAmount; i++) {
-            Double origData = prt.readC_DWORDLONG();
+            // Kept as the 64-bit integer it is: a double holds only 53 bits, which would change the
+            // low digits (the preJP hundredths) of any value with "to" set.
+            long origData = prt.readC_DWORDLONG();
 
             // Each history entry packs five fields into one 64-bit value by decimal position:
             // digits 16 and up are "to", digits 10–15 are "from", digits 5–9 are racingMode in
             // hundredths, and digits 0–4 are preJP in hundredths.
-            int to = (int)(origData / (System.Math.Pow(10, 16)));
+            int to = (int)(origData / (long)(System.Math.Pow(10, 16)));
             // Example: 3_000012_00150_00275 gives to = 3, from = 12, racingMode = 1.50 and preJP =
             // 2.75.
-            origData = origData % (System.Math.Pow(10, 16));
-            int from = (int)(origData / (System.Math.Pow(10, 10)));
-            origData = origData % (System.Math.Pow(10, 10));
-            // Dividing by 10^5 leaves a fractional part, so racingMode can keep more than two
-            // decimals. The float cast also rounds large values.
-            float racingMode = (float)(origData / (System.Math.Pow(10, 5))) / 100;
-            origData = origData % (System.Math.Pow(10, 5));
-            float preJP = (float)(origData / (System.Math.Pow(10, 0))) / 100;
+            origData = origData % (long)(System.Math.Pow(10, 16));
+            int from = (int)(origData / (long)(System.Math.Pow(10, 10)));
+            origData = origData % (long)(System.Math.Pow(10, 10));
+            float racingMode = (float)(origData / (long)(System.Math.Pow(10, 5))) / 100;
+            origData = origData % (long)(System.Math.Pow(10, 5));
+            float preJP = (float)(origData / (long)(System.Math.Pow(10, 0))) / 100;
 
             cs_horsebet_main _cs_horsebet_main = cs_horsebet_main.getInstance;
             if (_cs_horsebet_main != null) {

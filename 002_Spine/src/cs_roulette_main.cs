@@ -313,8 +313,6 @@ public class cs_roulette_main : cs_proc_base
 
 	public void OnGetMoney(double fGetMoney, int cBigWinType)
 	{
-		if (fGetMoney < 0)
-			return;
 		if (fGetMoney == 0)
 			cs_main.getInstance.getCsAudioM.playEffectSound("effect_slot_lose");
 
@@ -331,8 +329,6 @@ public class cs_roulette_main : cs_proc_base
 
     public void upBetNumber() { 
 		int seat_id = cs_player_self_data.getInstance.SeatID;
-		if (seat_id < 0 || seat_id >= 6)
-			return;
 		_cs_roulette_manager[seat_id].initRouletteState();
 		// The chip steps by tens from the room's minimum bet to its maximum, then starts again.
 		cs_roulette_control rc = cs_main.getInstance.getCsRc;
@@ -342,8 +338,6 @@ public class cs_roulette_main : cs_proc_base
 	
 	public void goBetNumber(int targetBet) {
 		int seat_id = cs_player_self_data.getInstance.SeatID;
-		if (seat_id < 0 || seat_id >= 6)
-			return;
 		_cs_roulette_manager[seat_id].initRouletteState();
 		cs_roulette_game_info room = cs_main.getInstance.getCsRc.RoomInfo;
 		cs_main.getInstance.getCsRc.BetNow = Mathf.Clamp(targetBet, room.dwMinBet, room.dwMaxBet);
@@ -357,16 +351,12 @@ public class cs_roulette_main : cs_proc_base
 	public void setStakeNum(int id, int stake)
 	{
 		int[] stakes = cs_main.getInstance.getCsRc.Stakes;
-		if (id < 0 || id >= stakes.Length || stake < 0)
-			return;
 		stakes[id] = stake;
 	}
 
 	public void upStakeNum(int id)
 	{
 		int[] stakes = cs_main.getInstance.getCsRc.Stakes;
-		if (id < 0 || id >= stakes.Length)
-			return;
 		setStakeNum(id, stakes[id] + 1);
 	}
 
