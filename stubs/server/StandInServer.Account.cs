@@ -15,6 +15,8 @@ public sealed partial class StandInAccount
     /// <summary>The avatar frames the player has; the default frame is everyone's.</summary>
     public readonly HashSet<int> AvaterFrames = new HashSet<int> { DefaultAvaterFrame };
     public ulong BindToken;
+    /// <summary>The phone number bound to the account, or null.</summary>
+    public string Phone;
     /// <summary>Item cards in the bag: card id, itemcard.xml id, count.</summary>
     public readonly List<int[]> ItemCards = new List<int[]>();
 
@@ -60,5 +62,29 @@ public sealed partial class StandInServer
     private bool HasAccount(string key)
     {
         lock (_lock) return _accounts.ContainsKey(key);
+    }
+
+    /// <summary>The account the game server last gave this bind token (sent back as a signed number), or null.</summary>
+    private StandInAccount ByBindToken(string token)
+    {
+        long t;
+        lock (_lock) return long.TryParse(token, out t) && t != 0 ? _accounts.Values.FirstOrDefault(a => (long)a.BindToken == t) : null;
+    }
+
+    /// <summary>
+    /// Binds a number no other account has to the account: a phone login with it reaches the account, and the
+    /// account's open sessions get its bind data again.
+    /// </summary>
+    private bool BindPhone(string phone, StandInAccount a)
+    {
+        lock (_lock)
+        {
+            StandInAccount owner;
+            if (_accounts.TryGetValue("phone:" + phone, out owner) && owner != a) return false;
+            _accounts["phone:" + phone] = a;
+            a.Phone = phone;
+        }
+        foreach (StandInSession s in Online()) s.BindDataChanged(a);
+        return true;
     }
 }

@@ -201,13 +201,17 @@ public sealed partial class StandInServer
         lock (_lock) return token != null && _tokens.Remove(token);
     }
 
-    /// <summary>Seats a player at a table of this many seats: the wanted seat if free, else the first free one; -1 when full.</summary>
+    /// <summary>
+    /// Seats a player at a table of this many seats, one seat a player: the seat the player holds, else the wanted
+    /// seat if free, else the first free one; -1 when full.
+    /// </summary>
     public int TakeSeat(uint table, int wanted, uint netId, out uint[] seats, int count = 5)
     {
         lock (_lock)
         {
             if (!_seats.TryGetValue(table, out seats)) _seats[table] = seats = new uint[count];
-            if (wanted >= 0 && wanted < seats.Length && (seats[wanted] == 0 || seats[wanted] == netId)) { seats[wanted] = netId; return wanted; }
+            if (Array.IndexOf(seats, netId) >= 0) return Array.IndexOf(seats, netId);
+            if (wanted >= 0 && wanted < seats.Length && seats[wanted] == 0) { seats[wanted] = netId; return wanted; }
             int free = Array.IndexOf(seats, 0u);
             if (free >= 0) seats[free] = netId;
             return free;
@@ -366,8 +370,10 @@ public sealed partial class StandInServer
                 break;
             case DefLoginProtocolSend.BindPhoneFromAnyLogin:
             case DefLoginProtocolSend.BindPhoneFromFBLogin:
-                // No account is bound here.
-                r["result"] = ResultPhoneRefused;
+                // The account that asked for the bind token takes the number, with the code last sent to it.
+                string bindPhone = Get(p, "phone");
+                StandInAccount binder = ByBindToken(Get(p, "bind_token"));
+                if (binder == null || !TakeSmsCode(bindPhone, Get(p, "sms_code")) || !BindPhone(bindPhone, binder)) r["result"] = ResultPhoneRefused;
                 break;
             default:
                 // Social sign-in and binding: no social account is ever signed in here.

@@ -98,6 +98,12 @@ public sealed partial class StandInSession
         if (!_account.Renamed) Send(Require(RequireRename, 0, 0));
     }
 
+    /// <summary>The web service bound something to this account: a session of it gets the bind data again.</summary>
+    public void BindDataChanged(StandInAccount a)
+    {
+        if (_account == a) Send(AccountBinding());
+    }
+
     private static StandInReply Require(int type, int a, int b)
     {
         return new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(type).I32(a).I32(b);

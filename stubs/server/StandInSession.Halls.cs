@@ -21,13 +21,14 @@ public sealed partial class StandInSession
     private const int BingoOpen = 1, BingoPlaying = 2, BingoBought = 0, BingoCancelled = 0;
     // Horse betting: the player takes a seat at the races and leaves them (DefActType try to start / leave the WHR
     // gamble, a = the table type) and bets (eGameAction.REQ_TYPE_HORSE_BET: a = horse 1-6 or a pair as tens and units,
-    // b = tickets). A round takes bets for HorseBetSeconds, then the race is run over HorseLegs legs and paid, and the
-    // next round opens HorseRaceSeconds later. The odds are HorseReturn over each target's chance in HorseTrials races.
+    // b = tickets). A round takes bets for HorseBetSeconds, then the race is run and paid, and the next round opens
+    // HorseRaceSeconds later; the client takes a race as HorseLegs legs. The odds are HorseReturn over each target's
+    // chance, the finishing order one draw with each horse weighted by its ratings.
     private const int HorseStart = 57, HorseLeave = 58, HorseBet = 182, Horses = 6, HorseHistory = 7;
-    private const int HorseBetSeconds = 15, HorseRaceSeconds = 5, HorseLegs = 20, HorseTrials = 2000, HorseDie = 6;
+    private const int HorseBetSeconds = 15, HorseRaceSeconds = 5, HorseLegs = 20;
     private const double HorseReturn = 0.9, HorseMaxOdds = 655.3;
-    // The rating a horse runs on in each quarter of the race.
-    private static readonly string[] HorseQuarters = { "start_run", "speed", "curve", "sprint" };
+    // The ratings of horse_data.xml a horse runs on.
+    private static readonly string[] HorseRatings = { "start_run", "speed", "curve", "sprint" };
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool HallRequest(StandInPacket p)
@@ -368,21 +369,18 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// A new round: six horses of horse_data.xml and the odds of each horse and pair from HorseTrials races, told on
-    /// the board (GAMBLEHORSEID: u16 each horse's id; GAMBLEODDS: u16 hundredths per target; STARTHORSERACING u8 1;
-    /// SHOWGAMBLENOWTIME: u8 seconds to bet, u8 seconds of the round; SETINFOTEXT: u32 the round's number).
+    /// A new round: six horses of horse_data.xml and the odds of each horse and pair from their ratings, told on the
+    /// board (GAMBLEHORSEID: u16 each horse's id; GAMBLEODDS: u16 hundredths per target; STARTHORSERACING u8 1;
+    /// SHOWGAMBLENOWTIME: u8 seconds to bet, u8 seconds of the round; SETINFOTEXT: u32 the round's number). A horse
+    /// wins with its weight's share; a pair comes first and second either way round.
     /// </summary>
     private void HorseOpen()
     {
         _horseRunners = _server.Horses.OrderBy(_ => _random.Next()).Take(Horses).ToArray();
-        Dictionary<int, int> won = HorseTargets.ToDictionary(t => t, t => 0);
-        for (int i = 0; i < HorseTrials; i++)
-        {
-            int[] order = HorseOrder(HorseRace());
-            won[order[0]]++;
-            won[Math.Min(order[0], order[1]) * 10 + Math.Max(order[0], order[1])]++;
-        }
-        _horseOdds = won.ToDictionary(w => w.Key, w => w.Value == 0 ? HorseMaxOdds : Math.Min(HorseMaxOdds, Math.Max(1, Math.Round(HorseReturn * HorseTrials / w.Value, 1))));
+        double total = Enumerable.Range(1, Horses).Sum(HorseWeight);
+        Func<int, int, double> firstThen = (a, b) => HorseWeight(a) / total * HorseWeight(b) / (total - HorseWeight(a));
+        _horseOdds = HorseTargets.ToDictionary(t => t, t => Math.Min(HorseMaxOdds, Math.Max(1, Math.Round(HorseReturn
+            / (t <= Horses ? HorseWeight(t) / total : firstThen(t / 10, t % 10) + firstThen(t % 10, t / 10)), 1))));
         _horseTickets.Clear();
         _horseRaced = false;
         _horseBetEnd = DateTime.UtcNow.AddSeconds(HorseBetSeconds);
@@ -397,46 +395,30 @@ public sealed partial class StandInSession
         _horseRound.Change(HorseBetSeconds * 1000, System.Threading.Timeout.Infinite);
     }
 
-    /// <summary>
-    /// A race of the board's horses: on each leg every horse runs its rating of that quarter of the race plus a throw
-    /// of a die its breakout rating widens; per leg the place of each horse by board number (ties to the lower one).
-    /// </summary>
-    private int[][] HorseRace()
-    {
-        int[] run = new int[Horses];
-        int[][] places = new int[HorseLegs][];
-        for (int leg = 0; leg < HorseLegs; leg++)
-        {
-            string rating = HorseQuarters[leg * HorseQuarters.Length / HorseLegs];
-            for (int h = 0; h < Horses; h++)
-                run[h] += StandInServer.Int(_horseRunners[h], rating) + _random.Next(HorseDie + StandInServer.Int(_horseRunners[h], "breakout"));
-            places[leg] = Enumerable.Range(0, Horses).Select(h => 1 + Enumerable.Range(0, Horses).Count(k => run[k] > run[h] || (run[k] == run[h] && k < h))).ToArray();
-        }
-        return places;
-    }
-
-    /// <summary>The board numbers (1-6) of the horses in the order they crossed the line.</summary>
-    private static int[] HorseOrder(int[][] places) => Enumerable.Range(1, Horses).OrderBy(h => places[places.Length - 1][h - 1]).ToArray();
+    /// <summary>The weight of the horse with this board number (1-6): the sum of the ratings it runs on.</summary>
+    private double HorseWeight(int horse) => HorseRatings.Sum(r => StandInServer.Int(_horseRunners[horse - 1], r));
 
     /// <summary>
-    /// The race when the betting closes: its legs (SHOWHORSERACING: u8 page, ten legs of six places;
-    /// SHOWHORSERACINGFINAL: the places at the line), the finishing order (GAMBLEJPANDRANK: six board numbers, u8 mode),
-    /// the winning tickets paid by their odds (WINMONEY: u64 win, u64 jackpot, u64 star prize, i32 jackpot mode), the
-    /// money, and the last races (HORSERANKHISTORY: seven u64 of winner, second, and their odds in hundredths).
+    /// The race when the betting closes: the finishing order, one draw of the board numbers in which each next place
+    /// goes to a horse left by its weight (each horse's time an exponential draw at its weight's rate); the places at
+    /// the line, in every leg (SHOWHORSERACING: u8 page, ten legs of six places) and at the end (SHOWHORSERACINGFINAL);
+    /// the order (GAMBLEJPANDRANK: six board numbers, u8 mode), the winning tickets paid by their odds (WINMONEY: u64
+    /// win, u64 jackpot, u64 star prize, i32 jackpot mode), the money, and the last races (HORSERANKHISTORY: seven u64
+    /// of winner, second, and their odds in hundredths).
     /// </summary>
     private void HorseRun()
     {
-        int[][] places = HorseRace();
-        int[] order = HorseOrder(places);
+        int[] order = Enumerable.Range(1, Horses).OrderBy(h => -Math.Log(1 - _random.NextDouble()) / HorseWeight(h)).ToArray();
+        int[] places = Enumerable.Range(1, Horses).Select(h => Array.IndexOf(order, h) + 1).ToArray();
         for (int page = 1; page <= HorseLegs / 10; page++)
         {
             StandInReply legs = new StandInReply(RTSFlag.RTS_FC2C_SHOWHORSERACING).U8(page);
-            for (int leg = (page - 1) * 10; leg < page * 10; leg++)
-                foreach (int place in places[leg]) legs.U8(place);
+            for (int leg = 0; leg < 10; leg++)
+                foreach (int place in places) legs.U8(place);
             Send(legs);
         }
         StandInReply line = new StandInReply(RTSFlag.RTS_FC2C_SHOWHORSERACINGFINAL), rank = new StandInReply(RTSFlag.RTS_FC2C_GAMBLEJPANDRANK);
-        foreach (int place in places[HorseLegs - 1]) line.U8(place);
+        foreach (int place in places) line.U8(place);
         foreach (int horse in order) rank.U8(horse);
         Send(line);
         Send(rank.U8(0));

@@ -101,6 +101,8 @@ public sealed partial class StandInSession
     private const int ActionReturnButton = 9, ReturnFromTable = 3;
     // UPDATEDATA types (cs_net_object_data_loader): 1 = money.
     private const int UpdateMoney = 1;
+    // The rooms of roulette and blackjack (the room list's four buttons, cs_ngui_select_table2).
+    private const int TableGameRooms = 4;
 
     // Game ids of the machines' type (slots.xml mac_type), as GMethod.tryJoinGameArea maps them;
     // any other type is a video slot.
@@ -343,9 +345,12 @@ public sealed partial class StandInSession
 
     private StandInReply AccountBinding()
     {
-        // The guest account, then the five bind slots (Facebook, phone, WeChat, QQ, Apple): none bound.
+        // The guest account, then the five bind slots (Facebook, phone, WeChat, QQ, Apple; u16 length, the text):
+        // only a phone is ever bound here.
+        byte[] phone = Encoding.UTF8.GetBytes(_account.Phone ?? "");
         return new StandInReply(RTSFlag.RTS_FC2C_ACCBINDDATA)
-            .U64(_account.WebType == DefLoginType.LOGIN_WEB_TYPE_EXTERNAL_ACC ? _account.Id : 0UL).U16(5).Zero(2 * 5);
+            .U64(_account.WebType == DefLoginType.LOGIN_WEB_TYPE_EXTERNAL_ACC ? _account.Id : 0UL).U16(5)
+            .Zero(2).U16(phone.Length).Bytes(phone).Zero(2 * 3);
     }
     #endregion
 
@@ -405,8 +410,8 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// The tables of a game (update 1): one per slot machine of that game in slots.xml, or one
-    /// table for the other games. Update 0 means the client leaves the lobby.
+    /// The tables of a game (update 1): one per slot machine of that game in slots.xml, one per room of roulette
+    /// and blackjack, or one table for the other games. Update 0 means the client leaves the lobby.
     /// </summary>
     private void DeskList(int update, int game, int area, int tempo, int bet)
     {
@@ -416,6 +421,11 @@ public sealed partial class StandInSession
             foreach (XElement slot in _server.Slots)
                 if (GameOf(slot) == game && (bet == 0 || BetOf(slot) == bet))
                     SendTable(game, area, tempo, BetOf(slot));
+        }
+        else if ((game == DefGameID.ROULETTE || game == DefGameID.BLACKJACK) && bet == 0)
+        {
+            // The room list (cs_ngui_select_table2) shows each room's limits, from its bet id's table.
+            for (int room = 1; room <= TableGameRooms; room++) SendTable(game, area, tempo, room);
         }
         else
         {
@@ -427,8 +437,10 @@ public sealed partial class StandInSession
     {
         int playArea = (area << 12) | (tempo << 8) | (bet & 0xFF);
         // The lowest bet of the table from betsetting.xml, as a mantissa and a power of ten.
+        // A game without rows of its own takes the bet id's row of the first game that has one, as BetsOf takes every bet.
         XElement row = _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game && StandInServer.Int(r, "bet_id") == bet)
-            ?? _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game);
+            ?? _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game)
+            ?? _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "bet_id") == bet);
         int mantissa = row == null ? 100 : Math.Max(1, StandInServer.Int(row, "bet")), power = 0;
         while (mantissa > 255 || (mantissa >= 10 && mantissa % 10 == 0)) { mantissa /= 10; power++; }
         Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATE_GAMETABLE_LIST)
