@@ -37,28 +37,19 @@ public class EntryJobTests
     }
 
     [Fact]
-    public void LobbyOpensTheServersTablesWithTheirJackpotAndFavourite()
+    public void LobbyOpensTheServersTablesAndItsFavourite()
     {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // The lobby asks for the slot tables (update 1, game 3); the big tile stays closed until the server lists it.
-        Assert.Contains(cap.Received, p => p.Cmd == (int)NET_CMD.CS_REQUEST_DESK_LIST && p.U8() == 1 && p.U8() == 3);
+        GameTestKit.GuestLoginToLobby();
+        // The lobby asks for the slot tables; the server's list opens the big card's machine.
         int slot = cs_xml_data.getInstance.XmlBigIconMachineList[0], bet = cs_xml_data.getInstance.getBetID(slot);
-        GameObject tile = GameTestKit.Find("ObjectBigMainTable(Clone)/ButtonIn");
-        Assert.False(GameHost.IsClickable(tile));
-        Assert.False(GMethod.CanJoin(3, bet));
-
-        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_UPDATE_GAMETABLE_LIST).U8(1).U8(3).U8(0).U8(0).U8(bet).U16(5).U32(0).U8(0)
-            .U8(3).U16(bet).U8(1).U16(100).U8(2).U8(10).U16(1000).U8(0));
-        GameTestKit.Run(2);
-        Assert.True(GameHost.IsClickable(tile));
-        Assert.True(GMethod.CanJoin(3, bet));
-
+        GameTestKit.RunUntil(() => GameHost.IsClickable(GameTestKit.Find("ObjectBigMainTable(Clone)/ButtonIn")) && GMethod.CanJoin(3, bet), "the big table");
         var table = (SlotTableData)DatasManager.Get<GameTableDatas>().GetDataBySlotId(slot);
-        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_GET_MACHINE_JACKPOT_INFO).U8(slot).U8(0).U8(0).F64(4321000));
-        Assert.Equal(4321000, table.Jackpot);
-        GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_GETFAVORITEGAMEINFO).I32(1).U32(123456).U32(7).U32(3).U32((uint)slot));
-        Assert.True(table.IsFavorite);
-        Assert.Equal(7u, table.FavoriteSortID);
+
+        // A machine added to the favourites (as a card's favourite button sends it) comes back in the server's list.
+        cs_net_sender.getInstance.sendAddFavoriteGame(3, (uint)slot);
+        cs_net_sender.getInstance.sendInquiryFavoriteGame();
+        GameTestKit.RunUntil(() => table.IsFavorite, "the favourite");
+        Assert.True(table.FavoriteSortID > 0);
     }
 
     /// <summary>A new device: the next guest login makes a new account on the stand-in server.</summary>
@@ -136,24 +127,79 @@ public class EntryJobTests
     }
 
     [Fact]
-    public void BindingGetsABindTokenThenTheSignInAnswersNo()
+    public void BindingAPhoneWithItsCodeLetsAPhoneLoginReachTheAccount()
+    {
+        // The phone choice shows in Taiwan; the web service prints the codes it sends in its log.
+        StandInServer server = GameTestKit.Server;
+        Action<string> log = server.Log;
+        string code = null;
+        server.Country = "TW";
+        server.Log = line => { var m = System.Text.RegularExpressions.Regex.Match(line, "SMS code for \\d+: (\\d+)"); if (m.Success) code = m.Groups[1].Value; };
+        try
+        {
+            GameTestKit.GuestLoginToLobby();
+            cs_player_self_data self = cs_player_self_data.getInstance;
+            uint acc = self.full_show_info.accID;
+            string phone = "09" + (acc % 100000000).ToString("D8");
+            GameTestKit.Click("Content/ButtonSetting");
+            GameTestKit.Click("SettingSelect");
+            GameTestKit.Click("Setting1");
+            GameTestKit.Run(30); // the choices fade in
+            GameTestKit.Click("PanelLoginType(Clone)/Options/SMS");
+            // The phone window asks the web service to send a code to the number.
+            void AskCode()
+            {
+                code = null;
+                Assert.True(GameHost.TypeText("PhoneNumberInput/Label", phone));
+                GameTestKit.Click("PanelPhoneLogin(Clone)/Options/Verify");
+                GameTestKit.RunUntil(() => code != null && GameTestKit.Label("PanelPhoneLogin(Clone)/Options/Verify/Label") == Localization.Get("739"), "the SMS code");
+            }
+            AskCode();
+
+            // A wrong code is refused and the window goes back to the number; the code field takes the right one.
+            Assert.True(GameHost.TypeText("SMSCodeInput/Label", ((int.Parse(code) + 1) % 1000000).ToString("D6")));
+            GameTestKit.Run(10); // the button takes one press in 0.3 s
+            GameTestKit.Click("PanelPhoneLogin(Clone)/Options/Verify");
+            GameTestKit.RunUntil(() => GameTestKit.Label("PanelPhoneLogin(Clone)/Options/Verify/Label") == Localization.Get("17"), "the refusal");
+            Assert.False(self.IsSMSBound());
+            GameTestKit.Click("PanelPhoneLogin(Clone)/SMSCodeInput/Collider");
+            Assert.True(GameHost.TypeText("SMSCodeInput/Label", code));
+            GameTestKit.Run(10);
+            GameTestKit.Click("PanelPhoneLogin(Clone)/Options/Verify");
+            GameTestKit.RunUntil(() => self.IsSMSBound(), "the bound phone");
+
+            // On another device the number logs in to the same account, which the bind choices know as bound.
+            GameTestKit.Boot("_Login");
+            GameTestKit.RunUntil(() => GameTestKit.Shown("Anywhere"), "the title screen");
+            GameTestKit.Run(30);
+            PlayerPrefs.SetInt("AgeConfirmed", 1);
+            GameTestKit.Click("Anywhere");
+            GameTestKit.Click("Options/SMS");
+            AskCode();
+            Assert.True(GameHost.TypeText("SMSCodeInput/Label", code));
+            GameTestKit.Run(10);
+            GameTestKit.Click("PanelPhoneLogin(Clone)/Options/Verify");
+            GameTestKit.RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 90);
+            self = cs_player_self_data.getInstance;
+            Assert.Equal(acc, self.full_show_info.accID);
+            Assert.True(self.IsSMSBound());
+        }
+        finally
+        {
+            server.Country = "US";
+            server.Log = log;
+        }
+    }
+
+    [Fact]
+    public void ARefusedBindTokenIsShownToThePlayer()
     {
         GameTestKit.GuestLoginToLobby();
-        cs_player_self_data self = cs_player_self_data.getInstance;
-        GameTestKit.Click("Content/ButtonSetting");
-        GameTestKit.Click("SettingSelect");
-        GameTestKit.Click("Setting1");
-        GameTestKit.Click("PanelLoginType(Clone)/Options/Facebook");
-        GameTestKit.RunUntil(() => self.BindToken != 0, "the bind token");
-        long token = self.BindToken;
-        GameTestKit.Run(30);
-        Assert.False(self.IsFacebookBound());
-
-        // A refused token request is shown to the player.
+        // The stand-in always gives a token: a refusal (cAck 1) is the server's part played here.
         Assert.False(cs_main.getInstance.getCsMM.isWorkMsg());
         GameTestKit.Feed(new Pkt(RTSFlag.RTS_FC2C_GETBINDTOKEN).U8(1).I64(0));
         GameTestKit.RunUntil(() => cs_main.getInstance.getCsMM.isWorkMsg(), "the failure message");
-        Assert.Equal(token, self.BindToken);
+        Assert.Equal(0, cs_player_self_data.getInstance.BindToken);
     }
 
     [Fact]
@@ -186,7 +232,7 @@ public class EntryJobTests
     }
 
     [Fact]
-    public void AvatarPickerShowsTheDataFramesAndTheServerConfirmsTheChoice()
+    public void AvatarPickerShowsEveryFaceAndTheDataFramesAndTheServerConfirmsTheChoice()
     {
         GameTestKit.GuestLoginToLobby();
         AvaterDatas datas = DatasManager.Get<AvaterDatas>();
@@ -197,6 +243,9 @@ public class EntryJobTests
         {
             GameTestKit.Click("Content/ButtonPlayer");
             GameTestKit.Click("ObjectProfile(Clone)/ButtonFace");
+            // All 32 faces are on screen, in rows; the last one is the player's face.
+            GameTestKit.Click("GridFace/FaceTemplate(Clone)#" + cs_rename_data.ICON_COUNT);
+            Assert.Equal(cs_rename_data.ICON_COUNT - 1, cs_player_self_data.getInstance.full_show_info.profileImage);
             GameTestKit.Click("GridFrame/ObjectAvaterFrame(Clone)/Button");
             GameTestKit.RunUntil(() => heard.Count > 0, "the chosen frame");
             Assert.Equal(new object[] { cs_player_self_data.getInstance.full_show_info.accID, 1 }, heard[0]);

@@ -7,8 +7,7 @@ using Xunit;
 /// Scratch cards, bingo, blackjack and horse betting from the guest login against the stand-in server: each entered
 /// the way the lobby enters it, then one play and its result through the game's own screens, control, sender and
 /// handlers. Where the game's scene needs its engine scene or its asset bundle's art, the play goes on through the
-/// game's sender and handlers. Then the rules they rest on (blackjack's buy-in, bingo's covered lines, horse odds and
-/// tickets), with the test as the game server.
+/// game's sender and handlers. Then a rule they rest on (blackjack's buy-in), with the test as the game server.
 /// </summary>
 public class HallJobTests
 {
@@ -49,25 +48,37 @@ public class HallJobTests
     }
 
     [Fact]
-    public void BlackjackSeatIsTakenAndLeftFromTheTableMenu()
+    public void BlackjackRoomsShowTheirLimitsAndTheSeatIsTakenOnceAndLeft()
     {
         GameTestKit.GuestLoginToLobby();
-        // The live-dealer room list joins blackjack room 1.
-        Main.tryJoinGameArea(GameConfig.GAME_ID_BLACKJACK, 1, 0);
+        // The blackjack table opens the room list: each room shows its lowest and highest bet from the server's
+        // table list; room 1 joins.
+        Table(20000).GotoTable();
+        GameTestKit.RunUntil(() => GameTestKit.Shown("Button_LobbyRoom1"), "the room list");
+        Assert.Equal(new[] { "100", "10K", "500", "50K", "1K", "100K", "5K", "500K" },
+            Enumerable.Range(1, 4).SelectMany(i => new[] { GameTestKit.Label("Button_LobbyRoom" + i + "/NumMin"), GameTestKit.Label("Button_LobbyRoom" + i + "/NumMax") }));
+        GameTestKit.Click("Button_LobbyRoom1");
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BLACKJACK);
         GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == "1,000,000", "the money");
 
-        // The table tells its free seats; a free seat's button sits the player there, the same button stands up.
-        const string seat = "panel_Bj_menu(Clone)/button_2";
+        // The table tells its free seats; a free seat's button sits the player there. Asked for two more seats, the
+        // server keeps the player in the one seat; its button stands up.
+        const string seat = "panel_Bj_menu(Clone)/button_";
         GameTestKit.RunUntil(() => !Main.getCsBjc.needInitial, "the table");
-        Assert.Equal(" ", GameTestKit.Label(seat + "/Label"));
-        GameTestKit.Click(seat);
+        Assert.Equal(" ", GameTestKit.Label(seat + "2/Label"));
+        GameTestKit.Click(seat + "2");
         GameTestKit.RunUntil(() => Main.getCsBjc.isSitDown, "the seat");
         Assert.Equal(2, Me.SeatID);
-        Assert.Equal("2", GameTestKit.Label(seat + "/Label"));
-        GameTestKit.Click(seat);
+        Assert.Equal("2", GameTestKit.Label(seat + "2/Label"));
+        foreach (int other in new[] { 4, 0 })
+        {
+            GameTestKit.Click(seat + other);
+            GameTestKit.Run(30);
+        }
+        Assert.Equal(new[] { " ", " ", "2", " ", " " }, Enumerable.Range(0, 5).Select(i => GameTestKit.Label(seat + i + "/Label")));
+        GameTestKit.Click(seat + "2");
         GameTestKit.RunUntil(() => !Main.getCsBjc.isSitDown, "standing up");
-        Assert.Equal(" ", GameTestKit.Label(seat + "/Label"));
+        Assert.Equal(" ", GameTestKit.Label(seat + "2/Label"));
     }
 
     [Fact]
@@ -79,13 +90,14 @@ public class HallJobTests
         const string board = "panel_bet(Clone)/group_bet/";
 
         // The board takes the player's seat at the races; the server opens a round: six horses of horse_data.xml and
-        // the odds of each horse and pair, from the races it runs with their ratings.
+        // the odds of each horse and pair, from their ratings.
         Game.Gamble.GambleData gamble = Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance;
         GameTestKit.RunUntil(() => gamble.odds.Count == 21 && Me.playerState == 1, "the round");
         GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == "1,000,000", "the money");
         Assert.Equal(6, gamble.horseNumber.Count);
         Assert.Equal(gamble.odds["3"].ToString("0.0"), GameTestKit.Label(board + "btn_3/label_odds"));
         double money = Me.full_show_info.money, odds3 = gamble.odds["3"], odds25 = gamble.odds["2|5"];
+        var odds = new System.Collections.Generic.Dictionary<string, double>(gamble.odds);
 
         // A ticket on horse 3 and one on the pair 2|5 (CLIENT_ACTION 182): the server takes 100 a ticket and tells them.
         GameTestKit.Click(board + "btn_3");
@@ -102,10 +114,28 @@ public class HallJobTests
         GameTestKit.RunUntil(() => Me.full_show_info.money == money - 200 + win, "the win paid");
         GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == (money - 200 + win).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the money shown");
         Assert.Equal((long)win, gamble.willWinMoney);
-        // The board's history tab leads with this race: the winner and the second (then their odds, which the
-        // client's unpacking of the 17 digits rounds).
+
+        // The board's history tab leads with the last race: the winner, the second, the winner's and the pair's odds,
+        // packed in 17 and more digits, beyond a double's exact integers. Races go on until one whose packing a double
+        // would round has been shown (about one race in two).
         GameTestKit.Click("panel_bet(Clone)/group_info/tab_1");
-        Assert.StartsWith(first + "  " + second + "  ", GameTestKit.Label("panel_bet(Clone)/group_info/page_1/label_history_1"));
+        const string history = "panel_bet(Clone)/group_info/page_1/label_history_";
+        Func<int> raced = () => Enumerable.Range(1, 7).Count(i => GameTestKit.Label(history + i) is string l && l.Length > 0 && !l.StartsWith("0  "));
+        for (int race = 1; ; race++)
+        {
+            string pair = Math.Min(first, second) + "|" + Math.Max(first, second);
+            Assert.Equal(string.Format("{0}  {1}  {2:0.00}  {3:0.00}", first, second, odds[first.ToString()], odds[pair]),
+                GameTestKit.Label(history + 1));
+            ulong packed = (ulong)first * 10000000000000000UL + (ulong)second * 10000000000UL
+                + (ulong)Math.Round(odds[first.ToString()] * 100) * 100000UL + (ulong)Math.Round(odds[pair] * 100);
+            if ((ulong)(double)packed != packed || race == 6) break;
+            // The next round's number, then its odds; its race adds a line to the history.
+            string round = GameTestKit.Label("panel_bet(Clone)/group_top/label_session");
+            GameTestKit.RunUntil(() => GameTestKit.Label("panel_bet(Clone)/group_top/label_session") != round, "the next round", 30);
+            odds = new System.Collections.Generic.Dictionary<string, double>(gamble.odds);
+            GameTestKit.RunUntil(() => raced() == race + 1, "the next race", 30);
+            (first, second) = (gamble.inGameRank[0], gamble.inGameRank[1]);
+        }
     }
 
     [Fact]
@@ -118,6 +148,7 @@ public class HallJobTests
         Assert.Equal("1", GameTestKit.Label("panel_bingo_lobby(Clone)/group_0/label_state"));
         Assert.Equal("00:00:10", GameTestKit.Label("panel_bingo_lobby(Clone)/group_0/label_time"));
         GameTestKit.Click("panel_bingo_lobby(Clone)/group_0/button_enter");
+        Assert.Equal(1, Main.getCsBingo.BetSelection);
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BINGO);
 
         // The scene asks for the room every second (BINGO_INFO); two cards are bought at the room's bet, 1,000 each.
@@ -128,10 +159,12 @@ public class HallJobTests
         GameTestKit.Click("panel_bingo_menu(Clone)/button_buy");
         GameTestKit.RunUntil(() => Me.full_show_info.money == money - 2000, "the cards paid");
 
-        // After the room's wait the cards come; the scene's match page (it stops at its engine scene's bingo_main_game)
-        // would turn the page, so the calls are taken here as there.
+        // After the room's wait the cards come. The menu turns to the match page through cs_bingo_main.getInstance,
+        // which the scene leaves unset where its engine scene's bingo_main_game is missing: the scene's own page turn
+        // is called here, and the match page takes the calls.
         GameTestKit.RunUntil(() => bingo.PlayCards.Count == 2, "the cards", 30);
-        bingo.CurPage = (int)DefGame.BingoStatus.MATCHING;
+        UnityEngine.Object.FindObjectOfType<cs_bingo_main>().GotoMatchPage();
+        Assert.Equal((int)DefGame.BingoStatus.MATCHING, bingo.CurPage);
         Assert.All(bingo.PlayCards.Values, card => Assert.Equal(0, card.bingoCard[12].number));
         Assert.All(bingo.PlayCards.Values, card => Assert.InRange(card.bingoCard[4].number, 61, 75));
 
@@ -187,56 +220,5 @@ public class HallJobTests
         cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_BLACKJACK, cs_blackjack_control.ProtocolBlackjackRecv.SIT_DOWN).U32(Me.net_id).U8(3));
         GameTestKit.RunUntil(() => Main.getCsBjc.isSitDown, "the seat");
         Assert.Equal(3, Me.SeatID);
-    }
-
-    [Fact]
-    public void BingoHallEntersTheRoomAndTheCardsAreCovered()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // The bingo table opens the bingo hall; its room button sets the bet group and loads the bingo scene.
-        Table(60000).GotoTable();
-        GameTestKit.Run(2);
-        cap.Clear();
-        GameTestKit.Click("panel_bingo_lobby(Clone)/group_0/button_enter", 5);
-        StandInPacket set = cap.WaitFor(ProtocolSend.CMD_GET_BINGO_INFO);
-        Assert.Equal(new[] { 0, 1 }, new[] { set.U8(), set.U8() }); // SET_BET_ID, bingo room 1
-        Assert.Equal(1, Main.getCsBingo.BetSelection);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BINGO);
-
-        // One card (rows 1-5, 6-10, ..., the centre free) arrives with 3, 8, 18 and 23 already drawn: with the free
-        // centre, column 3 (3, 8, 13=free, 18, 23) is a line.
-        Pkt card = new Pkt(RTSFlag.RTS_FC2C_BINGO_GET_CARD).I32(1).I64(0).I32(5).U8(1).U8(1).U8(4).I64(0).I64(9001);
-        for (int cell = 0; cell < 25; cell++) card.U8(cell == 12 ? 0 : cell + 1).U8(0);
-        card.U8(3).U8(8).U8(18).U8(23);
-        cap.Send(card);
-        GameTestKit.RunUntil(() => Main.getCsBingo.PlayCards.Count == 1, "the card");
-        Assert.Equal(0, Main.getCsBingo.GetBingoCardIndexByCardID(9001));
-        Assert.Equal(1, Main.getCsBingo.GetLineCount(0));
-        Assert.True(Main.getCsBingo.IsCovered(0, 17));
-        Assert.False(Main.getCsBingo.IsCovered(0, 0));
-    }
-
-    [Fact]
-    public void HorseBettingShowsTheServersOddsAndTakesTheBets()
-    {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        Table(80000).GotoTable();
-        GameTestKit.WaitForScene("_InGameHorseBet");
-        Assert.Equal(GameConfig.GAME_ID_HORSE_RACING, Me.table_Info.game_id);
-
-        // A new race opens (STARTHORSERACING 1); the odds of the six horses and the 15 pairs come in hundredths.
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_STARTHORSERACING).U8(1));
-        Pkt odds = new Pkt(RTSFlag.RTS_FC2C_GAMBLEODDS);
-        for (int i = 0; i < 21; i++) odds.U16(150 + i * 100);
-        cap.Send(odds);
-        Game.Gamble.GambleData gamble = Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance;
-        GameTestKit.RunUntil(() => gamble.odds.ContainsKey("5|6") && gamble.odds["5|6"] == 21.5, "the odds");
-        Assert.Equal(1.5, gamble.odds["1"]);
-        Assert.Equal(7.5, gamble.odds["1|2"]);
-
-        // The player's tickets as the server keeps them: two on horse 3, one on the pair 2|5.
-        int before = gamble.betQuantity;
-        cap.Send(new Pkt(RTSFlag.RTS_FC2C_BETDATA).U8(1).U8(2).U8(3).U8(25).U8(2).U8(1));
-        GameTestKit.RunUntil(() => gamble.betQuantity == before + 3, "the bets");
     }
 }

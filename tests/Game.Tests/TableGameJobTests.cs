@@ -5,89 +5,47 @@ using Xunit;
 
 /// <summary>
 /// The table, card and other games, each entered the way the lobby enters it (the table data's or panel's join call,
-/// or the game's own loader), then the first step of play through the game's senders and reply handlers. The test is
-/// the game server (NetCapture).
+/// or the game's own loader), then the first step of play through the game's senders and reply handlers: against the
+/// stand-in server where it answers, with the test as the game server (NetCapture) or feeding the server's packet
+/// where it does not.
 /// </summary>
 public class TableGameJobTests
 {
     static cs_main Main => cs_main.getInstance;
     static cs_player_self_data Me => cs_player_self_data.getInstance;
 
-    /// <summary>A game-control request (u8 game, i16 sub-command) of this game, positioned after the sub-command.</summary>
-    static StandInPacket WaitForGameCmd(NetCapture cap, int game, int sub, Func<StandInPacket, bool> more = null)
-    {
-        StandInPacket p = cap.WaitFor(ProtocolSend.CMD_GAME_CTRL_HEAD, q => q.U8() == game && q.I16() == sub && (more == null || more(q)));
-        p.U8(); p.I16();
-        return p;
-    }
-
     [Fact]
     public void FivePokerInitSeatsThePlayerAndTheFinalDealIsRanked()
     {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // FivePokerTableData joins table 1 of game 9.
-        var (area, _) = GameTestKit.EnterTable(cap, () => DatasManager.Get<GameTableDatas>().GetData(30000).GotoTable());
-        Assert.Equal(GameConfig.GAME_ID_5POKER, area >> 16);
-        Assert.Equal(1, area & 0xFF);
-
-        // The loading screen asks for the table (sub 1); the answer: bet levels, seats, limit, bases, each seat's
-        // cards, the bonus state.
-        WaitForGameCmd(cap, GameConfig.GAME_ID_5POKER, 1);
-        Pkt init = GameTestKit.Ctrl(GameConfig.GAME_ID_5POKER, cs_5Poker_control.Protocol5PokerRecv.INIT).U8(2)
-            .U32(91).U32(0).U32(0).U32(0).U32(0).U32(5).U32(100).U32(500);
-        for (int seat = 0; seat < 5; seat++) init.U8(0).U8(13).Zero(5);
-        cap.Send(init.U8(0).Zero(6));
-        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_5POKER, 2);
-        Assert.Equal(1, sit.U8());
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_5POKER, cs_5Poker_control.Protocol5PokerRecv.SIT_DOWN).U8(1));
+        GameTestKit.GuestLoginToLobby();
+        // FivePokerTableData joins table 1 of game 9; the loading screen asks for the table and the stand-in seats the
+        // player.
+        Table(30000).GotoTable();
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_5POKER);
         cs_5Poker_control pk = Main.getCs5Poker;
-        Assert.True(pk.isSitDown);
+        GameTestKit.RunUntil(() => pk.isSitDown, "the seat");
+        Assert.Equal(GameConfig.GAME_ID_5POKER, Me.table_Info.game_id);
 
-        // Begin at bet level 100, then the server's final deal: four kings and a two, 2,500 won.
-        cs_net_sender_5Poker.getInstance.sendReqBegin(100, 0);
-        StandInPacket begin = WaitForGameCmd(cap, GameConfig.GAME_ID_5POKER, 4);
-        Assert.Equal(100, begin.I32());
+        // The server's final deal (the stand-in deals none): four kings and a two, 2,500 won.
         int[] hand = { 13, 26, 39, 52, 2 };
         Pkt deal = GameTestKit.Ctrl(GameConfig.GAME_ID_5POKER, cs_5Poker_control.Protocol5PokerRecv.DEAL).U8(1);
         foreach (int c in hand) deal.U8(c);
-        cap.Send(deal.F64(2500).U8(0).U8(0));
-        GameTestKit.RunUntil(() => pk.get5PokerCardData[0][0] == 13, "the deal");
+        GameTestKit.Feed(deal.F64(2500).U8(0).U8(0));
         Assert.Equal(hand, pk.get5PokerCardData[0]);
         Assert.Equal(6, pk.get5pokerRewardType[0]); // DefFivePokerReward.Four_Of_A_Kind
     }
 
     [Fact]
-    public void FishHunterJoinSeatsThePlayerAndAcknowledgesTheState()
+    public void FishHunterJoinSeatsThePlayer()
     {
-        using NetCapture cap = NetCapture.LoginToLobby();
-        // FishHunterTableData joins table 1 of game 21.
-        var (area, _) = GameTestKit.EnterTable(cap, () => DatasManager.Get<GameTableDatas>().GetData(100001).GotoTable());
-        Assert.Equal(GameConfig.GAME_ID_FISH_HUNTER, area >> 16);
-
-        // The loading screen joins (ACTION JOIN_GAME); the answer: the four seats; the first free one is asked for and
-        // the server seats the player (REQUIRE 1).
-        const int action = ProtocolFishHunterSend.GAMECMD_FISHHUNTER_ACTION;
-        WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER, action, q => q.I16() == ProtocolFishHunterAction_Sub.GAMECMD_ACT_JOIN_GAME);
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER, 7).U32(31).U32(0).U32(0).U32(0));
-        StandInPacket sit = WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER, action, q => q.I16() == ProtocolFishHunterAction_Sub.GAMECMD_ACT_FISHHUNTER_SIT);
-        sit.I16();
-        Assert.Equal(1, sit.I32());
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER, 8).I32(1).I32((int)Me.net_id).I32(1));
+        GameTestKit.GuestLoginToLobby();
+        // FishHunterTableData joins table 1 of game 21; the loading screen joins, asks for the first free of the four
+        // seats the answer lists, and the stand-in seats the player there.
+        Table(100001).GotoTable();
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_FISHHUNTER);
-        Assert.True(Main.getCsFishHunter.isSitDown);
-        Assert.Equal(1, Me.SeatID);
-
-        // A shot at bet 2, and the server's table state, which the client acknowledges (REQUIRE 0, state).
-        cap.Clear();
-        cs_net_sender_fishhunter.getInstance.sendShoot(2);
-        StandInPacket shot = WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER, action, q => q.I16() == ProtocolFishHunterAction_Sub.GAMECMD_ACT_FISHHUNTER_SHOOT);
-        shot.I16();
-        Assert.Equal(2, shot.I32());
-        cap.Send(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER, 3).I32(4).I32(0));
-        StandInPacket ack = WaitForGameCmd(cap, GameConfig.GAME_ID_FISH_HUNTER, action, q => q.I16() == ProtocolFishHunterAction_Sub.GAMECMD_ACT_FISHHUNTER_REQUIRE);
-        ack.I16();
-        Assert.Equal(new[] { 0, 4 }, new[] { ack.I32(), ack.I32() });
+        Assert.Equal(GameConfig.GAME_ID_FISH_HUNTER, Me.table_Info.game_id);
+        GameTestKit.RunUntil(() => Main.getCsFishHunter.isSitDown, "the seat");
+        Assert.InRange(Me.SeatID, 0, 3);
     }
 
     [Fact]
@@ -100,6 +58,9 @@ public class TableGameJobTests
         GameTestKit.RunUntil(() => GameTestKit.Shown("Button_LobbyRoom1"), "the room list");
         Assert.Equal(new[] { true, false, false, false },
             Enumerable.Range(1, 4).Select(i => GameTestKit.Find("Button_LobbyRoom" + i).GetComponent<UIButton>().isEnabled).ToArray());
+        // Each room shows its lowest and highest bet from the server's table list.
+        Assert.Equal(new[] { "100", "10K", "500", "50K", "1K", "100K", "5K", "500K" },
+            Enumerable.Range(1, 4).SelectMany(i => new[] { GameTestKit.Label("Button_LobbyRoom" + i + "/NumMin"), GameTestKit.Label("Button_LobbyRoom" + i + "/NumMax") }));
         GameTestKit.Click("Button_LobbyRoom1");
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_ROULETTE);
         Assert.True(Main.getCsRc.isSitDown);
@@ -108,22 +69,14 @@ public class TableGameJobTests
         // the bets and closes them, the stand-in draws the number and pays 36 times a winning stake.
         cs_roulette_main roulette = UnityEngine.Object.FindObjectOfType<cs_roulette_main>();
         double before = Me.full_show_info.money;
-        try
-        {
-            roulette.goMinStake();
-            roulette.setStakeNum(7 + 2, 2);
-            roulette.upStakeNum(20 + 2);
-            roulette.onSpin(false);
-            GameTestKit.RunUntil(() => Main.getCsRc.WinNumber >= 0, "the winning number"); // none (-1) before the first spin
-            int number = Main.getCsRc.WinNumber;
-            double win = number == 7 ? 200 * 36 : number == 20 ? 100 * 36 : 0;
-            GameTestKit.RunUntil(() => Me.full_show_info.money == before - 300 + win, "the money after " + number);
-        }
-        finally
-        {
-            // The guest account is shared by the tests: its money goes back to what it was.
-            GameTestKit.Server.ById(Me.full_show_info.accID).Money = before;
-        }
+        roulette.goMinStake();
+        roulette.setStakeNum(7 + 2, 2);
+        roulette.upStakeNum(20 + 2);
+        roulette.onSpin(false);
+        GameTestKit.RunUntil(() => Main.getCsRc.WinNumber >= 0, "the winning number"); // none (-1) before the first spin
+        int number = Main.getCsRc.WinNumber;
+        double win = number == 7 ? 200 * 36 : number == 20 ? 100 * 36 : 0;
+        GameTestKit.RunUntil(() => Me.full_show_info.money == before - 300 + win, "the money after " + number);
     }
 
     [Fact]
