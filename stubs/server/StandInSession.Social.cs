@@ -15,9 +15,9 @@ public sealed partial class StandInSession
     private const int GiftBox = 1, GiftHandled = 2, GiftAccepted = 3, GiftSent = 4, GiftDaySends = 5, GiftDayAsks = 6, GiftBoxUpdate = 8;
     // Gift reasons (cs_gift_recv_data.reason): a friend's gift, a friend invite; handle types: accept, reject.
     private const int GiftFromFriend = 1, GiftInvite = 7, HandleAccept = 1, HandleReject = 2;
-    // Gift results: done, and the invite's answer "now friends" (cs_gift_system.doHandleFriendRequestResponse); a
-    // gift no longer in the box.
-    private const int GiftDone = 1, InviteFriends = 1, GiftGone = 2;
+    // Gift results: done, and a gift no longer in the box. An invite's answer (cs_gift_system.doHandleFriendRequestResponse)
+    // is 0, no hint: 1 and up are the refusals, 1 the full friend list.
+    private const int GiftDone = 1, GiftGone = 2;
     // A day's list whose high nibble is set clears the list and whose low nibble is set marks it complete.
     private const int DayListWhole = 0xFF;
     // A public id (GID): ten digits made from the account id.
@@ -623,7 +623,7 @@ public sealed partial class StandInSession
             Send(MoneyUpdate());
         }
         StandInReply r = GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftHandled).U16(GiftDone).U16(handle).F64(id), g);
-        if (g.Reason == GiftInvite) r.U16(befriend ? InviteFriends : 0);
+        if (g.Reason == GiftInvite) r.U16(0);
         Send(r);
         if (befriend)
         {
