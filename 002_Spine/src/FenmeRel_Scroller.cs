@@ -3,13 +3,15 @@ using UnityEngine;
 
 /// <summary>
 /// Carousel: while enabled, shows one child at a time and moves to the next every Interval
-/// seconds. Reorganize takes the current children again and starts from the first.
+/// seconds. Reorganize takes again the children that are on (or that the carousel itself hid) and
+/// starts from the first; a child its owner turned off stays out.
 /// </summary>
 public class FenmeRel_Scroller : MonoBehaviour
 {
     public float Interval = 3f;
 
     private List<GameObject> _items = new List<GameObject>();
+    private HashSet<GameObject> _hidden = new HashSet<GameObject>();
     private int _index;
     private float _elapsed;
 
@@ -23,8 +25,12 @@ public class FenmeRel_Scroller : MonoBehaviour
         _items.Clear();
         foreach (Transform child in transform)
         {
-            _items.Add(child.gameObject);
+            if (child.gameObject.activeSelf || _hidden.Contains(child.gameObject))
+            {
+                _items.Add(child.gameObject);
+            }
         }
+        _hidden.Clear();
         _index = 0;
         _elapsed = 0f;
         Show();
@@ -52,6 +58,8 @@ public class FenmeRel_Scroller : MonoBehaviour
             if (_items[i] != null)
             {
                 _items[i].SetActive(i == _index);
+                if (i == _index) _hidden.Remove(_items[i]);
+                else _hidden.Add(_items[i]);
             }
         }
     }

@@ -5,7 +5,7 @@ using static GameTestKit;
 
 /// <summary>
 /// Jobs of the lobby against the stand-in server from the guest login: reaching the table list's later cards by
-/// dragging it, the pools the cards show, the news ticker.
+/// dragging it, the pools the cards show, the top bar's pool, the news ticker.
 /// </summary>
 public class LobbyJobTests
 {
@@ -40,5 +40,19 @@ public class LobbyJobTests
         GuestLoginToLobby();
         // The lobby asks for the latest news (CA 22); the server's news is the lottery's next draw (lotteryinfo.xml).
         RunUntil(() => (Label("PanelNews(Clone)/PointStart/ObjectNewsItem(Clone)/Label0") ?? "").Contains("Lottery draw in"), "the news");
+    }
+
+    [Fact]
+    public void TheTopBarShowsTheSlotPoolAloneInTheLobby()
+    {
+        GuestLoginToLobby();
+        // In the lobby the top bar leaves only the slot pool on; its carousel turns (every 3 s) among the pools left on.
+        RunUntil(() => Showing("Carousel/JP/LabelJP"), "the slot pool");
+        for (int i = 0; i < 3; i++)
+        {
+            Run(100);
+            Assert.True(Showing("Carousel/JP/LabelJP"));
+            Assert.False(Shown("Carousel/LotteryJP") || Shown("Carousel/FishJP"));
+        }
     }
 }

@@ -30,19 +30,32 @@ public class ShopJobTests
         return p.Bytes(bg);
     }
 
+    // The shop opens on the server's packs (CA 37 -> PAYMENT) once the store has listed their products, and stays open.
+    static void OpenShop(string opener)
+    {
+        Click(opener);
+        RunUntil(() => Shown("panel_InAppPurchase(Clone)/content/button_x"), "the shop");
+        Run(5);
+        RunUntil(() => Shown("list_InAppPurchase(Clone)/button#7"), "the seven coin packs");
+        Assert.Equal("40,000,000", Label("list_InAppPurchase(Clone)/label_total#1"));
+        Assert.Equal("400,000", Label("list_InAppPurchase(Clone)/label_total#7"));
+    }
+
+    static void CloseShop()
+    {
+        Click("panel_InAppPurchase(Clone)/content/button_x");
+        RunUntil(() => !Shown("panel_InAppPurchase(Clone)/content/button_x"), "the shop to close");
+    }
+
     [Fact]
-    public void BuyingCoinsListsTheServersPacksAndTheStoreRefusesEachOne()
+    public void EveryOpenerOfTheShopListsTheServersPacksAndTheStoreRefusesEachOne()
     {
         GuestLoginToLobby();
         var account = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
         double money = cs_player_self_data.getInstance.full_show_info.money;
 
-        // The shop lists the server's packs (CA 37 -> PAYMENT) once the store has listed their products.
-        Click("Content/ButtonBuyCoins");
-        RunUntil(() => Shown("list_InAppPurchase(Clone)/button#7"), "the seven coin packs");
-        Assert.Equal("40,000,000", Label("list_InAppPurchase(Clone)/label_total#1"));
-
         // Each pack gets a server order (MDPCREATE), then the store's refusal, shown as the game shows it; no coins.
+        OpenShop("Content/ButtonBuyCoins");
         for (int pack = 1; pack <= 2; pack++)
         {
             Click("list_InAppPurchase(Clone)/button#" + pack);
@@ -52,6 +65,19 @@ public class ShopJobTests
             Click("panel_message_0(Clone)/button_ok");
             Assert.Equal(pack, account.Orders);
         }
+        CloseShop();
+
+        // The same shop opens again from the VIP window, money rebound's and the time offer's buy buttons.
+        Click("ButtonVip");
+        OpenShop("PanelVip(Clone)/ButtonBuy");
+        CloseShop();
+        Click("Activity10");
+        OpenShop("panel_activity_moneyRebound(Clone)/content/button_buy");
+        CloseShop();
+        Click("Activity2");
+        OpenShop("panel_activity_timedOffer(Clone)/content/button_buy");
+        CloseShop();
+
         Run(30);
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
         Assert.Equal(money, account.Money);
@@ -60,13 +86,13 @@ public class ShopJobTests
     [Fact]
     public void DealButtonFollowsTheDailyPurchaseState()
     {
-        using var net = NetCapture.LoginToLobby();
-        Assert.Contains(net.Received, p => p.Cmd == 147);
-        // bool open, i32 seconds left.
+        // The top bar asks for the daily purchase's state (cmd 147); no daily purchase table ships, so the server
+        // answers none running and the deal button goes.
+        GuestLoginToLobby();
+        RunUntil(() => Shown("Content/ButtonBuyCoins") && !Shown("Content/ButtonDeal"), "the deal button to go");
+        // A running one (bool open, i32 seconds left) is a reply the server never sends.
         Feed(new Pkt(RTSFlag.RTS_FC2C_DAILYPURCHASE_GET_STATE).U8(1).I32(3600));
         Assert.True(Shown("Content/ButtonDeal"));
-        Feed(new Pkt(RTSFlag.RTS_FC2C_DAILYPURCHASE_GET_STATE).U8(0).I32(0));
-        Assert.False(Shown("Content/ButtonDeal"));
     }
 
     [Fact]
