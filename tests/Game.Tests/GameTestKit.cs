@@ -96,6 +96,9 @@ public static class GameTestKit
         SetStatic(typeof(BufferDatas), "_reqAllData", null);
         SetStatic(typeof(DiscountPurchaseDatas), "_reqAllData", null);
         SetStatic(typeof(DiscountPurchaseDatas), "_reqTrigger", null);
+        // An SDK answer the last run left queued for the next frame (e.g. the store's answer to its last purchase).
+        ((System.Collections.Concurrent.ConcurrentQueue<Action>)typeof(cs_main).Assembly.GetType("SdkDispatcher")
+            .GetField("queue", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
         Type slotIds = typeof(cs_main).Assembly.GetType("DefSlotID");
         foreach (string list in new[] { "SERVER_OPEN_MACHINE", "SERVER_OPEN_VIP_MACHINE" })
             ((System.Collections.IList)slotIds.GetField(list).GetValue(null)).Clear();

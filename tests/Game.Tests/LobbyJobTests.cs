@@ -70,11 +70,11 @@ public class LobbyJobTests
     {
         GuestLoginToLobby();
         // In the lobby the top bar leaves only the slot pool on; its carousel turns (every 3 s) among the pools left on.
-        RunUntil(() => Showing("Carousel/JP/LabelJP"), "the slot pool");
+        RunUntil(() => Shown("Carousel/JP/LabelJP"), "the slot pool");
         for (int i = 0; i < 3; i++)
         {
             Run(100);
-            Assert.True(Showing("Carousel/JP/LabelJP"));
+            Assert.True(Shown("Carousel/JP/LabelJP"));
             Assert.False(Shown("Carousel/LotteryJP") || Shown("Carousel/FishJP"));
         }
     }

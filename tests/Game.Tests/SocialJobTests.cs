@@ -61,7 +61,6 @@ public class SocialJobTests
         Click("ButtonFriend");
         Click("Main/ButtonFriendRequest");
         Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
-        Click("PanelMessageYes(Clone)/ButtonYes");
         RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(secondId) != null, "the friend's profile");
         Click("Main/ButtonFriend");
         RunUntil(() => Label("Friend/Content/svi00/LabelName") == secondName, "the friend listed");
