@@ -31,7 +31,9 @@ public class Define
 
     public class GameStateSubjectEvent
     {
-        public const int M20X_0003 = 4020;
+        // The buy-in's notice of too little money (cs_main.onOpenBuyIn, no args): the idle every slot menu reads without
+        // args (the video slot's CHANGE_GAMESTATE + GAME_START), which gives the menu back and switches auto spin off.
+        public const int M20X_0003 = GameStateSubject.NotifyKind_Idle;
         public const int M20X_0014 = 4021;
     }
 

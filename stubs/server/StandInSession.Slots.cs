@@ -47,6 +47,8 @@ public sealed partial class StandInSession
     // The client's own notice of too little money (GMethod.checkMoneyEnoughJoinGame) in its yes/no message window
     // (MessageId.NoCoinsPanel).
     private const int NoticeMoneyShort = 2030, MessageYesNo = 0;
+    // The buy-in's open type that opens it (cs_main.onOpenBuyIn).
+    private const int OpenBuyIn = 0;
     // The gamble action (Protocol.GAMBLE): a = 0 enters with the win, 1 red, 2 black, 3 collects.
     private const int SlotActionGamble = 16, GambleEnter = 0, GambleCollect = 3;
     private double _pendingWin, _gambleBank;
@@ -213,11 +215,15 @@ public sealed partial class StandInSession
         if (machine == null || _seat < 0 || lines < 1 || !TakeBet(total))
         {
             // Not seated, no such machine or not enough money: no spin. The refusal is the notice the client shows
-            // for too little money (MESSAGEBOX: i32 notice, u8 message window, u8 no parameter, i32 x2); a spin the
-            // player asked for leaves the machine idle, an auto spin gets no idle, so auto spin does not go on.
+            // for too little money (MESSAGEBOX: i32 notice, u8 message window, u8 no parameter, i32 x2) and the buy-in
+            // (OPENBUYIN: f64 the spin's bet, which the client reads past, u8 open type), whose open type 0 the client
+            // reads as too little money (cs_main.onOpenBuyIn): the machine's menu comes back with auto spin off, and
+            // the slots' money-short offer (or the shop) opens. A spin the player asked for also leaves the machine
+            // idle; an auto spin gets no idle, which would start the next auto spin were auto spin still on.
             Log(string.Format("spin refused: bet {0} x {1} lines x {2}", bet, lines, coins));
             if (_seat < 0) return;
             Send(new StandInReply(RTSFlag.RTS_FC2C_MESSAGEBOX).I32(NoticeMoneyShort).U8(MessageYesNo).U8(0).I32(0).I32(0));
+            Send(new StandInReply(RTSFlag.RTS_FC2C_OPENBUYIN).F64(total).U8(OpenBuyIn));
             if (!auto) Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
             return;
         }

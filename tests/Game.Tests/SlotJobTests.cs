@@ -182,20 +182,18 @@ public class SlotJobTests
         StandInAccount acc = Guest();
         Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
         acc.Money = 3000; // one spin of 2,500
-        var spins = new System.Collections.Generic.List<string>();
-        Action<string> log = GameTestKit.Server.Log;
-        GameTestKit.Server.Log = line => { if (line.Contains("spin")) lock (spins) spins.Add(line); log(line); };
-        try
-        {
-            GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
-            GameTestKit.RunUntil(() => { lock (spins) return spins.Count >= 2; }, "the refused auto spin", 30);
-            GameTestKit.Run(600);
-            lock (spins) Assert.Equal(new[] { "spin: ", "spin refused" }, spins.Select(l => l.Contains("refused") ? "spin refused" : "spin: ").ToArray());
-        }
-        finally { GameTestKit.Server.Log = log; }
+        // Auto spin takes the one spin and the next is refused: the money notice, auto spin off and the menu back.
+        GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
+        GameTestKit.RunUntil(() => !Main.getCsGc.AutoSpinSwitch && SpinShown(), "the refused auto spin", 60);
         Assert.Equal(500, acc.Money);
-        // The refusal is the client's own too-little-money notice in its yes/no window.
         Assert.True(GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"));
+        Assert.True(GameTestKit.Find("panel_slot_menu(Clone)/menu_button_1/button_bet").GetComponent<UIButton>().isEnabled);
+        // Auto spin started with too little money stops at its first spin.
+        GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
+        Assert.True(Main.getCsGc.AutoSpinSwitch);
+        GameTestKit.RunUntil(() => !Main.getCsGc.AutoSpinSwitch, "the refused auto spin", 30);
+        Assert.True(SpinShown());
+        Assert.Equal(500, acc.Money);
     }
 
     [Fact]
