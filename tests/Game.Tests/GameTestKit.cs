@@ -163,15 +163,6 @@ public static class GameTestKit
         cs_main.getInstance.onSvrNetEvent(r.prt, r);
     }
 
-    /// <summary>The server's list of running activities (GETACTIVITYINFO: i32 n, per id i32 id, u8 shown, u8 kind, i32 red dots).</summary>
-    public static void Activities(params int[] ids)
-    {
-        var p = new Pkt(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(ids.Length);
-        foreach (int id in ids) p.I32(id).U8(1).U8(0).I32(0);
-        Feed(p);
-        Run(2);
-    }
-
     /// <summary>
     /// A new player through the guest login against the shared stand-in server, into the lobby: the setup
     /// other jobs start from (the login itself is LoginJobTests' job). With device (an earlier run's
