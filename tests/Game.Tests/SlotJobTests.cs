@@ -186,7 +186,7 @@ public class SlotJobTests
         GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
         GameTestKit.RunUntil(() => !Main.getCsGc.AutoSpinSwitch && SpinShown(), "the refused auto spin", 60);
         Assert.Equal(500, acc.Money);
-        Assert.True(GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"));
+        GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"), "the money notice");
         Assert.True(GameTestKit.Find("panel_slot_menu(Clone)/menu_button_1/button_bet").GetComponent<UIButton>().isEnabled);
         // Auto spin started with too little money stops at its first spin.
         GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
