@@ -39,6 +39,7 @@ public class ShopJobTests
         RunUntil(() => Shown("list_InAppPurchase(Clone)/button#7"), "the seven coin packs");
         Assert.Equal("40,000,000", Label("list_InAppPurchase(Clone)/label_total#1"));
         Assert.Equal("400,000", Label("list_InAppPurchase(Clone)/label_total#7"));
+        Run(30); // the window ends its show tween: a close during it is not taken
     }
 
     static void CloseShop()

@@ -188,7 +188,9 @@ public class SlotJobTests
         Assert.Equal(500, acc.Money);
         GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"), "the money notice");
         Assert.True(GameTestKit.Find("panel_slot_menu(Clone)/menu_button_1/button_bet").GetComponent<UIButton>().isEnabled);
-        // Auto spin started with too little money stops at its first spin.
+        // The notice closed, auto spin started with too little money stops at its first spin.
+        GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonNo");
+        GameTestKit.RunUntil(() => !GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonNo"), "the notice closed");
         GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
         Assert.True(Main.getCsGc.AutoSpinSwitch);
         GameTestKit.RunUntil(() => !Main.getCsGc.AutoSpinSwitch, "the refused auto spin", 30);
