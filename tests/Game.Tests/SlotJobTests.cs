@@ -188,13 +188,18 @@ public class SlotJobTests
         Assert.Equal(500, acc.Money);
         GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"), "the money notice");
         Assert.True(GameTestKit.Find("panel_slot_menu(Clone)/menu_button_1/button_bet").GetComponent<UIButton>().isEnabled);
-        // The notice closed, auto spin started with too little money stops at its first spin.
-        GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonNo");
-        GameTestKit.RunUntil(() => !GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonNo"), "the notice closed");
+    }
+
+    [Fact]
+    public void AutoSpinStartedWithTooLittleMoneyStopsAtItsFirstSpin()
+    {
+        StandInAccount acc = Guest();
+        Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+        acc.Money = 500;
         GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
         Assert.True(Main.getCsGc.AutoSpinSwitch);
-        GameTestKit.RunUntil(() => !Main.getCsGc.AutoSpinSwitch, "the refused auto spin", 30);
-        Assert.True(SpinShown());
+        GameTestKit.RunUntil(() => !Main.getCsGc.AutoSpinSwitch && SpinShown(), "the refused auto spin", 30);
+        GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"), "the money notice");
         Assert.Equal(500, acc.Money);
     }
 
