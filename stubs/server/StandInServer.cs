@@ -207,7 +207,8 @@ public sealed partial class StandInServer
         lock (_lock)
         {
             if (!_seats.TryGetValue(table, out seats)) _seats[table] = seats = new uint[count];
-            if (Array.IndexOf(seats, netId) >= 0) return Array.IndexOf(seats, netId);
+            int held = Array.IndexOf(seats, netId);
+            if (held >= 0) return held;
             if (wanted >= 0 && wanted < seats.Length && seats[wanted] == 0) { seats[wanted] = netId; return wanted; }
             int free = Array.IndexOf(seats, 0u);
             if (free >= 0) seats[free] = netId;
@@ -233,7 +234,11 @@ public sealed partial class StandInServer
 
     public void AddToJackpot(int game, int machine, double bet)
     {
-        lock (_lock) _pools[(game, machine)] = Jackpot(game, machine) + bet;
+        lock (_lock)
+        {
+            _pools.TryGetValue((game, machine), out double pool);
+            _pools[(game, machine)] = pool + bet;
+        }
     }
 
     /// <summary>The pool of a machine of this game; a game's own pool (machine -1) is its machines' together.</summary>
