@@ -134,6 +134,8 @@ public class cs_ngui_club : cs_ngui_base
 		_label_announcement.text = club.announcement;
 		// Only the leader raises the level.
 		_btn_level_up.SetActive(club._class == ClubClass.LEADER);
+		// Quit shows to the classes the club privileges let leave (not the president).
+		_btn_quit.SetActive(ClubClass.canLeave(club._class));
 	}
 
 	void showJoin()

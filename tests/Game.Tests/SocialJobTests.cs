@@ -186,6 +186,8 @@ public class SocialJobTests
         RunUntil(() => Shown("page_my_club") && Label("page_my_club/label_title") == title, "the created club");
         Assert.Equal("hello", Label("page_my_club/label_announcement"));
         Assert.True(Shown("page_my_club/button_level_up"));
+        // The president may not leave (ClubClass.canLeave), so the page offers no Quit.
+        Assert.False(Shown("page_my_club/button_quit"));
         // The president raises the level (no shipped table names its cost).
         Click("page_my_club/button_level_up");
         RunUntil(() => Label("page_my_club/label_level") == "2", "the club's next level");
