@@ -412,6 +412,9 @@ public class cs_web_service : MonoBehaviour
             return;
         }
         cs_main.getInstance.getNguiLoadPage.hideLoadPage();
+        // The bind window closes, and the bind choices drop what the account now has bound.
+        NotifyLogin(LoginSubject.NotifyKind_DoHideUI, new ArrayList { cs_ngui_login.ActiveUI.PhoneNumber, false });
+        NotifyLogin(LoginSubject.NotifyKind_UpdateLoginAvailability, new ArrayList { PlayerPrefs.GetInt("CanSMSLogin", 0) == 1, PlayerPrefs.GetInt("CanChinaLogin", 0) == 1 });
     }
 
     /// <summary>

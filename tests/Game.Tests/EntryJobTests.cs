@@ -175,6 +175,14 @@ public class EntryJobTests
             GameTestKit.Run(10);
             GameTestKit.Click("PanelPhoneLogin(Clone)/Options/Verify");
             GameTestKit.RunUntil(() => self.IsSMSBound(), "the bound phone");
+            // The bind window closes, and Bind account now offers only Facebook.
+            GameTestKit.RunUntil(() => !GameTestKit.Shown("PanelPhoneLogin(Clone)/Options/Verify"), "the bind window closed");
+            GameTestKit.Click("Content/ButtonSetting");
+            GameTestKit.Click("SettingSelect");
+            GameTestKit.Click("Setting1");
+            GameTestKit.Run(30);
+            Assert.True(GameTestKit.Shown("PanelLoginType(Clone)/Options/Facebook"));
+            Assert.False(GameTestKit.Shown("PanelLoginType(Clone)/Options/SMS"));
 
             // On another device the number logs in to the same account, which the bind choices know as bound.
             GameTestKit.Boot("_Login");
