@@ -116,7 +116,11 @@ public class PanelSelectAvaterControl : UIBasePanelControl
         if (social != null)
             social.setProfileImage(face);
         cs_net_sender.getInstance.sendClientAction(SetProfileImageAction, face, 0);
+        // The profile shows the new face as after a rename, but its Rename button stays as CanRename set it.
+        GameObject rename = cs_main.getInstance.getPM.objProcNow.CreatePanel<PanelPlayerInfoControl>()._objectProfile.ObjProfile._btn_rename.gameObject;
+        bool canRename = rename.activeSelf;
         RenameSubject.Instance.SubjectNotify(RenameSubject.NotifyKind_FinishRename, null);
+        rename.SetActive(canRename);
         ShowSelected();
     }
 

@@ -251,6 +251,7 @@ public class EntryJobTests
     public void AvatarPickerShowsEveryFaceAndTheDataFramesAndTheServerConfirmsTheChoice()
     {
         GameTestKit.GuestLoginToLobby();
+        GameTestKit.RunUntil(() => cs_player_self_data.getInstance.CanRename, "the rename right");
         AvaterDatas datas = DatasManager.Get<AvaterDatas>();
         Assert.True(datas.GetFrameData(1).IsAlive);
         var heard = new System.Collections.Generic.List<object[]>();
@@ -262,6 +263,8 @@ public class EntryJobTests
             // All 32 faces are on screen, in rows; the last one is the player's face.
             GameTestKit.Click("GridFace/FaceTemplate(Clone)#" + cs_rename_data.ICON_COUNT);
             Assert.Equal(cs_rename_data.ICON_COUNT - 1, cs_player_self_data.getInstance.full_show_info.profileImage);
+            // The profile still offers Rename.
+            Assert.True(GameTestKit.Shown("ObjectProfile(Clone)/ButtonRename"));
             GameTestKit.Click("GridFrame/ObjectAvaterFrame(Clone)/Button");
             GameTestKit.RunUntil(() => heard.Count > 0, "the chosen frame");
             Assert.Equal(new object[] { cs_player_self_data.getInstance.full_show_info.accID, 1 }, heard[0]);
