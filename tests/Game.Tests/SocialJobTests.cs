@@ -258,6 +258,8 @@ public class SocialJobTests
         Assert.Equal("$ " + pool.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold"));
         Click("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/ButtonInfo");
         RunUntil(() => Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerRank") == "NO. 1", "the player's standing");
+        // Rank 1's prize is its share of the pool: half (tournamentprize.xml 5000 at PRIZE_RATE 0.0001).
+        Assert.Equal(GMethod.conversionCash(pool / 2, 1), Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerPirze"));
         Click("PanelTournamentMenu(Clone)/ButtonPageRank");
         RunUntil(() => Label("RankPage/ScrollView/svi00/LabelName") == me.Name, "the overall ranks");
         // The top bar's back closes the menu.
