@@ -2270,9 +2270,12 @@ public class cs_ngui_gift_and_friend : cs_ngui_base
             if (_friendRequestItemUIDatas[index].GetGiftID() == giftID)
             {
                 RemoveFirnedRequests(index);
-                break;
+                return;
             }
         }
+
+        // The gift system drops the request before it tells the window, so the list rebuilt above is already without it.
+        SetFriendRequestContent();
     }
 
     /// <summary>

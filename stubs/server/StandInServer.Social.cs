@@ -18,7 +18,8 @@ public sealed partial class StandInAccount
 {
     public readonly List<uint> Friends = new List<uint>();
     public readonly List<StandInGift> Gifts = new List<StandInGift>();
-    public readonly List<uint> SentToday = new List<uint>(); // friends given a gift today
+    public readonly List<uint> SentToday = new List<uint>(); // friends given a gift on SentDay
+    public DateTime SentDay;
     public readonly Dictionary<int, StandInTournamentPlay> Tournaments = new Dictionary<int, StandInTournamentPlay>(); // by tournament type
     public bool ChatStopped;                      // the player turned chat off (extra flag 3)
     public readonly Dictionary<int, double> SlotWins = new Dictionary<int, double>(); // the day's slot wins by machine

@@ -18,6 +18,8 @@ public sealed partial class StandInSession
     // Gift results: done, and a gift no longer in the box. An invite's answer (cs_gift_system.doHandleFriendRequestResponse)
     // is 0, no hint: 1 and up are the refusals, 1 the full friend list.
     private const int GiftDone = 1, GiftGone = 2;
+    // A send refused as the friend has had the day's gift (cs_gift_def.GIFTSEND_ACK_REACH_DAILY_LIMIT: hint 62).
+    private const int GiftDayLimit = 12;
     // A day's list whose high nibble is set clears the list and whose low nibble is set marks it complete.
     private const int DayListWhole = 0xFF;
     // A public id (GID): ten digits made from the account id.
@@ -484,7 +486,7 @@ public sealed partial class StandInSession
     {
         byte[] uid = Encoding.UTF8.GetBytes(a == null ? "" : a.Uid), name = Encoding.UTF8.GetBytes(a == null ? "" : a.Name);
         return r.U16(a == null ? 0 : a.WebType).U16(uid.Length).U32(a == null ? 0 : a.Id).U16(name.Length)
-            .F64(0).F64(a == null ? 0 : a.Money).U32(0).F64(DateTimeOffset.UtcNow.ToUnixTimeSeconds()).F64(0).U8(0).U16(0)
+            .F64(a == null ? 0 : a.Exp).F64(a == null ? 0 : a.Money).U32(0).F64(DateTimeOffset.UtcNow.ToUnixTimeSeconds()).F64(0).U8(0).U16(0)
             .Zero(2 * 20 + 1).Zero((2 + 1 + 2 + 8) * 10).Bytes(uid).Bytes(name);
     }
 
@@ -515,6 +517,16 @@ public sealed partial class StandInSession
         return a.WebType == DefLoginType.LOGIN_WEB_TYPE_EXTERNAL_ACC ? a.Id.ToString() : a.Uid;
     }
 
+    /// <summary>The friends the player has given a gift today (the list starts again on a new day).</summary>
+    private List<uint> SentToday()
+    {
+        lock (_account.SentToday)
+        {
+            if (_account.SentDay != DateTime.UtcNow.Date) { _account.SentDay = DateTime.UtcNow.Date; _account.SentToday.Clear(); }
+            return _account.SentToday;
+        }
+    }
+
     /// <summary>The day's list of friends given a gift: u8 op, u16 n, per friend u16 login type and uid length, then the uids.</summary>
     private StandInReply DaySends(int op, IEnumerable<StandInAccount> friends)
     {
@@ -543,7 +555,7 @@ public sealed partial class StandInSession
             StandInReply box = new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBox).U8(1).U16(gifts.Length);
             foreach (StandInGift g in gifts) GiftRecord(box, g).U16(0);
             Send(box);
-            Send(DaySends(DayListWhole, _account.SentToday.Select(_server.ById).Where(a => a != null)));
+            Send(DaySends(DayListWhole, SentToday().Select(_server.ById).Where(a => a != null)));
             Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftDayAsks).U8(DayListWhole).U16(0));
         }
         else if (sub == fish_code.protocol_gift.MSG_FG_GIFT_SEND)
@@ -553,25 +565,32 @@ public sealed partial class StandInSession
             int reason = p.U16(), shop = p.U16(), proto = p.U16(), count = p.U16();
             p.Pos += 8 + 2 + 400 + 2 + 2 + 8 + 2;
             int n = p.U16();
-            List<StandInAccount> sentTo = new List<StandInAccount>();
+            List<StandInAccount> sentTo = new List<StandInAccount>(), given = new List<StandInAccount>();
             for (int i = 0; i < n; i++)
             {
                 p.U16();
                 p.I32();
                 StandInAccount to = _server.ById((uint)p.I32());
                 if (to == null || to == _account) continue;
+                // A friend has one gift a day.
+                if (reason == GiftFromFriend && SentToday().Contains(to.Id))
+                {
+                    given.Add(to);
+                    continue;
+                }
                 StandInGift g = new StandInGift { Id = _server.NewGiftId(), Sender = _account.Id, Reason = reason, Shop = shop, Proto = proto, Count = count };
                 lock (to.Gifts) to.Gifts.Add(g);
                 SendTo(to.Id, s => s.GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBoxUpdate).U16(0).U16(1), g).U16(0));
                 sentTo.Add(to);
             }
             Log(string.Format("gift (reason {0}, item {1}) to {2}", reason, proto, string.Join(", ", sentTo.Select(a => a.Id))));
-            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftSent).U16(sentTo.Count > 0 ? GiftDone : GiftGone)
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftSent).U16(sentTo.Count > 0 ? GiftDone : given.Count > 0 ? GiftDayLimit : GiftGone)
                 .U16(reason).U16(shop).U16(proto).U16(count));
-            if (reason == GiftFromFriend && sentTo.Count > 0)
+            if (reason == GiftFromFriend && sentTo.Count + given.Count > 0)
             {
-                lock (_account.SentToday) _account.SentToday.AddRange(sentTo.Select(a => a.Id));
-                Send(DaySends(0, sentTo));
+                lock (_account.SentToday) SentToday().AddRange(sentTo.Select(a => a.Id));
+                // The friends given a gift today, which the friend list no longer offers a gift to.
+                Send(DaySends(0, sentTo.Concat(given)));
             }
         }
         else if (sub == fish_code.protocol_gift.MSG_FG_GIFT_HANDLE)
@@ -597,8 +616,9 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// Accepts or rejects a gift of the box: u16 result, u16 handle type, f64 id, then the gift (an invite adds the
-    /// answer). An accepted invite makes both players friends; an accepted gift pays its coins, told (sub 3) while the
-    /// client still holds the gift, before the handled reply drops it.
+    /// answer). An accepted invite makes both players friends, told before the handled reply drops the invite (whose
+    /// count notice redraws the window's friend count); an accepted gift pays its coins, told (sub 3) while the client
+    /// still holds the gift, before the handled reply drops it.
     /// </summary>
     private void HandleGift(double id, int handle)
     {
@@ -622,9 +642,6 @@ public sealed partial class StandInSession
             Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftAccepted).F64(id).I32(g.Proto).U64((ulong)coins).U8(0));
             Send(MoneyUpdate());
         }
-        StandInReply r = GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftHandled).U16(GiftDone).U16(handle).F64(id), g);
-        if (g.Reason == GiftInvite) r.U16(0);
-        Send(r);
         if (befriend)
         {
             StandInAccount other = _server.ById(g.Sender);
@@ -635,6 +652,9 @@ public sealed partial class StandInSession
             uint me = _account.Id;
             SendTo(g.Sender, s => new StandInReply(RTSFlag.RTS_FC2C_SYNC_FRIEND_RESPONSE).U8(1).U32(1).U32(me));
         }
+        StandInReply r = GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftHandled).U16(GiftDone).U16(handle).F64(id), g);
+        if (g.Reason == GiftInvite) r.U16(0);
+        Send(r);
     }
 
     /// <summary>The score of a player in this round of a tournament type (0 when not played).</summary>
