@@ -54,21 +54,27 @@ public class SocialJobTests
         Click("panel_message_friends_request(Clone)/button_ok");
         Click("PanelMessageYes(Clone)/ButtonYes");
 
-        // The first guest again: the invite is counted on the friend button and listed; accepted, both are friends,
-        // and the first gives the second a gift from the friend list.
+        // The first guest again, at level 6 (level.xml): the invite is counted on the friend button and listed; accepted,
+        // it leaves the list, both are friends (the count shows one), and the first gives the second a gift from the
+        // friend list: at level 6 the gold coins (unlocked at 5).
+        StandInAccount giver = Server.ById(firstId);
+        giver.Exp = 15000;
+        giver.Level = 6;
         GuestLoginToLobby(first);
         RunUntil(() => Shown("ButtonFriend/RequestNotify"), "the invite counted");
         Click("ButtonFriend");
         Click("Main/ButtonFriendRequest");
         Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
+        RunUntil(() => !Shown("FriendRequest/Content/svi00/Buttons/ButtonAccept") && Label("FriendCountInfo/Count").StartsWith("1/"), "the request gone, the friend counted");
         RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(secondId) != null, "the friend's profile");
         Click("Main/ButtonFriend");
         RunUntil(() => Label("Friend/Content/svi00/LabelName") == secondName, "the friend listed");
         Click("Friend/Content/svi00/ButtonGift");
         Click("PanelMessageYes(Clone)/ButtonYes");
 
-        // The second guest again: the gift is counted and listed from the first; taking it shows the accept text and
-        // pays the coins item.xml names for the silver coin gift (amount 1000) into the top bar's money.
+        // The second guest again: the gift is counted and listed from the first; taking it pays the coins item.xml names
+        // for the gold coin gift (amount 5000) into the top bar's money, and the row leaves the box: the accept text
+        // told to the window is not drawn (the window's rows are rebuilt from the box, which no longer holds the gift).
         GuestLoginToLobby(second);
         RunUntil(() => Shown("ButtonFriend/GiftNotify"), "the gift counted");
         Click("ButtonFriend");
@@ -78,9 +84,51 @@ public class SocialJobTests
         double money = cs_player_self_data.getInstance.full_show_info.money;
         using var heard = new Heard(GiftObs.Instance);
         Click("GiftBox/Content/svi00/ButtonAccept");
-        RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == (money + 1000).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the gift's coins");
+        RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == (money + 5000).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the gift's coins");
         Assert.Equal(gift, (double)heard.Of(GiftObs.NOTI_HANDLE_GIFT_RESULT)[0]);
+        Assert.False(Shown("GiftBox/Content/svi00/ButtonAccept"));
+        Assert.True(Shown("GiftBox/NotAnyGift"));
         Assert.False(Shown("ButtonFriend/GiftNotify"));
+    }
+
+    [Fact]
+    public void FriendHasOneGiftADayAndShowsTheLevelOfItsExperience()
+    {
+        // Two guests the server keeps as friends; the second, with the experience of level 3, had the first's gift today.
+        GuestLoginToLobby();
+        string first = SystemInfo.deviceUniqueIdentifier;
+        StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        GuestLoginToLobby();
+        StandInAccount friend = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
+        friend.Exp = 3000;
+        me.Friends.Add(friend.Id);
+        friend.Friends.Add(me.Id);
+        me.SentToday.Add(friend.Id);
+        me.SentDay = DateTime.UtcNow.Date;
+
+        // The first again: the friend shows level 3. Before the day's sends are asked for, the row still offers the
+        // gift; the server refuses it (hint 62) and tells the day's sends, which turn the button to asking.
+        GuestLoginToLobby(first);
+        Click("ButtonFriend");
+        Click("Main/ButtonFriend");
+        RunUntil(() => Label("Friend/Content/svi00/LabelName") == friend.Name, "the friend listed");
+        Assert.Equal("3", Label("Friend/Content/svi00/LabelLevel"));
+        Func<string> button = () => Find("Friend/Content/svi00/ButtonGift/Label").GetComponent<UISprite>().spriteName;
+        Assert.Equal("btn_send", button());
+        Click("Friend/Content/svi00/ButtonGift");
+        RunUntil(() => button() == "btn_ask", "the day's sends told");
+        Assert.Empty(friend.Gifts);
+        Click("PanelMessageYes(Clone)/ButtonYes");
+
+        // A new day: closing the window asks for the day's sends, now none, and the gift goes.
+        me.SentDay = DateTime.UtcNow.Date.AddDays(-1);
+        Click("Main/ButtonClose");
+        Run(30);
+        Click("ButtonFriend");
+        Click("Main/ButtonFriend");
+        RunUntil(() => button() == "btn_send", "the new day's gift offered");
+        Click("Friend/Content/svi00/ButtonGift");
+        RunUntil(() => friend.Gifts.Count == 1, "the gift sent");
     }
 
     [Fact]
