@@ -123,6 +123,7 @@ public class SocialJobTests
         // A new day: closing the window asks for the day's sends, now none, and the gift goes.
         me.SentDay = DateTime.UtcNow.Date.AddDays(-1);
         Click("Main/ButtonClose");
+        RunUntil(() => cs_main.getInstance.getCsGy.getDailySendNum() == 0, "the new day's sends");
         Run(30);
         Click("ButtonFriend");
         Click("Main/ButtonFriend");
