@@ -230,8 +230,8 @@ public class cs_ngui_club : cs_ngui_base
 				showMyClub();
 			break;
 		case ClubSubject.NotifyKind_ShowCreateFailed:
-			// The reason byte of the server's refusal.
-			_label_create_failed.text = args[0].ToString();
+			// The reason byte of the server's refusal (1 no title, 2 title taken, 3 already in a club): string rows 7651-7653.
+			_label_create_failed.text = cs_xml_data.getInstance.getStr(7650 + (int)args[0]);
 			break;
 		case ClubSubject.NotifyKind_ShowRandomClub:
 			showClubs((List<ClubInfo>)args[0]);

@@ -213,7 +213,7 @@ public class ActivityJobTests
         RunUntil(() => Shown("panel_activity_monthlyCard(Clone)/Content/CardGroup/Card0/Buy"), "the monthly card window");
         Click("panel_activity_monthlyCard(Clone)/Content/CardGroup/Card0/Buy");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 
@@ -232,7 +232,7 @@ public class ActivityJobTests
         Click(Enter);
         Click("PanelMessageYesNo(Clone)/ButtonYes");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 
@@ -254,7 +254,7 @@ public class ActivityJobTests
         // Buying it is an order the store refuses (popup 2502), no coins.
         Click(Bank + "button_buy");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 
@@ -274,7 +274,7 @@ public class ActivityJobTests
         Assert.StartsWith("40 ", Label(Fund + "content/target_6/title"));
         Click(Fund + "button_buy");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 

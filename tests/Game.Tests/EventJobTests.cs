@@ -39,7 +39,7 @@ public class EventJobTests
         double prized = me.full_show_info.money;
         Click(Wheels + "panel_mega_circle/button_spin_pay");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
         RunUntil(() => Find(Wheels + "panel_mega_circle/button_spin_pay").GetComponent<BoxCollider>().enabled, "the wheels back");
         Assert.Equal(prized, me.full_show_info.money);
     }
@@ -114,7 +114,7 @@ public class EventJobTests
         double prized = me.full_show_info.money;
         Click("panel_dailylogin(Clone)/panel_circle/button_spin_pay", 30);
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
         Assert.Equal(prized, me.full_show_info.money);
         Assert.True(Shown("panel_dailylogin(Clone)/panel_circle/button_spin_pay"));
     }

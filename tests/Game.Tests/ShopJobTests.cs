@@ -61,7 +61,7 @@ public class ShopJobTests
         {
             Click("list_InAppPurchase(Clone)/button#" + pack);
             RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-            Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+            Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
             Assert.Null(cs_main.getInstance.getCsIAP.BuyingPurchase);
             Click("panel_message_0(Clone)/button_ok");
             Assert.Equal(pack, account.Orders);
@@ -115,7 +115,7 @@ public class ShopJobTests
 
         Click("PanelDiscountPurchase(Clone)/ButtonBuy");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
-        Assert.Equal("2502", Label("panel_message_0(Clone)/label"));
+        Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
         Assert.Equal(money, cs_player_self_data.getInstance.full_show_info.money);
     }
 }

@@ -179,7 +179,7 @@ public class SocialJobTests
         Click("page_join/button_create");
         // No title: the server's refusal (reason 1) shows; with a title the window shows the player's club.
         Click("page_create/button_create");
-        RunUntil(() => Label("page_create/label_failed") == "1", "the refusal of an empty title");
+        RunUntil(() => Label("page_create/label_failed") == "Please enter a club name.", "the refusal of an empty title");
         Assert.True(GameHost.TypeText("page_create/input_title", title));
         Assert.True(GameHost.TypeText("page_create/input_announcement", "hello"));
         Click("page_create/button_create");
@@ -197,7 +197,7 @@ public class SocialJobTests
         Click("page_join/button_create");
         Assert.True(GameHost.TypeText("page_create/input_title", title));
         Click("page_create/button_create");
-        RunUntil(() => Label("page_create/label_failed") == "2", "the refusal of a title taken");
+        RunUntil(() => Label("page_create/label_failed") == "That club name is taken.", "the refusal of a title taken");
         Click("button_close");
         // The bottom bar takes a click again after its delay (UIButtonBaseEx.DelayTime, 0.3 s).
         Run(10);
