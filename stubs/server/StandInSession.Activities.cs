@@ -254,7 +254,7 @@ public sealed partial class StandInSession
     /// <summary>
     /// The money rebound (cs_main.OnMoneyReboundInfo): u8 shown, i32 reward group, u32 paid, u32 seconds left, u32
     /// reward states (two bits a row, first row lowest). The group is the first of investmentreward.xml; a row is to
-    /// collect once the paid amount reaches its goal. Nothing is paid here (the store sells nothing).
+    /// collect once the paid amount reaches its goal (kept in hundredths, as the window reads it). Nothing is paid here (the store sells nothing).
     /// </summary>
     private StandInReply MoneyReboundInfo()
     {
@@ -263,7 +263,7 @@ public sealed partial class StandInSession
         uint paid = 0, states = 0;
         List<XElement> mine = rows.Where(r => StandInServer.Int(r, "group") == group).ToList();
         for (int i = 0; i < mine.Count; i++)
-            states |= (uint)(paid >= StandInServer.Int(mine[i], "goal") ? RewardToCollect : RewardNotReached) << (2 * i);
+            states |= (uint)(paid >= StandInServer.Int(mine[i], "goal") / 100 ? RewardToCollect : RewardNotReached) << (2 * i);
         return new StandInReply(RTSFlag.RTS_FC2C_MONEYREBOUNDINFO).U8(1).I32(group).U32(paid).U32(SecondsToMidnight()).U32(states);
     }
 

@@ -108,6 +108,9 @@ public class ActivityJobTests
         Assert.Equal(2, rows.childCount); // group 1 of investmentreward.xml
         Assert.All(Enumerable.Range(0, rows.childCount), i => Assert.False(rows.GetChild(i).Find("button_accept").GetComponent<UIButton>().isEnabled));
         Assert.Equal("10,000", rows.GetChild(0).Find("label_reward_coin").GetComponent<UILabel>().text);
+        // The goals are kept in hundredths: nothing paid of the first goal, 5 USD.
+        Assert.Equal("5 USD", rows.GetChild(0).Find("label_spend_coin").GetComponent<UILabel>().text);
+        Assert.Equal("0/5", Label("panel_activity_moneyRebound(Clone)/content/info/label_bar_info"));
     }
 
     [Fact]
