@@ -18,9 +18,10 @@ public sealed partial class StandInSession
     private static readonly int[] PackPrices = { 2, 5, 10, 25, 50, 100, 200 };
     private const int BuyTypeMoney = 12, CoinsPerDollar = 1000000 / 5;
     // Discount offers (discount_purchase.xml): an offer starts when the client reports the trigger its row's type names
-    // (DiscountPurchaseDatas.TriggerType, cmd 151) and runs to the end of that day, to be bought once. Its pack is the
-    // offer's coins (item1_var1) at the cheapest discount product (cs_purchase_def ITEM_DISCOUNT_PURCHASE_US1 ..) that
-    // costs at least what the shop asks for them, under the offer's pay item.
+    // (DiscountPurchaseDatas.TriggerType, cmd 151) and runs to the end of that day, to be bought once; a later day's
+    // trigger starts it again. Its pack is the offer's coins (item1_var1) at the cheapest discount product
+    // (cs_purchase_def ITEM_DISCOUNT_PURCHASE_US1 ..) that costs at least what the shop asks for them, under the offer's
+    // pay item.
     private static readonly int[] DiscountPrices = { 1, 2, 5, 10, 25, 33, 50, 100, 200, 300 };
     private const int PaymentDiscount = 13, PayWayDiscount = 200000013;
 
@@ -54,7 +55,7 @@ public sealed partial class StandInSession
                 int trigger = p.U8();
                 DateTime end = DateTime.UtcNow.Date.AddDays(1);
                 List<XElement> started = _server.Setting("discount_purchase.xml")
-                    .Where(o => StandInServer.Int(o, "type") == trigger && !_account.DiscountEnds.ContainsKey(StandInServer.Int(o, "id"))).ToList();
+                    .Where(o => StandInServer.Int(o, "type") == trigger && DiscountSeconds(o) == 0).ToList();
                 foreach (XElement o in started)
                 {
                     _account.DiscountEnds[StandInServer.Int(o, "id")] = end;
