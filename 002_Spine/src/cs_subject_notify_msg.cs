@@ -10,7 +10,7 @@ public class cs_subject_notify_msg
 	public const int NTY_SHOW_BONUS_GAME = GameStateSubject.NotifyKind_BonusGame;
 	public const int NTY_MACHINE_ENTERGAMBLE = GameStateSubject.NotifyKind_EnterGamble;
 	public const int NTY_MACHINE_GAMBLE = GameStateSubject.NotifyKind_PlayGamble;
-	public const int NTY_MACHINE_GAMBLEDECISION = 4474;
+	public const int NTY_MACHINE_GAMBLEDECISION = GameStateSubject.NotifyKind_Gamble;
 	public const int NTY_MACHINE_COLLECTGAMBLEBANK = GameStateSubject.NotifyKind_CollectGamble;
 	public const int NTY_MACHINE_FREE_SPIN_END = GameStateSubject.NotifyKind_FreeSpinEnd;
 	public const int NTY_JOINGAME_JACKPOT = PlayInfoSubject.NotifyKind_SetJackpot;
