@@ -92,7 +92,10 @@ public sealed partial class StandInSession
         else if (classic && type == cs_define_server.REQUEST_TYPE_GO_HALL)
             MoveTable(0, DefGameID.LOBBY, 0);
         else if (type == SlotActionNextState && _seat >= 0)
+        {
             Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
+            Send(PoolUpdate(game)); // the scene's top bar starts at 0
+        }
         else if ((type == SlotActionCheckBonus || type == SlotActionResult) && _seat >= 0)
         {
             // The spin's win is paid once its reels have stopped; a win of the slot controls is offered to the
@@ -185,6 +188,15 @@ public sealed partial class StandInSession
         Send(r);
     }
 
+    /// <summary>
+    /// The game's pool as the lobby's CS_JACKPOT_INFO_REQUEST gets it (u8 game, u8 no pool type, f64 its machines'
+    /// pools together): inside the slot it is the top bar's pool, sent when the slot's scene starts and after each bet grew it.
+    /// </summary>
+    private StandInReply PoolUpdate(int game)
+    {
+        return new StandInReply(RTSFlag.RTS_FC2C_UPDATEJACKPOTCOINS).U8(game).U8(0).F64(_server.Jackpot(game, -1));
+    }
+
     private void SitDown(int game, int wanted, int sitDownType)
     {
         uint[] seats;
@@ -247,6 +259,7 @@ public sealed partial class StandInSession
         double win = pays.Sum();
         _pendingWin = win;
         _server.AddToJackpot(game, StandInServer.Int(machine, "id"), total);
+        Send(PoolUpdate(game));
         ScoreSpin(machine, total, win);
         bool bigWin = BigWin(machine, total, win);
         if (bigWin) BigWinCollectSpin();

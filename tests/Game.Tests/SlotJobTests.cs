@@ -155,6 +155,20 @@ public class SlotJobTests
     }
 
     [Fact]
+    public void TheSlotsTopBarShowsThePoolOnEntryAndAsItsSpinGrowsIt()
+    {
+        Guest();
+        GameTestKit.Server.AddToJackpot(GameConfig.GAME_ID_SLOT, 1, 1000); // others' bets before the player comes
+        Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+        // The video slots' pool, as the lobby's top bar shows it, then the spin's bet of 2,500 added.
+        Func<double, string> coins = v => v.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
+        double pool = GameTestKit.Server.Jackpot(GameConfig.GAME_ID_SLOT, -1);
+        GameTestKit.RunUntil(() => GameTestKit.Label("PanelTopBar(Clone)/Content/Carousel/JP/LabelJP") == coins(pool), "the pool on entry");
+        SpinAndWait();
+        GameTestKit.RunUntil(() => GameTestKit.Label("PanelTopBar(Clone)/Content/Carousel/JP/LabelJP") == coins(pool + 2500), "the grown pool");
+    }
+
+    [Fact]
     public void GambleIsOfferedAfterAWinAndItsPickIsPaidOrTaken()
     {
         StandInAccount acc = Guest();
@@ -328,15 +342,16 @@ public class SlotJobTests
     }
 
     [Fact]
-    public void AtTheLevelTablesLastRowTheSlotShowsTheLevelBelowItWithoutAskingPastTheTable()
+    public void ASpinReachesTheTopLevelTenWithoutAskingPastTheTable()
     {
         StandInAccount acc = Guest();
-        acc.Exp = 100 * 447.5; // one spin short of the last row (level 10, exp 450)
+        acc.Exp = 100 * 447.5; // one spin short of level 10 (level.xml exp 450)
         Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
         SpinAndWait();
         GameTestKit.RunUntil(() => Me.full_show_info.main_exp == 45000, "the experience");
-        // The last row is the top's threshold: the top bar shows level 9, and no row past the table is looked up.
-        GameTestKit.RunUntil(() => GameTestKit.Label("PanelTopBar(Clone)/Content/LabelLevel") == "[b]9[/b]", "the level shown");
+        // The last row (exp 550) is the top's threshold: level 10 is reached, and no row past the table is looked up.
+        GameTestKit.RunUntil(() => GameTestKit.Label("PanelTopBar(Clone)/Content/LabelLevel") == "[b]10[/b]", "the level shown");
+        Assert.Equal(10, acc.Level);
         lock (GameTestKit.Errors) Assert.DoesNotContain(GameTestKit.Errors, e => e.StartsWith("_xmlLevelDataDic"));
     }
 
