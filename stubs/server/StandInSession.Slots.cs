@@ -33,6 +33,26 @@ public sealed partial class StandInSession
     // line by line) or reports the result; the answer is the idle machine, or after a win the gamble's decision
     // (this server plays no bonus). Classic's 9 is its way back to the hall.
     private const int SlotActionNextState = 9, SlotActionCheckBonus = 10, SlotActionResult = 11;
+    // A free spin's reels have stopped (APIProtocol SUB_ACTION_CHECK_FREE_SPIN_RESULT), or, once the free spins have
+    // ended with no win, the end is over (ActType.ACT_SLOTS_BONUS, the same 12); the free-spin end window has closed
+    // (C2SNotifyAction.GAME_STATE_INEVITABLE_CHANGE).
+    private const int SlotActionFreeSpinResult = 12, SlotActionEndClosed = 13;
+    // The scatter (cs_game_data.symbol_Status.FREE_SPIN, the pay table's second special row) of a video slot whose
+    // slots.xml scatter rule is set: three or more anywhere win the free spins the client's pay table gives for the
+    // machine's lines (cs_ngui_paytable.setFreespinNum: for 5, 4, 3 scatters). The free spins play the spin that won
+    // them at no bet; their reels hold no scatter (no free spins won again).
+    private const int ScatterSymbol = 2;
+    private static readonly Dictionary<int, int[]> FreeSpinsOfLines = new Dictionary<int, int[]>
+    {
+        { 9, new[] { 20, 10, 5 } }, { 15, new[] { 18, 12, 6 } }, { 20, new[] { 27, 18, 9 } }, { 25, new[] { 40, 20, 10 } },
+        { 30, new[] { 30, 20, 10 } }, { 35, new[] { 45, 20, 10 } }, { 40, new[] { 33, 22, 11 } }, { 45, new[] { 27, 17, 7 } },
+        { 50, new[] { 25, 15, 10 } },
+    };
+    // The slots whose free-spin count the client unpacks (cs_game_control.doMachineFreeSpin): spins played << 16 | left.
+    private static readonly int[] PackedFreeSpinSlots = { 79, 82, 104, 111, 119 };
+    private int _freeSpinsLeft, _freeSpinsPlayed;
+    private double _freeSpinsWin;
+    private Action _freeSpin; // the next free spin while free spins are won or under way
     // The first symbols of a machine are the wild, the scatter and the bonus (the pay table's special
     // rows); paytableN of slots.xml pays symbol N + 3.
     private const int FirstPayingSymbol = 4;
@@ -91,15 +111,17 @@ public sealed partial class StandInSession
             SitDown(game, a, slotControl ? SlotRequireSitDown : nineSquare ? (int)RequestCode.sitDownFinish : cs_define_server.FUNC_REQUIRE_TYPE_SITDOWN);
         else if (classic && type == cs_define_server.REQUEST_TYPE_GO_HALL)
             MoveTable(0, DefGameID.LOBBY, 0);
-        else if (type == SlotActionNextState && _seat >= 0)
+        else if ((type == SlotActionNextState || (type == SlotActionFreeSpinResult || type == SlotActionEndClosed) && _freeSpin == null) && _seat >= 0)
             Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
-        else if ((type == SlotActionCheckBonus || type == SlotActionResult) && _seat >= 0)
+        else if ((type == SlotActionCheckBonus || type == SlotActionResult || type == SlotActionFreeSpinResult) && _seat >= 0)
         {
             // The spin's win is paid once its reels have stopped; a win of the slot controls is offered to the
             // gamble (the machine waits for its decision), else the machine is idle again.
             double win = _pendingWin;
             if (win > 0) { _account.Money += win; Send(MoneyUpdate()); }
             _pendingWin = 0;
+            // Free spins won or under way: the next (or their end) once the client has shown this spin's win.
+            if (_freeSpin != null) { if (type == SlotActionCheckBonus) FreeSpins(game); return; }
             // (A second report of the same spin keeps the offer.)
             _gambleBank = slotControl && game != DefGameID.CLUSTER ? (win > 0 ? win : _gambleBank) : 0;
             Send(CtrlHead(game, _gambleBank > 0 ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_GAMBLE_DECISION : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
@@ -134,6 +156,26 @@ public sealed partial class StandInSession
         Send(MoneyUpdate());
         Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_GAMBLE).U8(_seat).U8(won ? 1 : 0).U8(won ? 1 : 0).F64(_gambleBank));
         Log(string.Format("gamble: {0}, bank {1}", won ? "won" : "lost", _gambleBank));
+    }
+
+    /// <summary>
+    /// The next free spin, or once none is left their end (FREE_SPIN_END: u8 seat, i32 the spins played, f64 their
+    /// win; a win opens the client's free-spin end window), which the client answers with 12 or 13 for the idle.
+    /// </summary>
+    private void FreeSpins(int game)
+    {
+        if (_freeSpinsLeft > 0)
+        {
+            _freeSpinsLeft--;
+            _freeSpinsPlayed++;
+            _freeSpin();
+            return;
+        }
+        Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_FREE_SPIN_END).U8(_seat).I32(_freeSpinsPlayed).F64(_freeSpinsWin));
+        Log(string.Format("free spins: {0} played, win {1}", _freeSpinsPlayed, _freeSpinsWin));
+        _freeSpin = null;
+        _freeSpinsPlayed = 0;
+        _freeSpinsWin = 0;
     }
 
     /// <summary>
@@ -200,19 +242,19 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// A slot spin: the bet (per line x lines x coins; candy planet's per spin x coins) is taken, the reels stop on
-    /// random paying symbols (this stand-in plays no wild, scatter or bonus) and the wins are paid when the client
+    /// random paying symbols (and the scatter, see ScatterSymbol; no wild or bonus) and the wins are paid when the client
     /// reports the reels stopped. A line game pays each played row line (line 0 the top row, 1 the middle, 2 the
     /// bottom) when the reels from the left show one symbol three or more times and the machine's pay table lists
     /// it: "5,4,3:500,100,20" pays 500, 100 or 20 times the line bet for 5, 4 or 3. Candy planet pays each cluster
     /// of five or more touching cells of one symbol as that symbol's lowest pay, times the cluster's cells over five.
     /// </summary>
-    private void Spin(int game, int lines, uint bet, int coins, bool fast, bool auto)
+    private void Spin(int game, int lines, uint bet, int coins, bool fast, bool auto, bool free = false)
     {
         XElement machine = MachineOf(game);
         bool cluster = game == DefGameID.CLUSTER;
-        double lineBet = (double)bet * Math.Max(1, coins), total = lineBet * (cluster ? 1 : lines);
+        double lineBet = (double)bet * Math.Max(1, coins), total = free ? 0 : lineBet * (cluster ? 1 : lines);
         _gambleBank = 0;
-        if (machine == null || _seat < 0 || lines < 1 || !TakeBet(total))
+        if (machine == null || _seat < 0 || lines < 1 || !(free || TakeBet(total)))
         {
             // Not seated, no such machine or not enough money: no spin. The refusal is the notice the client shows
             // for too little money (MESSAGEBOX: i32 notice, u8 message window, u8 no parameter, i32 x2) and the buy-in
@@ -229,7 +271,13 @@ public sealed partial class StandInSession
         }
         int reels = StandInServer.Int(machine, "reel"), rows = StandInServer.Int(machine, "row"), symbols = StandInServer.Int(machine, "symbol");
         int[] cells = new int[reels * rows]; // plate id = reel * rows + row, as the client lays them out
-        for (int i = 0; i < cells.Length; i++) cells[i] = FirstPayingSymbol + _random.Next(Math.Max(1, symbols - FirstPayingSymbol + 1));
+        bool scatters = !free && game == DefGameID.SLOT && StandInServer.Int(machine, "scatter") > 0 && FreeSpinsOfLines.ContainsKey(StandInServer.Int(machine, "line"));
+        int first = scatters ? FirstPayingSymbol - 1 : FirstPayingSymbol; // the scatter is one face more
+        for (int i = 0; i < cells.Length; i++)
+        {
+            int face = first + _random.Next(Math.Max(1, symbols - first + 1));
+            cells[i] = face < FirstPayingSymbol ? ScatterSymbol : face;
+        }
         var wins = new List<int[]>(); // line, symbol, plate ids...
         var pays = new List<double>();
         if (cluster)
@@ -246,26 +294,46 @@ public sealed partial class StandInSession
             }
         double win = pays.Sum();
         _pendingWin = win;
+        int[] scatter = Enumerable.Range(0, cells.Length).Where(i => scatters && cells[i] == ScatterSymbol).ToArray();
+        if (free)
+            _freeSpinsWin += win;
+        else
+        {
+            // A paid spin starts free spins anew (none left over from a table the player left during them).
+            _freeSpinsLeft = scatter.Length >= 3 ? FreeSpinsOfLines[StandInServer.Int(machine, "line")][5 - Math.Min(5, scatter.Length)] : 0;
+            _freeSpinsPlayed = 0;
+            _freeSpinsWin = 0;
+            _freeSpin = _freeSpinsLeft > 0 ? () => Spin(game, lines, bet, coins, fast, false, true) : null;
+        }
         _server.AddToJackpot(game, StandInServer.Int(machine, "id"), total);
         ScoreSpin(machine, total, win);
         bool bigWin = BigWin(machine, total, win);
         if (bigWin) BigWinCollectSpin();
         LuckyBoxSpin(total, bigWin);
         // Match3 and candy planet take the combo spin, the others the plain one (nine-square has no fast one).
-        int ctrl = game == DefGameID.MATCH3 || cluster
+        int ctrl = free ? (fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_FREE_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_FREE_SPIN)
+            : game == DefGameID.MATCH3 || cluster
             ? (fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_COMBO_SPIN)
             : (fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_SPIN);
-        StandInReply r = CtrlHead(game, ctrl).U8(_seat).U32(bet).U8(lines).U8(coins).U8(cells.Length);
+        StandInReply r = CtrlHead(game, ctrl).U8(_seat);
+        if (free) // the free spins left after this one (or packed with those played), no free-spin multiplier
+            r.I32(PackedFreeSpinSlots.Contains(StandInServer.Int(machine, "id")) ? _freeSpinsPlayed << 16 | _freeSpinsLeft : _freeSpinsLeft).U8(1);
+        r.U32(bet).U8(lines).U8(coins).U8(cells.Length);
         foreach (int c in cells) r.U8(c);
         r.F64(win);
         if (cluster) r.F64(win); // the combo's total
-        r.U8(0).U8(0).U8(0).U8(wins.Count); // special event, bonus, scatter, win lines
+        r.U8(0).U8(0).U8(scatter.Length >= 3 ? 1 : 0).U8(wins.Count); // special event, bonus, scatter, win lines
         for (int w = 0; w < wins.Count; w++)
         {
             r.U8(wins[w][0]).U8(wins[w][1]);
             if (cluster) r.U32((uint)pays[w]);
             r.U8(wins[w].Length - 2);
             for (int i = 2; i < wins[w].Length; i++) r.U8(wins[w][i]);
+        }
+        if (scatter.Length >= 3) // the scatter: how many, and their cells
+        {
+            r.U8(scatter.Length).U8(scatter.Length);
+            foreach (int c in scatter) r.U8(c);
         }
         if (!cluster) r.U32(0).U8(0); // no VIP show, no multiplied pay
         r.U8(0); // no show types
@@ -276,7 +344,7 @@ public sealed partial class StandInSession
         else if (NineSquareGames.Contains(game))
             r.U8(0).U8(NoRabbit).U8(0).U8(0); // no full-board win, no rabbit, no stars, no bells
         Send(r);
-        BossHit(machine, total); // a boss fighting on this machine takes the spin's hit
+        if (!free) BossHit(machine, total); // a boss fighting on this machine takes the spin's hit
         Log(string.Format("spin: bet {0} x {1} lines x {2}, win {3}", bet, lines, coins, win));
     }
 

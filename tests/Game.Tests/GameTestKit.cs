@@ -64,6 +64,9 @@ public static class GameTestKit
                 server = new StandInServer(root.Port, GameConfig.LOCAL_GAME_SERVER_PORT, DataDir) { Log = line => { } };
                 server.Start();
             }
+            // Free spins would hold the other tests' spins at their end: here no machine has a scatter rule unless a test
+            // gives it one.
+            foreach (System.Xml.Linq.XElement slot in server.Slots) slot.SetAttributeValue("scatter", 0);
             return s_Server = server;
         }
     }

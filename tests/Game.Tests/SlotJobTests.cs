@@ -369,4 +369,65 @@ public class SlotJobTests
             GameTestKit.Server.RunningActivities = null;
         }
     }
+
+    [Fact]
+    public void ThreeScattersPlayTheFreeSpinsThenTheirEndWindowAndTheIdle()
+    {
+        // The ocean slot with its shipped scatter rule, only the symbols up to those its pay table pays (wild, scatter,
+        // bonus, 4 and 5), so the scatter comes within a few spins and the free spins win, and small pays, so no win is
+        // big (the client's big-win window is slot bundle art, which is blank here).
+        System.Xml.Linq.XElement ocean = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 2), shipped = new System.Xml.Linq.XElement(ocean);
+        ocean.SetAttributeValue("scatter", 1);
+        ocean.SetAttributeValue("symbol", 5);
+        ocean.SetAttributeValue("paytable1", "5,4,3:10,10,10");
+        ocean.SetAttributeValue("paytable2", "5,4,3:10,10,10");
+        try
+        {
+            StandInAccount acc = Guest();
+            Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+            double before;
+            cs_slots_result_data r;
+            do
+            {
+                before = acc.Money;
+                GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
+                GameTestKit.RunUntil(() => !SpinShown(), "the spin's result", 30);
+                GameTestKit.RunUntil(() => SpinShown() || Main.getCsGc.getResultData[Me.SeatID].scatter, "the spin's end", 30);
+                r = Main.getCsGc.getResultData[Me.SeatID];
+            } while (!r.scatter);
+            // The scatter marks its cells; 3, 4 or 5 give the pay table's 10, 20 or 40 free spins on 25 lines.
+            Assert.All(r.win_scatter_data.loc, c => Assert.Equal((int)cs_game_data.symbol_Status.FREE_SPIN, r.source_symbol_types[c]));
+            int spins = new[] { 10, 20, 40 }[Math.Min(5, r.win_scatter_data.loc.Length) - 3];
+            // Each free spin shows the spins left on the menu's counter (its digits' sprites) and pays its win.
+            UnityEngine.Transform info = GameTestKit.Find("panel_slot_menu(Clone)").transform.Find("free_spin_info");
+            var shown = new System.Collections.Generic.Dictionary<int, string>();
+            double wins = r.win_line_value;
+            GameTestKit.RunUntil(() =>
+            {
+                cs_slots_result_data f = Main.getCsGc.getResultData[Me.SeatID];
+                if (f.remain > 0 && info.gameObject.activeSelf && !shown.ContainsKey(f.remain) && info.childCount > 0)
+                {
+                    UnityEngine.Transform counter = info.GetChild(info.childCount - 1);
+                    shown[f.remain] = string.Concat(Enumerable.Range(0, counter.childCount).Reverse().Select(i => counter.GetChild(i).GetComponent<UISprite>().spriteName.Substring("freespin_".Length)));
+                    wins += f.win_line_value;
+                }
+                return GameTestKit.Shown("panel_message_FreeSpinEnd(Clone)/button_enter");
+            }, "the free spins' end", 120);
+            Assert.Equal(Enumerable.Range(1, spins).Reverse(), shown.Keys);
+            Assert.All(shown, s => Assert.Equal(s.Key.ToString(), s.Value));
+            // The end window shows the free spins and their win; the money has the spin's bet only, and every win.
+            Assert.Equal(spins.ToString(), GameTestKit.Label("panel_message_FreeSpinEnd(Clone)/label_num"));
+            Assert.Equal(GMethod.conversionCashPoint(wins - r.win_line_value, 3, ","), GameTestKit.Label("panel_message_FreeSpinEnd(Clone)/label_win"));
+            Assert.Equal(before - 2500 + wins, acc.Money);
+            // The free-spin end (OB_FREE_SPIN_END_Who_OVER) has put the counter away; OK gives the machine back.
+            Assert.False(info.gameObject.activeSelf);
+            GameTestKit.Run(30); // the window's slide-in (0.75 s) ends before it takes a click
+            GameTestKit.Click("panel_message_FreeSpinEnd(Clone)/button_enter");
+            GameTestKit.RunUntil(SpinShown, "the idle machine", 30);
+        }
+        finally
+        {
+            ocean.ReplaceAttributes(shipped.Attributes());
+        }
+    }
 }
