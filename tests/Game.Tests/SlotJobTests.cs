@@ -445,4 +445,51 @@ public class SlotJobTests
             ocean.ReplaceAttributes(shipped.Attributes());
         }
     }
+
+    [Fact]
+    public void MedusaFreeSpinsCountThePackedSpinsPlayedThroughToTheIdle()
+    {
+        // Medusa (slot 79, bet id 10) gets its free-spin count packed (spins played << 16 | left): its menu's counter
+        // shows the spins played, and its own reel manager (slot_main_game/slot_game_0's child) marks the last one.
+        System.Xml.Linq.XElement medusa = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 79), shipped = new System.Xml.Linq.XElement(medusa);
+        medusa.SetAttributeValue("scatter", 1);
+        medusa.SetAttributeValue("symbol", 5); // as on ocean: the scatter within a few spins, no big win
+        medusa.SetAttributeValue("paytable1", "5,4,3:10,10,10");
+        medusa.SetAttributeValue("paytable2", "5,4,3:10,10,10");
+        try
+        {
+            Guest();
+            Enter(10, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+            cs_slots_result_data r;
+            do
+            {
+                GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
+                GameTestKit.RunUntil(() => !SpinShown(), "the spin's result", 30);
+                GameTestKit.RunUntil(() => SpinShown() || Main.getCsGc.getResultData[Me.SeatID].scatter, "the spin's end", 30);
+                r = Main.getCsGc.getResultData[Me.SeatID];
+            } while (!r.scatter);
+            int spins = new[] { 10, 20, 40 }[Math.Min(5, r.win_scatter_data.loc.Length) - 3];
+            UnityEngine.Transform info = GameTestKit.Find("panel_slot_menu(Clone)").transform.Find("free_spin_info");
+            var shown = new System.Collections.Generic.Dictionary<int, string>();
+            GameTestKit.RunUntil(() =>
+            {
+                int remain = Main.getCsGc.getResultData[Me.SeatID].remain;
+                if (remain > 0 && info.gameObject.activeSelf && !shown.ContainsKey(remain) && info.childCount > 0)
+                {
+                    UnityEngine.Transform counter = info.GetChild(info.childCount - 1);
+                    shown[remain] = string.Concat(Enumerable.Range(0, counter.childCount).Reverse().Select(i => counter.GetChild(i).GetComponent<UISprite>().spriteName.Substring("freespin_".Length)));
+                }
+                return GameTestKit.Shown("panel_message_FreeSpinEnd(Clone)/button_enter");
+            }, "the free spins' end", 120);
+            Assert.Equal(Enumerable.Range(1, spins).Select(n => n.ToString()), shown.Values);
+            Assert.Equal(spins.ToString(), GameTestKit.Label("panel_message_FreeSpinEnd(Clone)/label_num"));
+            GameTestKit.Run(30);
+            GameTestKit.Click("panel_message_FreeSpinEnd(Clone)/button_enter");
+            GameTestKit.RunUntil(SpinShown, "the idle machine", 30);
+        }
+        finally
+        {
+            medusa.ReplaceAttributes(shipped.Attributes());
+        }
+    }
 }
