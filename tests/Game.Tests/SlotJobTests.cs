@@ -390,7 +390,7 @@ public class SlotJobTests
     {
         // The ocean slot with its shipped scatter rule, only the symbols up to those its pay table pays (wild, scatter,
         // bonus, 4 and 5), so the scatter comes within a few spins and the free spins win, and small pays, so no win is
-        // big (the client's big-win window is slot bundle art, which is blank here).
+        // big.
         System.Xml.Linq.XElement ocean = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 2), shipped = new System.Xml.Linq.XElement(ocean);
         ocean.SetAttributeValue("scatter", 1);
         ocean.SetAttributeValue("symbol", 5);
@@ -439,6 +439,33 @@ public class SlotJobTests
             GameTestKit.Run(30); // the window's slide-in (0.75 s) ends before it takes a click
             GameTestKit.Click("panel_message_FreeSpinEnd(Clone)/button_enter");
             GameTestKit.RunUntil(SpinShown, "the idle machine", 30);
+        }
+        finally
+        {
+            ocean.ReplaceAttributes(shipped.Attributes());
+        }
+    }
+
+    [Fact]
+    public void ABigWinShowsItsWindowWhichClosesToTheIdle()
+    {
+        // The ocean slot with only symbol 4 (paytable1 "5,4,3:500,..."): every spin is five of it on the three row
+        // lines, 1,500 times the line bet, 60 times the 25 lines' bet, past slots.xml bigwin_mul_silver (50).
+        System.Xml.Linq.XElement ocean = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 2), shipped = new System.Xml.Linq.XElement(ocean);
+        ocean.SetAttributeValue("symbol", 4);
+        try
+        {
+            StandInAccount acc = Guest();
+            Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+            double before = acc.Money;
+            GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin");
+            // The window counts the win up; its close button shows once the count has ended (hideCoin).
+            GameTestKit.RunUntil(() => GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "the count's end", 30);
+            Assert.Equal("150,000", GameTestKit.Label("panel_message_big_win(Clone)/label_coin"));
+            GameTestKit.Click("panel_message_big_win(Clone)/button_x");
+            Assert.Equal(before + 1500 * 100 - 2500, acc.Money);
+            GameTestKit.RunUntil(SpinShown, "the idle machine", 30);
+            Assert.Null(GameTestKit.Find("panel_message_big_win(Clone)"));
         }
         finally
         {
