@@ -111,6 +111,8 @@ public sealed partial class StandInSession
             SitDown(game, a, slotControl ? SlotRequireSitDown : nineSquare ? (int)RequestCode.sitDownFinish : cs_define_server.FUNC_REQUIRE_TYPE_SITDOWN);
         else if (classic && type == cs_define_server.REQUEST_TYPE_GO_HALL)
             MoveTable(0, DefGameID.LOBBY, 0);
+        else if (type == SlotActionNextState && _freeSpin != null && _seat >= 0)
+            FreeSpins(game); // a free spin's big win window has closed (cs_ngui_message_big_win.clearBigWin)
         else if ((type == SlotActionNextState || (type == SlotActionFreeSpinResult || type == SlotActionEndClosed) && _freeSpin == null) && _seat >= 0)
         {
             Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
@@ -208,6 +210,7 @@ public sealed partial class StandInSession
     private void Join(int game, bool slotControl, bool nineSquare)
     {
         XElement slot = MachineOf(game);
+        _freeSpin = null; // free spins left behind with the machine are not played on
         int reels = slot == null ? 5 : StandInServer.Int(slot, "reel"), rows = slot == null ? 3 : StandInServer.Int(slot, "row");
         int symbols = slot == null ? 10 : Math.Max(1, StandInServer.Int(slot, "symbol"));
         List<uint> bets = BetsOf(game);

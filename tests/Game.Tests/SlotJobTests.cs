@@ -519,4 +519,32 @@ public class SlotJobTests
             ocean.ReplaceAttributes(shipped.Attributes());
         }
     }
+
+    [Fact]
+    public void AFreeSpinsBigWinClosesToTheNextFreeSpin()
+    {
+        // Ocean with its scatter rule and symbol 4 alone besides the specials: the paid spin shows the scatter (half the
+        // cells) and wins free spins, whose reels hold no scatter, so each free spin is five 4s a row, a big win.
+        System.Xml.Linq.XElement ocean = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 2), shipped = new System.Xml.Linq.XElement(ocean);
+        ocean.SetAttributeValue("scatter", 1);
+        ocean.SetAttributeValue("symbol", 4);
+        try
+        {
+            Guest();
+            Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+            GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin");
+            GameTestKit.RunUntil(() => GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "a free spin's big win", 60);
+            Assert.True(Main.getCsGc.getResultData[Me.SeatID].scatter || Main.getCsGc.getResultData[Me.SeatID].remain > 0);
+            // Its window's close asks for the next state: the next free spin, again a big win (after the first big win's
+            // rate-us question).
+            GameTestKit.Click("panel_message_big_win(Clone)/button_x");
+            GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonNo"), "the rate-us question", 30);
+            GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonNo");
+            GameTestKit.RunUntil(() => GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "the next free spin's big win", 60);
+        }
+        finally
+        {
+            ocean.ReplaceAttributes(shipped.Attributes());
+        }
+    }
 }
