@@ -54,7 +54,7 @@ public class HallJobTests
         // The blackjack table opens the room list: each room shows its lowest and highest bet from the server's
         // table list; room 1 joins.
         Table(20000).GotoTable();
-        GameTestKit.RunUntil(() => GameTestKit.Shown("Button_LobbyRoom1"), "the room list");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("Button_LobbyRoom1") && GameTestKit.Label("Button_LobbyRoom1/NumMin") != "0", "the room list");
         Assert.Equal(new[] { "100", "10K", "500", "50K", "1K", "100K", "5K", "500K" },
             Enumerable.Range(1, 4).SelectMany(i => new[] { GameTestKit.Label("Button_LobbyRoom" + i + "/NumMin"), GameTestKit.Label("Button_LobbyRoom" + i + "/NumMax") }));
         GameTestKit.Click("Button_LobbyRoom1");

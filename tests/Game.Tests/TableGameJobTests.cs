@@ -58,7 +58,8 @@ public class TableGameJobTests
         GameTestKit.RunUntil(() => GameTestKit.Shown("Button_LobbyRoom1"), "the room list");
         Assert.Equal(new[] { true, false, false, false },
             Enumerable.Range(1, 4).Select(i => GameTestKit.Find("Button_LobbyRoom" + i).GetComponent<UIButton>().isEnabled).ToArray());
-        // Each room shows its lowest and highest bet from the server's table list.
+        // Each room shows its lowest and highest bet from the server's table list, once it has come.
+        GameTestKit.RunUntil(() => GameTestKit.Label("Button_LobbyRoom1/NumMin") != "0", "the table list");
         Assert.Equal(new[] { "100", "10K", "500", "50K", "1K", "100K", "5K", "500K" },
             Enumerable.Range(1, 4).SelectMany(i => new[] { GameTestKit.Label("Button_LobbyRoom" + i + "/NumMin"), GameTestKit.Label("Button_LobbyRoom" + i + "/NumMax") }));
         GameTestKit.Click("Button_LobbyRoom1");
