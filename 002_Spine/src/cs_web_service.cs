@@ -374,7 +374,12 @@ public class cs_web_service : MonoBehaviour
         p["phone"] = phoneNumber;
         p["sms_code"] = smsCode;
         p["bind_token"] = cs_player_self_data.getInstance.BindToken;
-        StartCoroutine(Request(DefLoginProtocolSend.BindPhoneFromAnyLogin, p, reply => OnBindReply(DefLoginProtocolSend.BindPhoneFromAnyLogin, reply)));
+        StartCoroutine(Request(DefLoginProtocolSend.BindPhoneFromAnyLogin, p, reply =>
+        {
+            // The bound number counts at once: the game server's bind data may come after this reply.
+            if (IsSuccess(reply)) cs_player_self_data.getInstance.UpdateBindData((int)LoginType.SMS, phoneNumber);
+            OnBindReply(DefLoginProtocolSend.BindPhoneFromAnyLogin, reply);
+        }));
     }
 
     /// <summary>
