@@ -111,13 +111,16 @@ public sealed partial class StandInSession
             SitDown(game, a, slotControl ? SlotRequireSitDown : nineSquare ? (int)RequestCode.sitDownFinish : cs_define_server.FUNC_REQUIRE_TYPE_SITDOWN);
         else if (classic && type == cs_define_server.REQUEST_TYPE_GO_HALL)
             MoveTable(0, DefGameID.LOBBY, 0);
-        else if (type == SlotActionNextState && _freeSpin != null && _seat >= 0)
-            FreeSpins(game); // a free spin's big win window has closed (cs_ngui_message_big_win.clearBigWin)
-        else if ((type == SlotActionNextState || (type == SlotActionFreeSpinResult || type == SlotActionEndClosed) && _freeSpin == null) && _seat >= 0)
+        else if (type == SlotActionNextState && _seat >= 0)
         {
+            // During free spins a big win's window has closed (cs_ngui_message_big_win.clearBigWin): the next free spin.
+            // Else the scene has started, and its top bar starts at 0.
+            if (_freeSpin != null) { FreeSpins(game); return; }
             Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
-            if (type == SlotActionNextState) Send(PoolUpdate(game)); // the scene's top bar starts at 0
+            Send(PoolUpdate(game));
         }
+        else if ((type == SlotActionFreeSpinResult || type == SlotActionEndClosed) && _freeSpin == null && _seat >= 0)
+            Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
         else if ((type == SlotActionCheckBonus || type == SlotActionResult || type == SlotActionFreeSpinResult) && _seat >= 0)
         {
             // The spin's win is paid once its reels have stopped; a win of the slot controls is offered to the
@@ -320,8 +323,11 @@ public sealed partial class StandInSession
             _freeSpinsWin = 0;
             _freeSpin = _freeSpinsLeft > 0 ? () => Spin(game, lines, bet, coins, fast, false, true) : null;
         }
-        _server.AddToJackpot(game, StandInServer.Int(machine, "id"), total);
-        Send(PoolUpdate(game));
+        if (!free) // a free spin takes no bet, so the pool stays
+        {
+            _server.AddToJackpot(game, StandInServer.Int(machine, "id"), total);
+            Send(PoolUpdate(game));
+        }
         ScoreSpin(machine, total, win);
         bool bigWin = BigWin(machine, total, win);
         if (bigWin) BigWinCollectSpin();
