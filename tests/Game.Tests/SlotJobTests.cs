@@ -124,6 +124,52 @@ public class SlotJobTests
 
     static bool SpinShown() => GameTestKit.Shown("panel_slot_menu(Clone)/menu_button_3/button_spin") && GameTestKit.Find("panel_slot_menu(Clone)/menu_button_3/button_spin").GetComponent<UIButtonColor>().isEnabled;
 
+    /// <summary>Plays with the stand-in's slots.xml row of this machine changed as given, then gives it back its shipped values.</summary>
+    static void WithMachine(int id, Action play, params (string Name, object Value)[] changes)
+    {
+        System.Xml.Linq.XElement row = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == id), shipped = new System.Xml.Linq.XElement(row);
+        foreach (var (name, value) in changes) row.SetAttributeValue(name, value);
+        try { play(); }
+        finally { row.ReplaceAttributes(shipped.Attributes()); }
+    }
+
+    /// <summary>Spins (each spin after <paramref name="before"/>) until a spin shows the scatter, and gives its result.</summary>
+    static cs_slots_result_data SpinUntilScatter(Action before = null)
+    {
+        cs_slots_result_data r;
+        do
+        {
+            before?.Invoke();
+            GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
+            GameTestKit.RunUntil(() => !SpinShown(), "the spin's result", 30);
+            GameTestKit.RunUntil(() => SpinShown() || Main.getCsGc.getResultData[Me.SeatID].scatter, "the spin's end", 30);
+            r = Main.getCsGc.getResultData[Me.SeatID];
+        } while (!r.scatter);
+        return r;
+    }
+
+    /// <summary>
+    /// Runs the free spins to their end window: what the menu's counter (its digits' sprites) showed on each free spin,
+    /// by the spins it had left; <paramref name="spun"/> sees each free spin's result.
+    /// </summary>
+    static System.Collections.Generic.Dictionary<int, string> FreeSpinCounters(Action<cs_slots_result_data> spun = null)
+    {
+        UnityEngine.Transform info = GameTestKit.Find("panel_slot_menu(Clone)").transform.Find("free_spin_info");
+        var shown = new System.Collections.Generic.Dictionary<int, string>();
+        GameTestKit.RunUntil(() =>
+        {
+            cs_slots_result_data f = Main.getCsGc.getResultData[Me.SeatID];
+            if (f.remain > 0 && info.gameObject.activeSelf && !shown.ContainsKey(f.remain) && info.childCount > 0)
+            {
+                UnityEngine.Transform counter = info.GetChild(info.childCount - 1);
+                shown[f.remain] = string.Concat(Enumerable.Range(0, counter.childCount).Reverse().Select(i => counter.GetChild(i).GetComponent<UISprite>().spriteName.Substring("freespin_".Length)));
+                spun?.Invoke(f);
+            }
+            return GameTestKit.Shown("panel_message_FreeSpinEnd(Clone)/button_enter");
+        }, "the free spins' end", 120);
+        return shown;
+    }
+
     [Fact]
     public void VideoSlotSpinsGrantExperienceUntilTheLevelTablesUnlockAndShowTheWin()
     {
@@ -391,43 +437,18 @@ public class SlotJobTests
         // The ocean slot with its shipped scatter rule, only the symbols up to those its pay table pays (wild, scatter,
         // bonus, 4 and 5), so the scatter comes within a few spins and the free spins win, and small pays, so no win is
         // big.
-        System.Xml.Linq.XElement ocean = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 2), shipped = new System.Xml.Linq.XElement(ocean);
-        ocean.SetAttributeValue("scatter", 1);
-        ocean.SetAttributeValue("symbol", 5);
-        ocean.SetAttributeValue("paytable1", "5,4,3:10,10,10");
-        ocean.SetAttributeValue("paytable2", "5,4,3:10,10,10");
-        try
+        WithMachine(2, () =>
         {
             StandInAccount acc = Guest();
             Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
-            double before;
-            cs_slots_result_data r;
-            do
-            {
-                before = acc.Money;
-                GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
-                GameTestKit.RunUntil(() => !SpinShown(), "the spin's result", 30);
-                GameTestKit.RunUntil(() => SpinShown() || Main.getCsGc.getResultData[Me.SeatID].scatter, "the spin's end", 30);
-                r = Main.getCsGc.getResultData[Me.SeatID];
-            } while (!r.scatter);
+            double before = 0;
+            cs_slots_result_data r = SpinUntilScatter(() => before = acc.Money);
             // The scatter marks its cells; 3, 4 or 5 give the pay table's 10, 20 or 40 free spins on 25 lines.
             Assert.All(r.win_scatter_data.loc, c => Assert.Equal((int)cs_game_data.symbol_Status.FREE_SPIN, r.source_symbol_types[c]));
             int spins = new[] { 10, 20, 40 }[Math.Min(5, r.win_scatter_data.loc.Length) - 3];
-            // Each free spin shows the spins left on the menu's counter (its digits' sprites) and pays its win.
-            UnityEngine.Transform info = GameTestKit.Find("panel_slot_menu(Clone)").transform.Find("free_spin_info");
-            var shown = new System.Collections.Generic.Dictionary<int, string>();
+            // Each free spin shows the spins left on the menu's counter and pays its win.
             double wins = r.win_line_value;
-            GameTestKit.RunUntil(() =>
-            {
-                cs_slots_result_data f = Main.getCsGc.getResultData[Me.SeatID];
-                if (f.remain > 0 && info.gameObject.activeSelf && !shown.ContainsKey(f.remain) && info.childCount > 0)
-                {
-                    UnityEngine.Transform counter = info.GetChild(info.childCount - 1);
-                    shown[f.remain] = string.Concat(Enumerable.Range(0, counter.childCount).Reverse().Select(i => counter.GetChild(i).GetComponent<UISprite>().spriteName.Substring("freespin_".Length)));
-                    wins += f.win_line_value;
-                }
-                return GameTestKit.Shown("panel_message_FreeSpinEnd(Clone)/button_enter");
-            }, "the free spins' end", 120);
+            var shown = FreeSpinCounters(f => wins += f.win_line_value);
             Assert.Equal(Enumerable.Range(1, spins).Reverse(), shown.Keys);
             Assert.All(shown, s => Assert.Equal(s.Key.ToString(), s.Value));
             // The end window shows the free spins and their win; the money has the spin's bet only, and every win.
@@ -435,15 +456,11 @@ public class SlotJobTests
             Assert.Equal(GMethod.conversionCashPoint(wins - r.win_line_value, 3, ","), GameTestKit.Label("panel_message_FreeSpinEnd(Clone)/label_win"));
             Assert.Equal(before - 2500 + wins, acc.Money);
             // The free-spin end (OB_FREE_SPIN_END_Who_OVER) has put the counter away; OK gives the machine back.
-            Assert.False(info.gameObject.activeSelf);
+            Assert.False(GameTestKit.Find("panel_slot_menu(Clone)").transform.Find("free_spin_info").gameObject.activeSelf);
             GameTestKit.Run(30); // the window's slide-in (0.75 s) ends before it takes a click
             GameTestKit.Click("panel_message_FreeSpinEnd(Clone)/button_enter");
             GameTestKit.RunUntil(SpinShown, "the idle machine", 30);
-        }
-        finally
-        {
-            ocean.ReplaceAttributes(shipped.Attributes());
-        }
+        }, ("scatter", 1), ("symbol", 5), ("paytable1", "5,4,3:10,10,10"), ("paytable2", "5,4,3:10,10,10"));
     }
 
     [Fact]
@@ -451,46 +468,19 @@ public class SlotJobTests
     {
         // Medusa (slot 79, bet id 10) gets its free-spin count packed (spins played << 16 | left): its menu's counter
         // shows the spins played, and its own reel manager (slot_main_game/slot_game_0's child) marks the last one.
-        System.Xml.Linq.XElement medusa = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 79), shipped = new System.Xml.Linq.XElement(medusa);
-        medusa.SetAttributeValue("scatter", 1);
-        medusa.SetAttributeValue("symbol", 5); // as on ocean: the scatter within a few spins, no big win
-        medusa.SetAttributeValue("paytable1", "5,4,3:10,10,10");
-        medusa.SetAttributeValue("paytable2", "5,4,3:10,10,10");
-        try
+        // As on ocean: the scatter within a few spins, no big win.
+        WithMachine(79, () =>
         {
             Guest();
             Enter(10, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
-            cs_slots_result_data r;
-            do
-            {
-                GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
-                GameTestKit.RunUntil(() => !SpinShown(), "the spin's result", 30);
-                GameTestKit.RunUntil(() => SpinShown() || Main.getCsGc.getResultData[Me.SeatID].scatter, "the spin's end", 30);
-                r = Main.getCsGc.getResultData[Me.SeatID];
-            } while (!r.scatter);
+            cs_slots_result_data r = SpinUntilScatter();
             int spins = new[] { 10, 20, 40 }[Math.Min(5, r.win_scatter_data.loc.Length) - 3];
-            UnityEngine.Transform info = GameTestKit.Find("panel_slot_menu(Clone)").transform.Find("free_spin_info");
-            var shown = new System.Collections.Generic.Dictionary<int, string>();
-            GameTestKit.RunUntil(() =>
-            {
-                int remain = Main.getCsGc.getResultData[Me.SeatID].remain;
-                if (remain > 0 && info.gameObject.activeSelf && !shown.ContainsKey(remain) && info.childCount > 0)
-                {
-                    UnityEngine.Transform counter = info.GetChild(info.childCount - 1);
-                    shown[remain] = string.Concat(Enumerable.Range(0, counter.childCount).Reverse().Select(i => counter.GetChild(i).GetComponent<UISprite>().spriteName.Substring("freespin_".Length)));
-                }
-                return GameTestKit.Shown("panel_message_FreeSpinEnd(Clone)/button_enter");
-            }, "the free spins' end", 120);
-            Assert.Equal(Enumerable.Range(1, spins).Select(n => n.ToString()), shown.Values);
+            Assert.Equal(Enumerable.Range(1, spins).Select(n => n.ToString()), FreeSpinCounters().Values);
             Assert.Equal(spins.ToString(), GameTestKit.Label("panel_message_FreeSpinEnd(Clone)/label_num"));
             GameTestKit.Run(30);
             GameTestKit.Click("panel_message_FreeSpinEnd(Clone)/button_enter");
             GameTestKit.RunUntil(SpinShown, "the idle machine", 30);
-        }
-        finally
-        {
-            medusa.ReplaceAttributes(shipped.Attributes());
-        }
+        }, ("scatter", 1), ("symbol", 5), ("paytable1", "5,4,3:10,10,10"), ("paytable2", "5,4,3:10,10,10"));
     }
 
     [Fact]
@@ -498,9 +488,7 @@ public class SlotJobTests
     {
         // The ocean slot with only symbol 4 (paytable1 "5,4,3:500,..."): every spin is five of it on the three row
         // lines, 1,500 times the line bet, 60 times the 25 lines' bet, past slots.xml bigwin_mul_silver (50).
-        System.Xml.Linq.XElement ocean = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 2), shipped = new System.Xml.Linq.XElement(ocean);
-        ocean.SetAttributeValue("symbol", 4);
-        try
+        WithMachine(2, () =>
         {
             StandInAccount acc = Guest();
             Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
@@ -513,11 +501,7 @@ public class SlotJobTests
             Assert.Equal(before + 1500 * 100 - 2500, acc.Money);
             GameTestKit.RunUntil(SpinShown, "the idle machine", 30);
             Assert.Null(GameTestKit.Find("panel_message_big_win(Clone)"));
-        }
-        finally
-        {
-            ocean.ReplaceAttributes(shipped.Attributes());
-        }
+        }, ("symbol", 4));
     }
 
     [Fact]
@@ -525,10 +509,7 @@ public class SlotJobTests
     {
         // Ocean with its scatter rule and symbol 4 alone besides the specials: the paid spin shows the scatter (half the
         // cells) and wins free spins, whose reels hold no scatter, so each free spin is five 4s a row, a big win.
-        System.Xml.Linq.XElement ocean = GameTestKit.Server.Slots.First(s => StandInServer.Int(s, "id") == 2), shipped = new System.Xml.Linq.XElement(ocean);
-        ocean.SetAttributeValue("scatter", 1);
-        ocean.SetAttributeValue("symbol", 4);
-        try
+        WithMachine(2, () =>
         {
             Guest();
             Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
@@ -541,10 +522,6 @@ public class SlotJobTests
             GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonNo"), "the rate-us question", 30);
             GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonNo");
             GameTestKit.RunUntil(() => GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "the next free spin's big win", 60);
-        }
-        finally
-        {
-            ocean.ReplaceAttributes(shipped.Attributes());
-        }
+        }, ("scatter", 1), ("symbol", 4));
     }
 }
