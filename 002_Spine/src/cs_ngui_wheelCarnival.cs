@@ -422,9 +422,9 @@ class cs_ngui_wheelCarnival : cs_ngui_base, IClosePurchaseFunc
                     //收到轉盤亂數資訊
                     cs_main.getInstance.getNguiLoadPage.hideLoadPage();
 
-                    // Server packs the prize as wheel*10000 + slot*100 + new state, e.g. 20703
-                    // means wheel 2, slot 7, state 3; the last two digits become the spun wheel's
-                    // state.
+                    // Server packs the prize as wheel*10000 + slot*100 + the spun wheel's state (0
+                    // a free spin), e.g. 20703 means wheel 2, slot 7, state 3; the last two digits
+                    // become the spun wheel's state.
                     _gRewardWheelType = (int)args[1] / 10000;
                     _gRewardIndex = ((int)args[1] / 100) % 100;
 

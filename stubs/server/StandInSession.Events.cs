@@ -362,7 +362,9 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// The normal wheel's free spin: the slot is drawn among its free slots (REQUIRE valueA the wheel x 100 + 3, valueB
-    /// the wheel x 10000 + the slot x 100 + the wheel's new state). A paid spin's packs go to the store (never paid here).
+    /// the wheel x 10000 + the slot x 100 + the spun wheel's state, free: the client shows the free slot and text, and
+    /// after the reward asks for the info, whose paid state it then turns to). A paid spin's packs go to the store
+    /// (never paid here).
     /// </summary>
     private void CarnivalSpin(int wheel)
     {
@@ -378,7 +380,7 @@ public sealed partial class StandInSession
             return;
         }
         _wheelSlot = _random.Next(slots.Count);
-        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireWheelResult).I32(wheel * 100 + Carnival).I32(wheel * 10000 + _wheelSlot * 100 + CarnivalPaid));
+        Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16(RequireWheelResult).I32(wheel * 100 + Carnival).I32(wheel * 10000 + _wheelSlot * 100 + CarnivalFree));
     }
 
     /// <summary>The wheel stopped: the slot's coins are paid (REQUIRE valueA the wheel x 100 + 3, valueB 0), then the money.</summary>
