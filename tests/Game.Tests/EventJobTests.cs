@@ -32,7 +32,14 @@ public class EventJobTests
         var free = Server.Setting("server/dailywheel.xml").Where(r => StandInServer.Int(r, "wheel") == 3 && StandInServer.Int(r, "row") == 0);
         Assert.Contains(me.full_show_info.money - start, free.Select(r => (double)StandInServer.Int(r, "value")));
         Assert.False(daily.Has(DailyLoginSubject.ACTION.WHEEL_RESULT));
+        // The slot the wheel stopped on and the reward box show the free prize paid (string 9113), not the paid list's.
+        RunUntil(() => Shown("panel_wheel_carnival(Clone)/Panel_Reward/button_close"), "the reward box", 30);
+        double paid = me.full_show_info.money - start;
+        Assert.Equal(cs_xml_data.getInstance.getStr(9113).Replace("%S1", GMethod.conversionCashPoint(paid)), Label("panel_wheel_carnival(Clone)/Panel_Reward/reward_desc/content"));
+        int stop = (int)Math.Round(Find(Wheels + "panel_circle/turn_circle_obj").transform.eulerAngles.z % 360 / 36); // ten slots
+        Assert.Equal(GMethod.conversionCash(paid, 1), Label(Wheels + "panel_circle/turn_circle_obj/Free_Wheel_" + (stop + 1).ToString("00") + "/Number"));
         Click("panel_wheel_carnival(Clone)/Panel_Reward/button_close", 30);
+        RunUntil(() => Shown(Wheels + "panel_circle/button_spin_pay") && !Shown(Wheels + "panel_circle/button_spin"), "the normal wheel's paid list");
 
         // A paid spin of the mega wheel buys its pack (the wheel's packs, PAYMENT): the store refuses (popup 2502), no
         // coins, and the wheels' buttons come back.
@@ -54,6 +61,7 @@ public class EventJobTests
         // reward and the slot the wheel stopped on: those are what is paid.
         Click("Activity15");
         RunUntil(() => !string.IsNullOrEmpty(Label("panel_dailylogin(Clone)/label_time")), "the returning player's wheel");
+        Assert.False(Shown("panel_dailylogin(Clone)/panel_circle/button_spin_pay"), "the daily wheel's pay button");
         Click("panel_dailylogin(Clone)/panel_circle/button_spin", 30);
         RunUntil(() => me.full_show_info.money > start, "the wheel's prize", 30);
         const string Popup = "panel_dailylogin(Clone)/Panel_Message/Reward/";
