@@ -18,8 +18,9 @@ public sealed partial class StandInSession
     // Gift results: done, and a gift no longer in the box. An invite's answer (cs_gift_system.doHandleFriendRequestResponse)
     // is 0, no hint: 1 and up are the refusals, 1 the full friend list.
     private const int GiftDone = 1, GiftGone = 2;
-    // A send refused as the friend has had the day's gift (cs_gift_def.GIFTSEND_ACK_REACH_DAILY_LIMIT: hint 62).
-    private const int GiftDayLimit = 12;
+    // A send refused as the friend has had the day's gift (cs_gift_def.GIFTSEND_ACK_REACH_DAILY_LIMIT: hint 62); an
+    // invite refused as one already waits (hint 7026) or they are already friends (hint 7027).
+    private const int GiftDayLimit = 12, GiftInvited = 19, GiftFriended = 20;
     // A day's list whose high nibble is set clears the list and whose low nibble is set marks it complete.
     private const int DayListWhole = 0xFF;
     // A public id (GID): ten digits made from the account id.
@@ -492,8 +493,8 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// A gift as the box lists it: f64 id, u32 sender, u16 reason, shop, item, count, u64 coins, u64 seconds left,
-    /// the sender (name[129], u16 login type, uid[129], u16 level, u64 money, u16 sort level, u16 mail flags, u16
-    /// frame); the box adds the message (u16 length, bytes).
+    /// the sender (name[129], u16 login type, uid[129], u16 level (of the sender's experience), u64 money, u16 sort
+    /// level, u16 mail flags, u16 frame); the box adds the message (u16 length, bytes).
     /// </summary>
     private StandInReply GiftRecord(StandInReply r, StandInGift g)
     {
@@ -501,7 +502,7 @@ public sealed partial class StandInSession
         r.F64(g.Id).U32(g.Sender).U16(g.Reason).U16(g.Shop).U16(g.Proto).U16(g.Count).U64((ulong)GiftCoins(g)).U64(86400);
         Fixed(r, from == null ? "" : from.Name, NameBytes).U16(from == null ? 0 : from.WebType);
         Fixed(r, from == null ? "" : from.Uid, UidBytes);
-        return r.U16(1).U64(from == null ? 0 : (ulong)from.Money).U16(1).U16(0).U16(0);
+        return r.U16(_server.LevelOf(from == null ? 0 : from.Exp)).U64(from == null ? 0 : (ulong)from.Money).U16(1).U16(0).U16(0);
     }
 
     /// <summary>A gift's coins: the amount item.xml names for its item, times the count (an invite pays none).</summary>
@@ -566,6 +567,7 @@ public sealed partial class StandInSession
             p.Pos += 8 + 2 + 400 + 2 + 2 + 8 + 2;
             int n = p.U16();
             List<StandInAccount> sentTo = new List<StandInAccount>(), given = new List<StandInAccount>();
+            int refused = GiftGone;
             for (int i = 0; i < n; i++)
             {
                 p.U16();
@@ -578,13 +580,25 @@ public sealed partial class StandInSession
                     given.Add(to);
                     continue;
                 }
+                // An invite waits once, and none goes to a friend.
+                if (reason == GiftInvite)
+                {
+                    bool friend, invited;
+                    lock (_account.Friends) friend = _account.Friends.Contains(to.Id);
+                    lock (to.Gifts) invited = to.Gifts.Any(x => x.Reason == GiftInvite && x.Sender == _account.Id);
+                    if (friend || invited)
+                    {
+                        refused = friend ? GiftFriended : GiftInvited;
+                        continue;
+                    }
+                }
                 StandInGift g = new StandInGift { Id = _server.NewGiftId(), Sender = _account.Id, Reason = reason, Shop = shop, Proto = proto, Count = count };
                 lock (to.Gifts) to.Gifts.Add(g);
                 SendTo(to.Id, s => s.GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBoxUpdate).U16(0).U16(1), g).U16(0));
                 sentTo.Add(to);
             }
             Log(string.Format("gift (reason {0}, item {1}) to {2}", reason, proto, string.Join(", ", sentTo.Select(a => a.Id))));
-            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftSent).U16(sentTo.Count > 0 ? GiftDone : given.Count > 0 ? GiftDayLimit : GiftGone)
+            Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftSent).U16(sentTo.Count > 0 ? GiftDone : given.Count > 0 ? GiftDayLimit : refused)
                 .U16(reason).U16(shop).U16(proto).U16(count));
             if (reason == GiftFromFriend && sentTo.Count + given.Count > 0)
             {

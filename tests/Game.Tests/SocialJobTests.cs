@@ -37,7 +37,8 @@ public class SocialJobTests
     [Fact]
     public void GuestsBefriendByIdAndGiveAndReceiveAGift()
     {
-        // The first guest, whom a second guest finds by id (the ten-digit public id) and invites.
+        // The first guest, whom a second guest (with the experience of level 3) finds by id (the ten-digit public id)
+        // and invites; a second invite is refused while the first waits.
         GuestLoginToLobby();
         string first = SystemInfo.deviceUniqueIdentifier;
         uint firstId = cs_player_self_data.getInstance.full_show_info.accID;
@@ -46,17 +47,14 @@ public class SocialJobTests
         string second = SystemInfo.deviceUniqueIdentifier;
         uint secondId = cs_player_self_data.getInstance.full_show_info.accID;
         string secondName = cs_player_self_data.getInstance.full_show_info.nickname.Trim('\0');
+        Server.ById(secondId).Exp = 3000;
         Click("ButtonFriend");
-        Click("FriendCountInfo/ButtonFriendSearch");
-        Assert.True(GameHost.TypeText("PanelSearchFriend/Tween/Anchor/Input/Label", (1000000000 + firstId).ToString()));
-        Click("PanelSearchFriend/Tween/Anchor/ButtonYes");
-        RunUntil(() => Label("panel_message_friends_request(Clone)/label_nickname_value") == firstName, "the player found");
-        Click("panel_message_friends_request(Clone)/button_ok");
-        Click("PanelMessageYes(Clone)/ButtonYes");
+        Invite(firstId, firstName, "Friend invite sent.");
+        Invite(firstId, firstName, "You have already invited this player.");
 
-        // The first guest again, at level 6 (level.xml): the invite is counted on the friend button and listed; accepted,
-        // it leaves the list, both are friends (the count shows one), and the first gives the second a gift from the
-        // friend list: at level 6 the gold coins (unlocked at 5).
+        // The first guest again, at level 6 (level.xml): the invite is counted on the friend button and listed once, with
+        // the second's level; accepted, it leaves the list, both are friends (the count shows one; an invite is refused),
+        // and the first gives the second a gift from the friend list: at level 6 the gold coins (unlocked at 5).
         StandInAccount giver = Server.ById(firstId);
         giver.Exp = 15000;
         giver.Level = 6;
@@ -64,9 +62,13 @@ public class SocialJobTests
         RunUntil(() => Shown("ButtonFriend/RequestNotify"), "the invite counted");
         Click("ButtonFriend");
         Click("Main/ButtonFriendRequest");
+        RunUntil(() => Label("FriendRequest/Content/svi00/LabelName") == secondName, "the request listed");
+        Assert.Equal("3", Label("FriendRequest/Content/svi00/LabelLevel"));
+        Assert.Single(cs_main.getInstance.getCsGy.getMapRecvFriendRequestGiftData);
         Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
         RunUntil(() => !Shown("FriendRequest/Content/svi00/Buttons/ButtonAccept") && Label("FriendCountInfo/Count").StartsWith("1/"), "the request gone, the friend counted");
         RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(secondId) != null, "the friend's profile");
+        Invite(secondId, secondName, "This player is already your friend.");
         Click("Main/ButtonFriend");
         RunUntil(() => Label("Friend/Content/svi00/LabelName") == secondName, "the friend listed");
         Click("Friend/Content/svi00/ButtonGift");
@@ -89,6 +91,21 @@ public class SocialJobTests
         Assert.False(Shown("GiftBox/Content/svi00/ButtonAccept"));
         Assert.True(Shown("GiftBox/NotAnyGift"));
         Assert.False(Shown("ButtonFriend/GiftNotify"));
+    }
+
+    // Finds a player by public id in the open friend window (the input cleared of an earlier search's id), invites them
+    // and closes the answer, which shows this text.
+    static void Invite(uint id, string name, string answer)
+    {
+        Click("FriendCountInfo/ButtonFriendSearch");
+        Assert.True(GameHost.TypeText("PanelSearchFriend/Tween/Anchor/Input/Label", ""));
+        Assert.True(GameHost.TypeText("PanelSearchFriend/Tween/Anchor/Input/Label", (1000000000 + id).ToString()));
+        Click("PanelSearchFriend/Tween/Anchor/ButtonYes");
+        RunUntil(() => Label("panel_message_friends_request(Clone)/label_nickname_value") == name, "the player found");
+        Click("panel_message_friends_request(Clone)/button_ok");
+        RunUntil(() => Shown("PanelMessageYes(Clone)/ButtonYes"), "the answer");
+        Assert.Equal(answer, Label("PanelMessageYes(Clone)/Content"));
+        Click("PanelMessageYes(Clone)/ButtonYes");
     }
 
     [Fact]
