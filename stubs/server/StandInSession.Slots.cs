@@ -53,6 +53,7 @@ public sealed partial class StandInSession
     private int _freeSpinsLeft, _freeSpinsPlayed;
     private double _freeSpinsWin;
     private Action _freeSpin; // the next free spin while free spins are won or under way
+    private bool _bigWinWindow; // a paid spin's big win, whose window's close asks for the next state
     // The first symbols of a machine are the wild, the scatter and the bonus (the pay table's special
     // rows); paytableN of slots.xml pays symbol N + 3.
     private const int FirstPayingSymbol = 4;
@@ -114,10 +115,12 @@ public sealed partial class StandInSession
         else if (type == SlotActionNextState && _seat >= 0)
         {
             // During free spins a big win's window has closed (cs_ngui_message_big_win.clearBigWin): the next free spin.
+            // After a paid spin's big win its window has closed: the gamble's decision or the idle held till now.
             // Else the scene has started, and its top bar starts at 0.
             if (_freeSpin != null) { FreeSpins(game); return; }
-            Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
-            Send(PoolUpdate(game));
+            Send(CtrlHead(game, _bigWinWindow && _gambleBank > 0 ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_GAMBLE_DECISION : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
+            if (!_bigWinWindow) Send(PoolUpdate(game));
+            _bigWinWindow = false;
         }
         else if ((type == SlotActionFreeSpinResult || type == SlotActionEndClosed) && _freeSpin == null && _seat >= 0)
             Send(CtrlHead(game, ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
@@ -132,6 +135,9 @@ public sealed partial class StandInSession
             if (_freeSpin != null) { if (type == SlotActionCheckBonus) FreeSpins(game); return; }
             // (A second report of the same spin keeps the offer.)
             _gambleBank = slotControl && game != DefGameID.CLUSTER ? (win > 0 ? win : _gambleBank) : 0;
+            // A big win sends no check-bonus: its window opens after the reels' report and its close asks for the
+            // next state (9), which the machine waits for (else the menu, and auto spin's next spin, end the window).
+            if (type == SlotActionResult && _bigWinWindow) return;
             Send(CtrlHead(game, _gambleBank > 0 ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_GAMBLE_DECISION : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_IDLE).U8(_seat));
         }
         else if (type == SlotActionGamble && _seat >= 0 && _gambleBank > 0)
@@ -214,6 +220,7 @@ public sealed partial class StandInSession
     {
         XElement slot = MachineOf(game);
         _freeSpin = null; // free spins left behind with the machine are not played on
+        _bigWinWindow = false;
         int reels = slot == null ? 5 : StandInServer.Int(slot, "reel"), rows = slot == null ? 3 : StandInServer.Int(slot, "row");
         int symbols = slot == null ? 10 : Math.Max(1, StandInServer.Int(slot, "symbol"));
         List<uint> bets = BetsOf(game);
@@ -331,6 +338,8 @@ public sealed partial class StandInSession
         ScoreSpin(machine, total, win);
         bool bigWin = BigWin(machine, total, win);
         if (bigWin) BigWinCollectSpin();
+        // A scatter's free spins show no big-win window; classic's 9 is its way back to the hall.
+        _bigWinWindow = bigWin && _freeSpin == null && game != DefGameID.CLASSIC;
         LuckyBoxSpin(total, bigWin);
         // Match3 and candy planet take the combo spin, the others the plain one (nine-square has no fast one).
         int ctrl = free ? (fast ? ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_FREE_SPIN_FAST : ProtocolSlotsRecv.GAMEPRT_SLOTS_MACHINE_FREE_SPIN)

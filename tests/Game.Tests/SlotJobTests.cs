@@ -494,13 +494,25 @@ public class SlotJobTests
             Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
             double before = acc.Money;
             GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin");
-            // The window counts the win up; its close button shows once the count has ended (hideCoin).
-            GameTestKit.RunUntil(() => GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "the count's end", 30);
+            // The window counts the win up; its close button shows once the count has ended (hideCoin). The machine
+            // waits for its close: no menu (and, on auto spin, no next spin) before.
+            GameTestKit.RunUntil(() => !SpinShown() && GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "the count's end", 30);
             Assert.Equal("150,000", GameTestKit.Label("panel_message_big_win(Clone)/label_coin"));
             GameTestKit.Click("panel_message_big_win(Clone)/button_x");
             Assert.Equal(before + 1500 * 100 - 2500, acc.Money);
+            // Its close gives the machine back with the gamble's offer.
             GameTestKit.RunUntil(SpinShown, "the idle machine", 30);
+            Assert.True(GameTestKit.Find("panel_slot_menu(Clone)/menu_button_1/button_gamble").GetComponent<UIButtonColor>().isEnabled);
             Assert.Null(GameTestKit.Find("panel_message_big_win(Clone)"));
+            // On auto spin (after the first big win's rate-us question) the next big win's window counts up too, over
+            // the one spin, and its close starts the next.
+            GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonNo");
+            before = acc.Money;
+            GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
+            GameTestKit.RunUntil(() => GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "the auto spin's count", 30);
+            Assert.Equal(before + 1500 * 100 - 2500, acc.Money);
+            GameTestKit.Click("panel_message_big_win(Clone)/button_x");
+            GameTestKit.RunUntil(() => acc.Money < before + 1500 * 100 - 2500, "the next auto spin", 30);
         }, ("symbol", 4));
     }
 
