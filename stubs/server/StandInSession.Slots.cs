@@ -338,7 +338,7 @@ public sealed partial class StandInSession
         ScoreSpin(machine, total, win);
         bool bigWin = BigWin(machine, total, win);
         if (bigWin) BigWinCollectSpin();
-        // A scatter's free spins show no big-win window; classic's 9 is its way back to the hall.
+        // A spin that wins free spins shows the scatter instead of the window; classic's 9 is its way back to the hall.
         _bigWinWindow = bigWin && _freeSpin == null && game != DefGameID.CLASSIC;
         LuckyBoxSpin(total, bigWin);
         // Match3 and candy planet take the combo spin, the others the plain one (nine-square has no fast one).
