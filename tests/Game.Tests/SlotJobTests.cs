@@ -170,6 +170,17 @@ public class SlotJobTests
         return shown;
     }
 
+    /// <summary>Clicks the bet button once for each bet and checks the menu's bet after each click.</summary>
+    static void WalkBets(params string[] bets)
+    {
+        GameTestKit.RunUntil(SpinShown, "the menu", 30);
+        foreach (string bet in bets)
+        {
+            GameTestKit.Click("panel_slot_menu(Clone)/menu_button_1/button_bet");
+            Assert.Equal(bet, GameTestKit.Label("panel_slot_menu(Clone)/menu_info/label_bet_num"));
+        }
+    }
+
     [Fact]
     public void VideoSlotSpinsGrantExperienceUntilTheLevelTablesUnlockAndShowTheWin()
     {
@@ -179,6 +190,8 @@ public class SlotJobTests
         GameTestKit.Click("ObjectBigMainTable(Clone)/ButtonIn");
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME, 60);
         Assert.Equal(1u, Me.full_show_info.main_level);
+        // The bet button walks the bets the level opens (betsetting.xml) and wraps: at level 1, 100 and 500.
+        WalkBets("500", "100");
         // 25 lines at 100 take 2,500 and grant 250 experience a spin: level 2 at 1,000 (level.xml exp 10), 3 at 3,000.
         bool won = false;
         for (int spin = 1; spin <= 12 || !won; spin++)
@@ -195,6 +208,7 @@ public class SlotJobTests
             Assert.Equal(250.0 * spin, Me.full_show_info.main_exp);
             GameTestKit.RunUntil(() => Me.full_show_info.main_level == (uint)acc.Level, "the level");
             if (spin == 3 || spin == 4 || spin == 11 || spin == 12) Assert.Equal(spin < 4 ? 1 : spin < 12 ? 2 : 3, acc.Level);
+            if (spin == 12) WalkBets("500", "1,000", "100"); // level 3 opens 1,000; 5,000 waits for level 5
             Assert.True(spin < 400, "no win in 400 spins");
         }
         Assert.True(acc.Level >= 3);
