@@ -81,20 +81,39 @@ public class cs_ngui_rename : cs_ngui_base
 		return true;
 	}
 
+	/// <summary>
+	/// The text of cs_rename_data.Validate's reason: Localization row 2041 (an emoji or a symbol a name cannot
+	/// hold), 2042 (no name), else 2043 with the blocked word.
+	/// </summary>
+	static string refusal(string error)
+	{
+		switch (error)
+		{
+			case "4byteutf8":
+			case "2or3byteutf8":
+				return GMethod.getLocalizeString("2041");
+			case "empty":
+			case "empty2":
+				return GMethod.getLocalizeString("2042");
+			default:
+				return string.Format(GMethod.getLocalizeString("2043"), error);
+		}
+	}
+
 	void showFace(int face)
 	{
 		_face = face;
 		GMethod.showLocalProfileImage(_obj_face, face, 0);
 	}
 
-	/// <summary>A refused name shows the reason (or the blocked word) and keeps the window open.</summary>
+	/// <summary>A refused name shows the reason's text (with the blocked word) and keeps the window open.</summary>
 	void confirm()
 	{
 		string name = _input_name.value.Trim();
 		string error = name == string.Empty ? "empty" : cs_rename_data.Validate(name);
 		if (error != string.Empty)
 		{
-			_label_error.text = error;
+			_label_error.text = refusal(error);
 			return;
 		}
 		if (cs_lobby_main.getInstance != null)

@@ -82,6 +82,11 @@ public class ActivityJobTests
             Enumerable.Range(0, prizes.childCount).Select(i => prizes.GetChild(i).Find("label_info").GetComponent<UILabel>().text));
         Assert.Equal("500/1000", Label("panel_activity_luckybox(Clone)/content/info/notMaxPage/label_bar_info"));
         Assert.True(Find("content/button_GO").GetComponent<UIButton>().isEnabled);
+        // Level 1's page is passed, level 3's locked: the mask says so in words.
+        Click("panel_activity_luckybox(Clone)/content/button_boxLV1");
+        Assert.Equal("Level passed", Label("panel_activity_luckybox(Clone)/content/mask/label"));
+        Click("panel_activity_luckybox(Clone)/content/button_boxLV3");
+        Assert.Equal("Locked\nEarn more points to reach this level", Label("panel_activity_luckybox(Clone)/content/mask/label"));
         // The box level's art bundle is listed in update.xml, so it loads (blank) with no error box 4003.
         Run(120);
         Assert.DoesNotContain("4003", GameTestKit.Screen);

@@ -108,10 +108,13 @@ public class EntryJobTests
         GameTestKit.Click("ObjectProfile(Clone)/ButtonRename");
         GameTestKit.RunUntil(() => GameTestKit.Shown("panel_rename(Clone)/input_name"), "the rename window");
 
-        // An empty name is refused and the window stays.
+        // An empty name and an emoji are refused in words and the window stays.
         GameHost.TypeText("panel_rename(Clone)/input_name", "  ");
         GameTestKit.Click("panel_rename(Clone)/button_ok");
-        Assert.NotEqual("", GameTestKit.Label("panel_rename(Clone)/label_error"));
+        Assert.Equal("Please enter a name.", GameTestKit.Label("panel_rename(Clone)/label_error"));
+        GameHost.TypeText("panel_rename(Clone)/input_name", "Lucky \U0001F600");
+        GameTestKit.Click("panel_rename(Clone)/button_ok");
+        Assert.Equal("A name cannot hold emoji or special symbols.", GameTestKit.Label("panel_rename(Clone)/label_error"));
 
         GameTestKit.Click("panel_rename(Clone)/button_face_right");
         GameHost.TypeText("panel_rename(Clone)/input_name", "Lucky Star");

@@ -90,6 +90,9 @@ public class EventJobTests
         // (its time_reward in level.xml, VIP 1 adds none) and day 1 of loginbonus.xml.
         RunUntil(() => me.full_show_info.money == start + 1000 + 1000 + 5000, "the day reward and the login bonus", 30);
         Assert.True(Find("PanelLoginBonusBeginner(Clone)/Content/RewardItem0/SpriteGotRewardIcon").activeSelf, "day 1 shows taken");
+        // Its total, drawn in digits: the seven days' coins of loginbonus.xml's beginner track.
+        Assert.Equal("128000", string.Concat(Enumerable.Range(0, 6).Select(i =>
+            Find("PanelLoginBonusBeginner(Clone)/AutoNumber/Number_" + i).GetComponent<UISprite>().spriteName.Replace("loginbonus_number_", ""))));
         Assert.Null(Find("panel_day_reward(Clone)"));
         Click("PanelLoginBonusBeginner(Clone)/ButtonX");
         Assert.False(cs_main.getInstance.GetLoginBonusManager.IsBeginnerWorking());

@@ -112,6 +112,10 @@ public class ShopJobTests
         Assert.Equal("Starter Pack", Label("PanelDiscountPurchase(Clone)/LabelName"));
         Assert.Equal("100,000", Label("PanelDiscountPurchase(Clone)/LabelCoin"));
         Assert.True(Shown("Content/ButtonSettingDiscount"));
+        // The side bar lists the started offer under its heading.
+        Click("Content/ButtonSettingDiscount");
+        Assert.Equal("Discount offer", Label("DiscountSelect/Label"));
+        Click("PanelSideBar(Clone)/MoveBackArea");
 
         Click("PanelDiscountPurchase(Clone)/ButtonBuy");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");

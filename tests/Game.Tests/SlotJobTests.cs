@@ -520,6 +520,7 @@ public class SlotJobTests
             // rate-us question).
             GameTestKit.Click("panel_message_big_win(Clone)/button_x");
             GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonNo"), "the rate-us question", 30);
+            Assert.Equal("Enjoying the game? Would you like to rate us?", GameTestKit.Label("PanelMessageYesNo(Clone)/Content"));
             GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonNo");
             GameTestKit.RunUntil(() => GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "the next free spin's big win", 60);
         }, ("scatter", 1), ("symbol", 4));

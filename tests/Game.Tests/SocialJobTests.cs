@@ -302,6 +302,7 @@ public class SocialJobTests
         me.Tournaments[1] = new StandInTournamentPlay { Round = round, Score = 1e12, Bets = 5000, Spins = 2 };
         Click("ButtonTournament");
         RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName") == me.Name, "the leader of tournament 1");
+        Assert.Equal("Slots Tournament", Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelTitle"));
         // The pool is the round's bets of every player the server knows (the run's other tests play slot 2 too).
         double pool = Server.Known().Sum(a => a.Tournaments.TryGetValue(1, out var p) && p.Round == round ? p.Bets : 0);
         Assert.Equal("$ " + pool.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold"));
@@ -311,6 +312,7 @@ public class SocialJobTests
         Assert.Equal(GMethod.conversionCash(pool / 2, 1), Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerPirze"));
         Click("PanelTournamentMenu(Clone)/ButtonPageRank");
         RunUntil(() => Label("RankPage/ScrollView/svi00/LabelName") == me.Name, "the overall ranks");
+        Assert.Equal("Rank", Label("PanelTournamentMenu(Clone)/RankPage/LabelRanking"));
         // The top bar's back closes the menu.
         Click("Content/ButtonBacklobby");
         RunUntil(() => !Shown("PanelTournamentMenu(Clone)"), "the menu closed");
