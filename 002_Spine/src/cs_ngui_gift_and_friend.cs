@@ -228,7 +228,7 @@ public class cs_ngui_gift_and_friend : cs_ngui_base
     }
 
     /// <summary>
-    /// The version is refreshed and the cache rebuilt on every call. Each call clears the
+    /// The cache is rebuilt only when the gift system's version has moved on. A rebuild clears the
     /// transform-to-row map, so rows are recreated on the next scroll update. Available gift counts
     /// are recomputed before the list is sorted.
     /// </summary>
@@ -237,6 +237,7 @@ public class cs_ngui_gift_and_friend : cs_ngui_base
         //判斷是否需檢查雙方的版本
         bool isCheckVersion = false;
 
+        if (_ReceiveGiftDataVersion != _giftSystem.RecvGiftDataVersion)
         {
             isCheckVersion = true;
 

@@ -73,23 +73,31 @@ public class SocialJobTests
         RunUntil(() => Label("Friend/Content/svi00/LabelName") == secondName, "the friend listed");
         Click("Friend/Content/svi00/ButtonGift");
         Click("PanelMessageYes(Clone)/ButtonYes");
+        // Given, the button asks: the second's box holds the ask beside the gift.
+        RunUntil(() => Find("Friend/Content/svi00/ButtonGift/Label").GetComponent<UISprite>().spriteName == "btn_ask", "the button asking");
+        Click("Friend/Content/svi00/ButtonGift");
+        RunUntil(() => Label("PanelMessageYes(Clone)/Content") == "Your gift request has been sent.", "the ask sent");
+        Click("PanelMessageYes(Clone)/ButtonYes");
 
-        // The second guest again: the gift is counted and listed from the first; taking it pays the coins item.xml names
-        // for the gold coin gift (amount 5000) into the top bar's money, and the row leaves the box: the accept text
-        // told to the window is not drawn (the window's rows are rebuilt from the box, which no longer holds the gift).
+        // The second guest again: the gift is counted and listed from the first, the ask after it; taking the gift pays
+        // the coins item.xml names for the gold coin gift (amount 5000) into the top bar's money, and the row leaves the
+        // box: the accept text told to the window is not drawn (the handled reply right after drops the row).
         GuestLoginToLobby(second);
         RunUntil(() => Shown("ButtonFriend/GiftNotify"), "the gift counted");
         Click("ButtonFriend");
         Click("Main/ButtonGift");
-        RunUntil(() => Label("GiftBox/Content/svi00/LabelTitle") == firstName, "the gift listed");
-        double gift = cs_main.getInstance.getCsGy.getMapRecvGiftData.Keys.Single();
+        RunUntil(() => Label("GiftBox/Content/svi00/LabelTitle") == firstName && Shown("GiftBox/Content/svi01/ButtonYes"), "the gift and the ask listed");
+        double gift = cs_main.getInstance.getCsGy.getMapRecvGiftData.Values.Single(g => g.reason == 1).giftID;
         double money = cs_player_self_data.getInstance.full_show_info.money;
         using var heard = new Heard(GiftObs.Instance);
         Click("GiftBox/Content/svi00/ButtonAccept");
         RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == (money + 5000).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the gift's coins");
         Assert.Equal(gift, (double)heard.Of(GiftObs.NOTI_HANDLE_GIFT_RESULT)[0]);
         Assert.False(Shown("GiftBox/Content/svi00/ButtonAccept"));
-        Assert.True(Shown("GiftBox/NotAnyGift"));
+        // The ask is left; declined, the box is empty.
+        Assert.Equal("Asks you for a gift of 5,000 coins.", Label("GiftBox/Content/svi00/LabelContent"));
+        Click("GiftBox/Content/svi00/ButtonNo");
+        RunUntil(() => Shown("GiftBox/NotAnyGift"), "the ask declined");
         Assert.False(Shown("ButtonFriend/GiftNotify"));
     }
 
