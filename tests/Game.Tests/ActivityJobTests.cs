@@ -237,6 +237,7 @@ public class ActivityJobTests
         Click("ButtonLuckybank");
         const string Enter = "panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/button_enter";
         RunUntil(() => Shown(Enter), "the coin bank window");
+        Assert.Equal("Buy the bank to collect the coins in it.", Label("panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/SpriteInfoBg/Label"));
         Click(Enter);
         Click("PanelMessageYesNo(Clone)/ButtonYes");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
