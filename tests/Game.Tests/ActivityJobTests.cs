@@ -23,13 +23,13 @@ public class ActivityJobTests
     {
         GuestLoginToLobby();
         StandInAccount me = Server.ById(cs_player_self_data.getInstance.full_show_info.accID);
-        // The guest has spun nine of the quest's ten today (dayquizsetting.xml row 1: arg1 10 spins, 10,000 coins).
+        // The guest has spun nine of the quest's ten today (dayquizsetting.xml row 2: arg1 10 spins, 10,000 coins; row 1 is the client's birthday quest, with no Goto).
         lock (me.QuestProgress) { me.QuestDay = DateTime.Today; me.QuestProgress[1] = 9; me.QuestsClaimed.Clear(); }
         Click("Activity4");
         RunUntil(() => Shown(Quest), "the day's quest");
         Assert.Equal("Spin 10 times in any slot (9/10).", Label(Quest + "/obj_info/label_type"));
         Assert.Equal("+" + GMethod.conversionCash(10000, 2), Label(Quest + "/obj_info/label_coin"));
-        Assert.True(Shown(Quest + "/obj_NoGoto"));
+        Assert.True(Shown(Quest + "/button_Goto"));
         // The window's timer shows the seconds to midnight the server gave, counting down.
         RunUntil(() => Label("panel_dailyquest(Clone)/Label_time_number") != "", "the time left");
         double left = (DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
