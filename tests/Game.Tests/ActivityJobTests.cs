@@ -126,6 +126,7 @@ public class ActivityJobTests
         RunUntil(() => Shown("PanelMarbles(Clone)/ButtonCancel"), "the marbles window");
         // The server's boxes and rewards (com_res_object.xml row 1 pays 10,000 coins) and its ball, ready to shoot.
         Assert.Equal("10,000", Label("PanelMarbles(Clone)/Rewards/LabelReward0"));
+        Assert.Equal("Bet Card x1", Label("PanelMarbles(Clone)/Rewards/LabelReward1")); // row 2: one item card 1
         Assert.Equal("icon_ball_silver", Find("PanelMarbles(Clone)/SpriteBall").GetComponent<UISprite>().spriteName);
         Assert.True(Shown("PanelMarbles(Clone)/ObjectFinger"));
     }
@@ -142,6 +143,7 @@ public class ActivityJobTests
         // The leader board asks for the week's ranking (CA 73): nobody is ranked, the player is unranked.
         Click("BossFightLobby(Clone)/LeaderBoard");
         RunUntil(() => Label("LeaderBoard(Clone)/Content/MyRank") == "NO. 999+", "the week's ranking");
+        Assert.Equal("The week's top 3 hitters.", Label("LeaderBoard(Clone)/Content/Note")); // bossoverallprize.xml's rows
         Click("LeaderBoard(Clone)/Close");
         Click("BossFightLobby(Clone)/Close");
         Assert.False(Shown("BossFightLobby(Clone)/Close"));

@@ -373,6 +373,10 @@ public class SocialJobTests
         Click("Content/ButtonLeaderboard");
         RunUntil(() => Label("PanelRank(Clone)/Top/No1/LabelName") == me.Name, "the day's best slot player");
         Assert.Equal(cs_rank_def.GetRankStrV2(1), Label("PanelRank(Clone)/Self/LabelRank"));
+        // Its texts are string rows, not their ids: the kinds, the time's title and the award button (no rank last week).
+        Assert.Contains("Tournament champions", Find("PanelRank(Clone)/SubType/ScrollView").GetComponentsInChildren<UILabel>().Select(l => l.text));
+        Assert.Equal("Resets in", Label("PanelRank(Clone)/Time/LabelRankTimeTitle"));
+        RunUntil(() => Label("PanelRank(Clone)/BtnGetAward/Label") == "No rank last week", "the award button's text");
         Click("PanelRank(Clone)/BtnClose");
         RunUntil(() => !Shown("PanelRank(Clone)"), "the leaderboard closed");
         me.SlotWins.Clear(); // the run's other boards rank this server's players too
