@@ -397,6 +397,9 @@ public class SocialJobTests
         cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
         Assert.Equal(1, board.myRank);
         Assert.Equal(me.Id, (uint)board.getDailyRankData(0).AccId);
+        // Its titles are string rows, not their ids.
+        Assert.Equal("Ends in", Label("panel_dailyRank(Clone)/left/forward_page/time/label_info_2"));
+        Assert.Equal("Prize", Label("panel_dailyRank(Clone)/left/behind_page/label_reward"));
         me.SlotWins.Clear(); // the run's other boards rank this server's players too
     }
 
