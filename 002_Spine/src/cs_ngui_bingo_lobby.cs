@@ -79,6 +79,9 @@ public class cs_ngui_bingo_lobby : cs_ngui_base
 			_panelGameObj.SetActive(true);
 			showGroups();
 		}
+		// The top bar's back from the hall (house Bingo) shows the other games in its place.
+		else if (suject.getSubjectKind() == SubjectKind.LOBBY_TABLE && notify_kind == LobbyTableSubject.NotifyKind_GoOtherGame)
+			_panelGameObj.SetActive(false);
 		else if (suject.getSubjectKind() == SubjectKind.GAME_STATE && notify_kind == Bingo_NotifyType.S2C_Bingo_Info_Lobby)
 		{
 			int index = groupIndex((int)args[0]);

@@ -8,6 +8,6 @@ public class cs_ngui_obs_subject
     public const int POP_TABLE_RULE = PaytableCreateSubject.NotifyKind_PCMonopoly;
     public const int SELECT_TABLE_LOBBY = LobbyTableSubject.NotifyKind_GoLobbyMnpl;
     public const int TABLE_BACK_LOBBY = LobbyTableSubject.NotifyKind_BackLobby1;
-    public const int POP_TABLE_RULE_BACK = 1050;
+    public const int POP_TABLE_RULE_BACK = LobbyTableSubject.NotifyKind_GoOtherGame;
     public const int POP_TABLE_RULE_MENU = 1051;
 }

@@ -96,6 +96,7 @@ public class HallJobTests
         GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == "1,000,000", "the money");
         Assert.Equal(6, gamble.horseNumber.Count);
         Assert.Equal(gamble.odds["3"].ToString("0.0"), GameTestKit.Label(board + "btn_3/label_odds"));
+        Assert.Equal("100", GameTestKit.Label("panel_bet(Clone)/group_top/label_stake")); // a ticket's price
         double money = Me.full_show_info.money, odds3 = gamble.odds["3"], odds25 = gamble.odds["2|5"];
         var odds = new System.Collections.Generic.Dictionary<string, double>(gamble.odds);
 
@@ -147,6 +148,10 @@ public class HallJobTests
         GameTestKit.RunUntil(() => GameTestKit.Shown("panel_bingo_lobby(Clone)/group_0/button_enter"), "the hall");
         Assert.Equal("1", GameTestKit.Label("panel_bingo_lobby(Clone)/group_0/label_state"));
         Assert.Equal("00:00:10", GameTestKit.Label("panel_bingo_lobby(Clone)/group_0/label_time"));
+        // The top bar's back shows the other games in the hall's place; the table opens the hall again.
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonBacklobby");
+        Assert.False(GameTestKit.Shown("panel_bingo_lobby(Clone)/group_0/button_enter"));
+        Table(60000).GotoTable();
         GameTestKit.Click("panel_bingo_lobby(Clone)/group_0/button_enter");
         Assert.Equal(1, Main.getCsBingo.BetSelection);
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_BINGO);

@@ -112,6 +112,13 @@ public class TableGameJobTests
         // The table asks for the rooms (CLIENT_ACTION 69); the lobby's table list opened room 1 only.
         Table(80001).GotoTable();
         GameTestKit.RunUntil(() => GameTestKit.Shown("bet_options/_mnpl_lobby_opt (0)"), "the rooms");
+        // A room says its buy-in and its rules in words; the top bar's back shows the other games in the lobby's place.
+        Assert.Equal("Buy-in 10K", GameTestKit.Label("bet_options/_mnpl_lobby_opt (0)/button/title_text"));
+        Assert.Equal("Buy in: Off   Card snatch: Off", GameTestKit.Label("bet_options/_mnpl_lobby_opt (0)/rules/text"));
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonBacklobby");
+        GameTestKit.RunUntil(() => !GameTestKit.Shown("bet_options/_mnpl_lobby_opt (0)"), "the other games");
+        Table(80001).GotoTable();
+        GameTestKit.RunUntil(() => GameTestKit.Shown("bet_options/_mnpl_lobby_opt (0)"), "the rooms again");
         Assert.False(GameTestKit.Find("bet_options/_mnpl_lobby_opt (1)").GetComponent<UnityEngine.BoxCollider>().enabled);
         GameTestKit.Click("bet_options/_mnpl_lobby_opt (0)");
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MONOPOLY);
