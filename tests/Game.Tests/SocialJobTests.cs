@@ -310,6 +310,8 @@ public class SocialJobTests
         RunUntil(() => battle.SelfName == me.Name, "the player's standing");
         Assert.Equal(5, battle.UnionsBattleNumberNow);
         Assert.Equal((int)(me.Id % 5), battle.UnionsBattleMyTeam);
+        Assert.Equal("Camp ranking", Label("background/LeagueRank"));
+        RunUntil(() => Label("RankTeamTag/team_1/title_name") == "Red camp", "the camps' names");
         Click("RankTeamTag/button_arrow_" + (me.Id % 5 + 1));
         RunUntil(() => battle.SingleRankData.Any(d => d.PersonAccid == me.Id), "the player's camp");
     }
