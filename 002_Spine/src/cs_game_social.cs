@@ -190,6 +190,8 @@ public class cs_game_social : MonoBehaviour
         _friendRoster.Remove(accID);
         _userData.Remove(accID);
         _pendingShares.Remove(accID);
+        // The friend window redraws its count and list.
+        SNSInfoSubject.Instance.SubjectNotify(SNSInfoObs.NOTI_UPDATE_FRIEND_COUNT);
     }
 
     public void setFriendRank(uint accID, int rank)

@@ -21,6 +21,8 @@ public sealed partial class StandInSession
     // A send refused as the friend has had the day's gift (cs_gift_def.GIFTSEND_ACK_REACH_DAILY_LIMIT: hint 62); an
     // invite refused as one already waits (hint 7026) or they are already friends (hint 7027).
     private const int GiftDayLimit = 12, GiftInvited = 19, GiftFriended = 20;
+    // FRIEND_MODIFY_RESPONSE's type for friends removed (cs_main.onFriendModifyResponse).
+    private const int FriendRemoved = 2;
     // A day's list whose high nibble is set clears the list and whose low nibble is set marks it complete.
     private const int DayListWhole = 0xFF;
     // A public id (GID): ten digits made from the account id.
@@ -86,6 +88,25 @@ public sealed partial class StandInSession
                 uint gid;
                 StandInAccount found = uint.TryParse(p.Strings()[0], out gid) && gid > GidBase ? _server.ById(gid - GidBase) : null;
                 Send(Share(new StandInReply(RTSFlag.RTS_FC2C_SEARCH_FRIEND), found));
+                return true;
+            }
+            case (int)NET_CMD.CS_DEL_FRIEND:
+            {
+                // u16 n, the public ids (string indexes): each friend among them leaves both lists, told to both
+                // (FRIEND_MODIFY_RESPONSE: u8 type 2 (removed), u8 result, u16 n, u16 upgrades, the accounts removed).
+                for (int i = p.U16(); i > 0; i--) p.I32();
+                foreach (string s in p.Strings())
+                {
+                    uint gid, me = _account.Id;
+                    StandInAccount other = uint.TryParse(s, out gid) && gid > GidBase ? _server.ById(gid - GidBase) : null;
+                    bool removed;
+                    lock (_account.Friends) removed = other != null && _account.Friends.Remove(other.Id);
+                    if (!removed) continue;
+                    lock (other.Friends) other.Friends.Remove(me);
+                    Send(new StandInReply(RTSFlag.RTS_FC2C_FRIEND_MODIFY_RESPONSE).U8(FriendRemoved).U8(0).U16(1).U16(0).U32(other.Id));
+                    SendTo(other.Id, x => new StandInReply(RTSFlag.RTS_FC2C_FRIEND_MODIFY_RESPONSE).U8(FriendRemoved).U8(0).U16(1).U16(0).U32(me));
+                    Log(string.Format("friends {0} and {1} parted", me, other.Id));
+                }
                 return true;
             }
             case (int)NET_CMD.CS_GET_FRIEND_SHARE_BY_AID:

@@ -99,6 +99,16 @@ public class SocialJobTests
         Click("GiftBox/Content/svi00/ButtonNo");
         RunUntil(() => Shown("GiftBox/NotAnyGift"), "the ask declined");
         Assert.False(Shown("ButtonFriend/GiftNotify"));
+
+        // The friend's face opens their profile, whose delete asks (string 7015) and parts both players: the window's
+        // row and count follow.
+        Click("Main/ButtonFriend");
+        Click("Friend/Content/svi00/ButtonFriendFace");
+        Click("PointProfile/ObjectProfile(Clone)/ButtonDelFriend");
+        RunUntil(() => Label("PanelMessageYesNo(Clone)/Content") == "Remove this friend?", "the delete asked");
+        Click("PanelMessageYesNo(Clone)/ButtonYes");
+        RunUntil(() => Label("FriendCountInfo/Count").StartsWith("0/") && !Shown("Friend/Content/svi00/ButtonFriendFace"), "the friend gone");
+        Assert.Empty(giver.Friends);
     }
 
     // Finds a player by public id in the open friend window (the input cleared of an earlier search's id), invites them
