@@ -451,8 +451,11 @@ public sealed partial class StandInSession
         }
     }
 
+    /// <summary>A horse ticket's price: the lowest bet of betsetting.xml's horse racing rows.</summary>
+    private uint HorseTicketPrice { get { return BetsOf(DefGameID.HORSERACING).Min(); } }
+
     /// <summary>
-    /// Tickets bought on a horse or a pair at the lowest bet each (betsetting.xml) while the round takes bets: the
+    /// Tickets bought on a horse or a pair at the ticket's price each while the round takes bets: the
     /// price is taken and the new tickets are told (BETDATA: u8 members, u8 targets, the targets, the tickets of
     /// each); a target that is no horse or pair, tickets the money does not cover, or a bet after the betting closed
     /// are logged and left unanswered.
@@ -460,7 +463,7 @@ public sealed partial class StandInSession
     private void HorseBetTickets(int target, int tickets)
     {
         int first = target > Horses ? target / 10 : target, second = target > Horses ? target % 10 : 0;
-        double price = (double)BetsOf(DefGameID.HORSERACING).Min() * tickets;
+        double price = (double)HorseTicketPrice * tickets;
         lock (_horseTickets)
         {
             if (_horseRound == null || _horseRaced || DateTime.UtcNow >= _horseBetEnd || first < 1 || first > Horses

@@ -31,10 +31,10 @@ public sealed partial class StandInSession
         {
             // Sent as the lobby starts: the horse racing hall's tables, and the lottery round with them (the lobby's
             // tables exist by then; the round opens the lottery table), and the price of a horse ticket (REQUIRE
-            // REQ_TYPE_BET_STATE, valueA: the lowest bet, which HorseBetTickets takes), the stake the betting board shows.
+            // REQ_TYPE_BET_STATE, valueA), the stake the betting board shows.
             DeskList(1, DefGameID.HORSERACING, 1, 0, 0);
             LotteryRound();
-            Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.REQ_TYPE_BET_STATE).I32((int)BetsOf(DefGameID.HORSERACING).Min()).I32(0));
+            Send(new StandInReply(RTSFlag.RTS_FC2C_REQUIRE).U16((int)eValueAType.REQ_TYPE_BET_STATE).I32((int)HorseTicketPrice).I32(0));
         }
         else if (type == ActionMonopolySettings)
         {
