@@ -12,6 +12,8 @@ public sealed partial class StandInAccount
     public double CoinBank;
     /// <summary>The day the account's free marbles ball was played.</summary>
     public DateTime MarblesPlayed;
+    /// <summary>The day (UTC date) of the account's last login, and of its last login after a day or more away.</summary>
+    public DateTime LastLogin, Returned;
 
     #region lucky box
     /// <summary>The day the lucky box counts for, its points from that day's slot bets and the big wins counted.</summary>

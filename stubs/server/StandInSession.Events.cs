@@ -21,6 +21,8 @@ public sealed partial class StandInSession
     // types of the spin's slot and its reward (eValueAType.DAY_LOGIN_WHEEL_RESULT, REQ_TYPE_DAY_LOGIN_REWARD).
     private const int ActionDailyLogin = 50, DailyLoginAsk = 0, DailyLoginSpin = 1, DailyLoginStopped = 2, DailyLoginAskAtEntry = 3, DailyLoginPacks = 4;
     private const int RequireWheelResult = 29, RequireWheelReward = 33;
+    // Their activities in activity.xml (the client opens both in one window): 5 daily login, 15 returning player.
+    private const int ActivityDailyWheel = 5, ActivityReturningWheel = 15;
     // The wheels' states (cs_ngui_dailylogin.SetDailyLoginStatus): daily login 0 to spin, 2 spun; returning player 4, 6.
     private static readonly Dictionary<int, int[]> WheelStates = new Dictionary<int, int[]> { { 1, new[] { 0, 2 } }, { 2, new[] { 4, 6 } } };
     // The row of dailywheel.xml each wheel's window shows and spins in those states (cs_ngui_dailylogin.SetWheelInfo:
@@ -100,11 +102,17 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// The running activities (cs_main.OnGetActivityInfo): i32 count, then per activity i32 id, u8 shown,
-    /// u8 kind (not read by the client: the side-bar category type), i32 red dots: the server's running activities.
+    /// u8 kind (not read by the client: the side-bar category type), i32 red dots: the server's running activities,
+    /// of the two daily wheels the returning player's for a week (WheelDays) from a login after a day or more away,
+    /// else the daily login wheel.
     /// </summary>
     private StandInReply ActivityInfo()
     {
-        List<XElement> activities = _server.Activities;
+        DateTime today = DateTime.UtcNow.Date;
+        if (_account.LastLogin != default(DateTime) && _account.LastLogin < today.AddDays(-1)) _account.Returned = today;
+        _account.LastLogin = today;
+        int notRunning = (today - _account.Returned).TotalDays < WheelDays ? ActivityDailyWheel : ActivityReturningWheel;
+        List<XElement> activities = _server.Activities.Where(row => StandInServer.Int(row, "id") != notRunning).ToList();
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_GETACTIVITYINFO).I32(activities.Count);
         foreach (XElement row in activities)
             r.I32(StandInServer.Int(row, "id")).U8(1).U8(StandInServer.Int(row, "side_category_type")).I32(0);

@@ -54,7 +54,15 @@ public class EventJobTests
     [Fact]
     public void ReturningPlayersWheelPaysThePrizeItsPopupShows()
     {
+        // A new player has the daily login wheel, not the returning player's; back after a day or more away, the
+        // returning player's, not the daily one.
         GuestLoginToLobby();
+        RunUntil(() => Shown("Activity5"), "the daily login wheel");
+        Assert.Null(Find("Activity15"));
+        Server.ById(cs_player_self_data.getInstance.full_show_info.accID).LastLogin = DateTime.UtcNow.Date.AddDays(-2);
+        GuestLoginToLobby(SystemInfo.deviceUniqueIdentifier);
+        RunUntil(() => Shown("Activity15"), "the returning player's wheel");
+        Assert.Null(Find("Activity5"));
         cs_player_self_data me = cs_player_self_data.getInstance;
         double start = me.full_show_info.money;
         // The returning player's wheel draws its slots from row 2 (dailywheel.xml wheel 2); its popup shows the day's
