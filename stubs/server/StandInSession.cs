@@ -405,8 +405,8 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// The tables of a game (update 1): one per slot machine of that game in slots.xml, one per room of roulette
-    /// and blackjack, or one table for the other games. Update 0 means the client leaves the lobby.
+    /// The tables of a game (update 1): one per slot machine of that game in slots.xml, one per room of roulette,
+    /// blackjack and Monopoly, or one table for the other games. Update 0 means the client leaves the lobby.
     /// </summary>
     private void DeskList(int update, int game, int area, int tempo, int bet)
     {
@@ -417,10 +417,11 @@ public sealed partial class StandInSession
                 if (GameOf(slot) == game && (bet == 0 || BetOf(slot) == bet))
                     SendTable(game, area, tempo, BetOf(slot));
         }
-        else if ((game == DefGameID.ROULETTE || game == DefGameID.BLACKJACK) && bet == 0)
+        else if ((game == DefGameID.ROULETTE || game == DefGameID.BLACKJACK || game == DefGameID.MONOPOLY) && bet == 0)
         {
-            // The room list (cs_ngui_select_table2) shows each room's limits, from its bet id's table.
-            for (int room = 1; room <= TableGameRooms; room++) SendTable(game, area, tempo, room);
+            // The room list (cs_ngui_select_table2, Monopoly's cs_ngui_select_table_mnpl) shows each room's limits or
+            // buy-in, from its bet id's table.
+            for (int room = 1; room <= (game == DefGameID.MONOPOLY ? MonopolyRooms : TableGameRooms); room++) SendTable(game, area, tempo, room);
         }
         else
         {

@@ -109,17 +109,24 @@ public class TableGameJobTests
     public void MonopolyRoomsLetThePlayerJoin()
     {
         GameTestKit.GuestLoginToLobby();
-        // The table asks for the rooms (CLIENT_ACTION 69); the lobby's table list opened room 1 only.
+        // The table asks for the rooms (CLIENT_ACTION 69); the lobby's table list opened rooms 1-4 (betsetting.xml's bets).
         Table(80001).GotoTable();
         GameTestKit.RunUntil(() => GameTestKit.Shown("bet_options/_mnpl_lobby_opt (0)"), "the rooms");
         // A room says its buy-in and its rules in words; the top bar's back shows the other games in the lobby's place.
-        Assert.Equal("Buy-in 10K", GameTestKit.Label("bet_options/_mnpl_lobby_opt (0)/button/title_text"));
+        Assert.Equal(new[] { "Buy-in 10K", "Buy-in 50K", "Buy-in 100K", "Buy-in 500K" },
+            Enumerable.Range(0, 4).Select(i => GameTestKit.Label("bet_options/_mnpl_lobby_opt (" + i + ")/button/title_text")));
         Assert.Equal("Buy in: Off   Card snatch: Off", GameTestKit.Label("bet_options/_mnpl_lobby_opt (0)/rules/text"));
         GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonBacklobby");
         GameTestKit.RunUntil(() => !GameTestKit.Shown("bet_options/_mnpl_lobby_opt (0)"), "the other games");
         Table(80001).GotoTable();
         GameTestKit.RunUntil(() => GameTestKit.Shown("bet_options/_mnpl_lobby_opt (0)"), "the rooms again");
-        Assert.False(GameTestKit.Find("bet_options/_mnpl_lobby_opt (1)").GetComponent<UnityEngine.BoxCollider>().enabled);
+        Assert.All(Enumerable.Range(1, 3), i => Assert.True(GameTestKit.Find("bet_options/_mnpl_lobby_opt (" + i + ")").GetComponent<UnityEngine.BoxCollider>().enabled));
+        // The rules open on page 1 of 7 (blank pictures), page on and close.
+        GameTestKit.Click("main_desc/question");
+        GameTestKit.Click("panel_paytable(Clone)/button_next");
+        Assert.Equal(UnityEngine.Vector3.zero, GameTestKit.Find("panel_paytable(Clone)/panel_page_1").transform.localPosition);
+        GameTestKit.Click("panel_paytable(Clone)/button_close");
+        Assert.False(GameTestKit.Shown("panel_paytable(Clone)"));
         GameTestKit.Click("bet_options/_mnpl_lobby_opt (0)");
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MONOPOLY);
         Assert.Equal(GameConfig.GAME_ID_MONOPOLY_COMMANDER, Me.table_Info.game_id);
