@@ -15,7 +15,7 @@ public class LobbyTableSubject : Subject
         public const int MESSAGE_1500 = 1500;
         public const int MESSAGE_1502 = 1502;
         public const int HIDE_MISSION_UI = 4324;
-        public const int OPEN_SLOT_UI = 4325;
+        public const int OPEN_SLOT_UI = LobbyTableSubject.NotifyKind_Slot;
     }
     public class Msg
     {

@@ -34,7 +34,11 @@ public class ActivityJobTests
         RunUntil(() => Label("panel_dailyquest(Clone)/Label_time_number") != "", "the time left");
         double left = (DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
         Assert.InRange(TimeSpan.Parse(Label("panel_dailyquest(Clone)/Label_time_number")).TotalSeconds, left - 5, left + 1);
-        Click("panel_dailyquest(Clone)/button_x");
+        // Goto closes it to the lobby's slot tab (the main list's tab buttons hidden, the tab's seventh column shown);
+        // the top bar's back returns to the main list.
+        Click(Quest + "/button_Goto");
+        RunUntil(() => !Shown("panel_dailyquest(Clone)") && !Shown("ButtonSlotGame") && Shown("svi06/PointSmall_1/ObjectMainTable(Clone)/ButtonIn"), "the slot tab");
+        Click("Content/ButtonBacklobby");
 
         // The tenth spin, on the video slot of the big table card, ends the quest.
         EnterBigTableSlot();

@@ -99,11 +99,15 @@ public class EventJobTests
         RunUntil(() => me.full_show_info.money == start + 1000 + 1000 + 5000, "the day reward and the login bonus", 30);
         Assert.True(Find("PanelLoginBonusBeginner(Clone)/Content/RewardItem0/SpriteGotRewardIcon").activeSelf, "day 1 shows taken");
         // Its total, drawn in digits: the seven days' coins of loginbonus.xml's beginner track.
-        Assert.Equal("128000", string.Concat(Enumerable.Range(0, 6).Select(i =>
-            Find("PanelLoginBonusBeginner(Clone)/AutoNumber/Number_" + i).GetComponent<UISprite>().spriteName.Replace("loginbonus_number_", ""))));
+        Func<string, string> total = panel => string.Concat(Enumerable.Range(0, 6).Select(i =>
+            Find(panel + "/AutoNumber/Number_" + i).GetComponent<UISprite>().spriteName.Replace("loginbonus_number_", "")));
+        Assert.Equal("128000", total("PanelLoginBonusBeginner(Clone)"));
         Assert.Null(Find("panel_day_reward(Clone)"));
         Click("PanelLoginBonusBeginner(Clone)/ButtonX");
         Assert.False(cs_main.getInstance.GetLoginBonusManager.IsBeginnerWorking());
+        // The side bar's activity login bonus draws its free track's total likewise (loginbonus.xml type 2).
+        Click("Activity19");
+        RunUntil(() => Shown("PanelLoginBonusActivity(Clone)/AutoNumber/Number_0") && total("PanelLoginBonusActivity(Clone)") == "160000", "the activity login bonus's total");
     }
 
     [Fact]

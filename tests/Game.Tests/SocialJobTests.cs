@@ -324,6 +324,8 @@ public class SocialJobTests
         RunUntil(() => Label("RankTeamTag/team_1/title_name") == "Red camp", "the camps' names");
         Click("RankTeamTag/button_arrow_" + (me.Id % 5 + 1));
         RunUntil(() => battle.SingleRankData.Any(d => d.PersonAccid == me.Id), "the player's camp");
+        RunUntil(() => (Label("RankTeamTag/obj_content/obj_scroll_view/svi00/label_reward") ?? "").StartsWith("Score:"), "the row's score");
+        Assert.StartsWith("Coins won:", Label("RankTeamTag/obj_content/obj_scroll_view/svi00/label_record"));
     }
 
     [Fact]
@@ -397,6 +399,12 @@ public class SocialJobTests
         Assert.Contains("Tournament champions", Find("PanelRank(Clone)/SubType/ScrollView").GetComponentsInChildren<UILabel>().Select(l => l.text));
         Assert.Equal("Resets in", Label("PanelRank(Clone)/Time/LabelRankTimeTitle"));
         RunUntil(() => Label("PanelRank(Clone)/BtnGetAward/Label") == "No rank last week", "the award button's text");
+        Click("PanelRank(Clone)/MainType/BtnHallOfFame");
+        Assert.Equal("Updates in", Label("PanelRank(Clone)/Time/LabelRankTimeTitle"));
+        Assert.Contains("Tournament champions' hall", Find("PanelRank(Clone)/SubType/ScrollView").GetComponentsInChildren<UILabel>().Select(l => l.text));
+        Click("PanelRank(Clone)/BtnGetAward");
+        RunUntil(() => Label("PanelRankReward(Clone)/LabelTitle") == "Weekly rank rewards", "the award window's title");
+        Click("PanelRankReward(Clone)/BtnClose");
         Click("PanelRank(Clone)/BtnClose");
         RunUntil(() => !Shown("PanelRank(Clone)"), "the leaderboard closed");
         me.SlotWins.Clear(); // the run's other boards rank this server's players too
@@ -420,6 +428,11 @@ public class SocialJobTests
         // Its titles are string rows, not their ids.
         Assert.Equal("Ends in", Label("panel_dailyRank(Clone)/left/forward_page/time/label_info_2"));
         Assert.Equal("Prize", Label("panel_dailyRank(Clone)/left/behind_page/label_reward"));
+        Assert.Matches(@"^Back in \d", Label("panel_dailyRank(Clone)/left/forward_page/time/label_info"));
+        // Yesterday's board has ended: its titles and time line.
+        Click("right_main/button_yesterday_bg");
+        RunUntil(() => Label("left/forward_page/time/label_info_1") == "Results in", "yesterday's board");
+        Assert.Matches(@"^Ends in \d", Label("left/forward_page/time/label_info"));
         me.SlotWins.Clear(); // the run's other boards rank this server's players too
     }
 
