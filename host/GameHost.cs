@@ -249,6 +249,17 @@ public static class GameHost
         return true;
     }
 
+    /// <summary>NGUI's press held: press, frames for that many seconds, release; a held press is not a click.</summary>
+    public static bool Hold(string nameOrPath, float seconds)
+    {
+        GameObject go = Find(nameOrPath);
+        if (go == null || !IsShown(go)) { Debug.LogWarning("hold: no object on screen " + nameOrPath); return false; }
+        UICamera.Notify(go, "OnPress", true);
+        for (int i = 0; i < Mathf.RoundToInt(seconds * 60f); i++) PlayerLoopHost.RunFrame(1f / 60f);
+        UICamera.Notify(go, "OnPress", false);
+        return true;
+    }
+
     /// <summary>Text typed into an input: its value, then NGUI's OnInput to the object.</summary>
     public static bool TypeText(string nameOrPath, string text)
     {

@@ -3,6 +3,7 @@
 //   click <object name or path>   NGUI's click on that object (<name>#n: the n-th shown object of that name)
 //   type <object name or path> <text>   text typed into an input
 //   drag <object name or path> <dx> <dy>   NGUI's press, drag and release on that object (a list scrolls by dx, dy)
+//   hold <object name or path> <seconds>   NGUI's press held that long on that object, then released
 //   key escape                    the back key
 //   wait <seconds>                hold the following lines that long (for piped input)
 //   ui                            print the shown UI again
@@ -71,6 +72,12 @@ public static class Program
                     GameHost.Drag(d[0], dx, dy);
                 else Console.WriteLine("usage: drag <object> <dx> <dy>");
                 break;
+            case "hold":
+                string[] h = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (h.Length == 2 && float.TryParse(h[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float held))
+                    GameHost.Hold(h[0], held);
+                else Console.WriteLine("usage: hold <object> <seconds>");
+                break;
             case "key":
                 if (Enum.TryParse(rest, true, out KeyCode key)) GameHost.Key(key);
                 else Console.WriteLine("unknown key " + rest);
@@ -81,7 +88,7 @@ public static class Program
                 break;
             case "ui": Console.WriteLine(string.Join("\n", GameHost.ScreenLines())); break;
             case "quit": Application.Quit(); break;
-            default: Console.WriteLine("commands: click <object>, type <object> <text>, drag <object> <dx> <dy>, key escape, wait <seconds>, ui, quit"); break;
+            default: Console.WriteLine("commands: click <object>, type <object> <text>, drag <object> <dx> <dy>, hold <object> <seconds>, key escape, wait <seconds>, ui, quit"); break;
         }
         return holdUntil;
     }

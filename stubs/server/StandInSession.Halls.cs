@@ -21,10 +21,11 @@ public sealed partial class StandInSession
     private const int BingoOpen = 1, BingoPlaying = 2, BingoBought = 0, BingoCancelled = 0;
     // Horse betting: the player takes a seat at the races and leaves them (DefActType try to start / leave the WHR
     // gamble, a = the table type) and bets (eGameAction.REQ_TYPE_HORSE_BET: a = horse 1-6 or a pair as tens and units,
-    // b = tickets). A round takes bets for HorseBetSeconds, then the race is run and paid, and the next round opens
-    // HorseRaceSeconds later; the client takes a race as HorseLegs legs. The odds are HorseReturn over each target's
-    // chance, the finishing order one draw with each horse weighted by its ratings.
-    private const int HorseStart = 57, HorseLeave = 58, HorseBet = 182, Horses = 6, HorseHistory = 7;
+    // b = tickets) and sets the auto bet (ACT_TYPE_AUTO_BET_ENABLE_CHANGE: a = 1 on, b = rounds). A round takes bets
+    // for HorseBetSeconds, then the race is run and paid, and the next round opens HorseRaceSeconds later; the client
+    // takes a race as HorseLegs legs. The odds are HorseReturn over each target's chance, the finishing order one draw
+    // with each horse weighted by its ratings.
+    private const int HorseStart = 57, HorseLeave = 58, HorseAuto = 59, HorseBet = 182, Horses = 6, HorseHistory = 7;
     private const int HorseBetSeconds = 15, HorseRaceSeconds = 5, HorseLegs = 20;
     private const double HorseReturn = 0.9, HorseMaxOdds = 655.3;
     // The ratings of horse_data.xml a horse runs on.
@@ -68,6 +69,7 @@ public sealed partial class StandInSession
         if (type == HorseStart) HorseJoin();
         else if (type == HorseLeave) HorseEnd();
         else if (type == HorseBet) HorseBetTickets(a, b);
+        else if (type == HorseAuto) HorseAutoBet(a, b);
         else return false;
         return true;
     }
@@ -334,6 +336,8 @@ public sealed partial class StandInSession
     private readonly List<ulong> _horseResults = new List<ulong>();
     private DateTime _horseBetEnd;
     private bool _horseRaced;
+    // Auto bet: the rounds left in which a new round buys again the tickets of the round before.
+    private int _horseAutoRounds;
     private System.Threading.Timer _horseRound;
 
     /// <summary>The targets in the order of the odds: the horses 1-6, then the pairs 12 .. 56.</summary>
@@ -372,7 +376,8 @@ public sealed partial class StandInSession
     /// A new round: six horses of horse_data.xml and the odds of each horse and pair from their ratings, told on the
     /// board (GAMBLEHORSEID: u16 each horse's id; GAMBLEODDS: u16 hundredths per target; STARTHORSERACING u8 1;
     /// SHOWGAMBLENOWTIME: u8 seconds to bet, u8 seconds of the round; SETINFOTEXT: u32 the round's number). A horse
-    /// wins with its weight's share; a pair comes first and second either way round.
+    /// wins with its weight's share; a pair comes first and second either way round. With auto bet rounds left, the
+    /// tickets of the round before are bought again.
     /// </summary>
     private void HorseOpen()
     {
@@ -381,6 +386,7 @@ public sealed partial class StandInSession
         Func<int, int, double> firstThen = (a, b) => HorseWeight(a) / total * HorseWeight(b) / (total - HorseWeight(a));
         _horseOdds = HorseTargets.ToDictionary(t => t, t => Math.Min(HorseMaxOdds, Math.Max(1, Math.Round(HorseReturn
             / (t <= Horses ? HorseWeight(t) / total : firstThen(t / 10, t % 10) + firstThen(t % 10, t / 10)), 1))));
+        Dictionary<int, int> last = new Dictionary<int, int>(_horseTickets);
         _horseTickets.Clear();
         _horseRaced = false;
         _horseBetEnd = DateTime.UtcNow.AddSeconds(HorseBetSeconds);
@@ -392,6 +398,7 @@ public sealed partial class StandInSession
         Send(new StandInReply(RTSFlag.RTS_FC2C_STARTHORSERACING).U8(1));
         Send(new StandInReply(RTSFlag.RTS_FC2C_SHOWGAMBLENOWTIME).U8(HorseBetSeconds).U8(HorseBetSeconds + HorseRaceSeconds));
         Send(new StandInReply(RTSFlag.RTS_FC2C_SETINFOTEXT).U32((uint)_server.NewHorseRound()));
+        if (_horseAutoRounds > 0) HorseAutoRound(last);
         _horseRound.Change(HorseBetSeconds * 1000, System.Threading.Timeout.Infinite);
     }
 
@@ -448,6 +455,7 @@ public sealed partial class StandInSession
             _horseRound?.Dispose();
             _horseRound = null;
             _horseTickets.Clear();
+            _horseAutoRounds = 0;
         }
     }
 
@@ -479,6 +487,37 @@ public sealed partial class StandInSession
         }
         Send(MoneyUpdate());
         Send(new StandInReply(RTSFlag.RTS_FC2C_BETDATA).U8(1).U8(1).U8(target).U8(tickets));
+    }
+
+    /// <summary>Whether there are tickets and the money covers buying them again.</summary>
+    private bool HorseCovers(Dictionary<int, int> tickets) => tickets.Count > 0 && (double)HorseTicketPrice * tickets.Values.Sum() <= _account.Money;
+
+    /// <summary>
+    /// The auto bet set (REQUIRE REQ_TYPE_AUTO_BET_ENABLE: i32 1 on, i32 rounds): on for the rounds asked when the
+    /// round has tickets to buy again and the money covers them, else off.
+    /// </summary>
+    private void HorseAutoBet(int on, int rounds)
+    {
+        lock (_horseTickets)
+        {
+            _horseAutoRounds = on == 1 && HorseCovers(_horseTickets) ? rounds : 0;
+            Send(Require((int)eValueAType.REQ_TYPE_AUTO_BET_ENABLE, _horseAutoRounds > 0 ? 1 : 0, rounds));
+        }
+    }
+
+    /// <summary>
+    /// An auto bet round: the tickets of the round before bought again and a round counted off (REQUIRE
+    /// REQ_TYPE_AUTO_BET_ENABLE, off at 0); no tickets, or money short, turns the auto bet off.
+    /// </summary>
+    private void HorseAutoRound(Dictionary<int, int> last)
+    {
+        if (!HorseCovers(last)) _horseAutoRounds = 0;
+        else
+        {
+            foreach (KeyValuePair<int, int> ticket in last) HorseBetTickets(ticket.Key, ticket.Value);
+            _horseAutoRounds--;
+        }
+        Send(Require((int)eValueAType.REQ_TYPE_AUTO_BET_ENABLE, _horseAutoRounds > 0 ? 1 : 0, _horseAutoRounds));
     }
     #endregion
 }

@@ -100,6 +100,14 @@ public class HallJobTests
         double money = Me.full_show_info.money, odds3 = gamble.odds["3"], odds25 = gamble.odds["2|5"];
         var odds = new System.Collections.Generic.Dictionary<string, double>(gamble.odds);
 
+        // Auto bet: btn_plus held over a second steps the rounds, sent on release; btn_auto (CLIENT_ACTION 59) with no
+        // ticket in the round to buy again is answered off (REQUIRE 37), the rounds kept.
+        const string bottom = "panel_bet(Clone)/group_bottom/";
+        Assert.True(GameHost.Hold(bottom + "btn_plus", 2.5f));
+        int rounds = int.Parse(GameTestKit.Label(bottom + "label_auto"));
+        Assert.True(rounds > 7);
+        GameTestKit.Click(bottom + "btn_auto");
+
         // A ticket on horse 3 and one on the pair 2|5 (CLIENT_ACTION 182): the server takes 100 a ticket and tells them.
         GameTestKit.Click(board + "btn_3");
         GameTestKit.RunUntil(() => gamble.betQuantity == 1, "the ticket on horse 3");
@@ -107,6 +115,11 @@ public class HallJobTests
         GameTestKit.RunUntil(() => gamble.betQuantity == 2, "the ticket on 2|5");
         Assert.Equal("1", GameTestKit.Label(board + "btn_2_5/label_count"));
         GameTestKit.RunUntil(() => Me.full_show_info.money == money - 200, "the price paid");
+        Assert.False(GameTestKit.Shown(bottom + "btn_auto/select"));
+        Assert.Equal(rounds.ToString(), GameTestKit.Label(bottom + "label_auto"));
+        // With tickets, btn_auto turns the auto bet on.
+        GameTestKit.Click(bottom + "btn_auto");
+        GameTestKit.RunUntil(() => GameTestKit.Shown(bottom + "btn_auto/select"), "the auto bet on");
 
         // When the betting closes the race is run: the finishing order, then the winning tickets paid by their odds.
         GameTestKit.RunUntil(() => gamble.inGameRank.Count == 6, "the race", 30);
@@ -122,7 +135,8 @@ public class HallJobTests
         GameTestKit.Click("panel_bet(Clone)/group_info/tab_1");
         const string history = "panel_bet(Clone)/group_info/page_1/label_history_";
         Func<int> raced = () => Enumerable.Range(1, 7).Count(i => GameTestKit.Label(history + i) is string l && l.Length > 0 && !l.StartsWith("0  "));
-        for (int race = 1; ; race++)
+        int race = 1;
+        for (; ; race++)
         {
             string pair = Math.Min(first, second) + "|" + Math.Max(first, second);
             Assert.Equal(string.Format("{0}  {1}  {2:0.00}  {3:0.00}", first, second, odds[first.ToString()], odds[pair]),
@@ -137,6 +151,14 @@ public class HallJobTests
             GameTestKit.RunUntil(() => raced() == race + 1, "the next race", 30);
             (first, second) = (gamble.inGameRank[0], gamble.inGameRank[1]);
         }
+
+        // Each new round buys the tickets of the round before again at their price and counts a round off; the races
+        // so far were the bought round and race - 1 auto bet rounds.
+        money = Me.full_show_info.money;
+        GameTestKit.RunUntil(() => GameTestKit.Label(bottom + "label_auto") == (rounds - race).ToString(), "the auto bet round", 30);
+        Assert.Equal(money - 200, Me.full_show_info.money);
+        Assert.Equal(new[] { "1", "1" }, new[] { GameTestKit.Label(board + "btn_3/label_count"), GameTestKit.Label(board + "btn_2_5/label_count") });
+        Assert.True(GameTestKit.Shown(bottom + "btn_auto/select"));
     }
 
     [Fact]
