@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
-/// <summary>A gift waiting in its receiver's box (cs_gift_recv_data): reason 1 a friend's gift, 7 a friend invite.</summary>
+/// <summary>A gift waiting in its receiver's box (cs_gift_recv_data): reason 1 a friend's gift, 4 a friend's ask, 7 a friend invite.</summary>
 public sealed class StandInGift
 {
     public double Id;

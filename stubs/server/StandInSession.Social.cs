@@ -13,8 +13,8 @@ public sealed partial class StandInSession
     // Gift replies (GiftHead sub, cs_gift_system.initNetGiftCallbackFunctions): the box, a handled gift, an accepted
     // gift's item, a sent gift, the day's sends and asks, the box's changes.
     private const int GiftBox = 1, GiftHandled = 2, GiftAccepted = 3, GiftSent = 4, GiftDaySends = 5, GiftDayAsks = 6, GiftBoxUpdate = 8;
-    // Gift reasons (cs_gift_recv_data.reason): a friend's gift, a friend invite; handle types: accept, reject.
-    private const int GiftFromFriend = 1, GiftInvite = 7, HandleAccept = 1, HandleReject = 2;
+    // Gift reasons (cs_gift_recv_data.reason): a friend's gift, a friend's ask, a friend invite; handle types: accept, reject.
+    private const int GiftFromFriend = 1, GiftAsk = 4, GiftInvite = 7, HandleAccept = 1, HandleReject = 2;
     // Gift results: done, and a gift no longer in the box. An invite's answer (cs_gift_system.doHandleFriendRequestResponse)
     // is 0, no hint: 1 and up are the refusals, 1 the full friend list.
     private const int GiftDone = 1, GiftGone = 2;
@@ -337,6 +337,8 @@ public sealed partial class StandInSession
         }
         // The player's club, which the club window shows.
         Send(SelfClub());
+        // The gift box's and the request page's one-click buttons on (i32 > 0).
+        Send(new StandInReply(RTSFlag.RTS_FC2C_GIFTANDFRIENDSWITCH).I32(1));
     }
 
     /// <summary>
@@ -566,7 +568,7 @@ public sealed partial class StandInSession
             if (s._account != null && s._account.Id == account) s.Send(reply(s));
     }
 
-    /// <summary>The gift requests (CMD_GIFT_HEAD, then i16 sub: 1 query, 2 send, 3 handle, 4 handle several).</summary>
+    /// <summary>The gift requests (CMD_GIFT_HEAD, then i16 sub: 1 query, 2 send, 3 handle, 4 handle several, 5 accept all).</summary>
     private void Gift(StandInPacket p, int sub)
     {
         if (sub == fish_code.protocol_gift.MSG_FG_GIFT_QUERY)
@@ -643,6 +645,13 @@ public sealed partial class StandInSession
                 HandleGift(id, handle);
             }
         }
+        else if (sub == fish_code.protocol_gift.MSG_FG_GIFT_ACCEPT_ALL)
+        {
+            // Every gift of the box but the asks and invites, each accepted as one alone.
+            StandInGift[] gifts;
+            lock (_account.Gifts) gifts = _account.Gifts.Where(g => g.Reason != GiftAsk && g.Reason != GiftInvite).ToArray();
+            foreach (StandInGift g in gifts) HandleGift(g.Id, HandleAccept);
+        }
         else
         {
             Unanswered(p, "gift " + sub);
@@ -653,7 +662,8 @@ public sealed partial class StandInSession
     /// Accepts or rejects a gift of the box: u16 result, u16 handle type, f64 id, then the gift (an invite adds the
     /// answer). An accepted invite makes both players friends, told before the handled reply drops the invite (whose
     /// count notice redraws the window's friend count); an accepted gift pays its coins, told (sub 3) while the client
-    /// still holds the gift, before the handled reply drops it.
+    /// still holds the gift, before the handled reply drops it; an accepted ask gives the asker the gift asked for, a
+    /// friend's gift of the day (counted in the day's sends).
     /// </summary>
     private void HandleGift(double id, int handle)
     {
@@ -669,7 +679,16 @@ public sealed partial class StandInSession
             return;
         }
         bool befriend = handle == HandleAccept && g.Reason == GiftInvite;
-        if (handle == HandleAccept && !befriend)
+        StandInAccount asker = handle == HandleAccept && g.Reason == GiftAsk ? _server.ById(g.Sender) : null;
+        if (asker != null)
+        {
+            StandInGift back = new StandInGift { Id = _server.NewGiftId(), Sender = _account.Id, Reason = GiftFromFriend, Shop = g.Shop, Proto = g.Proto, Count = g.Count };
+            lock (asker.Gifts) asker.Gifts.Add(back);
+            SendTo(asker.Id, s => s.GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBoxUpdate).U16(0).U16(1), back).U16(0));
+            lock (_account.SentToday) if (!SentToday().Contains(asker.Id)) SentToday().Add(asker.Id);
+            Send(DaySends(0, new[] { asker }));
+        }
+        else if (handle == HandleAccept && !befriend && g.Reason != GiftAsk)
         {
             // f64 id, i32 item, u64 count (the coins paid), u8 doubled.
             long coins = GiftCoins(g);
@@ -755,11 +774,12 @@ public sealed partial class StandInSession
         }
     }
 
+    /// <summary>A tournament's info; its leader is the best player once someone has scored, until then none (a nameless player, all 0).</summary>
     private StandInReply TournamentInfo(int id, long round, int left, List<StandInAccount> standing)
     {
-        double pool = _server.Known().Sum(a => TournamentPlay(a, id, round).Bets);
-        return TournamentPerson(new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_INFO).U16(id).U64((ulong)pool).I32(left)
-            .F64(TournamentPlay(standing[0], id, round).Score).U8(TournamentPlayer), standing[0]);
+        double pool = _server.Known().Sum(a => TournamentPlay(a, id, round).Bets), best = TournamentPlay(standing[0], id, round).Score;
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_INFO).U16(id).U64((ulong)pool).I32(left).F64(best).U8(TournamentPlayer);
+        return best > 0 ? TournamentPerson(r, standing[0]) : r.Zero(4 + 2 + UidBytes + 1 + 2 + 2);
     }
 
     /// <summary>

@@ -51,10 +51,16 @@ public class SocialJobTests
         Click("ButtonFriend");
         Invite(firstId, firstName, "Friend invite sent.");
         Invite(firstId, firstName, "You have already invited this player.");
+        // A third guest invites the first too.
+        GuestLoginToLobby();
+        uint thirdId = cs_player_self_data.getInstance.full_show_info.accID;
+        Click("ButtonFriend");
+        Invite(firstId, firstName, "Friend invite sent.");
 
-        // The first guest again, at level 6 (level.xml): the invite is counted on the friend button and listed once, with
-        // the second's level; accepted, it leaves the list, both are friends (the count shows one; an invite is refused),
-        // and the first gives the second a gift from the friend list: at level 6 the gold coins (unlocked at 5).
+        // The first guest again, at level 6 (level.xml): the invites are counted on the friend button and listed once
+        // each, the second's with its level; the page's accept all (the server's switch shows the one-click buttons)
+        // takes both: they leave the list, all are friends (the count shows two; an invite is refused), and the friend
+        // list's send all (string 10851) gives each friend a gift: at level 6 the gold coins (unlocked at 5).
         StandInAccount giver = Server.ById(firstId);
         giver.Exp = 15000;
         giver.Level = 6;
@@ -64,24 +70,29 @@ public class SocialJobTests
         Click("Main/ButtonFriendRequest");
         RunUntil(() => Label("FriendRequest/Content/svi00/LabelName") == secondName, "the request listed");
         Assert.Equal("3", Label("FriendRequest/Content/svi00/LabelLevel"));
-        Assert.Single(cs_main.getInstance.getCsGy.getMapRecvFriendRequestGiftData);
-        Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
-        RunUntil(() => !Shown("FriendRequest/Content/svi00/Buttons/ButtonAccept") && Label("FriendCountInfo/Count").StartsWith("1/"), "the request gone, the friend counted");
-        RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(secondId) != null, "the friend's profile");
+        Assert.Equal(2, cs_main.getInstance.getCsGy.getMapRecvFriendRequestGiftData.Count);
+        Click("Main/FriendRequestOneClickAll/ButtonYes");
+        RunUntil(() => !Shown("FriendRequest/Content/svi00/Buttons/ButtonAccept") && Label("FriendCountInfo/Count").StartsWith("2/"), "the requests gone, the friends counted");
+        RunUntil(() => cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(secondId) != null && cs_main.getInstance.getCsGs.getGameSocialUserDataByAccID(thirdId) != null, "the friends' profiles");
         Invite(secondId, secondName, "This player is already your friend.");
         Click("Main/ButtonFriend");
-        RunUntil(() => Label("Friend/Content/svi00/LabelName") == secondName, "the friend listed");
-        Click("Friend/Content/svi00/ButtonGift");
+        RunUntil(() => Label("Main/GiftOneClickAll/Button/Label") == "Send all" && Find("Main/GiftOneClickAll/Button").GetComponent<Collider>().enabled, "send all offered");
+        Click("Main/GiftOneClickAll/Button");
+        Click("PanelMessageYesNo(Clone)/ButtonYes");
+        RunUntil(() => Label("PanelMessageYes(Clone)/Content") == "Gift sent.", "the gifts sent");
         Click("PanelMessageYes(Clone)/ButtonYes");
-        // Given, the button asks: the second's box holds the ask beside the gift.
-        RunUntil(() => Find("Friend/Content/svi00/ButtonGift/Label").GetComponent<UISprite>().spriteName == "btn_ask", "the button asking");
-        Click("Friend/Content/svi00/ButtonGift");
+        Assert.All(new[] { secondId, thirdId }, id => Assert.Single(Server.ById(id).Gifts, g => g.Sender == firstId && g.Reason == 1));
+        // Given, the second's button asks: the second's box holds the ask beside the gift.
+        string row = "Friend/Content/svi0" + (Label("Friend/Content/svi00/LabelName") == secondName ? 0 : 1);
+        RunUntil(() => Find(row + "/ButtonGift/Label").GetComponent<UISprite>().spriteName == "btn_ask", "the button asking");
+        Click(row + "/ButtonGift");
         RunUntil(() => Label("PanelMessageYes(Clone)/Content") == "Your gift request has been sent.", "the ask sent");
         Click("PanelMessageYes(Clone)/ButtonYes");
 
-        // The second guest again: the gift is counted and listed from the first, the ask after it; taking the gift pays
-        // the coins item.xml names for the gold coin gift (amount 5000) into the top bar's money, and the row leaves the
-        // box: the accept text told to the window is not drawn (the handled reply right after drops the row).
+        // The second guest again: the gift is counted and listed from the first, the ask after it; accept all (taking
+        // every gift but the ask) pays the coins item.xml names for the gold coin gift (amount 5000) into the top bar's
+        // money, and the row leaves the box: the accept text told to the window is not drawn (the handled reply right
+        // after drops the row).
         GuestLoginToLobby(second);
         RunUntil(() => Shown("ButtonFriend/GiftNotify"), "the gift counted");
         Click("ButtonFriend");
@@ -90,14 +101,16 @@ public class SocialJobTests
         double gift = cs_main.getInstance.getCsGy.getMapRecvGiftData.Values.Single(g => g.reason == 1).giftID;
         double money = cs_player_self_data.getInstance.full_show_info.money;
         using var heard = new Heard(GiftObs.Instance);
-        Click("GiftBox/Content/svi00/ButtonAccept");
+        Click("Main/GiftOneClickAll/Button");
         RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == (money + 5000).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the gift's coins");
         Assert.Equal(gift, (double)heard.Of(GiftObs.NOTI_HANDLE_GIFT_RESULT)[0]);
         Assert.False(Shown("GiftBox/Content/svi00/ButtonAccept"));
-        // The ask is left; declined, the box is empty.
+        // The ask is left, and the button sends back all: the box is empty and the first has the gift asked for.
         Assert.Equal("Asks you for a gift of 5,000 coins.", Label("GiftBox/Content/svi00/LabelContent"));
-        Click("GiftBox/Content/svi00/ButtonNo");
-        RunUntil(() => Shown("GiftBox/NotAnyGift"), "the ask declined");
+        Assert.Equal("Send back all", Label("Main/GiftOneClickAll/Button/Label"));
+        Click("Main/GiftOneClickAll/Button");
+        RunUntil(() => Shown("GiftBox/NotAnyGift"), "the ask sent back");
+        Assert.Single(giver.Gifts, g => g.Sender == secondId && g.Proto == 602);
         Assert.False(Shown("ButtonFriend/GiftNotify"));
 
         // The friend's face opens their profile, whose delete asks (string 7015) and parts both players: the window's
@@ -108,7 +121,7 @@ public class SocialJobTests
         RunUntil(() => Label("PanelMessageYesNo(Clone)/Content") == "Remove this friend?", "the delete asked");
         Click("PanelMessageYesNo(Clone)/ButtonYes");
         RunUntil(() => Label("FriendCountInfo/Count").StartsWith("0/") && !Shown("Friend/Content/svi00/ButtonFriendFace"), "the friend gone");
-        Assert.Empty(giver.Friends);
+        Assert.DoesNotContain(secondId, giver.Friends);
     }
 
     // Finds a player by public id in the open friend window (the input cleared of an earlier search's id), invites them
@@ -340,6 +353,9 @@ public class SocialJobTests
         Click("ButtonTournament");
         RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName") == me.Name, "the leader of tournament 1");
         Assert.Equal("Slots Tournament", Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelTitle"));
+        // Tournament 2, where no one has scored (no machine of it spins), names no leader yet.
+        RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelTitle#2") == "Bingo Tournament"
+            && Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName#2") == "Leader (none yet)", "no leader of tournament 2");
         // The pool is the round's bets of every player the server knows (the run's other tests play slot 2 too).
         double pool = Server.Known().Sum(a => a.Tournaments.TryGetValue(1, out var p) && p.Round == round ? p.Bets : 0);
         Assert.Equal("$ " + pool.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold"));
