@@ -11,8 +11,10 @@ public sealed partial class StandInSession
     // CLIENT_ACTION types: the VIP sale state asked at lobby entry (cs_net_sender.sendVipActivity).
     private const int ActionVipActivity = 40;
     // Gift replies (GiftHead sub, cs_gift_system.initNetGiftCallbackFunctions): the box, a handled gift, an accepted
-    // gift's item, a sent gift, the day's sends and asks, the box's changes.
-    private const int GiftBox = 1, GiftHandled = 2, GiftAccepted = 3, GiftSent = 4, GiftDaySends = 5, GiftDayAsks = 6, GiftBoxUpdate = 8;
+    // gift's item, a sent gift, the day's sends and asks, what accept all took, the box's changes.
+    private const int GiftBox = 1, GiftHandled = 2, GiftAccepted = 3, GiftSent = 4, GiftDaySends = 5, GiftDayAsks = 6, GiftAllAccepted = 7, GiftBoxUpdate = 8;
+    // The gift type of coins in what accept all took (cs_ngui_message_TakeAllGifts: the money row).
+    private const int TakenCoins = 1;
     // Gift reasons (cs_gift_recv_data.reason): a friend's gift, a friend's ask, a friend invite; handle types: accept, reject.
     private const int GiftFromFriend = 1, GiftAsk = 4, GiftInvite = 7, HandleAccept = 1, HandleReject = 2;
     // Gift results: done, and a gift no longer in the box. An invite's answer (cs_gift_system.doHandleFriendRequestResponse)
@@ -651,6 +653,10 @@ public sealed partial class StandInSession
             StandInGift[] gifts;
             lock (_account.Gifts) gifts = _account.Gifts.Where(g => g.Reason != GiftAsk && g.Reason != GiftInvite).ToArray();
             foreach (StandInGift g in gifts) HandleGift(g.Id, HandleAccept);
+            // Then what was taken: i32 n, per record u32 gift type, u32 id, u64 count. The money row shows one count
+            // and a repeated id is dropped, so the coins of all the gifts are one record (its id is not read).
+            if (gifts.Length > 0)
+                Send(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftAllAccepted).I32(1).U32(TakenCoins).U32(0).U64((ulong)gifts.Sum(GiftCoins)));
         }
         else
         {

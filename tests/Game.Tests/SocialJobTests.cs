@@ -92,7 +92,7 @@ public class SocialJobTests
         // The second guest again: the gift is counted and listed from the first, the ask after it; accept all (taking
         // every gift but the ask) pays the coins item.xml names for the gold coin gift (amount 5000) into the top bar's
         // money, and the row leaves the box: the accept text told to the window is not drawn (the handled reply right
-        // after drops the row).
+        // after drops the row); then the summary window shows the coins taken, and OK closes it.
         GuestLoginToLobby(second);
         RunUntil(() => Shown("ButtonFriend/GiftNotify"), "the gift counted");
         Click("ButtonFriend");
@@ -105,6 +105,9 @@ public class SocialJobTests
         RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == (money + 5000).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the gift's coins");
         Assert.Equal(gift, (double)heard.Of(GiftObs.NOTI_HANDLE_GIFT_RESULT)[0]);
         Assert.False(Shown("GiftBox/Content/svi00/ButtonAccept"));
+        RunUntil(() => Label("panel_message_TakeAllGifts(Clone)/ScrollView/TouchBackground/TakeAllGiftItem(Clone)/MoneyAnchor/Money") == "5,000", "the summary");
+        Click("panel_message_TakeAllGifts(Clone)/ButtonOk");
+        RunUntil(() => Find("panel_message_TakeAllGifts(Clone)") == null, "the summary closed");
         // The ask is left, and the button sends back all: the box is empty and the first has the gift asked for.
         Assert.Equal("Asks you for a gift of 5,000 coins.", Label("GiftBox/Content/svi00/LabelContent"));
         Assert.Equal("Send back all", Label("Main/GiftOneClickAll/Button/Label"));
