@@ -245,6 +245,7 @@ public class ActivityJobTests
         RunUntil(() => Shown(Enter), "the coin bank window");
         Assert.Equal("Buy the bank to collect the coins in it.", Label("panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/SpriteInfoBg/Label"));
         Click(Enter);
+        Assert.Equal("Buy the bank and collect its 0 coins?", Label("PanelMessageYesNo(Clone)/Content"));
         Click("PanelMessageYesNo(Clone)/ButtonYes");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
         Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
