@@ -133,6 +133,10 @@ public class ActivityJobTests
         Assert.Equal("Bet Card x1", Label("PanelMarbles(Clone)/Rewards/LabelReward1")); // row 2: one item card 1
         Assert.Equal("icon_ball_silver", Find("PanelMarbles(Clone)/SpriteBall").GetComponent<UISprite>().spriteName);
         Assert.True(Shown("PanelMarbles(Clone)/ObjectFinger"));
+        Click("PanelMarbles(Clone)/ButtonInfo"); // the rules popup, closed by its cancel
+        RunUntil(() => Shown("PanelMarblesInfo(Clone)/ButtonCancel"), "the marbles rules");
+        Click("PanelMarblesInfo(Clone)/ButtonCancel");
+        RunUntil(() => !Shown("PanelMarblesInfo(Clone)/ButtonCancel"), "the rules closed");
     }
 
     [Fact]
@@ -225,6 +229,12 @@ public class ActivityJobTests
         // (CA 76), which lets it be bought: the order goes to the store, which refuses it (popup 2502), no coins.
         Click("Activity13");
         RunUntil(() => Shown("panel_activity_monthlyCard(Clone)/Content/CardGroup/Card0/Buy"), "the monthly card window");
+        Click("panel_activity_monthlyCard(Clone)/Content/Info");
+        RunUntil(() => Label("PanelMessageYes(Clone)/Content") == "Log in each day while the card lasts to collect its daily coins.", "the card info");
+        Click("PanelMessageYes(Clone)/ButtonYes");
+        Click("panel_activity_monthlyCard(Clone)/Content/CardGroup/Card0/UnlockLv"); // no card info names its level
+        RunUntil(() => Label("PanelMessageYes(Clone)/Content") == "While the card lasts, slots up to Lv.0 are unlocked.", "the unlock info");
+        Click("PanelMessageYes(Clone)/ButtonYes");
         Click("panel_activity_monthlyCard(Clone)/Content/CardGroup/Card0/Buy");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
         Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
