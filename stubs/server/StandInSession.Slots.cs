@@ -13,10 +13,16 @@ public sealed partial class StandInSession
         return false;
     }
 
+    // A slot's switch to another machine (ENM_client_action_change_slot: the level-up window's unlocked machine): the
+    // player leaves for the lobby, whose loading then joins the machine the client has kept (ChangeSenceMain, type 3).
+    private const int ActionChangeSlot = 172;
+
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool SlotAction(StandInPacket p, int type, int a, int b)
     {
-        return false;
+        if (type != ActionChangeSlot || _gameId == DefGameID.LOBBY) return false;
+        MoveTable(0, DefGameID.LOBBY, 0);
+        return true;
     }
 
     /// <summary>What this job's screens wait for after the login packets.</summary>

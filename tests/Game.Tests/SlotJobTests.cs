@@ -312,12 +312,20 @@ public class SlotJobTests
     public void Match3SpinIsAnsweredAsAComboWithTheBetTaken()
     {
         StandInAccount acc = Guest();
-        Enter(4, GameConfig.SCENE_IN_GAME_MATCH3, () => Main.getCsGc.isSitDown);
+        // Reached from the video slot: the spin to level 2 shows the machines it unlocks, match3 first, whose icon
+        // leaves for the lobby (change slot), which joins it.
+        acc.Exp = 750;
+        Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+        GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin");
+        GameTestKit.Click("GridUnlockSlot/ObjectLevelUpIcon(Clone)/ButtonIn", 30);
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MATCH3, 60);
+        GameTestKit.RunUntil(() => Main.getCsGc.isSitDown, "the seat", 30);
+        double money = acc.Money;
         cs_net_sender_slots.getInstance.sendSpin(25, 100, 1, false, false);
         GameTestKit.RunUntil(() => Main.getCsGc.getResultData[Me.SeatID] != null, "the combo spin");
         cs_slots_result_data r = Main.getCsGc.getResultData[Me.SeatID];
         Assert.Equal(15, r.source_symbol_types.Length);
-        Assert.Equal(StandInServer.StartingMoney - 2500, acc.Money);
+        Assert.Equal(money - 2500, acc.Money);
         Assert.All(r.win_line_datas, w => Assert.All(w.win_locIDs, c => Assert.Equal(w.win_symbol, r.source_symbol_types[c])));
     }
 
