@@ -13,14 +13,17 @@ public sealed partial class StandInSession
         return false;
     }
 
-    // A slot's switch to another machine (ENM_client_action_change_slot: the level-up window's unlocked machine): the
-    // player leaves for the lobby, whose loading then joins the machine the client has kept (ChangeSenceMain, type 3).
+    // A slot's switch to another machine (ENM_client_action_change_slot: the level-up window's unlocked machine, open
+    // while the reels of the spin that levelled up still turn): the player leaves for the lobby, whose loading then
+    // joins the machine the client has kept (ChangeSenceMain, type 3).
     private const int ActionChangeSlot = 172;
 
     /// <summary>The CLIENT_ACTION types of this job that this server answers; false for any other.</summary>
     private bool SlotAction(StandInPacket p, int type, int a, int b)
     {
         if (type != ActionChangeSlot || _gameId == DefGameID.LOBBY) return false;
+        _account.Money += _pendingWin; // a spin left before its reels stopped keeps its win
+        _pendingWin = 0;
         MoveTable(0, DefGameID.LOBBY, 0);
         return true;
     }

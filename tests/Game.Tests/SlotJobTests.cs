@@ -312,15 +312,20 @@ public class SlotJobTests
     public void Match3SpinIsAnsweredAsAComboWithTheBetTaken()
     {
         StandInAccount acc = Guest();
-        // Reached from the video slot: the spin to level 2 shows the machines it unlocks, match3 first, whose icon
-        // leaves for the lobby (change slot), which joins it.
+        // Reached from the video slot: the spin to level 2 (ocean with only symbol 4, three lines of 10 x 100) shows
+        // the machines it unlocks, match3 first, whose icon, while the reels turn, leaves for the lobby (change slot),
+        // which joins it; the spin's win is kept.
         acc.Exp = 750;
-        Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
-        GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin");
-        GameTestKit.Click("GridUnlockSlot/ObjectLevelUpIcon(Clone)/ButtonIn", 30);
-        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MATCH3, 60);
+        WithMachine(2, () =>
+        {
+            Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
+            GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin");
+            GameTestKit.Click("GridUnlockSlot/ObjectLevelUpIcon(Clone)/ButtonIn", 30);
+            GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MATCH3, 60);
+        }, ("scatter", 0), ("symbol", 4), ("paytable1", "5,4,3:10,10,10"));
         GameTestKit.RunUntil(() => Main.getCsGc.isSitDown, "the seat", 30);
-        double money = acc.Money;
+        double money = StandInServer.StartingMoney - 2500 + 3000;
+        Assert.Equal(money, acc.Money);
         cs_net_sender_slots.getInstance.sendSpin(25, 100, 1, false, false);
         GameTestKit.RunUntil(() => Main.getCsGc.getResultData[Me.SeatID] != null, "the combo spin");
         cs_slots_result_data r = Main.getCsGc.getResultData[Me.SeatID];
