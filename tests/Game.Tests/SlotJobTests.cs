@@ -326,8 +326,9 @@ public class SlotJobTests
         GameTestKit.RunUntil(() => Main.getCsGc.isSitDown, "the seat", 30);
         double money = StandInServer.StartingMoney - 2500 + 3000;
         Assert.Equal(money, acc.Money);
+        cs_slots_result_data ocean = Main.getCsGc.getResultData[Me.SeatID];
         cs_net_sender_slots.getInstance.sendSpin(25, 100, 1, false, false);
-        GameTestKit.RunUntil(() => Main.getCsGc.getResultData[Me.SeatID] != null, "the combo spin");
+        GameTestKit.RunUntil(() => Main.getCsGc.getResultData[Me.SeatID] != ocean, "the combo spin");
         cs_slots_result_data r = Main.getCsGc.getResultData[Me.SeatID];
         Assert.Equal(15, r.source_symbol_types.Length);
         Assert.Equal(money - 2500, acc.Money);
