@@ -223,8 +223,11 @@ public class cs_ngui_club : cs_ngui_base
 		case ClubSubject.NotifyKind_GetKicked:
 			showJoin();
 			break;
-		case ClubSubject.NotifyKind_OnGetSelfClubInfo:
 		case ClubSubject.NotifyKind_OnCreateClubSuccess:
+			// The new club's page lists its members, as a joined club's does.
+			open();
+			break;
+		case ClubSubject.NotifyKind_OnGetSelfClubInfo:
 		case ClubSubject.NotifyKind_OnClubLevelUp:
 		case ClubSubject.NotifyKind_OnDonateSuccessful:
 		case ClubSubject.NotifyKind_OnModifyAnnouncement:

@@ -285,6 +285,7 @@ public class SocialJobTests
         Click("page_create/button_create");
         RunUntil(() => Shown("page_my_club") && Label("page_my_club/label_title") == title, "the created club");
         Assert.Equal("hello", Label("page_my_club/label_announcement"));
+        RunUntil(() => Label("page_my_club/label_members") == Server.ById(president).Name + "\n", "the president listed");
         Assert.True(Shown("page_my_club/button_level_up"));
         // The president may not leave (ClubClass.canLeave), so the page offers no Quit.
         Assert.False(Shown("page_my_club/button_quit"));
