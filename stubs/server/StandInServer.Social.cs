@@ -21,7 +21,7 @@ public sealed partial class StandInAccount
     public readonly List<uint> SentToday = new List<uint>(); // friends given a gift on SentDay
     public DateTime SentDay;
     public readonly Dictionary<int, StandInTournamentPlay> Tournaments = new Dictionary<int, StandInTournamentPlay>(); // by tournament type
-    public bool ChatStopped;                      // the player turned chat off (extra flag 3)
+    public readonly byte[] ExFlags = new byte[15]; // the player's extra flags (3 chat off, 4-6 the slots' auto-skips)
     public readonly Dictionary<int, double> SlotWins = new Dictionary<int, double>(); // the day's slot wins by machine
     public DateTime SlotWinsDay;
 }

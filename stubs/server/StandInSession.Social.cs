@@ -55,9 +55,9 @@ public sealed partial class StandInSession
     // with space.
     private const int ChatRoomChannel = 9, ChatRooms = 10, ChatRoomSize = 50, ChatRoomFull = 70;
     private int _chatLanguage = -1, _chatRoom = -1;
-    // The player's extra flags (PLAYER_EX_FLAGS_DATA, cs_player_exflag_server_type): fifteen, 3 is chat turned off, set
-    // by client action 42 (flag, value) from the side bar.
-    private const int ExFlags = 15, ExFlagStopChat = 3, ActionSetExFlag = 42;
+    // The player's extra flags (PLAYER_EX_FLAGS_DATA, cs_player_exflag_server_type): fifteen, 3 is chat turned off,
+    // 4-6 the slots' auto-skips, set by client action 42 (flag, value) from the side bar and the slot menu.
+    private const int ExFlags = 15, ActionSetExFlag = 42;
     // CLIENT_ACTION 62, the daily board (cs_ngui_dailyRank_view, cs_lobby_main): valueA 1 its prizes, 2 its info at lobby
     // entry; CS_GET_DAILY_RANK day 1 is today (DefDailyRank), state 0 running, 1 ended (DefDailyRank.ST_*).
     private const int ActionDailyBoard = 62, DailyBoardPrizes = 1, DailyBoardInfo = 2, DailyToday = 1, DailyRunning = 0, DailyEnded = 1, DailyRows = 20;
@@ -272,9 +272,9 @@ public sealed partial class StandInSession
             Tournament(a, b);
             return true;
         }
-        if (type == ActionSetExFlag && a == ExFlagStopChat)
+        if (type == ActionSetExFlag && a >= 0 && a < ExFlags)
         {
-            _account.ChatStopped = b == 1;
+            _account.ExFlags[a] = (byte)b;
             return true;
         }
         if (type == ActionDailyBoard && a == DailyBoardInfo)
@@ -324,7 +324,7 @@ public sealed partial class StandInSession
         Send(ShopItems());
         // The player's extra flags (u8 n, a byte each), then the chat room the player is placed in.
         StandInReply flags = new StandInReply(RTSFlag.RTS_FC2C_PLAYER_EX_FLAGS_DATA).U8(ExFlags);
-        for (int i = 0; i < ExFlags; i++) flags.U8(i == ExFlagStopChat && _account.ChatStopped ? 1 : 0);
+        for (int i = 0; i < ExFlags; i++) flags.U8(_account.ExFlags[i]);
         Send(flags);
         int first = 1;
         while (first < ChatRooms && ChatRoomCount(0, first) >= ChatRoomSize) first++;

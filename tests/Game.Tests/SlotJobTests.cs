@@ -270,11 +270,15 @@ public class SlotJobTests
         StandInAccount acc = Guest();
         Enter(1, GameConfig.SCENE_IN_GAME, () => Main.getCsGc.isSitDown && SpinShown());
         acc.Money = 500;
+        // The big win's auto-skip tick (extra flag 4, client action 42) is kept by the server: the next login ticks it.
+        GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/object_auto_skip/button_skip_big_win");
         GameTestKit.Click("panel_slot_menu(Clone)/menu_button_2/button_auto");
         Assert.True(Main.getCsGc.AutoSpinSwitch);
         GameTestKit.RunUntil(() => !Main.getCsGc.AutoSpinSwitch && SpinShown(), "the refused auto spin", 30);
         GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"), "the money notice");
         Assert.Equal(500, acc.Money);
+        GameTestKit.GuestLoginToLobby(UnityEngine.SystemInfo.deviceUniqueIdentifier);
+        Assert.True(Main.getCsGc.isAutoSpinSkip[1]);
     }
 
     [Fact]
