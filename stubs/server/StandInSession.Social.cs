@@ -617,9 +617,7 @@ public sealed partial class StandInSession
                         continue;
                     }
                 }
-                StandInGift g = new StandInGift { Id = _server.NewGiftId(), Sender = _account.Id, Reason = reason, Shop = shop, Proto = proto, Count = count };
-                lock (to.Gifts) to.Gifts.Add(g);
-                SendTo(to.Id, s => s.GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBoxUpdate).U16(0).U16(1), g).U16(0));
+                GiveGift(to, reason, shop, proto, count);
                 sentTo.Add(to);
             }
             Log(string.Format("gift (reason {0}, item {1}) to {2}", reason, proto, string.Join(", ", sentTo.Select(a => a.Id))));
@@ -664,6 +662,14 @@ public sealed partial class StandInSession
         }
     }
 
+    /// <summary>A gift from this player put in a receiver's box and told to them (the box's changes: one gift).</summary>
+    private void GiveGift(StandInAccount to, int reason, int shop, int proto, int count)
+    {
+        StandInGift g = new StandInGift { Id = _server.NewGiftId(), Sender = _account.Id, Reason = reason, Shop = shop, Proto = proto, Count = count };
+        lock (to.Gifts) to.Gifts.Add(g);
+        SendTo(to.Id, s => s.GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBoxUpdate).U16(0).U16(1), g).U16(0));
+    }
+
     /// <summary>
     /// Accepts or rejects a gift of the box: u16 result, u16 handle type, f64 id, then the gift (an invite adds the
     /// answer). An accepted invite makes both players friends, told before the handled reply drops the invite (whose
@@ -688,9 +694,7 @@ public sealed partial class StandInSession
         StandInAccount asker = handle == HandleAccept && g.Reason == GiftAsk ? _server.ById(g.Sender) : null;
         if (asker != null)
         {
-            StandInGift back = new StandInGift { Id = _server.NewGiftId(), Sender = _account.Id, Reason = GiftFromFriend, Shop = g.Shop, Proto = g.Proto, Count = g.Count };
-            lock (asker.Gifts) asker.Gifts.Add(back);
-            SendTo(asker.Id, s => s.GiftRecord(new StandInReply(RTSFlag.RTS_FC2C_GiftHead).U16(GiftBoxUpdate).U16(0).U16(1), back).U16(0));
+            GiveGift(asker, GiftFromFriend, g.Shop, g.Proto, g.Count);
             lock (_account.SentToday) if (!SentToday().Contains(asker.Id)) SentToday().Add(asker.Id);
             Send(DaySends(0, new[] { asker }));
         }
