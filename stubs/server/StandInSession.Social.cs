@@ -789,7 +789,7 @@ public sealed partial class StandInSession
     {
         double pool = _server.Known().Sum(a => TournamentPlay(a, id, round).Bets), best = TournamentPlay(standing[0], id, round).Score;
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_INFO).U16(id).U64((ulong)pool).I32(left).F64(best).U8(TournamentPlayer);
-        return best > 0 ? TournamentPerson(r, standing[0]) : r.Zero(4 + 2 + UidBytes + 1 + 2 + 2);
+        return TournamentPerson(r, best > 0 ? standing[0] : new StandInAccount { Uid = "", Name = "" });
     }
 
     /// <summary>
