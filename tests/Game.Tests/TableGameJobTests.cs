@@ -130,6 +130,10 @@ public class TableGameJobTests
         GameTestKit.Click("bet_options/_mnpl_lobby_opt (0)");
         GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_MONOPOLY);
         Assert.Equal(GameConfig.GAME_ID_MONOPOLY_COMMANDER, Me.table_Info.game_id);
+        // The top bar's back asks before leaving the table.
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonBacklobby");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("PanelMessageYesNo(Clone)/ButtonYes"), "the leave question");
+        Assert.Equal("Leave the game and go back to the lobby?", GameTestKit.Label("PanelMessageYesNo(Clone)/Content"));
     }
 
     static GameTableData Table(int id) => DatasManager.Get<GameTableDatas>().GetData(id);
