@@ -97,8 +97,9 @@ public sealed partial class StandInSession
     private const int ActionJoinArea = 15, ActionAvaterFrames = 90;
     // A player's profile (PanelPlayerInfoControl: valueA the account, valueB DATA_TYPE.PROFILE = 0).
     private const int ActionPlayerInfo = 10, PlayerInfoProfile = 0;
-    // The return button (eGameAction.ON_CLICK_RETURN_BUTTON) at a table (valueA eGameState.TABLE): back to the lobby.
-    private const int ActionReturnButton = 9, ReturnFromTable = 3;
+    // The return button (eGameAction.ON_CLICK_RETURN_BUTTON) at a table (valueA eGameState.TABLE), or the daily
+    // quest's jumps from a game (valueA refu.ClientFun.SUB_FORCE_ANN): back to the lobby.
+    private const int ActionReturnButton = 9, ReturnFromTable = 3, ReturnForceAnn = 2;
     // UPDATEDATA types (cs_net_object_data_loader): 1 = money.
     private const int UpdateMoney = 1;
     // The rooms of roulette and blackjack (the room list's four buttons, cs_ngui_select_table2).
@@ -361,7 +362,7 @@ public sealed partial class StandInSession
         {
             PlayerInfo(_server.ById((uint)a));
         }
-        else if (type == DefProtocol.CPAT_GAME_2_LOBBY || (type == ActionReturnButton && a == ReturnFromTable && _gameId != DefGameID.LOBBY))
+        else if (type == DefProtocol.CPAT_GAME_2_LOBBY || (type == ActionReturnButton && (a == ReturnFromTable || a == ReturnForceAnn) && _gameId != DefGameID.LOBBY))
         {
             MoveTable(0, DefGameID.LOBBY, 0);
         }

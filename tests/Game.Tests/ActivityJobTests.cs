@@ -36,12 +36,20 @@ public class ActivityJobTests
         Assert.InRange(TimeSpan.Parse(Label("panel_dailyquest(Clone)/Label_time_number")).TotalSeconds, left - 5, left + 1);
         // Goto closes it to the lobby's slot tab (the main list's tab buttons hidden, the tab's seventh column shown);
         // the top bar's back returns to the main list.
+        bool slotTab() => !Shown("panel_dailyquest(Clone)") && !Shown("ButtonSlotGame") && Shown("svi06/PointSmall_1/ObjectMainTable(Clone)/ButtonIn");
         Click(Quest + "/button_Goto");
-        RunUntil(() => !Shown("panel_dailyquest(Clone)") && !Shown("ButtonSlotGame") && Shown("svi06/PointSmall_1/ObjectMainTable(Clone)/ButtonIn"), "the slot tab");
+        RunUntil(slotTab, "the slot tab");
+        Click("Content/ButtonBacklobby");
+        // Inside the video slot of the big table card the side bar opens it too; Goto leaves (CA 9, 2) for the slot tab.
+        EnterBigTableSlot();
+        Click("Activity4");
+        Click(Quest + "/button_Goto");
+        RunUntil(slotTab, "the slot tab from the slot", 60);
         Click("Content/ButtonBacklobby");
 
-        // The tenth spin, on the video slot of the big table card, ends the quest.
-        EnterBigTableSlot();
+        // The tenth spin, on the same slot (downloaded: one click enters), ends the quest.
+        Click("ObjectBigMainTable(Clone)/ButtonIn");
+        WaitForScene(GameConfig.SCENE_IN_GAME);
         Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
         RunUntil(() => Shown("panel_slot_menu(Clone)/menu_button_3/button_spin") && me.QuestProgress[1] == 10, "the spin");
         Click("Content/ButtonBacklobby");
