@@ -12,7 +12,7 @@ public class ActivityData
     public enum OpenPanelJumpKind
     {
         Slot = 1,
-        VIP_Chest = 3,
+        VIP_Chest = 2,
         SNS = 5,
         Live = 6,
     }
