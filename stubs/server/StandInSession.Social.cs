@@ -728,11 +728,12 @@ public sealed partial class StandInSession
         lock (a.Tournaments) return a.Tournaments.TryGetValue(type, out play) && play.Round == round ? play : new StandInTournamentPlay();
     }
 
-    /// <summary>The players this server knows, best score first (ties by account) in these rounds of these tournaments.</summary>
+    /// <summary>The players this server knows who have scored, best score first (ties by account) in these rounds of these tournaments.</summary>
     private List<StandInAccount> TournamentStanding(IEnumerable<XElement> tournaments)
     {
         var rounds = tournaments.Select(t => { int left; return new { Type = StandInServer.Int(t, "tournament_id"), Round = StandInServer.TournamentRound(t, out left) }; }).ToList();
-        return _server.Known().OrderByDescending(a => rounds.Sum(r => TournamentPlay(a, r.Type, r.Round).Score)).ThenBy(a => a.Id).ToList();
+        Func<StandInAccount, double> score = a => rounds.Sum(r => TournamentPlay(a, r.Type, r.Round).Score);
+        return _server.Known().Where(a => score(a) > 0).OrderByDescending(score).ThenBy(a => a.Id).ToList();
     }
 
     /// <summary>A player in a tournament packet: u32 account, u16 login type, uid[129], u8 image, u16 frame, u16 name length, name.</summary>
@@ -787,9 +788,10 @@ public sealed partial class StandInSession
     /// <summary>A tournament's info; its leader is the best player once someone has scored, until then none (a nameless player, all 0).</summary>
     private StandInReply TournamentInfo(int id, long round, int left, List<StandInAccount> standing)
     {
-        double pool = _server.Known().Sum(a => TournamentPlay(a, id, round).Bets), best = TournamentPlay(standing[0], id, round).Score;
+        StandInAccount leader = standing.FirstOrDefault() ?? new StandInAccount { Uid = "", Name = "" };
+        double pool = _server.Known().Sum(a => TournamentPlay(a, id, round).Bets), best = TournamentPlay(leader, id, round).Score;
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_TOURNAMENT_INFO).U16(id).U64((ulong)pool).I32(left).F64(best).U8(TournamentPlayer);
-        return TournamentPerson(r, best > 0 ? standing[0] : new StandInAccount { Uid = "", Name = "" });
+        return TournamentPerson(r, leader);
     }
 
     /// <summary>

@@ -356,6 +356,9 @@ public class SocialJobTests
         int left;
         long round = StandInServer.TournamentRound(Server.Tournaments[0], out left);
         me.Tournaments[1] = new StandInTournamentPlay { Round = round, Score = 1e12, Bets = 5000, Spins = 2 };
+        // In tournament 2 the player has bet and won nothing; another player the server knows never played.
+        me.Tournaments[2] = new StandInTournamentPlay { Round = StandInServer.TournamentRound(Server.Tournaments[1], out left), Bets = 5000 };
+        StandInAccount idle = Server.AccountFor("qp:never played", me.WebType, null, "Guest");
         Click("ButtonTournament");
         RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName") == me.Name, "the leader of tournament 1");
         Assert.Equal("Slots Tournament", Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelTitle"));
@@ -369,8 +372,15 @@ public class SocialJobTests
         RunUntil(() => Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerRank") == "NO. 1", "the player's standing");
         // Rank 1's prize is its share of the pool: half (tournamentprize.xml 5000 at PRIZE_RATE 0.0001).
         Assert.Equal(GMethod.conversionCash(pool / 2, 1), Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerPirze"));
+        // In tournament 2 the player has no score: unranked (rank 0 reads 999+), no share of the pool.
+        Click("ObjectTournamentDetail(Clone)/ButtonClose");
+        Click("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/ButtonInfo#2");
+        RunUntil(() => Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerRank") == "No. 999+", "the player unranked in tournament 2");
+        Assert.Equal(GMethod.conversionCash(0, 1), Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerPirze"));
         Click("PanelTournamentMenu(Clone)/ButtonPageRank");
         RunUntil(() => Label("RankPage/ScrollView/svi00/LabelName") == me.Name, "the overall ranks");
+        // Only players who scored are ranked.
+        Assert.DoesNotContain(idle.Name, Find("PanelTournamentMenu(Clone)/RankPage/ScrollView").GetComponentsInChildren<UILabel>().Select(l => l.text));
         Assert.Equal("Rank", Label("PanelTournamentMenu(Clone)/RankPage/LabelRanking"));
         // The top bar's back closes the menu.
         Click("Content/ButtonBacklobby");
