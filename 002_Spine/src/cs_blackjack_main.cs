@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Scene script of the blackjack table: the seat menu, the top bar and the link between the
-/// table menu and cs_blackjack_control.
+/// Scene script of the blackjack table: the seat menu, the top and side bars and the link
+/// between the table menu and cs_blackjack_control.
 /// </summary>
 public class cs_blackjack_main : cs_proc_base
 {
@@ -19,6 +19,7 @@ public class cs_blackjack_main : cs_proc_base
     }
 
     private PanelTopBarControl _cs_ngui_top_bar = null;
+    private cs_ngui_side_bar _cs_ngui_side_bar = null;
     private cs_ngui_blackjack_menu _cs_ngui_blackjack_menu = null;
     private int[] _scores = new int[BlackjackDef.SeatNum * BlackjackDef.PileNum];
 
@@ -29,6 +30,10 @@ public class cs_blackjack_main : cs_proc_base
 
         _cs_ngui_top_bar = new PanelTopBarControl();
         _cs_ngui_top_bar.Create().Show();
+
+        _cs_ngui_side_bar = new cs_ngui_side_bar(true);
+        _cs_ngui_side_bar.create(DefNguiNameID.SIDE_BAR, true);
+        cs_main.getInstance.getSideBarMng.setSideBarContent(_cs_ngui_side_bar);
 
         _cs_ngui_blackjack_menu = new cs_ngui_blackjack_menu();
         _cs_ngui_blackjack_menu.create("panel_Bj_menu", true);
@@ -54,6 +59,7 @@ public class cs_blackjack_main : cs_proc_base
         bjc.selfStandUp();
         _cs_ngui_blackjack_menu.destroy();
         _cs_ngui_top_bar.Destroy();
+        _cs_ngui_side_bar.destroy();
         cs_main.getInstance.getCsMM.checkClearMessage();
         _instance = null;
     }

@@ -79,6 +79,10 @@ public class HallJobTests
         GameTestKit.Click(seat + "2");
         GameTestKit.RunUntil(() => !Main.getCsBjc.isSitDown, "standing up");
         Assert.Equal(" ", GameTestKit.Label(seat + "2/Label"));
+        // The top bar's settings open the table's side bar, whose daily quest opens.
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonSetting");
+        GameTestKit.Click("PanelSideBar(Clone)/MenuContent/Scroll_menu/content/Activity4");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("panel_dailyquest(Clone)"), "the daily quest");
     }
 
     [Fact]
