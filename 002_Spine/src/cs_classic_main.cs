@@ -22,6 +22,7 @@ public class cs_classic_main : cs_proc_base
     private cs_classic_effect[] _effects;
     private cs_ngui_classic_menu _cs_ngui_classic_menu = null;
     private PanelTopBarControl _cs_ngui_top_bar = null;
+    private cs_ngui_side_bar _cs_ngui_side_bar = null;
     private cs_ngui_paytable _cs_ngui_paytable = null;
     private cs_slots_machine_config _machineConfig;
     private cs_player_self_data _playerSelfData;
@@ -46,6 +47,9 @@ public class cs_classic_main : cs_proc_base
 
         _cs_ngui_top_bar = new PanelTopBarControl();
         _cs_ngui_top_bar.Create().Show();
+        _cs_ngui_side_bar = new cs_ngui_side_bar(true);
+        _cs_ngui_side_bar.create(DefNguiNameID.SIDE_BAR, true);
+        cs_main.getInstance.getSideBarMng.setSideBarContent(_cs_ngui_side_bar);
         _cs_ngui_classic_menu = new cs_ngui_classic_menu(_slot_id);
         _cs_ngui_classic_menu.create("panel_classic_menu", true);
 
@@ -87,6 +91,7 @@ public class cs_classic_main : cs_proc_base
         cs_main.getInstance.getCsClassic.selfStandUp();
         _cs_ngui_classic_menu.destroy();
         _cs_ngui_top_bar.Destroy();
+        _cs_ngui_side_bar.destroy();
         if (_cs_ngui_paytable != null)
             _cs_ngui_paytable.destroy();
         cs_main.getInstance.getCsMM.checkClearMessage();

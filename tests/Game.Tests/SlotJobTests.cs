@@ -380,6 +380,10 @@ public class SlotJobTests
         Assert.Equal(9, cc.getResultData[Me.SeatID].source_symbol_types.Length);
         Assert.Equal(1, cc.getResultData[Me.SeatID].WildWinScale);
         Assert.Equal(StandInServer.StartingMoney - 600, acc.Money);
+        // The top bar's settings open the machine's side bar, whose daily quest opens.
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonSetting");
+        GameTestKit.Click("PanelSideBar(Clone)/MenuContent/Scroll_menu/content/Activity4");
+        GameTestKit.RunUntil(() => GameTestKit.Shown("panel_dailyquest(Clone)"), "the daily quest");
     }
 
     [Fact]
