@@ -81,6 +81,10 @@ public class cs_classic_main : cs_proc_base
 
     protected override void V_Start()
     {
+        // The top bar takes the player's level (1000) and money (1001) from PlayInfoSubject, as in
+        // the video slots.
+        PlayInfoSubject.Instance.SubjectNotify(1000, new ArrayList { _playerSelfData.net_id, _playerSelfData.full_show_info.main_level, 0 });
+        PlayInfoSubject.Instance.SubjectNotify(1001, new ArrayList { _playerSelfData.net_id, _playerSelfData.full_show_info.money });
         if (_machineConfig == null || _machineConfig.bet_buffer == null || _machineConfig.bet_buffer.Length == 0)
             return;
         refreshMenu();

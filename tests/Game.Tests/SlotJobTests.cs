@@ -374,6 +374,9 @@ public class SlotJobTests
     {
         StandInAccount acc = Guest();
         Enter(6, GameConfig.SCENE_IN_GAME_CLASSIC, () => Main.getCsClassic.isSitDown);
+        // The top bar shows the player's level and money.
+        GameTestKit.RunUntil(() => GameTestKit.Label("PanelTopBar(Clone)/Content/LabelLevel") == "[b]1[/b]"
+            && GameTestKit.Label("PanelTopBar(Clone)/Content/LabelCoin") == "1,000,000", "the level and money shown");
         cs_classic_control cc = Main.getCsClassic;
         cs_net_sender_slots.getInstance.sendSpin(1, 200, 3, false, false);
         GameTestKit.RunUntil(() => cc.getResultData[Me.SeatID] != null, "the classic spin");
