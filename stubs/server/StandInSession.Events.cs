@@ -43,8 +43,8 @@ public sealed partial class StandInSession
     private const int PayWheelCarnival = 9, PayGroupWheelCarnival = 200000009;
     private static readonly int[] CarnivalItems = { 17010, 17040, 17100 };
     private const int WheelDays = 7, WheelRowDays = 0, WheelRows = 3, WheelCoins = 1; // wheelreward.xml type 1: coins
-    // The level and VIP level Self() gives every player, whose rows of level.xml and vipfactor.xml rule the bonuses.
-    private const int PlayerLevel = 1, PlayerVip = 1;
+    // The VIP level Self() gives every player, whose row of vipfactor.xml rules the bonuses with the player's level's row of level.xml.
+    private const int PlayerVip = 1;
     // The day reward counts at most this many days in a row (its window shows "days / 6"); its nine boxes show
     // multipliers 1 to 9.
     private const int DayRewardMaxDays = 6, DayRewardBoxes = 9;
@@ -136,7 +136,7 @@ public sealed partial class StandInSession
             Log("collect bonus not ready for " + CollectRemainSec() + " s");
             return;
         }
-        XElement level = _server.SettingRow("level.xml", PlayerLevel), vip = _server.SettingRow("vipfactor.xml", PlayerVip);
+        XElement level = _server.SettingRow("level.xml", _account.Level), vip = _server.SettingRow("vipfactor.xml", PlayerVip);
         uint coins = level == null ? 0 : (uint)Math.Max(0, StandInServer.Int(level, "time_reward"));
         uint vipCoins = vip == null ? 0 : coins * (uint)Math.Max(0, StandInServer.Int(vip, "free_chips_scale")) / 100;
         int vipMinutes = vip == null ? 0 : StandInServer.Int(vip, "time_reward_time");
@@ -176,7 +176,7 @@ public sealed partial class StandInSession
             Log(string.Format("day reward taken: day {0}, {1}", days, paid));
             return;
         }
-        XElement level = _server.SettingRow("level.xml", PlayerLevel);
+        XElement level = _server.SettingRow("level.xml", _account.Level);
         uint dayBase = level == null ? 0 : (uint)Math.Max(0, StandInServer.Int(level, "time_reward"));
         int friendMultiply = 1, activeFriendMultiply = 1, clubMultiply = 1;
         _dayRewardCoins = dayBase * (uint)(days * friendMultiply * activeFriendMultiply * clubMultiply);
