@@ -219,6 +219,11 @@ public class cs_ngui_club : cs_ngui_base
 			if ((uint)args[0] == cs_player_self_data.getInstance.full_show_info.accID)
 				showJoin();
 			break;
+		case ClubSubject.NotifyKind_RemoveMember:
+			// Another member left: the page shows the club's size and asks for its members again.
+			showMyClub();
+			cs_net_sender.getInstance.sendGetClubMembers();
+			break;
 		case ClubSubject.NotifyKind_OnClubDismiss:
 		case ClubSubject.NotifyKind_GetKicked:
 			showJoin();

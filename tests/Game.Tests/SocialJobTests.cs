@@ -292,6 +292,25 @@ public class SocialJobTests
         // The president raises the level (no shipped table names its cost).
         Click("page_my_club/button_level_up");
         RunUntil(() => Label("page_my_club/label_level") == "2", "the club's next level");
+        // Another member, online on a second connection (a console login), quits while the president's page is open:
+        // the page drops them from its size and members.
+        string uid = "member" + president;
+        const short console = 1; // DefLoginType.LOGIN_WEB_TYPE_CONSOLE
+        StandInAccount other = Server.AccountFor("uid:" + uid, console, uid, null);
+        lock (Server.Clubs) Server.Clubs.First(c => c.Title == title).Members.Add(other.Id);
+        Click("button_close");
+        Run(10);
+        Click("ButtonClub");
+        RunUntil(() => Label("page_my_club/label_size") == "2" && Label("page_my_club/label_members").Contains(uid), "the other member listed");
+        using (var member = new System.Net.Sockets.TcpClient("127.0.0.1", Server.TcpPort))
+        {
+            // Each packet: u16 length, u16 command, u8 strings, the fields, the strings (u16 length, bytes with a 0).
+            var w = new System.IO.BinaryWriter(member.GetStream());
+            w.Write((ushort)(3 + 2 + 28 + 2 + uid.Length + 1)); w.Write((ushort)NET_CMD.CS_LOGIN_REQUEST); w.Write((byte)1);
+            w.Write(console); w.Write(new byte[28]); w.Write((ushort)(uid.Length + 1)); w.Write(Encoding.UTF8.GetBytes(uid + "\0"));
+            w.Write((ushort)7); w.Write((ushort)NET_CMD.CS_CLUB_QUIT); w.Write((byte)0); w.Write(other.Id);
+            RunUntil(() => Label("page_my_club/label_size") == "1" && Label("page_my_club/label_members") == Server.ById(president).Name + "\n", "the member gone");
+        }
 
         // Another guest lists it, cannot take its title (reason 2), and fast join puts them in it beside its president.
         GuestLoginToLobby();
