@@ -66,7 +66,7 @@ public sealed partial class StandInSession
     // client's five camps (cs_unionsbattle_control: five, colours 1..5); each player the server knows is in camp id % 5.
     // UNIONS_BATTLE_GLOBAL_INFO blocks: 3 the camps (u8 n, a colour each), 4 the player's camp.
     private const int ActionUnionsBattle = 81, ActivityUnionsBattle = 17, UnionsCamps = 5, UnionsAllCamps = 1, UnionsCampsBlock = 3, UnionsOwnCampBlock = 4;
-    private const int RankHallOfFame = 2, RankSlotsWin = 2, RankTournament = 1, RankHofTournament = 0, RankRows = 50, RankAround = 3;
+    private const int RankHallOfFame = 2, RankLevel = 0, RankSlotsWin = 2, RankTournament = 1, RankHofTournament = 0, RankRows = 50, RankAround = 3;
 
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool SocialRequest(StandInPacket p)
@@ -848,9 +848,14 @@ public sealed partial class StandInSession
         return (int)(DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds;
     }
 
-    /// <summary>A player's score on a leaderboard: the day's slot wins, this round's tournament scores, else none kept.</summary>
+    /// <summary>
+    /// A player's score on a leaderboard: the level (in whole 1e10s, as cs_rank_manager reads the level kind's score)
+    /// and the experience, the day's slot wins, this round's tournament scores, else none kept.
+    /// </summary>
     private double RankScore(StandInAccount a, int main, int sub)
     {
+        if (main != RankHallOfFame && sub == RankLevel)
+            return a.Level * 1e10 + a.Exp;
         if (main == RankHallOfFame ? sub == RankHofTournament : sub == RankTournament)
             return _server.Tournaments.Sum(t => { int left; return TournamentPlay(a, StandInServer.Int(t, "tournament_id"), StandInServer.TournamentRound(t, out left)).Score; });
         if (main != RankHallOfFame && sub == RankSlotsWin)
