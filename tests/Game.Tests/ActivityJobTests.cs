@@ -210,6 +210,7 @@ public class ActivityJobTests
             spin();
             Assert.Equal(before - 2500 + cs_main.getInstance.getCsGc.getResultData[cs_player_self_data.getInstance.SeatID].win_line_value + 10000, acc.Money);
             RunUntil(() => boss.State == 3 && Shown(Overlay + "BossDied"), "the boss's death");
+            RunUntil(() => Label(Overlay + "NguiLayer/Message/ScrollContent/Anchor/Msg1") == acc.Name + " won 10,000 coins from the boss.", "the prize's news");
             // The week's ranking (CA 73) ranks the player first by the bets of its hits.
             Click("Content/ButtonBacklobby");
             RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 60);

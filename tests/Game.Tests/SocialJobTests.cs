@@ -448,6 +448,11 @@ public class SocialJobTests
         Assert.Contains("Tournament champions", Find("PanelRank(Clone)/SubType/ScrollView").GetComponentsInChildren<UILabel>().Select(l => l.text));
         Assert.Equal("Resets in", Label("PanelRank(Clone)/Time/LabelRankTimeTitle"));
         RunUntil(() => Label("PanelRank(Clone)/BtnGetAward/Label") == "No rank last week", "the award button's text");
+        // Two kinds to the left (the strip's turn settled in between), the level kind shows the player's level.
+        Click("PanelRank(Clone)/SubType/BtnLeft");
+        Run(300);
+        Click("PanelRank(Clone)/SubType/BtnLeft");
+        RunUntil(() => Label("PanelRank(Clone)/Self/LabelPoint") == "1", "the level kind");
         Click("PanelRank(Clone)/MainType/BtnHallOfFame");
         Assert.Equal("Updates in", Label("PanelRank(Clone)/Time/LabelRankTimeTitle"));
         Assert.Contains("Tournament champions' hall", Find("PanelRank(Clone)/SubType/ScrollView").GetComponentsInChildren<UILabel>().Select(l => l.text));
