@@ -111,6 +111,10 @@ public class SlotJobTests
         GameTestKit.RunUntil(SpinShown, "the spin button", 30);
         GameTestKit.Click("panel_slot_menu(Clone)/menu_button_3/button_spin");
         GameTestKit.RunUntil(() => !SpinShown(), "the spin's result", 30);
+        // A big win holds the next state until its window is closed.
+        GameTestKit.RunUntil(() => SpinShown() || GameTestKit.Shown("panel_message_big_win(Clone)/button_x"), "the spin's end", 30);
+        if (SpinShown()) return;
+        GameTestKit.Click("panel_message_big_win(Clone)/button_x");
         GameTestKit.RunUntil(SpinShown, "the spin's end", 30);
     }
 
