@@ -177,11 +177,11 @@ public sealed partial class StandInSession
                     .F64(bets.Min()).F64(bets.Max()).F64(10.0 * bets.Min()).F64(10.0 * bets.Max()), _server.SeatsOf(_tableId)));
             }
             else if (action == BlackjackSitDown && (seat = Seat(p.I32(), 5)) >= 0)
-                Send(CtrlHead(game, TableSitDownReply).U32(_netId).U8(seat));
+                SendToTable(CtrlHead(game, TableSitDownReply).U32(_netId).U8(seat));
             else if (action == BlackjackStandUp && p.I32() == _seat)
             {
                 // Only the player's own seat is left; it is free again.
-                Send(CtrlHead(game, BlackjackStandUpReply).U32(_netId).U8(_seat));
+                SendToTable(CtrlHead(game, BlackjackStandUpReply).U32(_netId).U8(_seat));
                 _server.LeaveSeats(_tableId, _netId);
                 _seat = -1;
             }
@@ -256,6 +256,13 @@ public sealed partial class StandInSession
             case DefRoulette.BET_TYPE_19_TO_36: return all.Where(n => n > 18).ToArray();
             default: return new int[0];
         }
+    }
+
+    /// <summary>Sends to every player at the player's table, the player too (a seat taken or left shows to all).</summary>
+    private void SendToTable(StandInReply reply)
+    {
+        foreach (StandInSession s in _server.Online())
+            if (s._tableId == _tableId && s._gameId == _gameId) s.Send(reply);
     }
 
     private static StandInReply Seats(StandInReply r, uint[] seats)
