@@ -171,10 +171,12 @@ public sealed partial class StandInSession
             int action = p.I16();
             if (action == BlackjackInfo)
             {
-                // u8 tempo, u8 turn seconds, f64 bet from/to (the table's bets), f64 buy-in from/to (ten bets), 5 seats.
-                List<uint> bets = BetsOf(game);
+                // u8 tempo, u8 turn seconds, f64 bet from/to, f64 buy-in from/to, 5 seats: the room's limits as its room
+                // list shows them (SendTable): its bet id's bet B of betsetting.xml, bets B to 100 B, a buy-in of 10 B to 1,000 B.
+                double bet = StandInServer.Int(_server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game && StandInServer.Int(r, "bet_id") == (_playArea & 0xFF))
+                    ?? _server.BetSettings.First(r => StandInServer.Int(r, "bet_id") == (_playArea & 0xFF)), "bet");
                 Send(Seats(CtrlHead(game, TableInfoReply).U8((_playArea >> 8) & 0xF).U8(BlackjackTurnSeconds)
-                    .F64(bets.Min()).F64(bets.Max()).F64(10.0 * bets.Min()).F64(10.0 * bets.Max()), _server.SeatsOf(_tableId)));
+                    .F64(bet).F64(100 * bet).F64(10 * bet).F64(1000 * bet), _server.SeatsOf(_tableId)));
             }
             else if (action == BlackjackSitDown && (seat = Seat(p.I32(), 5)) >= 0)
                 SendToTable(CtrlHead(game, TableSitDownReply).U32(_netId).U8(seat));

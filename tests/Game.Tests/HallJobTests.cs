@@ -65,6 +65,8 @@ public class HallJobTests
         // server keeps the player in the one seat; its button stands up.
         const string seat = "panel_Bj_menu(Clone)/button_";
         GameTestKit.RunUntil(() => !Main.getCsBjc.needInitial, "the table");
+        cs_blackjack_gameInfo limits = Main.getCsBjc.GameInfo; // the room's limits, as its room list shows them
+        Assert.Equal(new[] { 100.0, 10000, 1000, 100000 }, new[] { limits.minBet, limits.maxBet, limits.minBuyin, limits.maxBuyin });
         Assert.Equal(" ", GameTestKit.Label(seat + "2/Label"));
         GameTestKit.Click(seat + "2");
         GameTestKit.RunUntil(() => Main.getCsBjc.isSitDown, "the seat");
