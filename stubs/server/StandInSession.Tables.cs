@@ -171,17 +171,19 @@ public sealed partial class StandInSession
             int action = p.I16();
             if (action == BlackjackInfo)
             {
-                // u8 tempo, u8 turn seconds, f64 bet from/to (the table's bets), f64 buy-in from/to (ten bets), 5 seats.
-                List<uint> bets = BetsOf(game);
+                // u8 tempo, u8 turn seconds, f64 bet from/to, f64 buy-in from/to, 5 seats: the room's limits as its room
+                // list shows them (SendTable): its bet id's bet B of betsetting.xml, bets B to 100 B, a buy-in of 10 B to 1,000 B.
+                double bet = StandInServer.Int(_server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game && StandInServer.Int(r, "bet_id") == (_playArea & 0xFF))
+                    ?? _server.BetSettings.First(r => StandInServer.Int(r, "bet_id") == (_playArea & 0xFF)), "bet");
                 Send(Seats(CtrlHead(game, TableInfoReply).U8((_playArea >> 8) & 0xF).U8(BlackjackTurnSeconds)
-                    .F64(bets.Min()).F64(bets.Max()).F64(10.0 * bets.Min()).F64(10.0 * bets.Max()), _server.SeatsOf(_tableId)));
+                    .F64(bet).F64(100 * bet).F64(10 * bet).F64(1000 * bet), _server.SeatsOf(_tableId)));
             }
             else if (action == BlackjackSitDown && (seat = Seat(p.I32(), 5)) >= 0)
-                Send(CtrlHead(game, TableSitDownReply).U32(_netId).U8(seat));
+                SendToTable(CtrlHead(game, TableSitDownReply).U32(_netId).U8(seat));
             else if (action == BlackjackStandUp && p.I32() == _seat)
             {
                 // Only the player's own seat is left; it is free again.
-                Send(CtrlHead(game, BlackjackStandUpReply).U32(_netId).U8(_seat));
+                SendToTable(CtrlHead(game, BlackjackStandUpReply).U32(_netId).U8(_seat));
                 _server.LeaveSeats(_tableId, _netId);
                 _seat = -1;
             }
@@ -256,6 +258,13 @@ public sealed partial class StandInSession
             case DefRoulette.BET_TYPE_19_TO_36: return all.Where(n => n > 18).ToArray();
             default: return new int[0];
         }
+    }
+
+    /// <summary>Sends to every player at the player's table, the player too (a seat taken or left shows to all).</summary>
+    private void SendToTable(StandInReply reply)
+    {
+        foreach (StandInSession s in _server.Online())
+            if (s._tableId == _tableId && s._gameId == _gameId) s.Send(reply);
     }
 
     private static StandInReply Seats(StandInReply r, uint[] seats)
