@@ -56,10 +56,12 @@ public class ShopJobTests
         double money = cs_player_self_data.getInstance.full_show_info.money;
 
         // Each pack gets a server order (MDPCREATE), then the store's refusal, shown as the game shows it; no coins.
+        // While the purchase runs, the load page says so.
         OpenShop("Content/ButtonBuyCoins");
         for (int pack = 1; pack <= 2; pack++)
         {
-            Click("list_InAppPurchase(Clone)/button#" + pack);
+            Assert.True(GameHost.Click("list_InAppPurchase(Clone)/button#" + pack));
+            Assert.Equal("Processing your purchase...", Label("panel_load_page(Clone)/Label"));
             RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
             Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
             Assert.Null(cs_main.getInstance.getCsIAP.BuyingPurchase);
