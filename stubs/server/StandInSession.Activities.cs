@@ -280,14 +280,15 @@ public sealed partial class StandInSession
 
     /// <summary>
     /// The coin banks (cs_main.onCoinBankInfo): u8 count, per bank u8 id, u64 coins in it, u64 most it holds, i32 pack,
-    /// i32 seconds left (0: no end), i32 steal interval, i32 steal need. What the account's bank holds, up to what a
-    /// new player starts with.
+    /// i32 seconds left (0: no end), i32 steal interval, i32 steal need. What the account's bank holds, up to its VIP
+    /// row's saving_max (vipfactor.xml, the most the VIP window says the bank holds).
     /// </summary>
     private StandInReply CoinBankInfo()
     {
+        XElement vip = _server.SettingRow("vipfactor.xml", PlayerVip);
         StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_COINBANKINFO).U8(CoinBanks.Length);
         for (int i = 0; i < CoinBanks.Length; i++)
-            r.U8(CoinBanks[i]).U64((ulong)_account.CoinBank).U64((ulong)StandInServer.StartingMoney).I32(CoinBankItems[i]).I32(0).I32(0).I32(0);
+            r.U8(CoinBanks[i]).U64((ulong)_account.CoinBank).U64((ulong)(vip == null ? 0 : StandInServer.Int(vip, "saving_max"))).I32(CoinBankItems[i]).I32(0).I32(0).I32(0);
         return r;
     }
 
