@@ -260,11 +260,20 @@ public sealed partial class StandInSession
         }
     }
 
-    /// <summary>Sends to every player at the player's table, the player too (a seat taken or left shows to all).</summary>
-    private void SendToTable(StandInReply reply)
+    /// <summary>Sends to every player at the player's table, the player too unless left out (a seat taken or left shows to all).</summary>
+    private void SendToTable(StandInReply reply, StandInSession except = null)
     {
         foreach (StandInSession s in _server.Online())
-            if (s._tableId == _tableId && s._gameId == _gameId) s.Send(reply);
+            if (s != except && s._tableId == _tableId && s._gameId == _gameId) s.Send(reply);
+    }
+
+    /// <summary>Frees the player's seats at the table they leave; the others at a blackjack table see the seat left.</summary>
+    private void LeaveTable()
+    {
+        if (_gameId == DefGameID.BLACKJACK && _seat >= 0)
+            SendToTable(CtrlHead(_gameId, BlackjackStandUpReply).U32(_netId).U8(_seat), this);
+        _server.LeaveSeats(_tableId, _netId);
+        _seat = -1;
     }
 
     private static StandInReply Seats(StandInReply r, uint[] seats)

@@ -155,7 +155,7 @@ public sealed partial class StandInSession
         }
         catch (IOException) { }
         catch (ObjectDisposedException) { }
-        finally { _server.LeaveSeats(_tableId, _netId); }
+        finally { LeaveTable(); }
         Log("closed");
     }
 
@@ -378,7 +378,7 @@ public sealed partial class StandInSession
     /// </summary>
     private void MoveTable(uint table, int game, int playArea)
     {
-        _server.LeaveSeats(_tableId, _netId);
+        LeaveTable();
         _tableId = table;
         _gameId = game;
         _playArea = playArea;

@@ -263,6 +263,7 @@ public class ActivityJobTests
         const string Enter = "panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/button_enter";
         RunUntil(() => Shown(Enter), "the coin bank window");
         Assert.Equal("Buy the bank to collect the coins in it.", Label("panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/SpriteInfoBg/Label"));
+        Assert.Equal("100,000", Label("panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/SpriteInfoBg/MaxNumLabel")); // VIP 1's saving_max
         Click(Enter);
         Assert.Equal("Buy the bank and collect its 0 coins?", Label("PanelMessageYesNo(Clone)/Content"));
         Click("PanelMessageYesNo(Clone)/ButtonYes");

@@ -86,12 +86,14 @@ public class HallJobTests
             var w = new System.IO.BinaryWriter(other.GetStream());
             w.Write((ushort)39); w.Write((ushort)NET_CMD.CS_LOGIN_REQUEST); w.Write((byte)1); w.Write((short)1); w.Write(new byte[28]); w.Write((ushort)4); w.Write(System.Text.Encoding.UTF8.GetBytes("bj3\0"));
             w.Write((ushort)13); w.Write((ushort)NET_CMD.CS_CLIENT_ACTION); w.Write((byte)0); w.Write((short)15); w.Write((GameConfig.GAME_ID_BLACKJACK << 16) | 0x1101); w.Write(0);
-            foreach (short act in new short[] { 1, 2 }) // sit down at seat 3, stand up
+            foreach (short act in new short[] { 1, 2, 1 }) // sit down at seat 3, stand up, sit down again
             {
                 w.Write((ushort)16); w.Write((ushort)ProtocolSend.CMD_GAME_CTRL_HEAD); w.Write((byte)0); w.Write((byte)GameConfig.GAME_ID_BLACKJACK); w.Write((short)1); w.Write(act); w.Write(3); w.Write(0);
                 GameTestKit.RunUntil(() => GameTestKit.Label(seat + "3/Label") == (act == 1 ? "3" : " "), "the other player's seat " + act);
             }
         }
+        // The other player's leaving (the connection closed) frees the seat on this player's table.
+        GameTestKit.RunUntil(() => GameTestKit.Label(seat + "3/Label") == " ", "the other player gone");
         GameTestKit.Click(seat + "2");
         GameTestKit.RunUntil(() => !Main.getCsBjc.isSitDown, "standing up");
         Assert.Equal(" ", GameTestKit.Label(seat + "2/Label"));
