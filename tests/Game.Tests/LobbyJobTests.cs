@@ -44,6 +44,8 @@ public class LobbyJobTests
         RunUntil(() => cs_main.getInstance.getCsGc.getResultData[cs_player_self_data.getInstance.SeatID] != null, "the spin");
         Click("Content/ButtonBacklobby");
         RunUntil(() => cs_lobby_main.IsInstance && Label("Carousel/JP/LabelJP") == Coins(slots + 2500), "the raised slot jackpot", 60);
+        // Only the first lobby opens the side bar; the lobby a game returns to shows it closed.
+        Assert.False(Shown("PanelSideBar(Clone)/MoveBackArea"));
 
         // The classic machine 96 (NET_MACHINE_JACKPOT_INFO): a spin of 3 x 200 there raises the pool its card shows.
         GMethod.tryJoinGameArea(12);
