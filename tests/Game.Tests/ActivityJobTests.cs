@@ -42,6 +42,7 @@ public class ActivityJobTests
         Click("Content/ButtonBacklobby");
         // Inside the video slot of the big table card the side bar opens it too; Goto leaves (CA 9, 2) for the slot tab.
         EnterBigTableSlot();
+        Click("Content/ButtonSetting");
         Click("Activity4");
         Click(Quest + "/button_Goto");
         RunUntil(slotTab, "the slot tab from the slot", 60);
@@ -53,7 +54,8 @@ public class ActivityJobTests
         Click("panel_slot_menu(Clone)/menu_button_3/button_spin", 30);
         RunUntil(() => Shown("panel_slot_menu(Clone)/menu_button_3/button_spin") && me.QuestProgress[1] == 10, "the spin");
         Click("Content/ButtonBacklobby");
-        RunUntil(() => cs_lobby_main.IsInstance && Shown("Activity4"), "the lobby", 60);
+        RunUntil(() => cs_lobby_main.IsInstance && Shown("Content/ButtonSetting"), "the lobby", 60);
+        Click("Content/ButtonSetting");
         Click("Activity4");
         RunUntil(() => Shown(Quest + "/button_Award"), "the quest to claim");
         Assert.Equal("Spin 10 times in any slot (10/10).", Label(Quest + "/obj_info/label_type"));
@@ -85,7 +87,8 @@ public class ActivityJobTests
         Assert.Equal(2500, me.LuckyBoxPoints);
         me.LuckyBoxBigWins = 2; // level 2's big_win_count
         Click("Content/ButtonBacklobby");
-        RunUntil(() => cs_lobby_main.IsInstance && Shown("Activity11"), "the lobby", 60);
+        RunUntil(() => cs_lobby_main.IsInstance && Shown("Content/ButtonSetting"), "the lobby", 60);
+        Click("Content/ButtonSetting");
         Click("Activity11");
         RunUntil(() => Shown("panel_activity_luckybox(Clone)/content/button_x"), "the lucky box");
         // Level 2's page: its six prizes, 500 of the 1,000 points to level 3, and GO on with its two big wins.
