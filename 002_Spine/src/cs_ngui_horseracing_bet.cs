@@ -231,7 +231,7 @@ public class cs_ngui_horseracing_bet : cs_ngui_base
 	{
 		List<int> horses = GambleData.Instance.horseNumber;
 		for (int i = 0; i < HORSE_NUM; i++)
-			_label_horses[i].text = i < horses.Count ? horses[i].ToString() : string.Empty;
+			_label_horses[i].text = i < horses.Count ? cs_xml_data.getInstance.GetHorseDataName(horses[i]) : string.Empty;
 	}
 
 	public void ShowOdds()

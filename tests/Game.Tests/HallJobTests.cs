@@ -99,6 +99,9 @@ public class HallJobTests
         GameTestKit.RunUntil(() => gamble.odds.Count == 21 && Me.playerState == 1, "the round");
         GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == "1,000,000", "the money");
         Assert.Equal(6, gamble.horseNumber.Count);
+        // The horses tab names the round's horses (horse_data.xml's name_en).
+        Assert.Equal(GameTestKit.Server.Horses.First(h => StandInServer.Int(h, "id") == gamble.horseNumber[0]).Attribute("name_en").Value,
+            GameTestKit.Label("panel_bet(Clone)/group_info/page_0/label_horse_1"));
         Assert.Equal(gamble.odds["3"].ToString("0.0"), GameTestKit.Label(board + "btn_3/label_odds"));
         Assert.Equal("100", GameTestKit.Label("panel_bet(Clone)/group_top/label_stake")); // a ticket's price
         double money = Me.full_show_info.money, odds3 = gamble.odds["3"], odds25 = gamble.odds["2|5"];
