@@ -344,12 +344,16 @@ public sealed partial class StandInSession
     private static IEnumerable<int> HorseTargets => Enumerable.Range(1, Horses)
         .Concat(Enumerable.Range(1, Horses).SelectMany(i => Enumerable.Range(i + 1, Horses - i).Select(j => i * 10 + j)));
 
-    /// <summary>The player takes a seat at the races: the money is told to the scene's top bar, and a round opens at once, unless one is on.</summary>
+    /// <summary>
+    /// The player takes a seat at the races: the money and the last races, if any, are told to the scene's board, and
+    /// a round opens at once, unless one is on.
+    /// </summary>
     private void HorseJoin()
     {
         Send(MoneyUpdate());
         lock (_horseTickets)
         {
+            if (_horseResults.Count > 0) HorseHistorySend();
             if (_horseRound != null) return;
             _horseRound = new System.Threading.Timer(_ => HorseTick(), null, System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             HorseOpen();
@@ -439,12 +443,18 @@ public sealed partial class StandInSession
         _horseResults.Insert(0, (ulong)order[0] * 10000000000000000UL + (ulong)order[1] * 10000000000UL
             + (ulong)Math.Round(_horseOdds[order[0]] * 100) * 100000UL + (ulong)Math.Round(_horseOdds[pair] * 100));
         if (_horseResults.Count > HorseHistory) _horseResults.RemoveAt(HorseHistory);
-        StandInReply history = new StandInReply(RTSFlag.RTS_FC2C_HORSERANKHISTORY);
-        for (int i = 0; i < HorseHistory; i++) history.U64(i < _horseResults.Count ? _horseResults[i] : 0);
-        Send(history);
+        HorseHistorySend();
         _horseRaced = true;
         _horseRound.Change(HorseRaceSeconds * 1000, System.Threading.Timeout.Infinite);
         Log(string.Format("horse race: order {0}, paid {1}", string.Join(" ", order), win));
+    }
+
+    /// <summary>The last races (HORSERANKHISTORY: seven u64 of winner, second, and their odds in hundredths).</summary>
+    private void HorseHistorySend()
+    {
+        StandInReply history = new StandInReply(RTSFlag.RTS_FC2C_HORSERANKHISTORY);
+        for (int i = 0; i < HorseHistory; i++) history.U64(i < _horseResults.Count ? _horseResults[i] : 0);
+        Send(history);
     }
 
     /// <summary>The player leaves the races, or the connection closed: the rounds stop and the tickets of the round are lost.</summary>

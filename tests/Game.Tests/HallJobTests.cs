@@ -166,6 +166,16 @@ public class HallJobTests
         Assert.Equal(money - 200, Me.full_show_info.money);
         Assert.Equal(new[] { "1", "1" }, new[] { GameTestKit.Label(board + "btn_3/label_count"), GameTestKit.Label(board + "btn_2_5/label_count") });
         Assert.True(GameTestKit.Shown(bottom + "btn_auto/select"));
+
+        // Back at the races after leaving them, the history tab lists the races run, before the new round's number.
+        string last = GameTestKit.Label(history + 1), session = "panel_bet(Clone)/group_top/label_session", before = GameTestKit.Label(session);
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonBacklobby");
+        GameTestKit.WaitForScene("_Lobby");
+        Table(80000).GotoTable();
+        GameTestKit.WaitForScene("_InGameHorseBet");
+        GameTestKit.RunUntil(() => GameTestKit.Label(session) is string s && s.Length > 0 && s != before, "the new round");
+        GameTestKit.Click("panel_bet(Clone)/group_info/tab_1");
+        Assert.Equal(last, GameTestKit.Label(history + 1));
     }
 
     [Fact]
