@@ -117,6 +117,9 @@ public class HallJobTests
         GameTestKit.RunUntil(() => gamble.odds.Count == 21 && Me.playerState == 1, "the round");
         GameTestKit.RunUntil(() => GameTestKit.Label(Coin) == "1,000,000", "the money");
         Assert.Equal(6, gamble.horseNumber.Count);
+        // The horses tab names the round's horses (horse_data.xml's name_en).
+        Assert.Equal(GameTestKit.Server.Horses.First(h => StandInServer.Int(h, "id") == gamble.horseNumber[0]).Attribute("name_en").Value,
+            GameTestKit.Label("panel_bet(Clone)/group_info/page_0/label_horse_1"));
         Assert.Equal(gamble.odds["3"].ToString("0.0"), GameTestKit.Label(board + "btn_3/label_odds"));
         Assert.Equal("100", GameTestKit.Label("panel_bet(Clone)/group_top/label_stake")); // a ticket's price
         double money = Me.full_show_info.money, odds3 = gamble.odds["3"], odds25 = gamble.odds["2|5"];
@@ -181,6 +184,16 @@ public class HallJobTests
         Assert.Equal(money - 200, Me.full_show_info.money);
         Assert.Equal(new[] { "1", "1" }, new[] { GameTestKit.Label(board + "btn_3/label_count"), GameTestKit.Label(board + "btn_2_5/label_count") });
         Assert.True(GameTestKit.Shown(bottom + "btn_auto/select"));
+
+        // Back at the races after leaving them, the history tab lists the races run, before the new round's number.
+        string last = GameTestKit.Label(history + 1), session = "panel_bet(Clone)/group_top/label_session", before = GameTestKit.Label(session);
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonBacklobby");
+        GameTestKit.WaitForScene("_Lobby");
+        Table(80000).GotoTable();
+        GameTestKit.WaitForScene("_InGameHorseBet");
+        GameTestKit.RunUntil(() => GameTestKit.Label(session) is string s && s.Length > 0 && s != before, "the new round");
+        GameTestKit.Click("panel_bet(Clone)/group_info/tab_1");
+        Assert.Equal(last, GameTestKit.Label(history + 1));
     }
 
     [Fact]
