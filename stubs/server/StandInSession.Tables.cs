@@ -173,8 +173,7 @@ public sealed partial class StandInSession
             {
                 // u8 tempo, u8 turn seconds, f64 bet from/to, f64 buy-in from/to, 5 seats: the room's limits as its room
                 // list shows them (SendTable): its bet id's bet B of betsetting.xml, bets B to 100 B, a buy-in of 10 B to 1,000 B.
-                double bet = StandInServer.Int(_server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game && StandInServer.Int(r, "bet_id") == (_playArea & 0xFF))
-                    ?? _server.BetSettings.First(r => StandInServer.Int(r, "bet_id") == (_playArea & 0xFF)), "bet");
+                double bet = StandInServer.Int(BetRow(game, _playArea & 0xFF), "bet");
                 Send(Seats(CtrlHead(game, TableInfoReply).U8((_playArea >> 8) & 0xF).U8(BlackjackTurnSeconds)
                     .F64(bet).F64(100 * bet).F64(10 * bet).F64(1000 * bet), _server.SeatsOf(_tableId)));
             }
@@ -182,10 +181,9 @@ public sealed partial class StandInSession
                 SendToTable(CtrlHead(game, TableSitDownReply).U32(_netId).U8(seat));
             else if (action == BlackjackStandUp && p.I32() == _seat)
             {
-                // Only the player's own seat is left; it is free again.
-                SendToTable(CtrlHead(game, BlackjackStandUpReply).U32(_netId).U8(_seat));
-                _server.LeaveSeats(_tableId, _netId);
-                _seat = -1;
+                // Only the player's own seat is left; it is free again, and the others at the table see it.
+                Send(CtrlHead(game, BlackjackStandUpReply).U32(_netId).U8(_seat));
+                LeaveTable();
             }
             else if (action == BlackjackStandUp)
                 Log("blackjack stand-up refused: not the player's seat");

@@ -434,15 +434,23 @@ public sealed partial class StandInSession
     {
         int playArea = (area << 12) | (tempo << 8) | (bet & 0xFF);
         // The lowest bet of the table from betsetting.xml, as a mantissa and a power of ten.
-        // A game without rows of its own takes the bet id's row of the first game that has one, as BetsOf takes every bet.
-        XElement row = _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game && StandInServer.Int(r, "bet_id") == bet)
-            ?? _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game)
-            ?? _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "bet_id") == bet);
+        XElement row = BetRow(game, bet);
         int mantissa = row == null ? 100 : Math.Max(1, StandInServer.Int(row, "bet")), power = 0;
         while (mantissa > 255 || (mantissa >= 10 && mantissa % 10 == 0)) { mantissa /= 10; power++; }
         Send(new StandInReply(RTSFlag.RTS_FC2C_UPDATE_GAMETABLE_LIST)
             .U8(1).U8(game).U8(area).U8(tempo).U8(bet).U16(5).U32((uint)((game << 16) | playArea)).U8(0)
             .U8(game).U16(playArea).U8(mantissa).U16(mantissa * 100).U8(power).U8(Math.Min(mantissa * 10, 255)).U16(mantissa * 1000).U8(0));
+    }
+
+    /// <summary>
+    /// The betsetting.xml row of a game's bet id, else the game's first row; a game without rows of its own takes the
+    /// bet id's row of the first game that has one, as BetsOf takes every bet.
+    /// </summary>
+    private XElement BetRow(int game, int bet)
+    {
+        return _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game && StandInServer.Int(r, "bet_id") == bet)
+            ?? _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "gameid") == game)
+            ?? _server.BetSettings.FirstOrDefault(r => StandInServer.Int(r, "bet_id") == bet);
     }
 
     /// <summary>Favourite games: 1 asks, 2 adds (game, theme), 3 deletes by serial; the list is sent back.</summary>
