@@ -61,6 +61,7 @@ public class cs_blackjack_main : cs_proc_base
         _cs_ngui_top_bar.Destroy();
         _cs_ngui_side_bar.destroy();
         cs_main.getInstance.getCsMM.checkClearMessage();
+        cs_main.getInstance.getActivityMng.DestoryActivityUI();
         _instance = null;
     }
 

@@ -100,6 +100,7 @@ public class cs_classic_main : cs_proc_base
             _cs_ngui_paytable.destroy();
         cs_main.getInstance.getCsMM.checkClearMessage();
         Holoville.HOTween.HOTween.Kill();
+        cs_main.getInstance.getActivityMng.DestoryActivityUI();
         _instance = null;
     }
 
