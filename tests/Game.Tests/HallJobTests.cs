@@ -1,3 +1,4 @@
+extern alias server;
 using System;
 using System.Linq;
 using TcpNet;
@@ -199,6 +200,10 @@ public class HallJobTests
     [Fact]
     public void BingoRoomDealsTheCardsCallsTheNumbersAndPaysTheLines()
     {
+        // The room's tournament (bingo_info.xml tournament_id 2) runs its round now (no cool-down).
+        System.Xml.Linq.XElement tournament = GameTestKit.Server.Tournaments.First(t => StandInServer.Int(t, "tournament_id") == 2);
+        string coolDown = (string)tournament.Attribute("cool_down_sec");
+        tournament.SetAttributeValue("cool_down_sec", 0);
         GameTestKit.GuestLoginToLobby();
         // The hall shows the rooms the server told after the login (BINGO_LOBBYINFO): bingo_info.xml's room 1, open.
         Table(60000).GotoTable();
@@ -235,6 +240,11 @@ public class HallJobTests
         double prize = 1000.0 * (bingo.GetLineCount(0) + bingo.GetLineCount(1));
         GameTestKit.RunUntil(() => Me.full_show_info.money == money - 2000 + prize, "the prize paid");
         Assert.Equal(prize, bingo.MyTotalPrize);
+        // The game counts in the tournament: the cards' price in its pool, the prize as the player's score.
+        server::StandInTournamentPlay play = null;
+        GameTestKit.RunUntil(() => GameTestKit.Server.ById(Me.full_show_info.accID).Tournaments.TryGetValue(2, out play), "the game counted");
+        tournament.SetAttributeValue("cool_down_sec", coolDown);
+        Assert.Equal(new[] { 2000, prize }, new[] { play.Bets, play.Score });
     }
 
     // ---- the rules these games rest on, with the test as the game server (NetCapture) ----

@@ -381,9 +381,9 @@ public class SocialJobTests
         Click("ButtonTournament");
         RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName") == me.Name, "the leader of tournament 1");
         Assert.Equal("Slots Tournament", Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelTitle"));
-        // Tournament 2, where no one has scored (no machine of it spins), names no leader yet.
-        RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelTitle#2") == "Bingo Tournament"
-            && Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName#2") == "Leader (none yet)", "no leader of tournament 2");
+        // Tournament 3, where no one has scored (no game of it is scored), names no leader yet.
+        RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelTitle#3") == "Scratch Card Tournament"
+            && Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelName#3") == "Leader (none yet)", "no leader of tournament 3");
         // The pool is the round's bets of every player the server knows (the run's other tests play slot 2 too).
         double pool = Server.Known().Sum(a => a.Tournaments.TryGetValue(1, out var p) && p.Round == round ? p.Bets : 0);
         Assert.Equal("$ " + pool.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold"));
