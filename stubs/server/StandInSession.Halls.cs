@@ -310,34 +310,13 @@ public sealed partial class StandInSession
                     lines++;
         double prize = (double)bet * lines;
         _account.Money += prize;
-        BingoTournament((double)bet * _bingoCards.Count, prize);
+        // The game counts in its room's tournament (bingo_info.xml tournament_id): the cards' price and the prize.
+        CountTournament(StandInServer.Int(BingoRoom(_bingoRoom), "tournament_id"), (double)bet * _bingoCards.Count, prize);
         BingoEnd();
         _bingoCards.Clear();
         Send(new StandInReply(RTSFlag.RTS_FC2C_BINGO_ROUND_RESULT).U64((ulong)_account.Money).U64((ulong)prize).I32(prize > 0 ? 1 : 0));
         if (prize > 0) Send(MoneyUpdate());
         Log(string.Format("bingo room {0}: {1} lines, prize {2}", _bingoRoom, lines, prize));
-    }
-
-    /// <summary>
-    /// Counts a game in its room's tournament (bingo_info.xml tournament_id) while that tournament's round runs, as a
-    /// slot spin counts in its machine's: the cards' price goes to the pool, the prize to the player's score.
-    /// </summary>
-    private void BingoTournament(double price, double prize)
-    {
-        int type = StandInServer.Int(BingoRoom(_bingoRoom), "tournament_id"), left;
-        XElement t = _server.Tournaments.FirstOrDefault(x => StandInServer.Int(x, "tournament_id") == type);
-        if (t == null) return;
-        long round = StandInServer.TournamentRound(t, out left);
-        if (left <= 0) return;
-        lock (_account.Tournaments)
-        {
-            StandInTournamentPlay play;
-            if (!_account.Tournaments.TryGetValue(type, out play) || play.Round != round)
-                _account.Tournaments[type] = play = new StandInTournamentPlay { Round = round };
-            play.Score += prize;
-            play.Bets += price;
-            play.Spins++;
-        }
     }
 
     /// <summary>Stops the caller; the player leaves the room's game.</summary>

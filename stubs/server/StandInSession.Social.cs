@@ -795,6 +795,29 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
+    /// Counts a play in tournament <paramref name="type"/> while its round runs: the bet goes to the pool, the win to the
+    /// player's score. Returns the tournament, or null when none of that type runs.
+    /// </summary>
+    private XElement CountTournament(int type, double bet, double win)
+    {
+        int left;
+        XElement t = _server.Tournaments.FirstOrDefault(x => StandInServer.Int(x, "tournament_id") == type);
+        if (t == null) return null;
+        long round = StandInServer.TournamentRound(t, out left);
+        if (left <= 0) return null;
+        lock (_account.Tournaments)
+        {
+            StandInTournamentPlay play;
+            if (!_account.Tournaments.TryGetValue(type, out play) || play.Round != round)
+                _account.Tournaments[type] = play = new StandInTournamentPlay { Round = round };
+            play.Score += win;
+            play.Bets += bet;
+            play.Spins++;
+        }
+        return t;
+    }
+
+    /// <summary>
     /// Scores a slot spin: its win counts in the player's day of slots, and in the tournament its machine belongs to
     /// (slots.xml tournament_machine, tournament_id) while that tournament's round runs: the bet goes to the pool, the
     /// win to the player's score.
@@ -810,19 +833,10 @@ public sealed partial class StandInSession
             _account.SlotWins[StandInServer.Int(machine, "id")] = sum + win;
         }
         int type = StandInServer.Int(machine, "tournament_id"), left;
-        XElement t = _server.Tournaments.FirstOrDefault(x => StandInServer.Int(x, "tournament_id") == type);
-        if (StandInServer.Int(machine, "tournament_machine") != 1 || t == null) return;
+        if (StandInServer.Int(machine, "tournament_machine") != 1) return;
+        XElement t = CountTournament(type, bet, win);
+        if (t == null) return;
         long round = StandInServer.TournamentRound(t, out left);
-        if (left <= 0) return;
-        lock (_account.Tournaments)
-        {
-            StandInTournamentPlay play;
-            if (!_account.Tournaments.TryGetValue(type, out play) || play.Round != round)
-                _account.Tournaments[type] = play = new StandInTournamentPlay { Round = round };
-            play.Score += win;
-            play.Bets += bet;
-            play.Spins++;
-        }
         // The machine's tournament board: the round, its ranks (the best five others, then the player: TOURNAMENT_RANK
         // u16 type, u8 n, rows as the overall list's), and the player's own (TOURNAMENT_SELF: f64 score, i32 spins
         // played and counted, then the same three of the player's side, which the board shows as the player's row
