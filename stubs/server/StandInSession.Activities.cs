@@ -293,6 +293,21 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
+    /// A paid spin's share of its bet for the coin bank: the VIP row's saving (vipfactor.xml, a fraction: 0.01 is 1%)
+    /// goes into the account's bank, up to the row's saving_max; the client gets what the bank now holds
+    /// (cs_main.onCoinBankWater: u8 count, per bank u8 id, u64 coins in it).
+    /// </summary>
+    private void CoinBankSave(double bet)
+    {
+        XElement vip = _server.SettingRow("vipfactor.xml", PlayerVip);
+        if (vip == null) return;
+        _account.CoinBank = Math.Min(_account.CoinBank + bet * ((double?)vip.Attribute("saving") ?? 0), StandInServer.Int(vip, "saving_max"));
+        StandInReply r = new StandInReply(RTSFlag.RTS_FC2C_COINBANKWATER).U8(CoinBanks.Length);
+        foreach (int bank in CoinBanks) r.U8(bank).U64((ulong)_account.CoinBank);
+        Send(r);
+    }
+
+    /// <summary>
     /// Packs of a group (cs_InAppPurchase_manager.onPayment): i32 resource, i32 group, u32 seconds left, u16 name length,
     /// u16 count, per pack i32 id, i32 pay event, i32 buy type, i32 coins, i32 bonus, i32 total coins, i32 price, u8 on
     /// sale, u32 check code; then the background name. A pack's price is its id above the group's offset; a bank pack

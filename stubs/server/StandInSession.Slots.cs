@@ -202,7 +202,7 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// Takes a spin's bet, counts the spin in the day's quests and grants its experience: each level reached by
+    /// Takes a spin's bet, saves its share in the coin bank, counts the spin in the day's quests and grants its experience: each level reached by
     /// level.xml is announced (REQUIRE LEVEL_UP, a = the level) before the new experience (UPDATEDATA 6). False, with
     /// nothing taken, when the money does not cover the bet.
     /// </summary>
@@ -212,6 +212,7 @@ public sealed partial class StandInSession
         _account.Money -= total;
         _account.Exp += Math.Floor(total / BetPerExp);
         Send(MoneyUpdate());
+        CoinBankSave(total);
         QuestSpin();
         int level = _server.LevelOf(_account.Exp);
         for (int l = _account.Level + 1; l <= level; l++)

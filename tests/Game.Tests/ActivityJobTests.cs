@@ -259,6 +259,14 @@ public class ActivityJobTests
         GuestLoginToLobby();
         RunUntil(() => Shown("ButtonLuckybank"), "the coin bank button");
         Assert.Equal(0.0, cs_main.getInstance.getCsCBManager.getCoinBankData[0].NowCoin);
+        // A paid ocean spin of 2,500 saves VIP 1's saving (vipfactor.xml: 0.01) of it in the bank (COINBANKWATER).
+        GMethod.tryJoinGameArea(1);
+        WaitForScene(GameConfig.SCENE_IN_GAME, 60);
+        const string Spin = "panel_slot_menu(Clone)/menu_button_3/button_spin";
+        Click(Spin, 30);
+        RunUntil(() => cs_main.getInstance.getCsCBManager.getCoinBankData[0].NowCoin == 25 && Shown(Spin) && Find(Spin).GetComponent<UIButtonColor>().isEnabled, "the spin", 30);
+        Click("Content/ButtonBacklobby");
+        RunUntil(() => cs_lobby_main.IsInstance && Shown("ButtonLuckybank"), "the lobby", 60);
         double money = cs_player_self_data.getInstance.full_show_info.money;
         // The server's packs of the bank (CA 45 -> PAYMENT), listed by the store, open the bank; breaking it is a
         // purchase the store refuses (popup 2502), no coins.
@@ -268,7 +276,7 @@ public class ActivityJobTests
         Assert.Equal("Buy the bank to collect the coins in it.", Label("panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/SpriteInfoBg/Label"));
         Assert.Equal("100,000", Label("panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/SpriteInfoBg/MaxNumLabel")); // VIP 1's saving_max
         Click(Enter);
-        Assert.Equal("Buy the bank and collect its 0 coins?", Label("PanelMessageYesNo(Clone)/Content"));
+        Assert.Equal("Buy the bank and collect its 25 coins?", Label("PanelMessageYesNo(Clone)/Content"));
         Click("PanelMessageYesNo(Clone)/ButtonYes");
         RunUntil(() => Shown("panel_message_0(Clone)/button_ok"), "the store's refusal");
         Assert.Equal("The purchase was not completed.", Label("panel_message_0(Clone)/label"));
