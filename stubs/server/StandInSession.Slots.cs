@@ -202,9 +202,9 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// Takes a spin's bet, saves its share in the coin bank, counts the spin in the day's quests and grants its experience: each level reached by
-    /// level.xml is announced (REQUIRE LEVEL_UP, a = the level) before the new experience (UPDATEDATA 6). False, with
-    /// nothing taken, when the money does not cover the bet.
+    /// Takes a spin's bet, saves its share in the coin bank, counts the spin in the day's quests and grants its
+    /// experience: each level reached by level.xml is announced (REQUIRE LEVEL_UP, a = the level) before the new
+    /// experience (UPDATEDATA 6). False, with nothing taken, when the money does not cover the bet.
     /// </summary>
     private bool TakeBet(double total)
     {
