@@ -97,6 +97,7 @@ public class cs_horsebet_main : cs_proc_base
 		// Patch audio is loaded before the panels are built, and the asset buffer is cleared after
 		// it is loaded.
 		LoadPatchData();
+		cs_main.getInstance.getPM.objProcNow = this;
 		cs_main.getInstance.getCsHorseRacing.IsToRacing = false;
 		Game.Core.Common.SingletonBase<Game.Gamble.GambleData>.Instance.GambleDataInit();
 		Game.Core.Common.SingletonBase<Game.Core.Data.DataContainerManager>.Instance.GetDataContainer<Game.Racing.RacingData>();

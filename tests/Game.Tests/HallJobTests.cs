@@ -187,8 +187,14 @@ public class HallJobTests
 
         // Back at the races after leaving them, the history tab lists the races run, before the new round's number.
         string last = GameTestKit.Label(history + 1), session = "panel_bet(Clone)/group_top/label_session", before = GameTestKit.Label(session);
+        // The profile opened at the races opens again, filled, in the lobby.
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonPlayer");
+        GameTestKit.Click("PanelPlayerInfo(Clone)/ButtonBack");
         GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonBacklobby");
         GameTestKit.WaitForScene("_Lobby");
+        GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonPlayer");
+        GameTestKit.RunUntil(() => GameTestKit.Label("ObjectProfile(Clone)/LabelId") == GameTestKit.Server.ById(Me.full_show_info.accID).Gid, "the profile");
+        GameTestKit.Click("PanelPlayerInfo(Clone)/ButtonBack");
         Table(80000).GotoTable();
         GameTestKit.WaitForScene("_InGameHorseBet");
         GameTestKit.RunUntil(() => GameTestKit.Label(session) is string s && s.Length > 0 && s != before, "the new round");
