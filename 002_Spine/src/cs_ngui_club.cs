@@ -219,14 +219,17 @@ public class cs_ngui_club : cs_ngui_base
 			if ((uint)args[0] == cs_player_self_data.getInstance.full_show_info.accID)
 				showJoin();
 			break;
+		case ClubSubject.NotifyKind_OnAddMemberResult:
 		case ClubSubject.NotifyKind_RemoveMember:
-			// Another member left: the page shows the club's size and asks for its members again.
+			// Another member joined or left: the page shows the club's size and asks for its members again.
 			showMyClub();
 			cs_net_sender.getInstance.sendGetClubMembers();
 			break;
 		case ClubSubject.NotifyKind_OnClubDismiss:
 		case ClubSubject.NotifyKind_GetKicked:
+			// Out of the club (a member's own quit too): the join page, with the clubs asked for again.
 			showJoin();
+			cs_net_sender.getInstance.sendGetRandomClubForJoin();
 			break;
 		case ClubSubject.NotifyKind_OnCreateClubSuccess:
 			// The new club's page lists its members, as a joined club's does.

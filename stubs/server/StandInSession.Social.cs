@@ -369,8 +369,9 @@ public sealed partial class StandInSession
     }
 
     /// <summary>
-    /// Puts the player in the club (then the player's club, the join answer: u8 result, u32 club); no club, or a
-    /// player already in one, is refused (club 0).
+    /// Puts the player in the club (then the player's club, the join answer: u8 result, u32 club), told to its other
+    /// members online (ADD_CLUB_MEMBER_RESULT: u32 account, u8 1 added); no club, or a player already in one, is
+    /// refused (club 0).
     /// </summary>
     private void ClubJoin(StandInClub club)
     {
@@ -382,6 +383,7 @@ public sealed partial class StandInSession
         club.Members.Add(_account.Id);
         Send(SelfClub());
         Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoined).U32(club.Id));
+        foreach (uint m in club.Members.Where(x => x != _account.Id)) SendTo(m, s => new StandInReply(RTSFlag.RTS_FC2C_ADD_CLUB_MEMBER_RESULT).U32(_account.Id).U8(1));
         Log(string.Format("club {0} joined", club.Id));
     }
 

@@ -292,22 +292,19 @@ public class SocialJobTests
         // The president raises the level (no shipped table names its cost).
         Click("page_my_club/button_level_up");
         RunUntil(() => Label("page_my_club/label_level") == "2", "the club's next level");
-        // Another member, online on a second connection (a console login), quits while the president's page is open:
-        // the page drops them from its size and members.
+        // Another member, online on a second connection (a console login), joins and quits while the president's page
+        // is open: the page adds them to and drops them from its size and members.
         string uid = "member" + president;
         const short console = 1; // DefLoginType.LOGIN_WEB_TYPE_CONSOLE
         StandInAccount other = Server.AccountFor("uid:" + uid, console, uid, null);
-        lock (Server.Clubs) Server.Clubs.First(c => c.Title == title).Members.Add(other.Id);
-        Click("button_close");
-        Run(10);
-        Click("ButtonClub");
-        RunUntil(() => Label("page_my_club/label_size") == "2" && Label("page_my_club/label_members").Contains(uid), "the other member listed");
         using (var member = new System.Net.Sockets.TcpClient("127.0.0.1", Server.TcpPort))
         {
             // Each packet: u16 length, u16 command, u8 strings, the fields, the strings (u16 length, bytes with a 0).
             var w = new System.IO.BinaryWriter(member.GetStream());
             w.Write((ushort)(3 + 2 + 28 + 2 + uid.Length + 1)); w.Write((ushort)NET_CMD.CS_LOGIN_REQUEST); w.Write((byte)1);
             w.Write(console); w.Write(new byte[28]); w.Write((ushort)(uid.Length + 1)); w.Write(Encoding.UTF8.GetBytes(uid + "\0"));
+            w.Write((ushort)7); w.Write((ushort)NET_CMD.CS_CLUB_APPLY_JOIN); w.Write((byte)0); w.Write(Server.Clubs.First(c => c.Title == title).Id);
+            RunUntil(() => Label("page_my_club/label_size") == "2" && Label("page_my_club/label_members").Contains(uid), "the other member listed");
             w.Write((ushort)7); w.Write((ushort)NET_CMD.CS_CLUB_QUIT); w.Write((byte)0); w.Write(other.Id);
             RunUntil(() => Label("page_my_club/label_size") == "1" && Label("page_my_club/label_members") == Server.ById(president).Name + "\n", "the member gone");
         }
@@ -332,13 +329,15 @@ public class SocialJobTests
         RunUntil(() => Label("page_my_club/label_members") == members, "both members");
         Assert.Equal("2", Label("page_my_club/label_level"));
 
-        // The member gives the window's 10,000 to the club's funds out of the money, then leaves the club.
+        // The member gives the window's 10,000 to the club's funds out of the money, then leaves the club (the console
+        // member back in it): the join page lists the club again, with its size now.
         double money = cs_player_self_data.getInstance.full_show_info.money;
         Click("page_my_club/button_donate");
         RunUntil(() => Label("page_my_club/label_money") == "10,000", "the club's funds");
         RunUntil(() => Label("PanelTopBar(Clone)/Content/LabelCoin") == (money - 10000).ToString("#,0", System.Globalization.CultureInfo.InvariantCulture), "the money given");
+        lock (Server.Clubs) Server.Clubs.First(c => c.Title == title).Members.Add(other.Id);
         Click("page_my_club/button_quit");
-        RunUntil(() => Shown("page_join") && !Shown("page_my_club"), "the club left");
+        RunUntil(() => Shown("page_join") && Label("grid_clubs/item_template(Clone)/label_size") == "2", "the club left");
         Assert.False(cs_main.getInstance.getCC.hasClub);
     }
 
