@@ -383,7 +383,8 @@ public sealed partial class StandInSession
         club.Members.Add(_account.Id);
         Send(SelfClub());
         Send(new StandInReply(RTSFlag.RTS_FC2C_APPLY_CLUB_FOR_CLUB_JOIN).U8(ClubJoined).U32(club.Id));
-        foreach (uint m in club.Members.Where(x => x != _account.Id)) SendTo(m, s => new StandInReply(RTSFlag.RTS_FC2C_ADD_CLUB_MEMBER_RESULT).U32(_account.Id).U8(1));
+        foreach (uint m in club.Members.Where(x => x != _account.Id))
+            SendTo(m, s => new StandInReply(RTSFlag.RTS_FC2C_ADD_CLUB_MEMBER_RESULT).U32(_account.Id).U8(1));
         Log(string.Format("club {0} joined", club.Id));
     }
 
