@@ -244,6 +244,10 @@ public class EntryJobTests
 
         GameTestKit.Click("Tabs/TabAchievement");
         GameTestKit.RunUntil(() => GameTestKit.Shown("ScrollViewAch/SourceKind(Clone)/ObjectAchIcon(Clone)"), "the achievements");
+        // An achievement opens its detail, which closes.
+        GameTestKit.Click("ScrollViewAch/SourceKind(Clone)/ObjectAchIcon(Clone)");
+        GameTestKit.RunUntil(() => GameTestKit.Label("PanelMessageAchInfo(Clone)/LabelTitle") == GameTestKit.Label("ObjectAchIcon(Clone)/Label"), "its detail");
+        GameTestKit.Click("PanelMessageAchInfo(Clone)/ButtonX");
 
         GameTestKit.Click("Tabs/TabBag");
         GameTestKit.RunUntil(() => cs_main.getInstance.itemCardListData.Count == 1, "the bag");
