@@ -361,6 +361,12 @@ public class SocialJobTests
         RunUntil(() => battle.SingleRankData.Any(d => d.PersonAccid == me.Id), "the player's camp");
         RunUntil(() => (Label("RankTeamTag/obj_content/obj_scroll_view/svi00/label_reward") ?? "").StartsWith("Score:"), "the row's score");
         Assert.StartsWith("Coins won:", Label("RankTeamTag/obj_content/obj_scroll_view/svi00/label_record"));
+        // The arrow again closes the list: the camps' board comes back and stays.
+        var camp = battle.LeagueRankData[0];
+        Click("RankTeamTag/button_arrow_" + (me.Id % 5 + 1));
+        RunUntil(() => battle.LeagueRankData[0] != camp, "the camps again");
+        Assert.False(Shown("RankTeamTag/obj_content"));
+        Assert.True(Shown("RankTeamTag/team_" + ((me.Id + 1) % 5 + 1)));
     }
 
     [Fact]
