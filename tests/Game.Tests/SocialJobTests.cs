@@ -486,12 +486,15 @@ public class SocialJobTests
         Assert.Equal(me.Id, (uint)board.getDailyRankData(0).AccId);
         // Its titles are string rows, not their ids.
         Assert.Equal("Ends in", Label("panel_dailyRank(Clone)/left/forward_page/time/label_info_2"));
-        Assert.Equal("Prize", Label("panel_dailyRank(Clone)/left/behind_page/label_reward"));
+        // Today's page shows first; the prize page and yesterday's wait behind.
+        Assert.False(Shown("panel_dailyRank(Clone)/left/behind_page/label_reward") || Shown("right_main/button_today_bg"));
         Assert.Matches(@"^Back in \d", Label("panel_dailyRank(Clone)/left/forward_page/time/label_info"));
         // Yesterday's board has ended: its titles and time line.
         Click("right_main/button_yesterday_bg");
         RunUntil(() => Label("left/forward_page/time/label_info_1") == "Results in", "yesterday's board");
         Assert.Matches(@"^Ends in \d", Label("left/forward_page/time/label_info"));
+        Click("left/button_unsolved");
+        RunUntil(() => Label("left/behind_page/label_reward") == "Prize", "the prize page");
         me.SlotWins.Clear(); // the run's other boards rank this server's players too
     }
 
