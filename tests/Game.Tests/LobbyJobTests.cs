@@ -55,6 +55,16 @@ public class LobbyJobTests
         RunUntil(() => cs_main.getInstance.getCsClassic.getResultData[cs_player_self_data.getInstance.SeatID] != null, "the classic spin");
         Click("Content/ButtonBacklobby");
         RunUntil(() => cs_lobby_main.IsInstance && Label("ObjectMainTable(Clone)/JP/LabelJP") == Coins(classic + 600), "the machine's pool", 60);
+
+        // The next start on this device finds the big table's machine downloaded: its card offers no download.
+        Boot("_Login", keepSavedData: true);
+        RunUntil(() => Shown("Anywhere"), "the title screen");
+        Run(30);
+        Click("Anywhere");
+        Click("Options/Guest");
+        Click("PanelMessageYesNo(Clone)/ButtonYes");
+        RunUntil(() => cs_lobby_main.IsInstance && Shown("ObjectBigMainTable(Clone)/ButtonIn"), "the lobby", 60);
+        Assert.False(Shown("ObjectBigMainTable(Clone)/ButtonDownload"));
     }
 
     [Fact]
