@@ -22,8 +22,6 @@ public sealed partial class StandInSession
     private bool SlotAction(StandInPacket p, int type, int a, int b)
     {
         if (type != ActionChangeSlot || _gameId == DefGameID.LOBBY) return false;
-        _account.Money += _pendingWin; // a spin left before its reels stopped keeps its win
-        _pendingWin = 0;
         MoveTable(0, DefGameID.LOBBY, 0);
         return true;
     }

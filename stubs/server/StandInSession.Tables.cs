@@ -265,9 +265,14 @@ public sealed partial class StandInSession
             if (s != except && s._tableId == _tableId && s._gameId == _gameId) s.Send(reply);
     }
 
-    /// <summary>Frees the player's seats at the table they leave; the others at a blackjack table see the seat left.</summary>
+    /// <summary>
+    /// Frees the player's seats at the table they leave; the others at a blackjack table see the seat left. A slot spin
+    /// left before its reels stopped (back to the lobby, the level-up's machine, the connection closed) keeps its win.
+    /// </summary>
     private void LeaveTable()
     {
+        if (_pendingWin > 0) _account.Money += _pendingWin;
+        _pendingWin = 0;
         if (_gameId == DefGameID.BLACKJACK && _seat >= 0)
             SendToTable(CtrlHead(_gameId, BlackjackStandUpReply).U32(_netId).U8(_seat), this);
         _server.LeaveSeats(_tableId, _netId);

@@ -564,6 +564,10 @@ public class SlotJobTests
             Assert.Equal(before + 1500 * 100 - 2500, acc.Money);
             GameTestKit.Click("panel_message_big_win(Clone)/button_x");
             GameTestKit.RunUntil(() => acc.Money < before + 1500 * 100 - 2500, "the next auto spin", 30);
+            // Left for the lobby while its reels turn, that spin keeps its win.
+            GameTestKit.Click("Content/ButtonBacklobby");
+            GameTestKit.WaitForScene("_Lobby");
+            Assert.Equal(before + 2 * (1500 * 100 - 2500), acc.Money);
         }, ("symbol", 4));
     }
 
