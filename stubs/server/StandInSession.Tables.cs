@@ -271,7 +271,7 @@ public sealed partial class StandInSession
     /// </summary>
     private void LeaveTable()
     {
-        if (_pendingWin > 0) _account.Money += _pendingWin;
+        _account.Money += _pendingWin;
         _pendingWin = 0;
         if (_gameId == DefGameID.BLACKJACK && _seat >= 0)
             SendToTable(CtrlHead(_gameId, BlackjackStandUpReply).U32(_netId).U8(_seat), this);

@@ -126,13 +126,7 @@ public class EntryJobTests
         // The program starts again on this device and logs in as its guest again: the server kept the name and face;
         // the day reward not taken yet is the level's (2 here, as after four spins): its time_reward in level.xml.
         GameTestKit.Server.ById(self.full_show_info.accID).Level = 2;
-        GameTestKit.Boot("_Login", keepSavedData: true);
-        GameTestKit.RunUntil(() => GameTestKit.Shown("Anywhere"), "the title screen");
-        GameTestKit.Run(30);
-        GameTestKit.Click("Anywhere");
-        GameTestKit.Click("Options/Guest");
-        GameTestKit.Click("PanelMessageYesNo(Clone)/ButtonYes");
-        GameTestKit.RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 60);
+        GameTestKit.GuestLoginToLobby(sameDevice: true);
         Assert.Equal("Lucky Star", self.full_show_info.nickname);
         Assert.Equal(face, self.full_show_info.profileImage);
         for (int i = 0; i < 4; i++) GameTestKit.Click("panel_day_reward(Clone)/level_1/button_item_" + i);

@@ -169,16 +169,17 @@ public static class GameTestKit
     /// <summary>
     /// A new player through the guest login against the shared stand-in server, into the lobby: the setup
     /// other jobs start from (the login itself is LoginJobTests' job). With device (an earlier run's
-    /// SystemInfo.deviceUniqueIdentifier), that device's guest logs in again.
+    /// SystemInfo.deviceUniqueIdentifier), that device's guest logs in again; with sameDevice, the program starts again
+    /// on this device (all its saved data kept) and its guest logs in again.
     /// </summary>
-    public static cs_main GuestLoginToLobby(string device = null)
+    public static cs_main GuestLoginToLobby(string device = null, bool sameDevice = false)
     {
         if (device != null)
         {
             Reset();
             File.WriteAllText(Path.Combine(Application.persistentDataPath, "device_id.txt"), device);
         }
-        Boot("_Login", device != null);
+        Boot("_Login", device != null || sameDevice);
         RunUntil(() => Shown("Anywhere"), "the title screen");
         Run(30);
         PlayerPrefs.SetInt("AgeConfirmed", 1);
@@ -187,6 +188,21 @@ public static class GameTestKit
         Click("PanelMessageYesNo(Clone)/ButtonYes");
         RunUntil(() => cs_lobby_main.IsInstance, "the lobby", 60);
         return cs_main.getInstance;
+    }
+
+    /// <summary>
+    /// From a game whose side bar opened the daily quest: closes it, goes back to the lobby and opens the quest there from
+    /// the side bar again: a new window, not the one gone with the game's scene, and no exception.
+    /// </summary>
+    public static void OpenTheDailyQuestAgainInTheLobby()
+    {
+        Click("panel_dailyquest(Clone)/button_x");
+        Click("Content/ButtonBacklobby");
+        RunUntil(() => cs_lobby_main.IsInstance && Shown("Content/ButtonSetting"), "the lobby", 60);
+        Click("Content/ButtonSetting");
+        Click("Activity4");
+        RunUntil(() => Shown("panel_dailyquest(Clone)/obj_quest_list/obj_scroll_view/grid/Quest_0/obj_info/label_type"), "the lobby's daily quest");
+        lock (Errors) Assert.DoesNotContain(Errors, e => e.Contains("Exception"));
     }
 
     // ---- entering a game table (slot and table game jobs) ----

@@ -57,13 +57,8 @@ public class LobbyJobTests
         RunUntil(() => cs_lobby_main.IsInstance && Label("ObjectMainTable(Clone)/JP/LabelJP") == Coins(classic + 600), "the machine's pool", 60);
 
         // The next start on this device finds the big table's machine downloaded: its card offers no download.
-        Boot("_Login", keepSavedData: true);
-        RunUntil(() => Shown("Anywhere"), "the title screen");
-        Run(30);
-        Click("Anywhere");
-        Click("Options/Guest");
-        Click("PanelMessageYesNo(Clone)/ButtonYes");
-        RunUntil(() => cs_lobby_main.IsInstance && Shown("ObjectBigMainTable(Clone)/ButtonIn"), "the lobby", 60);
+        GuestLoginToLobby(sameDevice: true);
+        RunUntil(() => Shown("ObjectBigMainTable(Clone)/ButtonIn"), "the big table card");
         Assert.False(Shown("ObjectBigMainTable(Clone)/ButtonDownload"));
     }
 

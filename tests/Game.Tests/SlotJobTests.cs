@@ -391,14 +391,7 @@ public class SlotJobTests
         GameTestKit.Click("PanelTopBar(Clone)/Content/ButtonSetting");
         GameTestKit.Click("PanelSideBar(Clone)/MenuContent/Scroll_menu/content/Activity4");
         GameTestKit.RunUntil(() => GameTestKit.Shown("panel_dailyquest(Clone)"), "the daily quest");
-        // Back in the lobby, its side bar opens the quest again: a new window, not the one gone with the machine.
-        GameTestKit.Click("panel_dailyquest(Clone)/button_x");
-        GameTestKit.Click("Content/ButtonBacklobby");
-        GameTestKit.RunUntil(() => cs_lobby_main.IsInstance && GameTestKit.Shown("Content/ButtonSetting"), "the lobby", 60);
-        GameTestKit.Click("Content/ButtonSetting");
-        GameTestKit.Click("Activity4");
-        GameTestKit.RunUntil(() => GameTestKit.Shown("panel_dailyquest(Clone)/obj_quest_list/obj_scroll_view/grid/Quest_0/obj_info/label_type"), "the lobby's daily quest");
-        lock (GameTestKit.Errors) Assert.DoesNotContain(GameTestKit.Errors, e => e.Contains("Exception"));
+        GameTestKit.OpenTheDailyQuestAgainInTheLobby();
     }
 
     [Fact]
