@@ -387,6 +387,8 @@ public class ActivityManager
             _evtMarbles.Destroy();
             _evtMarbles = null;
         }
+
+        Array.Clear(_aListActContentList, 0, _aListActContentList.Length);
 	}
 	
 	public void CloseDailyRankLoading()
