@@ -561,6 +561,7 @@ class BonusGameButton : BonusGameSprite, IBonusGameEventButton
 	{
 		_BoxCollider =  _go.GetComponent<BoxCollider>(); 
 		_TouchBox = _go.GetComponent<cs_TouchBox>();
+		_ButtonEnable = _BoxCollider != null && _BoxCollider.enabled;
 		if( ! _BoxCollider )
 		{
 			Debug.LogWarning(string.Format("BonusGameButton Initial Warning!!! Name:{0} dose not have component BoxCollider!!!",_go.name));
