@@ -180,7 +180,8 @@ public class cs_fishhunter_control : GameControlBase
                     break;
                 }
             case (int)TimeState.FishTide:
-                cs_fishhunter_main.getInstance.FishTideComing(tempvalue);
+                if (cs_fishhunter_main.getInstance != null)
+                    cs_fishhunter_main.getInstance.FishTideComing(tempvalue);
                 break;
             case (int)TimeState.FishTideKill:
                 break;
@@ -195,7 +196,7 @@ public class cs_fishhunter_control : GameControlBase
         var FishCode = prt.readC_int();
         long reward = prt.readC_DWORDLONG();
         // Hits with a zero reward do not kill the fish on the client.
-        if (reward > 0)
+        if (reward > 0 && cs_fishhunter_main.getInstance != null)
         {
             cs_fishhunter_main.getInstance.FishDead(seat, FishCode, reward);
         }
