@@ -153,6 +153,11 @@ public class FH2MenuInfoCard
                 _btnFriend.SetActive(false);
                 _lbAlreadyFriend.gameObject.SetActive(true);                    
             }
+            else
+            {
+                _btnFriend.SetActive(true);
+                _lbAlreadyFriend.gameObject.SetActive(false);
+            }
 
             // Login type 0 loads the avatar by web UID, so the face object's name is set to that
             // UID before the image is requested.
