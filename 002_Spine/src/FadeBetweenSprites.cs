@@ -169,12 +169,15 @@ public class FadeBetweenSprites : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Destroying any one member clears every group's shared tables for all instances.
-        StaticGroups.Clear();
-        StaticNormalMaterials.Clear();
-        StaticNormalTweeners.Clear();
-        StaticSecondMaterials.Clear();
-        StaticSecondTweeners.Clear();
+        // Destroying a member removes it from its group; the group's shared tables are cleared once it is empty.
+        List<FadeBetweenSprites> members;
+        if (!StaticGroups.TryGetValue(Group, out members) || !members.Remove(this)) return;
+        if (members.Count > 0) return;
+        StaticGroups.Remove(Group);
+        StaticNormalMaterials.Remove(Group);
+        StaticNormalTweeners.Remove(Group);
+        StaticSecondMaterials.Remove(Group);
+        StaticSecondTweeners.Remove(Group);
     }
 
     public void OnFadeComplete()
