@@ -107,8 +107,8 @@ public class FenmeRel_UITweenAnimation : MonoBehaviour
             return false;
         }
 
-        // Tweens are copied only on the first call; later calls return true without recopying or
-        // recomputing the delay, even if the first found none.
+        // Tweens are copied only on the first call; later calls recompute the delay from the
+        // copies and return true without recopying, even if the first found none.
         if (!this._isLoadShowTween)
         {
             var loadCmps = this.showTweenMediator.gameObject.GetComponents<Component>();
@@ -148,6 +148,14 @@ public class FenmeRel_UITweenAnimation : MonoBehaviour
             this._isLoadShowTween = true;
 
             return this._showTweens.Count > 0 ? true : false;
+        }
+
+        for (int i = 0; i < this._showTweens.Count; i++)
+        {
+            if (this._showTweens[i] != null && this.callbackDelayTime < this._showTweens[i].duration)
+            {
+                this.callbackDelayTime = this._showTweens[i].duration;
+            }
         }
 
         return true;
