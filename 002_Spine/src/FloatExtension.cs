@@ -8,8 +8,9 @@ public static class FloatExtension
     /// <returns></returns>
     public static int ExRateToPercent(this float rate)
     {
-        float percentFloat = rate * 100;
-        // The cast truncates toward zero, e.g. 0.129 gives 12, and float error can give 0.29 → 28.
+        decimal percentFloat = (decimal)rate * 100;
+        // Going through decimal keeps 0.29 at 29; the cast truncates toward zero, e.g. 0.129 gives 12.
+        // Casting NaN or infinity to decimal throws.
         return (int)percentFloat;
     }
 
