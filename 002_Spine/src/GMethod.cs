@@ -573,6 +573,7 @@ public static class GMethod
 				jr.Read();
 				if (	(jr.Token.ToString() == "Double")
 				    ||	(jr.Token.ToString() == "Int")
+				    ||	(jr.Token.ToString() == "Long")
 				    ||	(jr.Token.ToString() == "String")
 				    )
 				{
