@@ -14,6 +14,7 @@ public class HOTweenSequence : MonoBehaviour, IHOTweener
 
     //==================== variable ======================
     private Transform mTrans;
+    private Sequence mSeq;
 
     //===================== Property =====================
     public Transform cachedTransform { get { if (mTrans == null) { mTrans = transform; } return mTrans; } }
@@ -52,7 +53,10 @@ public class HOTweenSequence : MonoBehaviour, IHOTweener
     private Sequence initSEQ()
     {
         int count = HOTween_List.Length;
+        if (mSeq != null)
+            mSeq.Kill();
         Sequence seq = new Sequence(new SequenceParms());
+        mSeq = seq;
         for (int i = 0; i < count; i++)
         {
             HOTweener tmp = HOTween_List[i];
@@ -85,7 +89,11 @@ public class HOTweenSequence : MonoBehaviour, IHOTweener
         if (forward)
             initSEQ().PlayForward();
         else
-            initSEQ().PlayBackwards();
+        {
+            Sequence seq = initSEQ();
+            seq.GoTo(seq.duration);
+            seq.PlayBackwards();
+        }
     }
 
     /// <summary>

@@ -69,6 +69,9 @@ namespace Holoville.HOTween.Core
         public void Restart() { if (killed) return; Rewound(); _isReversed = false; _isPaused = false; }
         public void Kill() { killed = true; HOTween.tweens.Remove(this); }
         public void ApplyCallback(CallbackType type, TweenDelegate.TweenCallback cb) => callbacks[(int)type] = new Callback(cb, null, null);
+        // Sends the tween to the given time without firing callbacks; one sent to its end stays alive, so it can be played
+        // backwards from there. True when it stands at its end.
+        public bool GoTo(float time) { bool kill = autoKillOnComplete; autoKillOnComplete = false; GoTo(time, false); autoKillOnComplete = kill; return _isComplete; }
 
         void Rewound() { delayCount = 0; if (started) GoTo(0, false); completedLoops = 0; _isComplete = false; ResetLoop(true); }
         internal void Fire(CallbackType type) => callbacks[(int)type]?.Invoke(this);
