@@ -208,10 +208,11 @@ public class NineSquarePlatePanda : cs_nineSquare_plate
     public override void setPlateType(int type)
     {
 
-		// While the type is TYPE0 and a different type is requested, only the non-winning plates
-		// are redrawn, and _slotType stays as it was.
+		// While the type is TYPE0 and a different type is requested, the new type is stored and
+		// the non-winning plates are redrawn with it.
 		if(_slotType == (int)TYPE0 && _slotType != type)
 		{
+			_slotType = type;
 			for(int i = 0; i < PLATE_COUNT; i++)
 			{
 				if(i != 1)
