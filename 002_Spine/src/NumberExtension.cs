@@ -302,7 +302,12 @@ public static class NumberExtension
             }
             else
             {
-                resultUnit = ExFormatChinese(number / 10, isTraditional, unitIndex + 1) + resultString;
+                string higherString = ExFormatChinese(number / 10, isTraditional, unitIndex + 1);
+                if (unitIndex >= 3 && (number / 10) % 10 != 0)
+                {
+                    higherString = higherString.Replace(chineseUnit[unitIndex].Substring(chineseUnit[unitIndex].Length - 1), string.Empty);
+                }
+                resultUnit = higherString + resultString;
             }
         }
         else
