@@ -119,9 +119,12 @@ public class ObjectBagControl : UIBaseObjectControl
                     cs_main.getInstance.selectCardIndex = i;
                 }
             }
-            _items[cs_main.getInstance.selectCardIndex].Select();
+            if (cs_main.getInstance.selectCardIndex < _items.Count)
+                _items[cs_main.getInstance.selectCardIndex].Select();
+            else
+                _objBag._sprite_frame.SetActive(false);
         }
-        else if (cs_main.getInstance.selectCardIndex > -1 && cs_main.getInstance.selectCardIndex < cs_main.getInstance.itemCardListData.Count)
+        else if (cs_main.getInstance.selectCardIndex > -1 && cs_main.getInstance.selectCardIndex < cs_main.getInstance.itemCardListData.Count && cs_main.getInstance.selectCardIndex < _items.Count)
         {
             _items[cs_main.getInstance.selectCardIndex].Select();
         }
