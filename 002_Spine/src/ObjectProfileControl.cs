@@ -237,7 +237,7 @@ public class ObjectProfileControl : UIBaseObjectControl
 
         for (int i = 1; i <= logCount; i++)
         {
-            if (i == PART_OF_THE_WORLD_ITEM_INDEX)
+            if (i == Math.Min(PART_OF_THE_WORLD_ITEM_INDEX, logCount))
             {
                 _fullInfo.LogDatas.Add(new PlayerProfileLogData(cs_rank_def.MAIN_TYPE.GLOBAL, -1, _fullInfo.once_win_money, 1));
             }
