@@ -61,14 +61,15 @@ public class ObserverImpl
         }
 
         /// <summary>
-        /// This only removes the callback; the observer stays in the list, so attaching it again is
-        /// treated as a duplicate.
+        /// This removes the callback and drops the observer from the list, so it can be attached
+        /// again.
         /// </summary>
         public void DetachObserver(Observer obs)
         {
             if (_observers.Contains(obs))
             {
                 obs.DetachOpCb(_observerCallbackKey);
+                _observers.Remove(obs);
             }
         }
         #endregion
