@@ -243,6 +243,8 @@ public class PanelAdShow
         // Resetting the counter gives the new banner a full interval before the next automatic
         // change.
         _nTimer = 0;
+        if (index == nPage)
+            return;
         int currPointX = 0;
         int prevPointX = 0;
         switch(type)
