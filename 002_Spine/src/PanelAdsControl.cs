@@ -299,7 +299,10 @@ public class PanelAdsControl : UIBasePanelControl
     void OnTweenToADComplete()
     {
         _aADImage[nPage].transform.localPosition = UnityEngine.Vector3.zero;
-        _aADImage[nPervTmpPage].SetActive(false);
+        if (nPervTmpPage != nPage)
+        {
+            _aADImage[nPervTmpPage].SetActive(false);
+        }
 
         _panelAd.PanelScrollView.clipOffset = new UnityEngine.Vector2(0, 0);
         _panelAd.ObjectScrollView.transform.localPosition = new UnityEngine.Vector3(-2, _panelAd.ObjectScrollView.transform.localPosition.y, 0);
