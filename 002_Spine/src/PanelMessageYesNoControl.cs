@@ -40,10 +40,10 @@ public class PanelMessageYesNoControl : UIBaseMessageControl
         CloseMsg();
 
         // For game id 4, message 9058 on Yes also switches the player to another room.
-        if (cs_player_self_data.getInstance.table_Info.game_id == 4)
+        if (cs_player_self_data.getInstance.table_Info.game_id == 4 && _content != null && _content.Count > 1)
         {
-            // Assumes the content has at least two entries and the second is a boxed int;
-            // otherwise this throws.
+            // Skipped when the content has fewer than two entries; the second entry is
+            // assumed to be a boxed int.
             int msgId = (int)_content[1];
             if (msgId == 9058)
             {
