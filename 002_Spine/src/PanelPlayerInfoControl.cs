@@ -123,6 +123,14 @@ public class PanelPlayerInfoControl : UIBasePanelControl
     {
         cs_main.getInstance.EmptyLoad.Open();
 
+        if (_accId != accId)
+        {
+            foreach (PageType type in Enum.GetValues(typeof(PageType)))
+            {
+                _isUpdata[type] = false;
+            }
+        }
+
         _accId = accId;
         // The tab is selected without dispatching, so OnClickTabButton does not start a second
         // request.
@@ -172,6 +180,14 @@ public class PanelPlayerInfoControl : UIBasePanelControl
     private IEnumerator RequestOpenAchievement(int accId)
     {
         cs_main.getInstance.EmptyLoad.Open();
+
+        if (_accId != accId)
+        {
+            foreach (PageType type in Enum.GetValues(typeof(PageType)))
+            {
+                _isUpdata[type] = false;
+            }
+        }
 
         _accId = accId;
         _panelPlayerInfo.TabButton.GetButton(1).IsOnWithoutDispatchEvent = true;
