@@ -440,8 +440,11 @@ public class PanelTournamentMenuControl : UIBasePanelControl
         string name = string.Empty;
         if (type == 1)
         {
-            name = _tournament_buf[index].TournamentPersonData.ShowName;
-            _objectDetail.Face.SetData(_tournament_buf[index].TournamentPersonData);
+            if (_tournament_buf[index].TournamentPersonData != null)
+            {
+                name = _tournament_buf[index].TournamentPersonData.ShowName;
+                _objectDetail.Face.SetData(_tournament_buf[index].TournamentPersonData);
+            }
         }
         else if (type == 0)
         {
