@@ -89,9 +89,8 @@ public class PanelVipControl:UIBasePanelControl
     {
         UpdateVipInfo();
         // Pages hold four tiers, so tiers 1-4 map to page 0 and 5-8 to page 1. Example: level 5
-        // gives ceil(1.25)-1 = 1. Level 0 gives -1, which is not a valid page index for
-        // RefreshTable.
-        _myVipPage = Mathf.CeilToInt((float)_palyer_vip_level / 4) - 1;
+        // gives ceil(1.25)-1 = 1. Level 0 is held at page 0 so RefreshTable gets a valid index.
+        _myVipPage = Mathf.Max(Mathf.CeilToInt((float)_palyer_vip_level / 4) - 1, 0);
         // Every refresh jumps the benefit pages back to the player's own page.
         _cur_pageID = _myVipPage;
 
@@ -319,7 +318,7 @@ public class PanelVipControl:UIBasePanelControl
         {
             _page_info_data[i].transform.localPosition = new Vector3(2500, 0f, 0f);
         }
-        // Throws if _cur_pageID is out of range, for example -1 when the level is 0.
+        // Throws if _cur_pageID is out of range.
         _page_info_data[_cur_pageID].transform.localPosition = Vector3.zero;
 
         RefreshVipMaskOpen();
@@ -353,7 +352,7 @@ public class PanelVipControl:UIBasePanelControl
 
         // The slot mask is lifted only on the player's own page; every other page keeps all four
         // masks on.
-        if (_cur_pageID == _myVipPage)
+        if (_cur_pageID == _myVipPage && _palyer_vip_level > 0)
         {
             _vip_black_masks[my_get_mask_vip_count - 1].SetActive(false);
         }
