@@ -341,11 +341,11 @@ public class ReceiveGiftItemUIData
         {
             string pragma = "%s" + ( i - 1 ).ToString();
             string replaceString = string.Empty;
-            // A field starting with "%s" is a string ID after the first character, so "%s123"
-            // becomes getStr of int.Parse("s123"); int.Parse throws on this form.
+            // A field starting with "%s" is a string ID after the marker, so "%s123"
+            // becomes getStr of int.Parse("123").
             if ( dataMsgList[i].StartsWith( "%s" ) )
             {
-                replaceString = cs_xml_data.getInstance.getStr( int.Parse( dataMsgList[i].Substring( 1 ) ) );
+                replaceString = cs_xml_data.getInstance.getStr( int.Parse( dataMsgList[i].Substring( 2 ) ) );
             }
             else
             {
@@ -806,7 +806,7 @@ public class ReceiveGiftItemUIData
             string replaceString = string.Empty;
             if ( dataMsgList[i].StartsWith( "%s" ) )
             {
-                replaceString = cs_xml_data.getInstance.getStr( int.Parse( dataMsgList[i].Substring( 1 ) ) );
+                replaceString = cs_xml_data.getInstance.getStr( int.Parse( dataMsgList[i].Substring( 2 ) ) );
             }
             else
             {
