@@ -364,8 +364,8 @@ public class ResourcesBundleLoader : MonoBehaviour
         {
             data.Send();
             int count = 0;
-            // The wait is capped at 5000 frames. After that the code goes on with whatever the
-            // request holds.
+            // The wait is capped at 5000 frames. After that the scene is not loaded and the current
+            // scene bundle stays.
             while (!data.isDone)
             {
                 count++;
@@ -379,10 +379,10 @@ public class ResourcesBundleLoader : MonoBehaviour
                 }
 
             }
-            if (!string.IsNullOrEmpty(data.error))
+            if (!data.isDone || !string.IsNullOrEmpty(data.error))
             {
                 Debug.LogError(data.error);
-                yield return null;
+                yield break;
             }
             // The previous scene bundle is kept until the new scene has loaded. Unload(true)
             // destroys the objects it loaded.
