@@ -26,12 +26,14 @@ namespace TcpNet
 			// Header: 2-byte command, then a count byte at offset 2 that setByte fills in later.
 			writeShort((ushort)cmd);
 			writeByte(0);
+			_bHasHeader = true;
 		}
 		
 		public override void reset()
 		{
 			base.reset();
 			_stringCount = 0;
+			_strings.Clear();
 			_bRefactorString = false;
 		}
 		
@@ -101,7 +103,10 @@ namespace TcpNet
 				}
 				
 				// The string count goes in one byte, so more than 255 strings wraps.
-				setByte(2, _stringCount);
+				if (_bHasHeader)
+				{
+					setByte(2, _stringCount);
+				}
 				_bRefactorString = true;
 			}
 			return this;
@@ -111,6 +116,7 @@ namespace TcpNet
 	
 		//---------------------------------------------- 	
 		private bool _bRefactorString;
+		private bool _bHasHeader;
 		private int _stringCount;
 		private List<string> _strings = new List<string>();
 	}
