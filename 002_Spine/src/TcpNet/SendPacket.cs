@@ -93,7 +93,7 @@ namespace TcpNet
             {
                 IntPtr ptmp = Marshal.AllocHGlobal(nSize);
 
-                Marshal.StructureToPtr(obj, ptmp, true);
+                Marshal.StructureToPtr(obj, ptmp, false);
 
                 Marshal.Copy(ptmp, byteData, nStartIndex, nSize);
 
