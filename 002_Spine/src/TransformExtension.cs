@@ -37,6 +37,6 @@ public static class TransformExtension
 
         // Walks nested UIBaseObject parts too, and asks each to destroy itself through its
         // UIControl.
-        parent.GetComponentsInChildren<UIBaseObject>().ForEach(x => { x.UIControl.Destroy(); });
+        parent.GetComponentsInChildren<UIBaseObject>().ForEach(x => { if (x.transform != parent) x.UIControl.Destroy(); });
     }
 }
