@@ -74,7 +74,7 @@ public class TurnScrollValue : MonoBehaviour
 
             _displayValue = targetNum;
 
-            if (this._displayValue != this._goalValue)
+            if (System.Math.Abs(this._displayValue - this._goalValue) >= 1)
             {
                 _incValue = GetIncreaseValue(_displayValue, _goalValue) + _incValue;
 
