@@ -211,6 +211,7 @@ public abstract class UIBaseObjectControl : IUIControl
         {
             GameObject.Destroy(_uiObj.gameObject);
             _uiObj = null;
+            Visible = false;
         }
     }
 
