@@ -14,7 +14,7 @@ public abstract class UIBasePanelControl : UIBaseObjectControl, IOldNGUIBase
 
     // 類別共通
     public UIBasePanelControl(bool isMsg = false, bool bundle = false, GameObject sourcePrefab = null)
-        : base(GetAnchor(isMsg), false, null)
+        : base(GetAnchor(isMsg), bundle, sourcePrefab)
     {
 
     }
