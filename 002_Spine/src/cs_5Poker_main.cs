@@ -1585,8 +1585,11 @@ public class cs_5Poker_main : cs_proc_base
 
         for (int i = 0; i < 5; i++)
         {
-            fivePokerManager[i].closeCard(i);
-            fivePokerManager[i].addCardPos(i, _targetTemp);
+            for (int w = 0; w < 5; w++)
+            {
+                fivePokerManager[i].closeCard(w);
+                fivePokerManager[i].addCardPos(w, _targetTemp);
+            }
         }
     }
 
