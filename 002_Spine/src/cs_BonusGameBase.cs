@@ -361,6 +361,7 @@ public class cs_BonusGameBase : MonoBehaviour
                 if (sprRender != null && packSprite != null)
                 {
                     sprRender.gameObject.SetActive(true);
+                    sprRender.enabled = true;
                     packSprite.SetFrame(_scoreBuffer[i]);
                     sprRenderItem.color =  winColor;
                 }
