@@ -229,10 +229,12 @@ public class cs_BonusGameCatsParty : cs_AbstractBonusGameBase
         _tempTime += Time.deltaTime;
         if (_tempTime >= _intervalTime)
         {
-            bool setOk = false;
+            bool setOk = true;
+            for (int i = 0; i < _allRat.Length; ++i)
+                if (_allRat[i].aniIndex == ANI_RAT_IDLE) setOk = false;
 
-            // Retries random holes until it finds an idle one. If all six rats are busy, this loop
-            // does not return within the frame.
+            // Retries random holes until it finds an idle one. If all six rats are busy, the spawn
+            // waits for a later frame.
             while (!setOk)
             {
                 int ratIndex = Random.Range(0, 6);
