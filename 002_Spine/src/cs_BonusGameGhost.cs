@@ -160,9 +160,10 @@ public class cs_BonusGameGhost : cs_BonusGameBase
 		
 		yield return new WaitForSeconds (1.0F);
 
-		// Steps back over the three ghost picks so their hidden values can be read again; with 3
-		// ghosts among 5 picks, nowIndex goes from 5 to 2.
-		nowIndex = nowIndex - 3;
+		// With the hidden prize, steps back over the three ghost picks so their hidden values can
+		// be read again; with 3 ghosts among 5 picks, nowIndex goes from 5 to 2.
+		if (_bonusRewardGhost.GetIsHidden ())
+			nowIndex = nowIndex - 3;
 		
 		for (int n = 0; n < Bed.Length; n ++) {
 			// Only ghost beds reach animation 0; PlayAnime(0) is refused for any bed that did not
