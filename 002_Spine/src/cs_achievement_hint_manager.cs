@@ -34,7 +34,7 @@ public class cs_achievement_hint_manager : cs_hint_interface {
 	/// client, but not shown until showDelayHint or until they are cleared.
 	/// </summary>
 	private void showHintForGames(achiInfo _obj) {
-		_isDelay = false;
+		_isDelay = _achClientControlList.Count > 0;
 		switch (cs_player_self_data.getInstance.game_id) {
 		case 0:
 		case 3:
