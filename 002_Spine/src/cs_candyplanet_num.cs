@@ -106,6 +106,8 @@ public class cs_candyplanet_num : MonoBehaviour {
         // The fraction is dropped from the step by cutting the text at '.'. For example, 12.7
         // becomes 12.
         _meanUpdValue =  double.Parse(strs_meanUpdValue[0]);
+        if (_meanUpdValue < 1)
+            _meanUpdValue = 1;
         InvokeRepeating("scrollAverageAni", 0, 0.03f);
     }
 
@@ -146,6 +148,10 @@ public class cs_candyplanet_num : MonoBehaviour {
             _updValueType = UPDATE_VALUE_TYPE_FIXED_TIME;
             _restUpdNum = (int)(_showTime / 0.02);
             _meanUpdValue = ((goalValue - _uiValue) / _restUpdNum);
+        }
+        else
+        {
+            _updValueType = UPDATE_VALUE_TYPE_FREE;
         }
     }
 
@@ -207,7 +213,7 @@ public class cs_candyplanet_num : MonoBehaviour {
 
         // A step that would pass the goal becomes the exact remaining gap, so the value lands on
         // the goal.
-        if (nowValue + tempValue <= goalValue)
+        if (abValue >= 0 ? nowValue + tempValue <= goalValue : nowValue + tempValue >= goalValue)
         {
             _restUpdNum--;
             return tempValue;
