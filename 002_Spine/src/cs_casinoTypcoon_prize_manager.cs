@@ -9,7 +9,7 @@ public class cs_casinoTypcoon_prize_manager : cs_nineSquare_prize_manager
 {
     private GameObject _jackpot_prize_layer;
     private readonly int[] _JACKPOT_LOC = new int[5] { 0, 2, 4, 6, 8 };
-    private Dictionary<int, GameObject> _prize_buffer_common;
+    private Dictionary<int, GameObject> _prize_buffer_common = new Dictionary<int, GameObject>();
     private GameObject[] _frame;
     private GameObject[] _specialFrame;
     /// <summary>
@@ -500,10 +500,9 @@ public class cs_casinoTypcoon_prize_manager : cs_nineSquare_prize_manager
                     plate = null;
                 }
 
-                obj_list[i] = plate;
-
                 if (plate != null)
                 {
+                    obj_list[i] = plate;
                     plate.transform.parent = _reel_prize_main.transform;
                     plate.transform.localScale = new Vector3(1, 1, 1);
 
