@@ -167,11 +167,15 @@ public class cs_classic_prize_manager : MonoBehaviour
         if (slots_result_data.win_line_number > 0)
         {
             // Holds win_line_number + 1 slots. Each loop writes slots i and i + 1, so the ani_type
-            // 1 layer for one line is replaced by the ani_type 0 layer of the next line.
+            // 1 layer for one line is destroyed and replaced by the ani_type 0 layer of the next line.
             _prize_layer = new GameObject[slots_result_data.win_line_number + 1];
             for (int i = 0; i < slots_result_data.win_line_number; i++)
             {
                 SlotsWinLineData line_data = slots_result_data.win_line_datas[i];
+                if (_prize_layer[i] != null)
+                {
+                    Destroy(_prize_layer[i]);
+                }
                 _prize_layer[i] = creatClassicPrizeLayer(line_data.win_symbol_number, line_data.win_locIDs, slots_result_data.source_symbol_types, 0);
                 _prize_layer[i + 1] = creatClassicPrizeLayer(line_data.win_symbol_number, line_data.win_locIDs, slots_result_data.source_symbol_types, 1);
             }
@@ -256,8 +260,8 @@ public class cs_classic_prize_manager : MonoBehaviour
     {
         if (GameConfig.DEBUG == true)
             Debug.Log("showCoin : " + coinType+" (coinType)");
-        // NONE means no effect. Each call creates a new instance without destroying an earlier
-        // one, so any earlier instance is left behind.
+        // NONE means no effect. Each call destroys any earlier instance before creating a new
+        // one.
         if (coinType == (int)ANI_COIN_TYPE.NONE)
         {
             return;
@@ -267,6 +271,8 @@ public class cs_classic_prize_manager : MonoBehaviour
         {
             return;
         }
+
+        destroyCoin();
 
         _coin_type = coinType;
 
