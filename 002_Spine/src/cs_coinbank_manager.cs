@@ -133,8 +133,9 @@ public class cs_coinbank_manager {
 		case (int)defCoinBank.activity.NORMAL:
 			_coinbank_base = new cs_coinbank_normal();
 			break;
-        // The LIMIT type creates no bank, so the previous bank, or null, stays in place.
+        // The LIMIT type creates a limited activity bank.
         case (int)defCoinBank.activity.LIMIT:
+            _coinbank_base = new cs_coinbank_limitedActivity();
 		    break;
         case (int)defCoinBank.activity.FORTUNETREE:
             _coinbank_base = new cs_coinbank_fortunetree();
