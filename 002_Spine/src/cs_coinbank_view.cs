@@ -100,9 +100,8 @@ public class cs_coinbank_view  {
             return;
         }
 
-        // The type must be registered, and must also have been built by createView, or the
-        // dictionary lookup throws.
-        if (_activityType.Contains(_id) == false)
+        // Only types that have been built by createView have a bank to update.
+        if (_dic_coinbank_Bases.ContainsKey(_id) == false)
         {
             return;
         }
