@@ -1557,8 +1557,9 @@ public class cs_fishhunter_main : cs_proc_base
 
         playPrizeSound(false, Type);
 
-        // Unlike the guarded call above, this runs without a null check.
-        _cs_ngui_message_fishhunter_reward.clearBigWin();
+        // Like the call above, this is guarded by a null check.
+        if (_cs_ngui_message_fishhunter_reward != null)
+            _cs_ngui_message_fishhunter_reward.clearBigWin();
         PlayPrize = null;
     }
 
