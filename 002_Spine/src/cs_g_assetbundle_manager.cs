@@ -276,7 +276,8 @@ public class cs_g_assetbundle_manager : MonoBehaviour
     if (needDownload)
     {
       foreach (var it in requests)
-        yield return CoroutineV2.Single(Load(it.Value)).Start();
+        if (!it.Value.IsSuccess)
+          yield return CoroutineV2.Single(Load(it.Value)).Start();
     }
   }
 
@@ -389,7 +390,12 @@ public class cs_g_assetbundle_manager : MonoBehaviour
 
           if (req.InCache)
           {
-            AddUIAssetbundle(req);
+            foreach (var it in req.Objects)
+            {
+              GameObject obj = it.Value as GameObject;
+              if (obj != null && !_dic_UI_assetbundle.ContainsKey(DefMultiLang.DeleteFileName(it.Key)))
+                AddUIAssetbundle(it.Key, obj);
+            }
           }
         }
       } 
@@ -533,11 +539,15 @@ public class cs_g_assetbundle_manager : MonoBehaviour
     bool isNeedDownLoadMovie      = cs_xml_data.getInstance.isPSMachine(id);
     ArrayList infoall = GMethod.loadFile (Application.persistentDataPath, id + "MovieFileVersion.txt");
 
-    // A non-empty movie version file counts as proof that the movie is already downloaded.
+    // A movie version file at least as new as the server's version counts as proof that the movie is already downloaded.
+    bool movieReady;
     if (infoall == null || infoall.Count == 0) {
-      isMovieReady = false;
+      movieReady = false;
     }else{
-      isMovieReady = true;
+      string[] verStr = (string.Empty + infoall [0]).Split ('_');
+      int fileVer;
+      movieReady = verStr.Length > 1 && int.TryParse (verStr [1], out fileVer)
+        && fileVer >= cs_xml_data.getInstance.getVer (id + "pachiSlotVideoVer");
     }
 
     //start Preload 為了顯示進度條讓玩家知道,0~80%為下載Bundle Target
@@ -554,14 +564,10 @@ public class cs_g_assetbundle_manager : MonoBehaviour
 
         
     //80~100%為下載Movie Target
-    if (errors.Count == 0 && isNeedDownLoadMovie == true && isMovieReady == false) {
-      CoroutineV2.Single(downLoadMovie(id,errors)).Start();
+    if (errors.Count == 0 && isNeedDownLoadMovie == true && movieReady == false) {
+      yield return CoroutineV2.Single(downLoadMovie(id,errors)).Start();
      
-      // downLoadMovie sets isMovieReady only after writing its last file, and adds to errors on
-      // failure. If it ends with neither, this loop never exits.
-      while(isMovieReady == false && errors.Count == 0){
-        yield return null;
-      }
+      // downLoadMovie adds to errors on failure; this job waits only for its own movie download.
     }; 
 
     // On failure, OnFailure is never called. The user gets a retry prompt carrying the id, and
@@ -706,7 +712,7 @@ public class cs_g_assetbundle_manager : MonoBehaviour
                   // progress stays at 80 until completion.
                   int progress = (int)(20 * i * 0.006f);
                   cs_main.getInstance.downloadWebResult(id, 80 + progress, false);
-                  if (i == movieList.Count - 1)
+                  if (i == movieList.Count - 1 && string.IsNullOrEmpty(movie_error_msg))
                   {
                     GMethod.createFile(Application.persistentDataPath, id +  "MovieFileVersion.txt", "version_" + movie_download_ver);
                     isMovieReady = true;
