@@ -232,8 +232,8 @@ public class cs_gift_system
 				_mapRecvGiftData.Remove(dfDelGiftID);
 
 
-			if (_mapRecvGiftData.ContainsKey(dfDelGiftID))
-				_mapRecvGiftData.Remove(dfDelGiftID);
+			if (_mapRecvFriendRequestGiftData.ContainsKey(dfDelGiftID))
+				_mapRecvFriendRequestGiftData.Remove(dfDelGiftID);
 		}
 
 		
@@ -1396,7 +1396,9 @@ public class cs_gift_system
 		List<cs_gift_recv_data> vActiveGift = new List<cs_gift_recv_data>();
 		
 		// getSendGiftFriendList can return null, for example before the daily lists arrive, and
-		// Count would then throw.
+		// then no active gifts are made.
+		if (_activeGiftUID == null)
+			return vActiveGift;
 		int nGiftCount = _activeGiftUID.Count;
 		// 超出收到的禮物數量的 1/4 就不接受
 		if (nGiftCount > recv_count / 4)
@@ -1744,7 +1746,8 @@ public class cs_gift_system
 	}
 
 	/// <summary>
-	/// Only entries whose GiftReason is 2 are removed right away. The rest wait for their acks.
+	/// Only entries whose GiftReason is 2 and that are not tracked in the one-click send-back list
+	/// are removed right away. The rest wait for their acks.
 	/// </summary>
 	public void sendHandleGifts(List<NeedHandleGiftData> needhandleGiftDatas)
 	{
@@ -1753,7 +1756,7 @@ public class cs_gift_system
         List<double> vDiscardedGiftIDs = new List<double>();
         for (int i = 0; i < needhandleGiftDatas.Count; ++i)
         {
-            if (needhandleGiftDatas[i].GiftReason == 2) {
+            if (needhandleGiftDatas[i].GiftReason == 2 && (_oneClickSendBackList == null || !_oneClickSendBackList.Contains(needhandleGiftDatas[i].GiftID))) {
                 vDiscardedGiftIDs.Add(needhandleGiftDatas[i].GiftID);
             }
         }
