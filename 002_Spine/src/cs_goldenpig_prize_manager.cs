@@ -94,6 +94,7 @@ public class cs_goldenpig_prize_manager : cs_nineSquare_prize_manager
 	{
 		// Eight groups are created, so after this loop prizeGroup holds eight entries rather than
 		// the four it was initialised with; computePlate can use up to eight distinct keys.
+		prizeGroup = new GameObject[8];
 		for (int i = 0; i < 8; i++)
 		{
 			GameObject group = new GameObject();
