@@ -669,7 +669,7 @@ public class cs_load_main : cs_proc_base {
                 if (cs_main.getInstance.getCsBjc.isChangeRoom) {
                     _change_timer++;
                     if (_change_timer > CHANGE_TIMER) {
-                        cs_main.getInstance.getCsNSc.tryJoinOtherRoom();
+                        cs_main.getInstance.getCsBjc.tryJoinOtherRoom();
                         _change_timer = 0;
                     }
                 }
@@ -1267,7 +1267,7 @@ public class cs_load_main : cs_proc_base {
                     }
 
                     byte[] movieByte = www.downloadHandler.data;
-                    if (movieByte.Length != 0) {
+                    if (www.isDone && !www.isError && www.responseCode < 400 && movieByte != null && movieByte.Length != 0) {
                         GMethod.writerBinaryToFile(Application.persistentDataPath + "/" + id, Application.persistentDataPath + "/" + path_movie, movieByte);
                         // The movies add 0.16 per index to the bar, truncated. For example, index
                         // 10 gives 80 + 1 and index 5 gives 80 + 0, so the bar barely moves in
@@ -2136,6 +2136,7 @@ public class cs_load_main : cs_proc_base {
             }
                 break;
             case 8:
+            case 19:
             {
                 if (cs_main.getInstance.getCsNSc.isChangeRoom) {
                     cs_load_main inst = cs_load_main.getInstance;
@@ -2213,7 +2214,7 @@ public class cs_load_main : cs_proc_base {
                     if (inst != null) {
                         inst.changeState(cs_load_main.LOAD_STATE_LOGIN_DATA);
                     }
-                    cs_main.getInstance.getCsFishHunter.isChangeRoom = false;
+                    cs_main.getInstance.getFH2Services.isChangeRoom = false;
                 }
             }
             break;
