@@ -321,6 +321,10 @@ public class cs_login_main_2019 : cs_proc_base
     void NotifyAppLink()
     {
         // On platforms without Android Java this construction throws rather than returning null.
+        if (Application.platform != RuntimePlatform.Android)
+        {
+            return;
+        }
         AndroidJavaClass appLinkClass = new AndroidJavaClass("com.telveza.activity.AppLink");
         if (appLinkClass != null)
         {
