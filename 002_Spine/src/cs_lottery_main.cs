@@ -24,6 +24,7 @@ public class cs_lottery_main : cs_proc_base
     private cs_ngui_login_type _cs_ngui_login_type;
     private cs_ngui_phone_login _cs_ngui_phone_login;
     private GameObject _main;
+    private Vector3 _mainLocalPosition;
     #endregion
 
     #region property
@@ -105,6 +106,7 @@ public class cs_lottery_main : cs_proc_base
             _cs_lottery_data = cs_main.getInstance.getCsLo;
         }
         MainGameScaleForceToOldSetting(GameObject.Find("lottery_main_game"));
+        _mainLocalPosition = _main.transform.localPosition;
 
         _cs_ngui_lottery_menu = new cs_ngui_lottery_menu();
         _cs_ngui_lottery_menu.create(DefNguiNameID.LOTTERY_MENU, true);
@@ -355,11 +357,12 @@ public class cs_lottery_main : cs_proc_base
         {
             _cs_ngui_top_bar.SetPosition(0f, 0f);
             _cs_ngui_lottery_menu.setPosition(0f, 0f);
+            _main.transform.localPosition = _mainLocalPosition;
         }
         else
         {
             // Hiding moves the panels 1000 units down instead of disabling them; showing again
-            // restores the bars but leaves _main where it was.
+            // restores the bars and _main.
             _cs_ngui_top_bar.SetPosition(0f, -1000f);
             _cs_ngui_lottery_menu.setPosition(0f, -1000f);
             _main.transform.localPosition = new Vector3(-162f, -1000f, 0f);
