@@ -629,6 +629,11 @@ public partial class cs_main : cs_proc_base
                         break;
                     }
                 }
+                if (cs_player_self_data.getInstance.full_show_info.main_level < levelLimit)
+                {
+                    callLvNotEnoughDialog();
+                    return true;
+                }
             }
             else if (cs_xml_data.getInstance.XmlVipMachineList.Contains(searchSlotID))
             {
