@@ -819,9 +819,9 @@ public partial class cs_main : cs_proc_base {
 
                 // Scratch IDs are offset by 70000 to share the slot notify channel 1002.
                 ArrayList recdata = new ArrayList() { scratchID + 70000 };
-                // Scratch games unlock only on an exact level match, unlike slots, so a level
-                // above the limit sends nothing unless the relock check applies.
-                if (newLevel == limitLv)
+                // Scratch games unlock when the new level is at or above the limit, like slots;
+                // below it, the relock check applies.
+                if (newLevel >= limitLv)
                 {
                     recdata.Add(false);
                     LobbyTableSubject.Instance.SubjectNotify(1002, recdata);
