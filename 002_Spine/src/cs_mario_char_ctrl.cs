@@ -409,7 +409,7 @@ public class cs_mario_char_ctrl : MonoBehaviour
 		// PAPER_NUM / 10 is integer division, so 12 / 10 gives 1 s; PaperAnim steps -1 to 12,
 		// starting each piece in turn.
 		HOTween.To(_paper [_nowPaperGroupSeqIndex], PAPER.PAPER_NUM / 10, new TweenParms().Prop("PaperAnim", PAPER.PAPER_NUM).Ease(EaseType.Linear));
-		_paperGroupSeq [_nowPaperGroupSeqIndex].Play();
+		_paperGroupSeq [_nowPaperGroupSeqIndex].Restart();
 		_nowPaperGroupSeqIndex++;
 	}
 	
