@@ -1625,14 +1625,16 @@ public class cs_mario_main : cs_proc_base
             {
                 // In full mode the tablemate area is moved 1000 units down, out of view, and the
                 // main machine is re-centred.
-                _cs_ngui_mario_other_menu.setPosition(0f, -1000f);
+                if (_cs_ngui_mario_other_menu != null)
+                    _cs_ngui_mario_other_menu.setPosition(0f, -1000f);
                 _main.transform.localPosition = new Vector3(0, -65, 0);
                 _other_game.transform.localPosition = new Vector3(0, -1000, 0);
 
             }
             else
             {
-                _cs_ngui_mario_other_menu.setPosition(0f, 0f);
+                if (_cs_ngui_mario_other_menu != null)
+                    _cs_ngui_mario_other_menu.setPosition(0f, 0f);
                 _main.transform.localPosition = new Vector3(-162, 0, 0);
                 _other_game.transform.localPosition = new Vector3(0, 0, 0);
             }
@@ -1643,7 +1645,8 @@ public class cs_mario_main : cs_proc_base
             _cs_ngui_top_bar.SetPosition(0f, -1000f);
             _cs_ngui_side_bar.setPosition(0f, -1000f);
             _cs_ngui_mario_menu.setPosition(0f, -1000f);
-            _cs_ngui_mario_other_menu.setPosition(0f, -1000f);
+            if (_cs_ngui_mario_other_menu != null)
+                _cs_ngui_mario_other_menu.setPosition(0f, -1000f);
             _main.transform.localPosition = new Vector3(-162, -1000, 0);
             _other_game.transform.localPosition = new Vector3(0, -1000, 0);
         }
