@@ -1093,6 +1093,8 @@ public class cs_mario_manager_base : MonoBehaviour
 		DecisionPrepareStopIndex();
 		DecisionPrepareStopIndexOrder();
 		SetFunOrderPrepare();
+		int nIconIndex = cs_main.getInstance.getCsMc.LayoutData.GetIconRandomIndex(_nFinalGetIcon, _nShow1);
+		IntArrayAdd(ref _nPrepareStopIndex,nIconIndex);
 		SetFunOrderFinal();
 		_nTweenStep = 0;
 		
