@@ -24,6 +24,7 @@ public class cs_mario_prize_manager : MonoBehaviour {
 	public  List<Vector3> _prize_position = new List<Vector3>();
 	protected int[] _shineList;
 	private int _coin_type = -1;
+	private Coroutine _coin_routine = null;
 	
 	void Start () {
 		//init effect_coin
@@ -251,8 +252,13 @@ public class cs_mario_prize_manager : MonoBehaviour {
 		}
 		this._coin_type = coinType;
 
-			// Each call makes a new copy and overwrites _effect_coin, so a copy already showing is
-			// no longer reachable by destroyCoin.
+			// Each call first removes a copy already showing and its pending timer, then makes a
+			// new copy.
+			if (_coin_routine != null) {
+				StopCoroutine(_coin_routine);
+				_coin_routine = null;
+			}
+			destroyCoin();
 			_effect_coin = GameObject.Instantiate(_effect_coin_org) as GameObject;
 			_effect_coin.transform.parent = this.gameObject.transform;
             if (GameConfig.DEBUG) Debug.Log(_effect_coin.transform.parent);
@@ -300,7 +306,7 @@ public class cs_mario_prize_manager : MonoBehaviour {
 
 		//Start Coroutine
 		if (coinTime > 0) {
-			StartCoroutine (IEnumeratorCoin (coinTime));
+			_coin_routine = StartCoroutine (IEnumeratorCoin (coinTime));
 		}
 	}
 	GameObject _effect_coin_now_1 = null;
