@@ -268,6 +268,7 @@ public class cs_mario_result_data
 		this._nStopIndex = 0;
 		this._nTrainLength = 0;
 		this._nSlotIcons = null;
+		this._bHasSlotBonus = false;
 		this._nScatterTimes = 0;
 		this._dTempWinMoney = 0.0;
 	}
