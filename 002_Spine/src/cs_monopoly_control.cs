@@ -243,10 +243,6 @@ public class cs_monopoly_control : GameControlBase
             return;
         }
 
-        float test = UnityEngine.Random.Range(0.0f, 100);
-        int ProfileImage_test = (int)test % 2;
-        _players[0].ProfileImage = ProfileImage_test;
-
         // notify fire function on local game
         System.Collections.ArrayList payLoad = new System.Collections.ArrayList();
         payLoad.Add(_totalPlayers);
