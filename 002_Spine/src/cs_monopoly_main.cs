@@ -248,6 +248,7 @@ public class cs_monopoly_main : cs_proc_base
 		_cs_ngui_monopoly_ui.destroy();
 		_cs_ngui_monopoly_bg.destroy();
 		_cs_ngui_monopoly_info.destroy();
+		_cs_ngui_paytable.destroy();
 		_cs_ngui_login_type.destroy();
 		_cs_ngui_phone_login.destroy();
 
