@@ -400,9 +400,8 @@ public class cs_moonRabbit_prize_manager : cs_nineSquare_prize_manager {
     {
         if (GameConfig.DEBUG) Debug.Log("showOvarall : " + overall_type + " (Type)");
 
-        // Only types 1 to 15 are shown. Type 16 passes the computePlate check but returns here, so
-        // it never creates an overlay.
-        if (overall_type < 1 || overall_type >= 16)
+        // Only types 1 to 16 are shown, matching the range that computePlate accepts.
+        if (overall_type < 1 || overall_type > 16)
             return;
 
         if (_obj_overall_org == null)
