@@ -67,6 +67,10 @@ public class cs_ngui_LoginBonus : cs_ngui_base
 
     private const int MAX_REWARD_NUM_EVERYDAY = 2;
 
+    private Dictionary<UISprite, UIAtlas> IconDefaultAtlas = new Dictionary<UISprite, UIAtlas>();
+    private Dictionary<UISprite, Vector3> IconDefaultPosition = new Dictionary<UISprite, Vector3>();
+    private Dictionary<UISprite, int[]> IconDefaultSize = new Dictionary<UISprite, int[]>();
+
     public cs_ngui_LoginBonus()
         : base(false, false, null)
     {
@@ -81,6 +85,7 @@ public class cs_ngui_LoginBonus : cs_ngui_base
         MakeMessageMapping.Add((int)DefLoginBonusReward.RWTP._LUCKY_CARD, MsgScratch);
         MakeMessageMapping.Add((int)DefLoginBonusReward.RWTP._BINGO_HALL, MsgMJBingo);
         MakeMessageMapping.Add((int)DefLoginBonusReward.RWTP._CHESS_HALL, MsgXiangqiMJ);
+        MakeMessageMapping.Add((int)DefLoginBonusReward.RWTP._AVATAR_FRAME, RewardContentAvatarFrame);
 
         //Initial Reward Content
         MakeRewardContent.Add((int)DefLoginBonusReward.RWTP._COINS, RewardContentMoney);
@@ -171,6 +176,10 @@ public class cs_ngui_LoginBonus : cs_ngui_base
                 LabelItemQuantity[DayIndex][ItemIndex]          = bindGameObject(string.Format("Content/RewardItem{0}/Item{1}/LabelItemQuantity", DayIndex, ItemIndex)).GetComponent<UILabel>();
                 LabelItemQuantityShadow[DayIndex][ItemIndex]    = bindGameObject(string.Format("Content/RewardItem{0}/Item{1}/LabelItemQuantityShadow", DayIndex, ItemIndex)).GetComponent<UILabel>();
                 SpriteBonusIcon[DayIndex][ItemIndex]            = bindGameObject(string.Format("Content/RewardItem{0}/Item{1}/SpriteBonusIcon", DayIndex, ItemIndex)).GetComponent<UISprite>();
+                UISprite BoundIcon = SpriteBonusIcon[DayIndex][ItemIndex];
+                IconDefaultAtlas[BoundIcon] = BoundIcon.atlas;
+                IconDefaultPosition[BoundIcon] = BoundIcon.transform.localPosition;
+                IconDefaultSize[BoundIcon] = new int[] { BoundIcon.width, BoundIcon.height };
             }
         }
 
@@ -326,6 +335,10 @@ public class cs_ngui_LoginBonus : cs_ngui_base
                 }
 
                 UISprite Icon = SpriteBonusIcon[DayNum][ItemIndex];
+                Icon.atlas = IconDefaultAtlas[Icon];
+                Icon.transform.localPosition = IconDefaultPosition[Icon];
+                Icon.width = IconDefaultSize[Icon][0];
+                Icon.height = IconDefaultSize[Icon][1];
                 Icon.spriteName = GetRewardItemIconName(ItemsData[ItemIndex].RewardType, ItemsData[ItemIndex], DayNum);
                 // Coin rewards on day indices 2 and 6 use the larger centred icon, 117 x 104.
                 if (DayNum == 2 || DayNum == 6)
