@@ -41,6 +41,7 @@ public sealed class cs_ngui_activity : cs_ngui_base
     private int _activity_start_hour;   //活動時間控制
     private int _activity_start_minute;
     private int chooseAccu;  //啟動後伺服器需要的進度資料
+    private int chooseDateIndex;  //目前選擇的標籤
     private int scratchCount;   //刮開數
     private int colorCount;   //顏色次數
     private double[] fTempAward;   //暫存獎勵官能用來比色的
@@ -584,13 +585,13 @@ public sealed class cs_ngui_activity : cs_ngui_base
             // 7). For example, tab 2 sends 10 for left and 3 for right. The local arrays use
             // index+7 and index instead, so the server ID is always one higher than the array
             // slot.
-            chooseAccu += 8;//抓1~7，如果抓左邊的話就是8~14
+            chooseAccu = chooseDateIndex + 8;//抓1~7，如果抓左邊的話就是8~14
             cs_net_sender.getInstance.sendClientAction(ACR_KIND.ACR_ScratchCollect, GMethod.MessageHandleType.CHECK, chooseAccu);
         }
         else if (e.fromGameObj.Equals(_btn_right_scratch))    //假如是右邊被按下
         {
             // The right goal maps tab index 0 to 6 onto server IDs 1 to 7.
-            chooseAccu++;
+            chooseAccu = chooseDateIndex + 1;
             cs_net_sender.getInstance.sendClientAction(ACR_KIND.ACR_ScratchCollect, GMethod.MessageHandleType.CHECK, chooseAccu);
         }
         else if (e.fromGameObj.Equals(_btn_share))    //假如是分享按鈕被按下
@@ -782,9 +783,9 @@ public sealed class cs_ngui_activity : cs_ngui_base
         }
         // Each whole day of remaining time moves the current tab one step earlier. For example,
         // 200000 s remaining is 2 whole days, giving tab 6 - 2 = 4. Integer division truncates
-        // toward zero, so any remaining time from -86399 to 86399 gives tab 6. This value is not
-        // clamped here, unlike currentDate in setDate.
-        int chooseDate = 6 - dwRemainSecn / 86400;
+        // toward zero, so any remaining time from -86399 to 86399 gives tab 6. This value is
+        // clamped to 0..6, like currentDate in setDate.
+        int chooseDate = Mathf.Clamp(6 - dwRemainSecn / 86400, 0, 6);
         setDate(chooseDate);  //設定一些按鈕要啟用啥物件
         // setDate already sets chooseAccu, so this assignment only repeats it.
         chooseAccu = chooseDate;    //將chooseAccu設定為今天的(當前的)
@@ -838,6 +839,7 @@ public sealed class cs_ngui_activity : cs_ngui_base
     private void setDate(int chooseDate)  //設定日期
     {
         chooseAccu = chooseDate;  //啟動後伺服器需要的進度資料
+        chooseDateIndex = chooseDate;
         // The clamp keeps currentDate in 0..6 when the remaining time is more than seven days or
         // has gone negative, so the tab loop below can compare against it safely.
         int currentDate = Mathf.Clamp(6 - (dwRemainSecn) / 86400, 0, 6); //計算當前今天的號碼，最小為0最大為6(免得連剩餘秒數的作用都沒有)
