@@ -22,6 +22,8 @@ public sealed class cs_ngui_activity_coinbank_limit : cs_ngui_base
 	private bool isGoActivity;
 	private int activity_kind = -1;
 	private GameObject _button_enter;
+	private Color _enterBgColor;
+	private Color _enterLblColor;
 	private UILabel _lbl_name;
 	private UILabel _lbl_max;
 	private UILabel _lbl_youhave;
@@ -321,8 +323,9 @@ public sealed class cs_ngui_activity_coinbank_limit : cs_ngui_base
 			{
 				gameObject3.transform.parent = gameObject3.transform.parent.parent;
 			}
-			// Object.Destroy is deferred to the end of the frame, so the old page_1 still exists
-			// briefly next to the new one with the same name.
+			// Object.Destroy is deferred to the end of the frame, so the old page_1 is renamed
+			// first to keep path lookups from finding it instead of the new one.
+			gameObject.name = "page_1_old";
 			UnityEngine.Object.Destroy(gameObject);
 		}
 		GameObject gameObject4 = GMethod.loadPrefab("_prefab/ngui/activity/" + prefab_file + "/page_1");
@@ -418,8 +421,11 @@ public sealed class cs_ngui_activity_coinbank_limit : cs_ngui_base
 				{
 				});
 			}
-			// Unlike the other reads, this one indexes [1] without checking Count.
-			setCoin(cs_main.getInstance.getCsCBManager.getCoinBankData[1].NowCoin);
+			// Like the other reads, this one indexes [1] only after checking Count.
+			if (cs_main.getInstance.getCsCBManager.getCoinBankData.Count > 1)
+			{
+				setCoin(cs_main.getInstance.getCsCBManager.getCoinBankData[1].NowCoin);
+			}
 		}
 		else
 		{
@@ -624,6 +630,8 @@ public sealed class cs_ngui_activity_coinbank_limit : cs_ngui_base
 			num = cs_main.getInstance.getCsCBManager.getCoinBankData[1].NowCoin;
 		}
 		_button_enter = bindGameObject($"content_panel/page_1/button_enter");
+		_enterBgColor = _button_enter.transform.Find("Background").GetComponent<UISprite>().color;
+		_enterLblColor = _button_enter.transform.Find("Label").GetComponent<UILabel>().color;
 		_remain_time = bindGameObject($"content_panel/page_1/SpriteInfoBg/remain_time");
 		_activity_date = bindGameObject($"content_panel/page_1/SpriteInfoBg/date_text");
 		_lbl_name = bindLabel("content_panel/page_1/SpriteInfoBg/name_text");
@@ -665,15 +673,21 @@ public sealed class cs_ngui_activity_coinbank_limit : cs_ngui_base
 	private void setBtnState()
 	{
 		bool flag = ((cs_main.getInstance.getCsCBManager.IsEnable == 1) ? true : false);
-		// A disabled bank and an expired countdown both grey out the button. This method never
-		// turns the collider back on or restores the colour, so a greyed button stays that way for
-		// the life of this panel.
+		// A disabled bank and an expired countdown both grey out the button. Otherwise the
+		// collider is turned back on and the original colours are restored.
 		if (!flag || _remainSecond <= 0)
 		{
 			_button_enter.GetComponent<BoxCollider>().enabled = false;
 			_button_enter.transform.Find("Background").GetComponent<UISprite>().color = new Color(0.5f, 0.5f, 0.5f, 1f);
 			_button_enter.transform.Find("Label").GetComponent<UILabel>()
 				.color = new Color(0.5f, 0.5f, 0.5f, 1f);
+		}
+		else
+		{
+			_button_enter.GetComponent<BoxCollider>().enabled = true;
+			_button_enter.transform.Find("Background").GetComponent<UISprite>().color = _enterBgColor;
+			_button_enter.transform.Find("Label").GetComponent<UILabel>()
+				.color = _enterLblColor;
 		}
 		// The label text depends only on IsEnable, so an expired but enabled offer keeps its
 		// normal buy text.
