@@ -305,11 +305,11 @@ public abstract class cs_ngui_base : IOldNGUIBase
 
     public void detachObserver(Observer obs)
     {
-        // Detaches the callback but leaves obs in _obsrv, so destroyObserver later detaches it
-        // again.
+        // Detaches the callback and removes obs from _obsrv, so it can be attached again.
         if (_obsrv.Contains(obs))
         {
             obs.DetachOpCb(_obsrvCb);
+            _obsrv.Remove(obs);
         }
     }
 
