@@ -653,6 +653,7 @@ public class cs_ngui_bossFight_inGame : cs_ngui_base
                         {
 							OnBossDownloadComplete(bossId);
                         }
+						else _isDownloading = false;
 					}, 0.0f)
 			}).Start();
 		}
@@ -667,6 +668,8 @@ public class cs_ngui_bossFight_inGame : cs_ngui_base
 		if(bossObj == null)
 		{
 			if(GameConfig.DEBUG) Debug.LogError( string.Format("missing prefab: {0}", sBossId) );
+			_isDownloading = false;
+			return;
 		}
 		
 		GameObject boss = UnityEngine.Object.Instantiate( bossObj ) as GameObject;
