@@ -102,7 +102,7 @@ public class cs_ngui_bossFight_lobby : cs_ngui_base {
                 BossSettingData svrBossData = _csBossData.GetCurBossData(_curSessionIDArray[index]);
                 cs_boss_setting_data_xml xmlBossData = cs_xml_data.getInstance.getBossSetting(_curSessionIDArray[index]);
                 // If either the server data or the XML data for the session is missing, the clone
-                // stays parented but is never added to the buffer. A later call for the same slot
+                // is destroyed and never added to the buffer. A later call for the same slot
                 // then creates another clone.
                 if (svrBossData != null && xmlBossData != null) {
                     BossInfoCurBoss info = new BossInfoCurBoss(xmlBossData, svrBossData, go);
@@ -110,6 +110,8 @@ public class cs_ngui_bossFight_lobby : cs_ngui_base {
                     BossSettingData data = _csBossData.GetCurBossData(info.getSessionId);
                     info.UpdateContent(data.RemainingTime, data.CurHp, data.State);
                     _infoCurBossBuf.Add(info);
+                } else {
+                    GameObject.Destroy(go);
                 }
             } else {
                 Debug.LogError(string.Format("missing prefab: {0}", prefabName));
@@ -221,7 +223,7 @@ public class cs_ngui_bossFight_lobby : cs_ngui_base {
                         HideAllCurBoss();
                     }
 
-                    for (int i = 0; i < _curSessionIDArray.Length; i++) {
+                    for (int i = 0; i < _curSessionIDArray.Length && i <= _infoCurBossBuf.Count; i++) {
                         ShowCurBoss(i);
                     }
 
