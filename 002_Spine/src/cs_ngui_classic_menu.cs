@@ -985,7 +985,7 @@ public sealed class cs_ngui_classic_menu : cs_ngui_base
             GameObject _background = this._btn_auto.transform.Find("Background").gameObject;
             _background.GetComponent<UIWidget>().SetDimensions(242, 112);
 
-            this._LPC.SetMovePosition(new Vector3(193f, -565f, 0f), new Vector3(193f, -65f, 0f));
+            this._LPC.SetMovePosition(new Vector3(this.LPCSetMovePosition[this._slot_id].x, -565f, 0f), this.LPCSetMovePosition[this._slot_id]);
             #endregion
 
             this._object_free_spin.transform.localPosition = new Vector3(0f, 0f, 0f);
