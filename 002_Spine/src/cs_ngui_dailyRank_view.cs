@@ -321,8 +321,8 @@ public class cs_ngui_dailyRank_view : cs_ngui_base
                                     lv_lmit_flag = true;
                             }
                         }
-                        // When an event limit applies, need_level is found but not compared, so
-                        // the player is let through.
+                        // When an event limit applies, need_level is found and compared with the
+                        // player's main level.
                         if (lv_lmit_flag)
                         {
                             var actLen = lvLimit.Length;
@@ -333,6 +333,11 @@ public class cs_ngui_dailyRank_view : cs_ngui_base
                                     need_level = lvLimit[i].dwLvLimit;
                                     break;
                                 }
+                            }
+                            if (cs_player_self_data.getInstance.full_show_info.main_level < need_level)
+                            {
+                                callLvNotEnoughDialog();
+                                return true;
                             }
                         }
                         else
@@ -380,9 +385,9 @@ public class cs_ngui_dailyRank_view : cs_ngui_base
                         if (patchIndex == 20000 || patchIndex == 10000)
                         {
                             Dictionary<int, int> lockLV = new Dictionary<int, int>();
-                            if (slot_id == 5)
+                            if (game_id == 5)
                                 lockLV = cs_xml_data.getInstance.getRouletteLockLV();
-                            else if (slot_id == 4)
+                            else if (game_id == 4)
                                 lockLV = cs_xml_data.getInstance.getBlackJackLockLV();
 
                             for (int i = 0; i < DefOtherGame.OPEN_TABLE; i++)
@@ -494,6 +499,11 @@ public class cs_ngui_dailyRank_view : cs_ngui_base
                                             break;
                                         }
                                     }
+                                    if (cs_player_self_data.getInstance.full_show_info.main_level < need_level)
+                                    {
+                                        callLvNotEnoughDialog();
+                                        return true;
+                                    }
                                 }
                                 else
                                 {
@@ -539,9 +549,9 @@ public class cs_ngui_dailyRank_view : cs_ngui_base
                                 if (patchIndex == 20000 || patchIndex == 10000)
                                 {
                                     Dictionary<int, int> lockLV = new Dictionary<int, int>();
-                                    if (slot_id == 5)
+                                    if (game_id == 5)
                                         lockLV = cs_xml_data.getInstance.getRouletteLockLV();
-                                    else if (slot_id == 4)
+                                    else if (game_id == 4)
                                         lockLV = cs_xml_data.getInstance.getBlackJackLockLV();
 
                                     for (int j = 0; j < DefOtherGame.OPEN_TABLE; j++)
