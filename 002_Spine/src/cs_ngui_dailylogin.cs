@@ -867,8 +867,8 @@ public class cs_ngui_dailylogin : cs_ngui_base, IClosePurchaseFunc
 			{
 				// Type 9 values are stored in units of 10000, the same scaling SetDailyWheelInfo
 				// uses when it draws the slot. For example, 3 shows as 30000.
-				long totalValueFromType1 = bonusUpgrade * 10000L;
 				long valueFromType1 = _payspin_RewardValue[_reward] * 10000L;
+				long totalValueFromType1 = valueFromType1 + valueFromType1 / 100 * vipFactor;
 				label1 = bindLabel("Panel_Message/Reward/label1");
 				label1.text = strMeg[0] + strMeg[1].Replace("S1", valueFromType1.ToString());
 				label1 = bindLabel("Panel_Message/Reward/label1-1");
@@ -1920,7 +1920,7 @@ public class cs_ngui_dailylogin : cs_ngui_base, IClosePurchaseFunc
             PanelFlyCoinControl.ShowForReward (new Vector2 (183, 70));
         }
         // The bounds check keeps a day count past the calendar from indexing outside the table.
-        if (_sumdays < cType.GetLength(0) && (cType [0, _sumdays] == 1)) {
+        if (_sumdays < cType.GetLength(1) && (cType [0, _sumdays] == 1)) {
             totalMoney += nValue [0, _sumdays];
             Vector2 loginRewardPos = Vector2.zero;
             // If the day node is missing, the coins fly from the panel origin.
