@@ -58,8 +58,8 @@ public sealed class cs_ngui_day_reward : cs_ngui_base
 	private TweenPosition[] _tps;
 
 	/// <summary>
-	/// Every pick count starts at LIFE; the window is rebuilt per reward, so the count is not reset
-	/// anywhere else.
+	/// Every pick count starts at LIFE; the count is reset again each time the window is rebuilt
+	/// for a new reward.
 	/// </summary>
 	public cs_ngui_day_reward() : base(false , false, null)
 	{
@@ -84,6 +84,7 @@ public sealed class cs_ngui_day_reward : cs_ngui_base
 			_game_item[i] = item;
 		}
 
+		_life_count = LIFE;
 		_label_life = bindLabel("level_1/label_life");
 		_label_life.text = "" + _life_count;
 
@@ -359,6 +360,7 @@ public sealed class cs_ngui_day_reward : cs_ngui_base
 		// The first four entries are the fixed bonus multipliers, revealed in pick order: the Nth
 		// pick (N = 0..3) always shows _score[N], whichever box was pressed. Entries from index 4
 		// on fill the unpicked boxes for showAllItem.
+		_score.Clear();
 		_score.Add(data.days_multiply);
 		_score.Add(data.friend_multiply);
 		_score.Add(data.active_friend_multiply);
