@@ -1815,7 +1815,7 @@ public sealed class cs_ngui_gm : cs_ngui_base
         }
 
         //FH2 scene 6
-        else if (e.fromGameObj.name.IndexOf(BUTTON_FISH2_INTO_SCENE_6) != -1)
+        else if (e.fromGameObj.name.IndexOf(BUTTON_FISH2_INTO_SCENE_6) != -1 && e.fromGameObj.name.IndexOf(BUTTON_FISH2_INTO_SCENE_6_99) == -1)
         {
             tempStr = "fish2gmscene 6";
             cs_net_sender.getInstance.sendStrCommand(tempStr);
