@@ -138,10 +138,12 @@ public sealed class cs_ngui_message_SlotFeverEnd : cs_ngui_base, cs_ngui_message
 					_effect_coin_gold 	 =_effect_coin.transform.Find("Particle_CoinGold").gameObject;
 				}
 			}
-			// Runs whenever the waterfall is on, so if both prefabs failed to load
-			// _effect_coin_gold is still null here. The gold coins stay hidden until playSound
-			// turns them on after the drop lands.
-			_effect_coin_gold.SetActive(false);
+			// If both prefabs failed to load there are no gold coins to hide. The gold coins stay
+			// hidden until playSound turns them on after the drop lands.
+			if (_effect_coin_gold != null)
+			{
+				_effect_coin_gold.SetActive(false);
+			}
 		}
 		setOrder(DefNguiOrder.MESSAGE);
 
