@@ -69,11 +69,11 @@ public sealed class cs_ngui_message_TOTO1_OK_CANCEL : cs_ngui_base
                     // always sees _content first.
                     enterMsgCallback(_content);
 
-                if (cs_player_self_data.getInstance.table_Info.game_id == (int)GameType.Baccarat)
+                if (_content != null && cs_player_self_data.getInstance.table_Info.game_id == (int)GameType.Baccarat)
                 {
 
                     // Unboxing assumes _content has at least two items and the second is a boxed
-                    // int; a null _content or a shorter list throws here.
+                    // int; a shorter list throws here.
                     int mainFunc = (int)_content[1];
                     if (mainFunc == (int)MSG.CONFIRM_CHANGE_ROOM)
                     {
@@ -84,7 +84,7 @@ public sealed class cs_ngui_message_TOTO1_OK_CANCEL : cs_ngui_base
                     }
 
                 }
-                else if (cs_player_self_data.getInstance.table_Info.game_id == (int)GameType.Bingo)
+                else if (_content != null && cs_player_self_data.getInstance.table_Info.game_id == (int)GameType.Bingo)
                 {
                     int mainFunc = (int)_content[1];
                     // Page 1 with any code but EXIT_DISCONNECT counts as a forced exit from a
