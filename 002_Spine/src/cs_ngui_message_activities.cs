@@ -20,8 +20,8 @@ public sealed class cs_ngui_message_activities : cs_ngui_base
 	/// </summary>
 	public const int KIND_NEWS = 0;
 	/// <summary>
-	/// Every kind except KIND_NEW_SLOT hides the quick-play button in checkKind, so only that kind
-	/// wires up the download observer and the loading overlay.
+	/// KIND_NEW_SLOT and every kind not listed in checkKind keep the quick-play button, so those
+	/// kinds wire up the download observer and the loading overlay.
 	/// </summary>
 	public const int KIND_NEW_SLOT = 1;
 	public const int KIND_GATHERINFORMATION = 2;
@@ -93,9 +93,9 @@ public sealed class cs_ngui_message_activities : cs_ngui_base
 			}
 			else if(e.fromGameObj.Equals(_btn_quick_play))
 			{
-				// Only KIND_NEW_SLOT instantiates this child. For any other kind bindGameObject
-				// finds nothing here, so this path relies on the quick-play button being visible
-				// only for that kind.
+				// Only the kinds that keep the quick-play button instantiate this child. For any
+				// other kind bindGameObject finds nothing here, so this path relies on the
+				// quick-play button being visible only for those kinds.
 				bindGameObject("content/loading_slots_obj").SetActive(true);
                 // Activity kind 15 downloads under its id offset by 70000, and the raw id is kept
                 // as the quick-play id. For example, Param2 = 3 requests download 70003.
@@ -262,9 +262,10 @@ public sealed class cs_ngui_message_activities : cs_ngui_base
             _btn_gatherinformation.SetActive(false);
 			break;
         case KIND_NEW_SLOT:
+        default:
             _btn_gatherinformation.SetActive(false);
 
-			// Only this kind listens to LOBBY_TABLE, so download notices reach no other kind.
+			// Only these kinds listen to LOBBY_TABLE, so download notices reach no other kind.
 			attachObesrvCb(LobbyTableObs.Instance);
 			_btn_quick_play.SetActive(true);
 			GameObject loading = GMethod.loadPrefab("_prefab/ngui/message/loading_slots_obj");
