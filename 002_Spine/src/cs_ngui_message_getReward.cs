@@ -201,13 +201,10 @@ public class cs_ngui_message_getReward : cs_ngui_base
 			}
 			else
 			{
-				// With no multiplier and no game 11, the lucky-star stage is skipped too: there is
-				// only a screenshot and then the buttons.
-				s.AppendInterval(1.5f);
-				s.AppendCallback( callSavePhoto );
-				s.AppendInterval( 1 );
-				s.AppendCallback( setShareBtnActive );
-				s.Play();
+				// With no multiplier and no game 11, there is no badge animation: only a pause, then
+				// the lucky-star stage if any, the screenshot and the buttons.
+				s.AppendInterval(0.5f);
+				setSecquenceAnim( s );
 			}
 			
 		}
