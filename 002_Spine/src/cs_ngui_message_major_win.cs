@@ -261,12 +261,12 @@ public class cs_ngui_message_major_win : cs_ngui_base, cs_ngui_message_autospins
             case GsGameId.MARIO:
                 cs_mario_main.getInstance.OnFinishBigWin((int)MasterEvent.MajorWin);
                 break;
+            default:
+                cs_net_sender_slots.getInstance.sendAction((int)BJLNetCode.CS_ACT_Request_BigWin);
+                break;
         }
         CommonSubject.Instance.SubjectNotify((int)CsInfos.Ngui_Win, null);
-        // The request action below runs for every game, in addition to any sent in the switch.
         cs_main.getInstance.getCsMM.clearMessage();
-
-        cs_net_sender_slots.getInstance.sendAction((int)BJLNetCode.CS_ACT_Request_BigWin);
     }
 
     /// <summary>
