@@ -398,7 +398,7 @@ public sealed class cs_ngui_message_mega_win : cs_ngui_base, cs_ngui_message_aut
         }
         if (cs_classic_main.getInstance != null)
         {
-            cs_classic_main.getInstance.checkAutoSpinSkipMsg((int)LdMsgKey.LDMSGMEGAWIN, true);
+            cs_classic_main.getInstance.checkAutoSpinSkipMsg((int)LdMsgKey.LDMSGMEGAWIN, false);
         }
     }
 
