@@ -115,9 +115,9 @@ public class cs_ngui_message_xiangqimj_reward : cs_ngui_base, cs_ngui_message_au
                 _effect_coin_copper = _effect_coin.transform.Find("Particle_CoinCopper").gameObject;
             }
 
-            // Reached even when the skin is null, in which case _effect_coin is null and this line
-            // needs it set. Skins with a Particle_Special child get their lighting adjusted here.
-            if (GMethod.CheckChildInParent("Particle_Special", _effect_coin.transform))
+            // Skipped when the skin is null, in which case _effect_coin is null.
+            // Skins with a Particle_Special child get their lighting adjusted here.
+            if (_effect_coin != null && GMethod.CheckChildInParent("Particle_Special", _effect_coin.transform))
             {
                 GameObject diamondObj = _effect_coin.transform.Find("Particle_Diamond").gameObject;
                 int particleCount = diamondObj.transform.childCount;
