@@ -177,13 +177,15 @@ public class cs_ngui_monopoly_bg : cs_ngui_base
 
 	private void Reset()
 	{
-		Init();
-		
-		// A reset shows slot 0 and fades slot 1, and Init clears the last seat so the next turn
-		// starts from the default background.
-		_ta_bgs_by_order[0].PlayForward();
+		// A reset fades the last seat's background and restores the default one, and Init clears
+		// the last seat so the next turn starts from the default background.
+		if (_lastSeatID >= 0)
+		{
+			_ta_bgs_by_order[_seatID2Order[_lastSeatID]].PlayReverse();
+			_twa_bg_default.PlayReverse();
+		}
 
-        _ta_bgs_by_order[1].PlayReverse();
+		Init();
 	}
 
     static Dictionary<long, int> _play_betID2BG = new Dictionary<long, int>()
