@@ -1206,7 +1206,7 @@ public class cs_ngui_monopoly_map : cs_ngui_base
         token.GroundSeatID = property_to.OwnerSeatID;
         int tokenAnchorIndex = 0;
         // 如果所有移動動作是來之於角色之間的交換位置時，可能沒有被清除乾淨，需使用 HOTween.Kill() 確保質變
-        int numKilled = Holoville.HOTween.HOTween.Kill(token);
+        int numKilled = Holoville.HOTween.HOTween.Kill(token.transform);
         if (numKilled > 0)
         {
             // 上一次沒有移動完畢，自動跳到下一個格子，然後移動到目的地，故必須扣除格子上的耗費
