@@ -119,7 +119,8 @@ public sealed class cs_ngui_notice : cs_ngui_base
 				// next notice.
 				cs_main.getInstance.getActivityMng.OpenActUIFromNo(_activityID, 4);
 				OnHide();
-				_noticeList.RemoveAt(0);
+				if (_noticeList.Count > 0 && _noticeList[0].bStart)
+					_noticeList.RemoveAt(0);
 			}
 			return true;
 		}
