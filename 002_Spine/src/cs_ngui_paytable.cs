@@ -1532,8 +1532,8 @@ public sealed class cs_ngui_paytable : cs_ngui_base
             new_pos.Add(new Vector3(-328, -95, 0));
             new_pos.Add(new Vector3(265, 213, 0));
             new_pos.Add(new Vector3(265, 60, 0));
-            // Label 9 takes the same position as label 8.
-            new_pos.Add(new Vector3(265, 60, 0));
+            // Label 9 sits in the third row, below label 8.
+            new_pos.Add(new Vector3(265, -95, 0));
             pos = new_pos;
 
             for (int i = 1; i <= 9; i++)
