@@ -218,8 +218,8 @@ public class cs_ngui_scratch_ingame : cs_ngui_base {
 			// Full Layout 背景 messy code 
 			this._shareBackground = new GameObject[3];
 			for(int i = 0; i < this._shareBackground.Length; i++) {
-				string path_bg = string.Format("background(Clone)/group(world_{0})", i);
-				this._shareBackground[i] = this._fBackground.transform.Find(path_bg).gameObject;
+				string path_bg = string.Format("group(world_{0})", i);
+				this._shareBackground[i] = bg.transform.Find(path_bg).gameObject;
 			}
 			if(this._shareBackground != null) {
 				// All world backgrounds start hidden; changeBetAnim shows the one for the current
@@ -334,8 +334,8 @@ public class cs_ngui_scratch_ingame : cs_ngui_base {
 			this._cs_scratch_mgr.destroy();
 		}
 		// The background clones are destroyed after a 0.1 second delay and still exist until then.
-		// A card set up again within that time may find the old clone by the same name, as the
-		// Find in initCard does.
+		// A card set up again within that time may find the old clone by the same name, so the
+		// Find in initCard searches the new bg itself.
 		if(GMethod.CheckChildInParent("background(Clone)", this._background.transform) == true) {
 			Object.Destroy(this._background.transform.Find("background(Clone)").gameObject, 0.1f);
 		}
