@@ -247,10 +247,10 @@ public class cs_ngui_scratch_lobby : cs_ngui_select_table_base {
                 {
                     this._btn_game[unlock_id].setProgress(100, true);
                 }
-                else
+                else if (!this._btn_game[unlock_id].isLock)
                 {
-                    // Without a cached bundle, turn on the download button now that the card may
-                    // be unlocked.
+                    // Without a cached bundle, turn on the download button once the card is
+                    // unlocked.
                     this._btn_game[unlock_id].checkDownloadAndUnlocked();
                 }
                 break;
@@ -492,6 +492,7 @@ public class cs_ngui_scratch_lobby : cs_ngui_select_table_base {
 		private UILabel _lab_max;
 		private GameObject _bet_area;
 		private int _cardId;
+		private Vector3 _download_collider_size;
 
 		public scratch_info() {
 		}
@@ -507,6 +508,7 @@ public class cs_ngui_scratch_lobby : cs_ngui_select_table_base {
 			// A space rather than empty text, so the label starts blank.
 			this._progress.text = " ";
 			this._fill = btn_download.transform.Find ("Background").GetComponent<UISprite> ();
+			this._download_collider_size = btn_download.GetComponent<BoxCollider> ().size;
             this._obj_lock = obj_lock;
             this._unlock_info = unlock_info;
             this._stateTitle = obj_state;
@@ -600,6 +602,7 @@ public class cs_ngui_scratch_lobby : cs_ngui_select_table_base {
 			} else {
 				this._button_download.GetComponent<UIButton>().isEnabled = true;
 				this._button.GetComponent<UIButton>().isEnabled = true;
+				this._button_download.GetComponent<BoxCollider> ().size = this._download_collider_size;
 				this._button_download.transform.Find ("Background_arrow").gameObject.SetActive (true);
 				this._progress.text = string.Empty;
 				this._fill.fillAmount = 1;
