@@ -427,7 +427,7 @@ public class cs_ngui_scratch_menu : cs_ngui_base
 				}
 				else
 				{
-					openSelectButton(new GameObject[4] { _btn_claim, _btn_auto, _btn_tClaim, _btn_tAuto });
+					openSelectButton(new GameObject[5] { _btn_claim, _btn_auto, _btn_tClaim, _btn_tAuto, _btn_fClaim });
 				}
 				break;
 
@@ -483,10 +483,11 @@ public class cs_ngui_scratch_menu : cs_ngui_base
 		//按鈕欄位幾乎都有父物件要抓到按鈕上
 		GameObject[] btn_buf = null;
 
-		// Auto, skip and the full-layout buttons are not in this list, so they are never disabled
-		// here and stay clickable in every state.
+		// Auto and skip buttons are not in this list, so they are never disabled here and stay
+		// clickable in every state.
 		btn_buf = new GameObject[] {_btn_claim ,_btn_info,
-			_btn_tClaim,_btn_tInfo,_btn_tBetUp,_btn_tBetDown};
+			_btn_tClaim,_btn_tInfo,_btn_tBetUp,_btn_tBetDown,
+			_btn_fClaim,_btn_fInfo,_btn_fBetUp,_btn_fBetDown};
 
 		for (int i = 0; i < btn_buf.Length; i++)
 		{
