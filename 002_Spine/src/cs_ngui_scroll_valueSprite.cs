@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Shows a coin amount as one UISprite per digit plus comma sprites, and can count it up from a
@@ -85,9 +86,13 @@ public class cs_ngui_scroll_valueSprite : MonoBehaviour
 		double _decimal = 0;
 
 		// The step is truncated by parsing the text before the decimal point.
-		string[] _split = (_frameNum+"").Split(new char[]{'.'});
+		string[] _split = _frameNum.ToString(CultureInfo.InvariantCulture).Split(new char[]{'.'});
 
-		_frameNum = double.Parse(_split[0]);
+		_frameNum = double.Parse(_split[0], CultureInfo.InvariantCulture);
+		if (_frameNum < 1)
+		{
+			_frameNum = 1;
+		}
 
 		InvokeRepeating("scrollTextureAni", 0f, 0.03f);
 	}
@@ -107,9 +112,9 @@ public class cs_ngui_scroll_valueSprite : MonoBehaviour
 
 		double _decimal = 0;
 
-		string[] _split = (_frameNum+"").Split(new char[]{'.'});
+		string[] _split = _frameNum.ToString(CultureInfo.InvariantCulture).Split(new char[]{'.'});
 
-		_frameNum = double.Parse(_split[0]);
+		_frameNum = double.Parse(_split[0], CultureInfo.InvariantCulture);
 
 		InvokeRepeating("scrollTextureAni", 0f, 0.03f);
 	}
