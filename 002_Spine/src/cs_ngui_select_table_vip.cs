@@ -147,9 +147,9 @@ public class cs_ngui_select_table_vip : cs_ngui_select_table_base
 					return;
 				if(cs_xml_data.getInstance.getSlotData(machine_index).getIsVip == 0)
 					return;
-				// Assumes every VIP machine with jackpot data has a table; an unknown bet id
-				// throws here.
+				// VIP machines with jackpot data but no table on this page are skipped.
 				int macJP_Id = cs_xml_data.getInstance.getBetID(machine_index);
+				if(!_btn_game.ContainsKey(macJP_Id)) return;
 				Transform gameJPSlot = _btn_game[macJP_Id].getBtn.transform.Find("GameJPContainer/Content/GameJP_Slot");
 				if(gameJPSlot != null)
 					gameJPSlot.GetComponentInChildren<cs_scroll_value>().PlayScrollValue(now_value);
