@@ -487,7 +487,7 @@ public class cs_ngui_tournament_lobby : cs_ngui_base
 				else if (dataType == 1)
 				{
 					cs_tournament_person_data per_data = (cs_tournament_person_data)args[5];
-					_tournament_buf[index].updateContent(prize, sec, per_data.ShowName, wScore);
+					_tournament_buf[index].updateContent(prize, sec, per_data != null ? per_data.ShowName : string.Empty, wScore);
 					_tournament_buf[index].cs_tournament_person_data = per_data;
 					
 					_btn_area[index].transform.Find("Icon/obj_club_flag").gameObject.SetActive(false);//關閉社團Icon
@@ -864,8 +864,11 @@ public class cs_ngui_tournament_lobby : cs_ngui_base
 		string name = string.Empty;
 		if(data_type == 1)
 		{
-			name = _tournament_buf[index].cs_tournament_person_data.ShowName;
-			ShowFace(_tournament_buf[index].cs_tournament_person_data, _tournament_area_detail.getIcon);
+			if(_tournament_buf[index].cs_tournament_person_data != null)
+			{
+				name = _tournament_buf[index].cs_tournament_person_data.ShowName;
+				ShowFace(_tournament_buf[index].cs_tournament_person_data, _tournament_area_detail.getIcon);
+			}
 		}
 		else if(data_type == 0)
 		{
