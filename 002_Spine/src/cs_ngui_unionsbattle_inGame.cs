@@ -57,6 +57,7 @@ public class cs_ngui_unionsbattle_inGame : cs_ngui_base
 	int animation_sec;
 	int send_ingame_count;
 	bool _isUpDate = true;
+	Sequence _loading_ani;
 
 	public cs_ngui_unionsbattle_inGame(int slotID, int gameID, bool is1600x800 = false) : base(false, false, null)
 	{
@@ -362,6 +363,11 @@ public class cs_ngui_unionsbattle_inGame : cs_ngui_base
 	{
 		// Stops the timer callbacks, which otherwise keep firing against the destroyed labels.
 		_collect_timer.Stop();
+		if ( _loading_ani != null)
+		{
+			_loading_ani.Kill();
+			_loading_ani = null;
+		}
 	}
 
 	void loadingAnimation()
@@ -378,6 +384,7 @@ public class cs_ngui_unionsbattle_inGame : cs_ngui_base
 		ani_s.AppendInterval(1f);
 		ani_s.loops = -1;
 		ani_s.Play();
+		_loading_ani = ani_s;
 	}
 
 	void dotAni()
@@ -557,7 +564,7 @@ public class cs_ngui_unionsbattle_inGame : cs_ngui_base
 
 			// When no team has a positive score, every rocket stays at height 0 (or focusPos).
 			// This also keeps the division from running while base_score may be zero.
-			if( upper_score > 0)
+			if( upper_score > 0 && base_score > 0)
 			{
 				// Rocket height scales the team's lead over last place against the first-to-last
 				// spread. Example: scores 500, 300, 100 give spread 400; the 300 team gets
@@ -670,7 +677,7 @@ public class cs_ngui_unionsbattle_inGame : cs_ngui_base
 		}
 
 		// When every team has the same score, num_score is 0. setLeagueRankAnimation only divides
-		// by it when upper_score is positive, and then some score differs.
+		// by it when both upper_score and num_score are positive.
 		int firstPlace = levelArray[0];
 		int LastPlace = levelArray[levelArray.Length-1];
 		num_score = _leaguerank_buf[firstPlace].getScore() - _leaguerank_buf[LastPlace].getScore();
