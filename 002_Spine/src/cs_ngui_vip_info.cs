@@ -138,7 +138,7 @@ public class cs_ngui_vip_info : cs_ngui_base
                     this.UpdateVipInfo();
 
                     //強制回到我的VIP.
-                    _myVipPage = Mathf.CeilToInt((float)_palyer_vip_level / 4) - 1;
+                    _myVipPage = Mathf.Max(0, Mathf.CeilToInt((float)_palyer_vip_level / 4) - 1);
                     _cur_pageID = _myVipPage;
 
                     this.RefreshTopBar();
