@@ -210,7 +210,7 @@ public class cs_nineSquare_main : cs_proc_base
 		// _instance is assigned before the rest of Awake so code reached from here that uses
 		// getInstance can find this object; it is set again at the end of Awake.
 		_instance = gameObject.GetComponent<cs_nineSquare_main> ();
-		_machineConfig = cs_main.getInstance.getCsNSc.getMachineConfig;
+		if (_ifConnect) _machineConfig = cs_main.getInstance.getCsNSc.getMachineConfig;
 		_playerSelfData = cs_player_self_data.getInstance;
 
 		int betID = (int)_playerSelfData.table_Info.getBetID();
@@ -221,7 +221,7 @@ public class cs_nineSquare_main : cs_proc_base
 
 		// Tournament mode needs both the machine flag and the tournament schedule to be open; in
 		// that mode the other players are never shown.
-		if (_machineConfig.isTournament == 1 && cs_xml_data.getInstance.isTournamentOpen())
+		if (_ifConnect && _machineConfig.isTournament == 1 && cs_xml_data.getInstance.isTournamentOpen())
 		{
 			_isTournament = true;
 		}
@@ -231,14 +231,14 @@ public class cs_nineSquare_main : cs_proc_base
 			_isShowOtherPlayer = false;
 		}
 
-		_cs_bossfight_data = cs_main.getInstance.getBossFightData;//BossFight
+		if (_ifConnect) _cs_bossfight_data = cs_main.getInstance.getBossFightData;//BossFight
 
         //先判斷是否有其他活動開啟
-        if (cs_main.getInstance.getActivityMng.CheckActivityState((int)ActivityItemType.BOSSING))
+        if (_ifConnect && cs_main.getInstance.getActivityMng.CheckActivityState((int)ActivityItemType.BOSSING))
         {
             _isBossFight = true;
         }
-        if(cs_main.getInstance.getActivityMng.CheckActivityState((int)ActivityItemType.UNIONS_BATTLE))
+        if(_ifConnect && cs_main.getInstance.getActivityMng.CheckActivityState((int)ActivityItemType.UNIONS_BATTLE))
         {
         	_isUnionsBattle = true;
         }
@@ -538,6 +538,7 @@ public class cs_nineSquare_main : cs_proc_base
 			// _plat_for_prize indices 0..3.
 			for (int i = 3; i < 7; ++i)
 			{
+				if (_plat_for_prize == null || _plat_for_prize [i - 3] == null) continue;
 				var obj = generic2.transform.Find ("prize" + i).gameObject;
 				var ani = obj.transform.Find ("ani").gameObject;
 				_plat_for_prize [i - 3].transform.parent = ani.transform;
