@@ -825,8 +825,8 @@ public class cs_nineSquare_manager : UniversalSlotManager
     protected virtual IEnumerator playGrandCoin(bool isPlayer)//演出Jackpot
     {
         // The grand, minor, major and mini tiers all use coin type 4, so their sounds take the
-        // silver branch because coinType > 0. Unlike big, mega and jackpot, these never reset
-        // _state, and they keep it until changeState or another reset.
+        // silver branch because coinType > 0. Like big, mega and jackpot, these reset _state
+        // before the last 3 s wait.
         int coin_type = 4; //0 = copper , 1 = silver ,   2 = jackpot
         float wait_time = 15.0f;
         ArrayList args = new ArrayList();
@@ -872,6 +872,8 @@ public class cs_nineSquare_manager : UniversalSlotManager
             }
             stopSound_winBigWin(coin_type);
         }
+        _state = 0;
+        _state_frame = 0;
         yield return new WaitForSeconds(3f);
     }
     /// <summary>
@@ -933,6 +935,8 @@ public class cs_nineSquare_manager : UniversalSlotManager
             }
             stopSound_winBigWin(coin_type);
         }
+        _state = 0;
+        _state_frame = 0;
         yield return new WaitForSeconds(3f);
     }
     protected virtual IEnumerator playMajorCoin(bool isPlayer)//演出Jackpot
@@ -978,6 +982,8 @@ public class cs_nineSquare_manager : UniversalSlotManager
             }
             stopSound_winBigWin(coin_type);
         }
+        _state = 0;
+        _state_frame = 0;
         yield return new WaitForSeconds(3f);
     }
     protected virtual IEnumerator playMiniCoin(bool isPlayer)//演出Jackpot
@@ -1027,6 +1033,8 @@ public class cs_nineSquare_manager : UniversalSlotManager
             }
             stopSound_winBigWin(coin_type);
         }
+        _state = 0;
+        _state_frame = 0;
         yield return new WaitForSeconds(3f);
     }
 
