@@ -273,12 +273,12 @@ public class cs_nineSquare_prize_manager : MonoBehaviour, INineSquarePrizeManage
 	/// </summary>
 	public virtual void destroyCoin ()
 	{
-		// Finds the effect by the child name "effect_coin", so the prefab root must carry that
-		// name. Destroy is deferred, so counting children inside the loop stays valid.
-		if (GMethod.CheckChildInParent ("effect_coin", this.transform)) {
+		// Finds every copy showCoin made by its clone name, "other_game_big_win(Clone)".
+		// Destroy is deferred, so counting children inside the loop stays valid.
+		if (GMethod.CheckChildInParent ("other_game_big_win(Clone)", this.transform)) {
 			for (int i = 0; i < this.transform.childCount; i++) {
 				GameObject newObj = this.transform.GetChild (i).gameObject;
-				if (newObj.name == "effect_coin") {
+				if (newObj.name == "other_game_big_win(Clone)") {
 					GameObject.Destroy (newObj);
 				}
 			}
