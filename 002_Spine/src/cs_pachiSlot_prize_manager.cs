@@ -70,8 +70,8 @@ public class cs_pachiSlot_prize_manager : MonoBehaviour
 
         _coin_type = coinType;
 
-        // Each call makes a new instance and overwrites _effect_coin, so an earlier instance can
-        // no longer be hidden or destroyed from here.
+        // Each call destroys any earlier instance before making a new one.
+        destroyCoin();
         _effect_coin = (GameObject)Instantiate(_effect_coin_org);
         // With no parent given, the effect attaches to this object.
         if (_parent == null)
@@ -189,9 +189,12 @@ public class cs_pachiSlot_prize_manager : MonoBehaviour
     {
         // Wait the effect time, stop emitting, then allow 3 s for the last particles to fall
         // before destroying the instance.
+        GameObject effect = _effect_coin;
         yield return new WaitForSeconds(coinTime);
+        if (!object.ReferenceEquals(_effect_coin, effect)) yield break;
         hideCoin();
         yield return new WaitForSeconds(3.0f);
+        if (!object.ReferenceEquals(_effect_coin, effect)) yield break;
         destroyCoin();
     }
 }
