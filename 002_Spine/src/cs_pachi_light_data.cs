@@ -27,8 +27,7 @@ public class cs_pachi_light_data {
 
     public void Init()
     {
-        // Init runs only once. After Destroy clears the pool, calling Init again does not refill
-        // it.
+        // Init fills the pool once; after Destroy clears it, calling Init again refills it.
         if (_initialized) return;
         _initialized = true;
 
@@ -56,6 +55,7 @@ public class cs_pachi_light_data {
     public void Destroy()
     {
         _lightEventPool.Clear();
+        _initialized = false;
     }
 
 
