@@ -96,6 +96,8 @@ public class cs_pachislot_score_texture : MonoBehaviour {
 		else
 		{
 			this._coinBase = 0;
+			this._isScroll = false;
+			this._addVaule = 0;
 			showNumTexture(this._coinBase);
 		}
 	}
