@@ -337,7 +337,7 @@ public class cs_scratch_area_base : MonoBehaviour
 			for (int j = 0; j < area.objList.Count; j++)
 			{
 				GameObject obj = area.objList[j];
-				obj.transform.Find("win_mark").gameObject.SetActive(false);
+				if (GMethod.CheckChildInParent("win_mark", obj.transform)) { obj.transform.Find("win_mark").gameObject.SetActive(false); }
 				obj.SetActive(false);
 			}
 			// Results are emptied but objList is kept, so the same objects are reused next round.
