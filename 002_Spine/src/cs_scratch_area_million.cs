@@ -301,7 +301,7 @@ public class cs_scratch_area_million : cs_scratch_area_base
 				area1_label_num [i].text = temp [i].ToString ();
 				if (temp [i] == randList [0] || temp [i] == randList [1]) {
 					area1_win [i] = true;
-					area1_label_prize [i].text = "$" + GMethod.conversionCash(area.win_money, 2);
+					area1_label_prize [i].text = "$" + GMethod.conversionCash(area.win_money / 2, 2);
 				} else {
 					double prize = this._contents [UnityEngine.Random.Range (0, this._content_count)] / rateAry [UnityEngine.Random.Range (0, 4)];
 					area1_label_prize [i].text = "$" + GMethod.conversionCash(prize, 2);
