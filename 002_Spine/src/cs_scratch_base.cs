@@ -758,6 +758,10 @@ public class cs_scratch_base : MonoBehaviour
 		{
 			Debug.LogError("_mainTexture = null");
 		}
+		UIEventListener.Get(_mainTexture).onPress -= OnPointerPress;
+		UIEventListener.Get(_mainTexture).onDragStart -= OnDragStart;
+		UIEventListener.Get(_mainTexture).onDrag -= OnPointerDrag;
+		UIEventListener.Get(_mainTexture).onDragEnd -= OnDragEnd;
 		
 		//--綁訂按鈕
 		UIEventListener.Get(_mainTexture).onPress += OnPointerPress;
