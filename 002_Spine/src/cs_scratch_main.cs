@@ -1207,7 +1207,7 @@ public class cs_scratch_main : cs_proc_base
 						// Only the first big prize of the card is flagged as the first prize,
 						// because _checkRewardIndex is still 0 on that pass.
 						OnGetMoney(_curScratchInGameData.getPrize(_curBet, pType), pType, _checkRewardIndex == 0 ? true : false);
-						_checkRewardIndex++;
+						_checkRewardIndex = i + 1;
 						yield break;						
 					}
 				}
