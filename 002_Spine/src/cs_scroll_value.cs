@@ -95,6 +95,10 @@ public class cs_scroll_value : MonoBehaviour
         string num = "" + _meanUpdValue;
         string[] arrString = num.Split('.');
         _meanUpdValue = double.Parse(arrString[0]);
+        if (_meanUpdValue == 0)
+        {
+            _meanUpdValue = allMeanUpdValue / frame;
+        }
 
         // Repeats every 0.03 seconds until the goal is reached. CancelInvoke stops every Invoke on
         // this component.
@@ -257,10 +261,13 @@ public class cs_scroll_value : MonoBehaviour
 
 
         //最後換到顯示整數時的調整
-        if (absDiff < 0 && _point == 0)
+        if (absDiff < 1 && _point == 0)
         {
             nowValue = goalValue;
             _isScroll = false;
+            _uiValue = goalValue;
+            SetLabelText(_uiValue);
+            return 0;
         }
 
 
