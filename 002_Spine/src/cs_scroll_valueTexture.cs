@@ -27,14 +27,14 @@ public class cs_scroll_valueTexture : MonoBehaviour
         _spNum = gameObject.GetComponentsInChildren<UISprite>();
         _coinBase = _coin;
         // The step is the amount divided by 30 ticks per whole second of frameTime, with the
-        // fraction cut off. Example: 9000 over 3 s gives 90 ticks and a step of 100. A frameTime
-        // below 1 gives 0 ticks, which makes the step infinite or NaN.
-        int _frameCount = 30 * (int)_frameTime;
+        // fraction cut off and at least 1. Example: 9000 over 3 s gives 90 ticks and a step of 100.
+        // A frameTime below 1 is counted as a single tick.
+        int _frameCount = Math.Max(1, 30 * (int)_frameTime);
         _frameNum = _coin / _frameCount;
         string frameStr = "" + _frameNum;
         string[] strArr = frameStr.Split('.');
 
-        _frameNum = double.Parse(strArr[0]);
+        _frameNum = Math.Max(1.0, double.Parse(strArr[0]));
         
         // One tick every 0.03 s, so 30 ticks take about 0.9 s, not a full second.
         InvokeRepeating("scrollTextureAni", 0, 0.03f);
