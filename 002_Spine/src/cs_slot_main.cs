@@ -1996,7 +1996,11 @@ public class cs_slot_main : cs_proc_base, IGameMain
 			}
 			// A missing bonus-game prefab is replaced by an empty object so later SetActive calls
 			// still work. The component may then be absent.
-			this._bonusGame = UnityEngine.Object.Instantiate<GameObject>(csAM.GameBundle.GetGameObject(SlotRequest.Key.bonusGame.ToString()));
+			GameObject bonusGamePrefab = csAM.GameBundle.GetGameObject(SlotRequest.Key.bonusGame.ToString());
+			if (bonusGamePrefab != null)
+			{
+				this._bonusGame = UnityEngine.Object.Instantiate<GameObject>(bonusGamePrefab);
+			}
 			if (this._bonusGame == null)
 			{
 				this._bonusGame = new GameObject("bonusGame");
@@ -2431,7 +2435,10 @@ public class cs_slot_main : cs_proc_base, IGameMain
 			{
 				this._main.transform.Find("main_object").gameObject.transform.localPosition = new Vector3(162f, 0f, 0f);
 				this._other_game.transform.localPosition = new Vector3(160f, 0f, 0f);
-				this._cs_ngui_slot_other_menu.panelGameObj.transform.localPosition = new Vector3(155f, 3f, 0f);
+				if (this._cs_ngui_slot_other_menu != null)
+				{
+					this._cs_ngui_slot_other_menu.panelGameObj.transform.localPosition = new Vector3(155f, 3f, 0f);
+				}
 			}
 		}
 		this._cs_ngui_top_bar.ShowBar();
