@@ -1476,7 +1476,11 @@ public class cs_slot_manager : UniversalSlotManager {
 				} else if( _vipMode == VIPACT_MODE2_ICON ) {
 					StartCoroutine(playVipAction_mode2(isPlayer()));
 				}
-				else if (_vipMode == 0) {
+				else if (_vipMode == VIPACT_MODE3_LUCKYXMAS) {
+					StartCoroutine(playVipAction_mode3(isPlayer()));
+				} else if (_vipMode == VIPACT_MODE4_RICHDIVA) {
+					StartCoroutine(playVipAction_mode4(isPlayer()));
+				} else {
 					afterStop ();
 				}
 			} else {
