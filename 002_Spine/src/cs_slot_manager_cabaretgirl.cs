@@ -363,7 +363,7 @@ public class cs_slot_manager_cabaretgirl : cs_slot_manager {
 				if (_pervPlate != null) {
 					// A plate spins unless it held the same coin symbol last spin. A changed coin
 					// sets bFeverCoinLock so the lock sound plays when the reels stop. A plate
-					// that does not spin calls SlotStop directly, so it still counts toward the
+					// that does not spin calls stop directly, so it still counts toward the
 					// stop total.
 					if (_slots_result_data.source_symbol_types [_cur] - 1 < 15 || _pervPlate [_cur] != _slots_result_data.source_symbol_types [_cur]) {
 						if (_slots_result_data.source_symbol_types [_cur] - 1 >= 15 && _pervPlate [_cur] != _slots_result_data.source_symbol_types [_cur]) {
@@ -371,7 +371,7 @@ public class cs_slot_manager_cabaretgirl : cs_slot_manager {
 						}
 						cpsnf.Spin (fastSpin, false);
 					} else {
-						SlotStop();
+						stop();
 					}
 				} else {
 					cpsnf.Spin (fastSpin, false);
