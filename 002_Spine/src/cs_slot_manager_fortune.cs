@@ -730,6 +730,7 @@ public class cs_slot_manager_fortune : cs_slot_manager
             #region VIP產品 =》是否是VIP產品
             if (_isChangeShowSlot && _slots_result_data.vipAnim > 0)
             {
+                _stop_conut = 0;
                 switch (_vipMode)
                 {
                     // Mode 0 goes straight to the normal result handling. Modes 1 and 2 play their
