@@ -609,8 +609,8 @@ public class cs_slot_manager_frankenstein : cs_slot_manager
     {
         bool bChangeShow = _isChangeShowSlot && _slots_result_data.vipAnim > 0;
 
-        // For non-players this coroutine does nothing, so afterStop is never reached for a round
-        // with ShowTypeSize > 0.
+        // For non-players no monster show plays; afterStop is called at once for a round with
+        // ShowTypeSize > 0.
         if (isPlayer())
         {
             int iCnt;
@@ -687,6 +687,8 @@ public class cs_slot_manager_frankenstein : cs_slot_manager
                     afterStop();
             }
         }
+        else
+            afterStop();
     }
 
     protected override IEnumerator playLinePrizeAnimationThenSend()
@@ -856,6 +858,8 @@ public class cs_slot_manager_frankenstein : cs_slot_manager
             }
             afterStop();
         }
+        else
+            afterStop();
     }
 
     //支持禮包功能，強制秀禮包
