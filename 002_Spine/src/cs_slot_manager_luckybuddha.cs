@@ -4665,11 +4665,11 @@ public class cs_slot_manager_luckybuddha : cs_slot_manager
             double jpWin = 0;
             if (JpWin.Length == 2)
             {
-                if (JpPoolID[0] == 1)
+                if (JpPoolID[0] == 2)
                 {
                     jpWin = JpWin[0];
                 }
-                else if (JpPoolID[1] == 1)
+                else if (JpPoolID[1] == 2)
                 {
                     jpWin = JpWin[1];
                 }
