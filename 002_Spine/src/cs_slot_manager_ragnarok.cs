@@ -542,9 +542,9 @@ public class cs_slot_manager_ragnarok : cs_slot_manager
             }
         }
         this._slots_result_data = slots_result_data;
-        // The history lists are restarted once they hold more than one spin's worth of entries, so
+        // The history lists are restarted once they hold one spin's worth of entries, so
         // in normal play they hold the current spin only.
-        if (this.list_result_data.Count > 15)
+        if (this.list_result_data.Count >= 15)
         {
             this.list_result_data.Clear();
             this.list_result_up_data.Clear();
