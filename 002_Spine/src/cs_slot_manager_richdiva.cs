@@ -278,13 +278,13 @@ public class cs_slot_manager_richdiva : cs_slot_manager
             GameStateSubject.Instance.SubjectNotify((int)GameState.SLOT_END_ALL_STATE, null);
 
             // During a free spin with VIP animation, mode 4 waits for the big wild reveal before
-            // afterStop. Mode 0 goes straight on. Any other mode never calls afterStop here, so
-            // the counter is not reset.
+            // afterStop. Mode 0 and every other mode go straight on.
             if (_isChangeShowSlot && _slots_result_data.vipAnim > 0 && _is_free_spin)
             {
                 switch (_vipMode)
                 {
                     case 0:
+                    default:
                         {
                             afterStop();
                         }
