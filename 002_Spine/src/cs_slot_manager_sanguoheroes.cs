@@ -612,7 +612,7 @@ public class cs_slot_manager_sanguoheroes : cs_slot_manager
 		_slots_result_data = slots_result_data;
 		
 		// The cached lists are cleared before they grow past one round of 15 cells.
-		if (list_result_data.Count > 15)
+		if (list_result_data.Count > 0)
 		{
 			list_result_data.Clear();
 			list_result_up_data.Clear();
