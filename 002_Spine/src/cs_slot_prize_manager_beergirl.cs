@@ -202,6 +202,7 @@ public class cs_slot_prize_manager_beergirl : cs_slot_prize_manager {
 
 		int row = plate_list.Length;
 		GameObject[] prize = new GameObject[row];
+		_freespin_add = 0;
 
 		if (_reel_prize_main != null) {
 			Destroy(_reel_prize_main);
@@ -225,7 +226,7 @@ public class cs_slot_prize_manager_beergirl : cs_slot_prize_manager {
 					_final_prize_index = i;
 
 					_seat_id = seatId;
-					_freespin_add = _freespin_times[j];
+					_freespin_add += _freespin_times[j];
                 }
                 else
                 {
