@@ -12,6 +12,7 @@ public class cs_slot_prize_manager_italiancuisine : cs_slot_prize_manager
 	private List<GameObject> _bigiconlist1 = new List<GameObject>() ;
 	private List<GameObject> _bigiconlist2 = new List<GameObject>() ;
 	private List<GameObject> _scattershow = new List<GameObject>() ;
+	private HashSet<GameObject> _shiftedPrizes = new HashSet<GameObject>() ;
     private GameObject[] _bigicon_buffer = new GameObject[3];
     
     void Start()
@@ -80,7 +81,7 @@ public class cs_slot_prize_manager_italiancuisine : cs_slot_prize_manager
 			
 			if (source_symbol_types==null) {
 				if (symbol>2) {
-					symbolIndex = 3 + (nowRandom%4);
+					symbolIndex = 3;
 				} else {
 					symbolIndex = symbol;
 				}
@@ -161,7 +162,7 @@ public class cs_slot_prize_manager_italiancuisine : cs_slot_prize_manager
 			// The clone name matches only objects made from the slot 4 prefab, which play
 			// animation 1 instead of 0.
 			if (prize_now.name == "prize4(Clone)") {
-				if (_slotID == 93)
+				if (_slotID == 93 && _shiftedPrizes.Add(prize_now))
 					prize_now.transform.localPosition = new Vector3(prize_now.transform.localPosition.x -22, prize_now.transform.localPosition.y - 11, -10);
 				// Every child must carry a PackedSprite, since pSprite is used without a null
 				// check.
