@@ -161,8 +161,8 @@ public class cs_slot_prize_manager_kingarthur : cs_slot_prize_manager
 			
 			tempPrize.SetActive(true);
 			
-			// source_symbol_types is read here without a null check, so it must be set whenever
-			// symbol is above 2.
+			// source_symbol_types is read here only when it is set; otherwise the icon frame
+			// is left as it is.
 			if(symbol > 2 && tempPrize.transform.childCount > 0 && tempPrize.transform.GetChild(0) != null ) {
 				
 				GameObject layer = tempPrize.transform.GetChild(0).gameObject;
@@ -171,7 +171,7 @@ public class cs_slot_prize_manager_kingarthur : cs_slot_prize_manager
 					GameObject chara = layer.transform.GetChild(0).gameObject;
 					
 					IconSprite icon = chara.GetComponentInChildren<IconSprite>();
-					if( icon != null )
+					if( icon != null && source_symbol_types != null )
 					{
 						icon.SetFrame(source_symbol_types[locIDs[i]]-1);
 					}
