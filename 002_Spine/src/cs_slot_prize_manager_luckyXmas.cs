@@ -397,7 +397,7 @@ public class cs_slot_prize_manager_luckyXmas : cs_slot_prize_manager
 			if (totalBell >= 5) {
 				this._prize_layer [this._prize_layer.Length-1] = this.creatBellPrizeLayer (totalBell, 15, tBellLocationID);
 			}
-			if (totalSeven >= 3) {
+			else if (totalSeven >= 3) {
 				this._prize_layer [this._prize_layer.Length-1] = this.creatMachine7PrizeLayer (totalSeven, 14, tSevenLocationID);
 			}
 		}
