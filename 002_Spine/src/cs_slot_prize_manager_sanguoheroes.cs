@@ -229,7 +229,9 @@ public class cs_slot_prize_manager_sanguoheroes : cs_slot_prize_manager
 
 		// The animators are cached in order of the child objects, so id in setFreeSpinWildsAni
 		// indexes the wilds in the order of data.
+		_prize_layer[_prize_layer.Length - 1].SetActive(true);
 		ani = _prize_layer[_prize_layer.Length - 1].GetComponentsInChildren<Animator>();
+		_prize_layer[_prize_layer.Length - 1].SetActive(false);
 	}
 
 	private void createPrizeEffect( GameObject _empty_object , int[] locIDs , int targetSymbol)
