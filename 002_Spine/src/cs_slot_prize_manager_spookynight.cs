@@ -180,7 +180,9 @@ public class cs_slot_prize_manager_spookynight : cs_slot_prize_manager {
             newData[i] = data[i];
         }
         _prize_layer[_prize_layer.Length - 1] = creatPrizeLayer(newData.Length, 1, newData);
+        _prize_layer[_prize_layer.Length - 1].SetActive(true);
         ani = _prize_layer[_prize_layer.Length - 1].GetComponentsInChildren<Animator>();
+        _prize_layer[_prize_layer.Length - 1].SetActive(false);
     }
 
     /// <summary>
