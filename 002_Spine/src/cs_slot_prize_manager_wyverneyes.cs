@@ -72,12 +72,12 @@ public class cs_slot_prize_manager_wyverneyes : cs_slot_prize_manager
         {
             int prizeIndex;
             Transform o = emptyObj.transform.GetChild(i);
-            // Children named prizeN with N > 3 are keyed as N - 1, which is the same 0-based
+            // Children named prizeN with N > 3 are keyed as N, which is the same 0-based
             // symbol creatPrizeLayer uses. A name that doesn't start with "prize" and is shorter
             // than five characters makes Substring throw. A duplicate index makes Add throw.
             if (int.TryParse(o.name.Substring("prize".Length), out prizeIndex) && prizeIndex > primaryPrizeCount)
             {
-                _prize_buffer_common.Add(prizeIndex - 1, o.gameObject);
+                _prize_buffer_common.Add(prizeIndex, o.gameObject);
             }
         }
 
