@@ -572,7 +572,7 @@ public class cs_spookyNight_manager : cs_slot_manager {
         _slots_result_data = slots_result_data;
 
         //紀錄Result中需要替換Wilds的位置  
-        if (list_result_data.Count > 15)
+        if (list_result_data.Count > 0 || list_result_up_data.Count > 0)
         {
             list_result_data.Clear();
             list_result_up_data.Clear();
