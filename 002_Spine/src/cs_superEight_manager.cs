@@ -380,7 +380,15 @@ public class cs_superEight_manager : cs_nineSquare_manager
             getCsNineSquarePrizeManager().hideOverall();
         }
 
-        if (_slots_result_data.special_event == (int)DefGame.SLOT_TYPE_MEGA_WIN)
+        if (_slots_result_data.special_event == (int)DefGame.SLOT_TYPE_JACKPOT)
+        {
+            if (GameConfig.DEBUG)
+            {
+                Debug.Log("neneSquare________________JP");
+            }
+            changeState(_State.JACKPOT);
+        }
+        else if (_slots_result_data.special_event == (int)DefGame.SLOT_TYPE_MEGA_WIN)
         {
             if (GameConfig.DEBUG)
             {
