@@ -87,6 +87,7 @@ public class cs_symbol : MonoBehaviour {
 			MonopolySubject.Instance.SubjectNotify(1012, param);
 		}
 		
+		_finishied = false;
 		_finalSymbolID = finalSymbolID;
 		
 		// Each cycle is one full pass: down, jump to the top, then down to rest.
