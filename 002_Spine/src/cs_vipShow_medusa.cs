@@ -123,6 +123,7 @@ public class cs_vipShow_medusa : cs_vipShow_base
                 _tmp_ani.SetActive(false);
 
                 //show true prize object
+                tmp_genericPrize = (GameObject)base_location.transform.Find("prize" + (slot_result.source_symbol_types[i] - 1)).gameObject;
                 GameObject _true_symbol = (GameObject)GameObject.Instantiate(tmp_genericPrize);
                 _true_symbol.transform.parent = _symbolLayer.transform;
                 _true_symbol.transform.localScale = new Vector3(1, 1, 1);
@@ -168,8 +169,12 @@ public class cs_vipShow_medusa : cs_vipShow_base
                 int[] _tmp_slot_symbol_final = new int[slots_result_data.source_symbol_types.Length];
 
                 // Fixed 20 slots. Results longer than 20 positions would overflow, and slots past
-                // the result length stay 0, not -1.
+                // the result length stay -1.
                 _replaceSymbol = new int[20]; 
+                for (int i = 0; i < _replaceSymbol.Length; i++)
+                {
+                    _replaceSymbol[i] = -1;
+                }
 
                 string c = "first = ";
                 string d = "final = ";
