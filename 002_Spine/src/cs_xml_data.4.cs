@@ -473,7 +473,7 @@ public partial class cs_xml_data
 
         foreach (KeyValuePair<int, cs_pachislot_reward_data_xml> pair in _xmlAllPachiSlotRewardData)
         {
-            if (pair.Value.THEME_ID == _themeID && !_xmlPachiSlotRewardData.ContainsKey(pair.Key))
+            if (pair.Value.THEME_ID == _themeID && !_xmlPachiSlotRewardData.ContainsKey(pair.Value.REWARDNO))
             {
                 addPachiSlotRewardData(_xmlAllPachiSlotRewardData[pair.Key]);
             }
@@ -488,8 +488,8 @@ public partial class cs_xml_data
             return;
         }
 
-        // The themed view is keyed by reward number, not by row id. Two rows of one theme with the
-        // same reward_no make Add throw ArgumentException.
+        // The themed view is keyed by reward number, not by row id. Of two rows of one theme with
+        // the same reward_no, only the first reaches this Add.
         _xmlPachiSlotRewardData.Add(pachislotData.REWARDNO, pachislotData);
     }
 
