@@ -403,8 +403,9 @@ public partial class cs_xml_data
 			Debug.LogError ("_xmlWheelDataDic is null");
 			return null;
 		}
-		// Matching rows are appended to the shared list, which is only emptied by clearWheelData.
+		// The shared list is emptied and refilled with the matching rows on each call.
 		// The list returned is that same instance.
+		_list_wheel_data.Clear ();
 		foreach (KeyValuePair<int, cs_slot_wheel_data_xml> data in _xmlWheelDataDic) {
 			if (data.Value.SLOTS_ID == slot_id) {
 				_list_wheel_data.Add (data.Value);
@@ -463,8 +464,8 @@ public partial class cs_xml_data
 			Debug.LogError ("_xmlMachineIconOddsDic is null");
 			return null;
 		}
-		// Matching rows are appended to the shared list, which is only emptied by
-		// clearMachineIconOddsData.
+		// The shared list is emptied and refilled with the matching rows on each call.
+		_list_MachineIconOdds_data.Clear ();
 		foreach (KeyValuePair<int, cs_machine_icon_odds_xml> data in _xmlMachineIconOddsDic) {
 			if (data.Value.SLOTS_ID == slot_id) {
 				_list_MachineIconOdds_data.Add (data.Value);
