@@ -61,10 +61,10 @@ public partial class cs_xml_data
             int currectSec = weekDay * 86400 + weekHour * 3600 + weekMin * 60 + weekSecond;
 
             //可設定開始日為0 與 7 ,提高易讀性
-            int setStartWeekDay = thisData.getStartWeekDay;
+            int setStartWeekDay = thisData.getStartWeekDay % 7;
             // On day 6, a start day of 0 is treated as day 7 so the next week's start counts as
             // ahead, e.g. day 6 at 20:00 with a start at day 0 01:00 leaves 5 hours.
-            if (weekDay == 6 && thisData.getStartWeekDay == 0)
+            if (weekDay == 6 && setStartWeekDay == 0)
             {
                 setStartWeekDay = 7;
             }
