@@ -208,10 +208,13 @@ public class cs_scroll_value : MonoBehaviour
 
 
         //最後換到顯示整數時的調整
-        if (absDiff < 0 && _point == 0)
+        if (absDiff < 1 && _point == 0)
         {
             nowValue = goalValue;
             _isScroll = false;
+            _uiValue = goalValue;
+            SetLabelText(_uiValue);
+            return 0;
         }
 
 
