@@ -357,9 +357,8 @@ public class cs_goldenpig_prize_manager : cs_nineSquare_prize_manager
 		{
 			Debug.Log("showOvarall : " + overall_type + " (Type)");
 		}
-		// Type 16 and above are rejected here even though computePlate routes types up to 16 to
-		// the full-board grouping.
-		if (overall_type < 1 || overall_type >= 16)
+		// Only types 1 to 16 are shown, matching the range that computePlate accepts.
+		if (overall_type < 1 || overall_type > 16)
 		{
 			return;
 		}
