@@ -733,9 +733,10 @@ public class cs_slot_manager_fortune : cs_slot_manager
                 _stop_conut = 0;
                 switch (_vipMode)
                 {
-                    // Mode 0 goes straight to the normal result handling. Modes 1 and 2 play their
-                    // VIP actions first. Any other mode value does nothing here.
+                    // Mode 0 and any other mode value go straight to the normal result handling.
+                    // Modes 1 and 2 play their VIP actions first.
                     case 0: //一般VIP產品模式（自己是VIP位置，且有打中VIP模式）
+                    default:
                         afterStop();
                         break;
 
