@@ -350,6 +350,7 @@ public class cs_slot_prize_manager_angelheart : cs_slot_prize_manager {
 		// One entry per cell; only cells holding a special icon get a plate.
 		int row = plate_list.Length;
 		GameObject[] prize = new GameObject[row];
+		AddFreeSpinTimes = 0;
 
 		if (_reel_prize_main != null) {
 			// The layer from the last spin is destroyed first so plates do not pile up under this
@@ -372,12 +373,12 @@ public class cs_slot_prize_manager_angelheart : cs_slot_prize_manager {
                 if (plate_list[i] == icon_bmp_idx && (_prize_buffer != null))
                 {
                     plate = Instantiate(_prize_buffer[7 + j]) as GameObject;
-					// Holds the last cell with a special icon, and the free spin grant is
-					// overwritten each time, so the last match in cell order wins.
+					// Holds the last cell with a special icon; the free spin grants of all
+					// special icons add up.
 					_final_prize_index = i;
 
 					AddFreeSpinSeatID = seatId;
-					AddFreeSpinTimes = ADD_FREE_SPIN_TIMES[j];
+					AddFreeSpinTimes += ADD_FREE_SPIN_TIMES[j];
                 }
                 else
                 {
