@@ -268,7 +268,9 @@ public class cs_slot_prize_manager_ragnarok : cs_slot_prize_manager
 		// This passes symbol 1, so every location also gets an fx_cycle effect from
 		// createPrizeEffect.
 		_prize_layer[_prize_layer.Length - 1] = creatPrizeLayer( _locID.Length, 1, _locID );
+		_prize_layer[_prize_layer.Length - 1].SetActive( true );
 		ani = _prize_layer[_prize_layer.Length - 1].GetComponentsInChildren<Animator>();
+		_prize_layer[_prize_layer.Length - 1].SetActive( false );
 	}
 
 	/// <summary>
