@@ -36,6 +36,7 @@ public class cs_bingo_main:cs_proc_base
 	private cs_ngui_phone_login _cs_ngui_phone_login;
 
 	GameObject _main;
+	Vector3 _mainLocalPosition;
 	GameObject _other_game;
 
 	public cs_bingo_main()
@@ -214,6 +215,7 @@ public class cs_bingo_main:cs_proc_base
 			// Throws if bingo_main_game or its main_object child is missing from the scene, which
 			// stops Awake before _instance is set.
 			GameObject main_object = _main.transform.Find("main_object").gameObject;
+			_mainLocalPosition = _main.transform.localPosition;
 			
 			loadPatchData();
 			
@@ -569,7 +571,7 @@ public class cs_bingo_main:cs_proc_base
 
 	/// <summary>
 	/// Hiding moves the top bar, menu and the whole room 1000 units down instead of disabling them.
-	/// Showing restores only the top bar and the menu, not the room position.
+	/// Showing restores the top bar, the menu and the room position.
 	/// </summary>
 	public override void isGoOutsideScene(bool display)
 	{
@@ -577,6 +579,7 @@ public class cs_bingo_main:cs_proc_base
 		{
 			_cs_ngui_top_bar.SetPosition(0.0f, 0.0f);
 			_cs_ngui_bingo_menu.setPosition(0.0f, 0.0f);
+			_main.transform.localPosition = _mainLocalPosition;
 		}
 		else
 		{
