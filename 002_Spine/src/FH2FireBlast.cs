@@ -42,6 +42,7 @@ public class FH2FireBlast : FH2MapCannon {
         _twAlpha.from = 0;
         _twAlpha.to = 1;
         _twAlpha.duration = fadeInSec;
+        _twAlpha.ResetToBeginning();
         _twAlpha.PlayForward();
 
         yield return new WaitForSeconds(fadeInSec);
