@@ -28,6 +28,7 @@ public class cs_ngui_unionsbattle_rank:cs_ngui_base
     private int _title_type = 2;
     private int _pressID;
     private Dictionary<GameObject,uint> dic_objToAccid = new Dictionary<GameObject, uint>();
+    private Sequence _loading_seq;
     public cs_ngui_paytable getNguiPayTable {
         get { return _cs_ngui_paytable ;}
     }
@@ -579,7 +580,7 @@ public class cs_ngui_unionsbattle_rank:cs_ngui_base
         _collect_timer2.Stop ();
         _go_loadPageTag.SetActive(false);
         _go_loadingTag.SetActive(false);
-        // The loading dots sequence loops forever (loops = -1) and is never stopped by this panel.
+        // The loading dots sequence loops forever (loops = -1) until V_Destroy kills it.
         loadingAnimation ();
         _go_LeagueRankTag.SetActive(false);
         _go_RankTeamTag.SetActive(false);
@@ -839,7 +840,7 @@ public class cs_ngui_unionsbattle_rank:cs_ngui_base
         }
     }
     /// <summary>
-    /// The timers are stopped but not disposed. The looping dots sequence is not stopped here.
+    /// The timers are stopped but not disposed. The looping dots sequence is killed.
     /// </summary>
     protected override void V_Destroy()
     {
@@ -847,6 +848,7 @@ public class cs_ngui_unionsbattle_rank:cs_ngui_base
         _collect_timer2.Stop ();
         _cs_ngui_paytable.destroy();
         _cs_ngui_paytable = null;   
+        _loading_seq.Kill();
     }
     #endregion
 
@@ -875,6 +877,7 @@ public class cs_ngui_unionsbattle_rank:cs_ngui_base
         _seq.AppendInterval(1.0f);
         _seq.loops = -1;
         _seq.Play();
+        _loading_seq = _seq;
     }
     private void dotAni()
     {
