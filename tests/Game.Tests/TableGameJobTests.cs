@@ -49,6 +49,24 @@ public class TableGameJobTests
     }
 
     [Fact]
+    public void FishHunterTakesTheTideAndTheHitsBeforeItsSceneRuns()
+    {
+        GameTestKit.GuestLoginToLobby();
+        Table(100001).GotoTable();
+        GameTestKit.WaitForScene(GameConfig.SCENE_IN_GAME_FISHHUNTER);
+        GameTestKit.RunUntil(() => Main.getCsFishHunter.isSitDown, "the seat");
+        // The seated player's control takes the server's fish tide and a hit's reward while no scene script runs
+        // (here its engine scene is absent, as before the scene has loaded).
+        Assert.Null(cs_fishhunter_main.getInstance);
+        GameTestKit.Errors.Clear();
+        GameTestKit.Feed(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER, cs_fishhunter_control.ProtocolFishHunterRecv.GAMEPRT_FISHHUNTER_STATE)
+            .I32((int)TimeState.FishTide).I32(1));
+        GameTestKit.Feed(GameTestKit.Ctrl(GameConfig.GAME_ID_FISH_HUNTER, cs_fishhunter_control.ProtocolFishHunterRecv.GAMEPRT_FISHHUNTER_HITREWARD)
+            .I32(Me.SeatID).I32(7).I64(500));
+        Assert.DoesNotContain(GameTestKit.Errors, e => e.Contains("cs_fishhunter_control"));
+    }
+
+    [Fact]
     public void RouletteRoomsUnlockByLevelAndTheStandInDrawsAndPays()
     {
         GameTestKit.GuestLoginToLobby();
