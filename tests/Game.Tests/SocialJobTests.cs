@@ -204,6 +204,20 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void AnInviteTheServerRemovesLeavesTheRequests()
+    {
+        // Sub 1 lists a friend invite (reason 7); sub 8 then removes it: it leaves the requests.
+        using var net = NetCapture.LoginToLobby();
+        Click("ButtonFriend");
+        RunUntil(() => Shown("PanelGiftAndFriend(Clone)"), "the gift and friend window");
+        Feed(Gift(new Pkt(RTSFlag.RTS_FC2C_GiftHead).U16(1).U8(1).U16(1), 13, 503, 7, 601));
+        cs_gift_system gifts = cs_main.getInstance.getCsGy;
+        Assert.Equal(new[] { 13.0 }, gifts.getMapRecvFriendRequestGiftData.Keys);
+        Feed(new Pkt(RTSFlag.RTS_FC2C_GiftHead).U16(8).U16(1).U16(0).F64(13));
+        Assert.Empty(gifts.getMapRecvFriendRequestGiftData);
+    }
+
+    [Fact]
     public void FacebookShareWithoutSignInStillCollectsTheDailyReward()
     {
         GuestLoginToLobby();
