@@ -157,8 +157,8 @@ public abstract class UIBasePanelControl : UIBaseObjectControl, IOldNGUIBase
     }
 
     /// <summary>
-    /// This detaches the callback but keeps the observer in the list, so DestroyObserver will
-    /// detach it again later.
+    /// This detaches the callback and drops the observer from the list, so it can be attached
+    /// again.
     /// </summary>
     public void DetachObserver(Observer obs)
     {
@@ -166,6 +166,7 @@ public abstract class UIBasePanelControl : UIBaseObjectControl, IOldNGUIBase
         {
             // cb detach
             obs.DetachOpCb(_obsrvCb);
+            _obsrv.Remove(obs);
         }
     }
 
