@@ -718,7 +718,7 @@ public class cs_load_main : cs_proc_base {
                         _change_timer++;
                         if (_change_timer > CHANGE_TIMER)
                         {
-                            cs_main.getInstance.getCsGc.tryJoinOtherRoom();
+                            cs_main.getInstance.getCsClassic.tryJoinOtherRoom();
                             _change_timer = 0;
                         }
                     }
@@ -2189,12 +2189,12 @@ public class cs_load_main : cs_proc_base {
             }
             break;
             case 14: {
-                if (cs_main.getInstance.getCsGc.isChangeRoom) {
+                if (cs_main.getInstance.getCsClassic.isChangeRoom) {
                     cs_load_main inst = cs_load_main.getInstance;
                     if (inst != null) {
                         inst.changeState(cs_load_main.LOAD_STATE_LOGIN_DATA);
                     }
-                    cs_main.getInstance.getCsGc.isChangeRoom = false;
+                    cs_main.getInstance.getCsClassic.isChangeRoom = false;
                 }
             }
             break;
