@@ -254,6 +254,18 @@ public class EntryJobTests
     }
 
     [Fact]
+    public void ProfileShowsTheExperienceOfTheLevelInWholePercent()
+    {
+        GameTestKit.GuestLoginToLobby();
+        uint acc = cs_player_self_data.getInstance.full_show_info.accID;
+        // 530 of level 1's 1,000 (level.xml: level 2 at exp 10, in hundreds) is 53%.
+        GameTestKit.Server.ById(acc).Exp = 530;
+        GameTestKit.Click("Content/ButtonPlayer");
+        GameTestKit.RunUntil(() => GameTestKit.Label("ObjectProfile(Clone)/LabelId") == GameTestKit.Server.ById(acc).Gid, "the profile id");
+        Assert.Equal("53%", GameTestKit.Label("ObjectProfile(Clone)/ButtonLevel/LabelExpPercent"));
+    }
+
+    [Fact]
     public void AvatarPickerShowsEveryFaceAndTheDataFramesAndTheServerConfirmsTheChoice()
     {
         GameTestKit.GuestLoginToLobby();
