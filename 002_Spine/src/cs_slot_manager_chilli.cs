@@ -927,6 +927,7 @@ public class cs_slot_manager_chilli : cs_slot_manager
                 switch (_vipMode)
                 {
                     case 0:
+                    default:
                         {
                             afterStop();
                             break;
