@@ -63,8 +63,7 @@ public class cs_ns_fever_xiyouji : cs_ns_fever_base
     // 放大動畫撥放後
     void playFeverAnim()
     {
-        // Only child 0 is animated. Copies from earlier fevers are never removed, so after the
-        // first fever this may not be the copy just made.
+        // Only child 0 is animated: the copy of an earlier fever is removed when that fever ends.
         if (_sm2ObjParent.transform.childCount > 0)
         {
             UnityEngine.GameObject childObj = _sm2ObjParent.transform.GetChild(0).gameObject;
