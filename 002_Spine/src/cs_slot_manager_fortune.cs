@@ -730,11 +730,13 @@ public class cs_slot_manager_fortune : cs_slot_manager
             #region VIP產品 =》是否是VIP產品
             if (_isChangeShowSlot && _slots_result_data.vipAnim > 0)
             {
+                _stop_conut = 0;
                 switch (_vipMode)
                 {
-                    // Mode 0 goes straight to the normal result handling. Modes 1 and 2 play their
-                    // VIP actions first. Any other mode value does nothing here.
+                    // Mode 0 and any other mode value go straight to the normal result handling.
+                    // Modes 1 and 2 play their VIP actions first.
                     case 0: //一般VIP產品模式（自己是VIP位置，且有打中VIP模式）
+                    default:
                         afterStop();
                         break;
 
