@@ -39,7 +39,7 @@ class DefSlotID
     // Slots whose bonus game is fetched as a separate bundle in the other languages.
     public static readonly List<int> MULTI_LANG_BONUSGAME = new List<int>();
 
-    // Filled from the server's table list (cs_main.6).
+    // Filled from the server's table list (cs_main.NewsRanksTablesTournament.cs).
     public static readonly List<int> SERVER_OPEN_MACHINE = new List<int>();
     public static readonly List<int> SERVER_OPEN_VIP_MACHINE = new List<int>();
 }
