@@ -1,80 +1,54 @@
+//DefScratch
 
-/// <summary>
-/// 刮刮樂遊戲刮開方式
-/// </summary>
-class DefScratchType
+class DefScratch
 {
+	/// <summary>
+	/// Used when no scratch context is active, -1 sitting outside the valid values 0 and 1.
+	/// </summary>
+	public const int SCRATCH_NONE = -1;
+    
+    public const int SCRATCH_LOBBY = 0;
+    public const int SCRATCH_INGAME = 1;
+    
+    public const int SCRATCH_CONTENT_TYPE_LABEL = 0;
+    public const int SCRATCH_CONTENT_TYPE_IMAGE = 1;
+    
     /// <summary>
-    /// 比大小，中獎可得輪次對應符號上的中獎金額
+    /// Prize codes run from 0 to 11 with no gaps. The special prize is 1, and the numbered prizes
+    /// follow in rank order from 2.
     /// </summary>
-    public const int MATCH_AND_WIN = 1;
-
+    public const int SCRATCH_NO_PRIZE = 0;
+    public const int SCRATCH_SPECIAL_PRIZE = 1;
+    public const int SCRATCH_FIRST_PRIZE = 2;
+    public const int SCRATCH_SECOND_PRIZE = 3;
+    public const int SCRATCH_THIRD_PRIZE = 4;
+    public const int SCRATCH_FORTH_PRIZE = 5;
+    public const int SCRATCH_FIFTH_PRIZE = 6;
+    public const int SCRATCH_SIXTH_PRIZE = 7;
+    public const int SCRATCH_NORMAL_PRIZE = 8;
+    public const int SCRATCH_MUST_PRIZE = 9;
+    public const int SCRATCH_SPARE_PRIZE = 10;
+    public const int SCRATCH_HIDE_PRIZE = 11;
+    
     /// <summary>
-    /// 幸運符號，刮中指定名稱機會累加中獎金額
+    /// Frame counts, so the real delay scales with the frame rate.
     /// </summary>
-    public const int LUCKY_SYMBOL = 2;
-
+    public const int FRAME_DO_AUTO_SCRATCH = 20;
+    public const int FRAME_DO_CHECK_EFFECT_ALIVE = 10;
+    
+    public const int FRAME_WIN_CONG_DELAY = 100;
+    public const int FRAME_WIN_BETWEEN_FIRST = 10;
+    
     /// <summary>
-    /// 兩兩結對，可得輪次對應符號上的中獎金額
+    /// Clip names passed to the audio lookup. They must match the asset names exactly.
     /// </summary>
-    public const int PAIRING = 3;
+    public const System.String SOUND_SCR_PAGE = "effect_page";
+    public const System.String SOUND_SCR_FAIL = "effect_fail";
+    public const System.String SOUND_SCR_WIN_S = "effect_win_s";
+    public const System.String SOUND_SCR_WIN_B = "effect_win_b";
+    public const System.String SOUND_SCR_WIN_M = "effect_win_m";
+    public const System.String SOUND_SCR_SCRATCH = "effect_scratch";
+    public const System.String SOUND_SCR_BAR_ADD = "effect_bar_add";
+    
 
-    /// <summary>
-    /// 井字遊戲，連成線即可獲得中獎金額
-    /// </summary>
-    public const int TIC_TAC_TOE = 4;
-
-    /// <summary>
-    /// 賞大獎，中獎可得該欄符號上的中獎金額
-    /// </summary>
-    public const int LARGER_NUMBER_WINS = 5;
-
-    /// <summary>
-    /// 亂數倍率，決定乘數
-    /// </summary>
-    public const int MULTIPLIER = 6;
-
-    /// <summary>
-    /// Values 7 to 10 have no description here; the numbers are exchanged with the server.
-    /// </summary>
-    public const int COMOLEX = 7;
-
-    public const int MULTIPLIER_AND_MATCH = 8;
-
-    public const int POKER = 9;
-
-    public const int SPORTS_GALA = 10;
-};
-
-/// <summary>
-/// 刮刮樂遊戲版面類型
-/// </summary>
-class DefScratchLayoutType
-{
-    /// <summary>
-    /// 單行，垂直列出所有輪
-    /// </summary>
-    public const int NORMAL = 0;
-
-    /// <summary>
-    /// 單行，橫向晉級列出所有輪
-    /// </summary>
-    public const int TOURNAMENT = 1;
-
-    /// <summary>
-    /// 多行，矩陣排列所有輪
-    /// </summary>
-    public const int FULL = 2;
-};
-
-/// <summary>
-/// define investment type
-/// </summary>
-class DefInvestmentType
-{
-    /// <summary>
-    /// Values 1 and 2 are not defined in this class.
-    /// </summary>
-    public const int MONEY_REBOUND_WEEK = 3;
-    public const int MONEY_REBOUND_DAILY = 4;
-};
+}

@@ -1,79 +1,67 @@
 using UnityEngine;
 using Holoville.HOTween;
-using Holoville.HOTween.Plugins;
-
-public class HOTweenAnimEvent
-{
-    public GameObject sourse;
-    public object[] param;
-    public HOTweenAnimEvent(GameObject go, object[] o = null)
-    {
-        sourse = go;
-        param = o;
-    }
-}
-#region Tween Color
 
 /// <summary>
-/// Tween the color of the child widgets and packed sprites.
+/// Base class for the tween components. Subclasses supply tweenParms() and create `tweener` in
+/// Start.
 /// </summary>
-
-[AddComponentMenu("HOTween/Tween/Color")]
-public class HOTweenColor : HOTweener
+public class HOTweener : MonoBehaviour, IHOTweener
 {
+    //===================== class & struct ===============
+    #region 委派區
+    public delegate void OnFinished(HOTweener tween);
+    #endregion
+
+    //=================== Attribute ======================
+    public OnFinished onFinished;
     /// <summary>
-    /// from is the live colour written to the children on every update; to is the tween target.
+    /// Passed to HOTween Loops; with the default of 1 the tween plays once.
     /// </summary>
-    public Color from = new Color(1f, 1f, 1f, 1f);
-    public Color to = new Color(0f, 0f, 0f, 1f);
+    public int loop = 1;
+    public float duration = 1.0f;
+    public EaseType ease_method = EaseType.Linear;
+    public LoopType loop_type;
+    public float delay = 0.0f;
 
-    /// <summary> For tweening convenience. </summary>
-    public new Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
-    Transform mTrans;
-    TweenParms mTweenParms;
-    UIWidget[] _uiwidget;
-    PackedSprite[] _packedSprite;
-    public override TweenParms tweenParms()
+    //==================== variable ======================
+    protected Tweener tweener;
+    
+    //===================== Property =====================
+
+    //===================== interface ====================
+    virtual public TweenParms tweenParms()
     {
-        mTweenParms = new TweenParms()
-            .Prop("from", to)
-            .Delay(delay)
-            .Loops(loop, loop_type)
-            .Ease(ease_method)
-            .OnComplete(onComplete)
-            ;
-        return mTweenParms;
+        // Returning null marks a component that cannot be used as a step in HOTweenSequence.
+        return null;
+    }
+    
+    //===================== override =====================
+
+    //===================== function =====================
+    protected void onComplete()
+    {
+        // Passed to OnComplete by the subclasses, so onFinished fires each time that HOTween
+        // completes the tween.
+        if (onFinished != null)
+            onFinished(this);
     }
 
-    void OnUpdateColor()
+    //===================== interface ====================
+    public void play(bool forward = true)
     {
-        // Children are looked up once and cached, so graphics added later are not tinted.
-        if (_uiwidget == null)
-        {
-            _uiwidget = GetComponentsInChildren<UIWidget>();
-        }
-
-        if (_packedSprite == null)
-        {
-            _packedSprite = GetComponentsInChildren<PackedSprite>();
-        }
-
-        foreach (var item in _uiwidget)
-        {
-            item.color = from;
-        }
-
-        foreach (var item in _packedSprite)
-        {
-            item.SetColor(from);
-        }
+        // Before Start has created the tweener, these calls are ignored.
+        if (tweener == null)
+            return;
+        if (forward)
+            tweener.PlayForward();
+        else
+            tweener.PlayBackwards();
     }
 
-    void Start()
+    public void restart()
     {
-        // Applies the start colour at once, before any delay passes.
-        OnUpdateColor();
-        tweener = HOTween.To(this, duration, tweenParms().OnUpdate(OnUpdateColor));
+        if (tweener == null)
+            return;
+        tweener.Restart();
     }
 }
-#endregion
