@@ -67,14 +67,14 @@ public static class GameHost
     static void BuildScene(string scene, GameObject root)
     {
         var ui = Resources.Load(SceneUIRoot, typeof(GameObject)) as GameObject;
-        var copy = (GameObject)UnityEngine.Object.Instantiate(ui);
+        var copy = UnityEngine.Object.Instantiate(ui);
         copy.name = "UILayer_Root";
         // The scene's other objects that its scripts find by name (e.g. the slot scene's sprite layer and seats),
         // when the scene has a file of them: _scene/<scene name>, a prefab text whose root is the scene's second root.
         if (System.IO.File.Exists(System.IO.Path.Combine(PlayerLoopHost.ResourcesRoot, "_scene", scene + ".txt")))
         {
             var own = (GameObject)Resources.Load("_scene/" + scene, typeof(GameObject));
-            ((GameObject)UnityEngine.Object.Instantiate(own)).name = own.name;
+            UnityEngine.Object.Instantiate(own).name = own.name;
         }
         foreach (var mb in root.GetComponents<MonoBehaviour>())
             foreach (var f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
@@ -83,7 +83,7 @@ public static class GameHost
                 if ((UnityEngine.Object)f.GetValue(mb) != null) continue;
                 var go = new GameObject(f.Name);
                 go.transform.SetParent(root.transform, false);
-                f.SetValue(mb, f.FieldType == typeof(GameObject) ? (object)go : go.transform);
+                f.SetValue(mb, f.FieldType == typeof(GameObject) ? go : go.transform);
             }
     }
 

@@ -109,7 +109,7 @@ namespace Holoville.HOTween
             for (var c = t; c != null && m == null; c = c.BaseType)
             {
                 var p = c.GetProperty(name, f);
-                m = p != null && p.CanWrite && p.GetIndexParameters().Length == 0 ? p : (MemberInfo)c.GetField(name, f);
+                m = p != null && p.CanWrite && p.GetIndexParameters().Length == 0 ? p : c.GetField(name, f);
             }
             return members[(t, name)] = m;
         }

@@ -6,7 +6,7 @@ public static class NGUITools
 	/// <summary>Instantiates prefab under parent with a reset local transform, on parent's layer unless one is given.</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab, int layer = -1)
 	{
-		GameObject go = Object.Instantiate(prefab) as GameObject;
+		GameObject go = Object.Instantiate(prefab);
 		if (go != null && parent != null)
 		{
 			Transform t = go.transform;

@@ -605,7 +605,7 @@ public sealed partial class StandInSession
     /// </summary>
     private void BigWinCollectSpin()
     {
-        int left, day = BigWinDay(out left);
+        int day = BigWinDay(out _);
         _account.BigWins[day]++;
         Log("big-win collect: big win " + _account.BigWins[day] + " of the day");
         Send(BigWinCollectInfo(false));

@@ -262,8 +262,7 @@ public sealed partial class StandInSession
 
     private void SitDown(int game, int wanted, int sitDownType)
     {
-        uint[] seats;
-        int seat = _server.TakeSeat(_tableId, wanted, _netId, out seats);
+        int seat = _server.TakeSeat(_tableId, wanted, _netId, out _);
         if (seat < 0)
         {
             Log("table " + _tableId + " is full");

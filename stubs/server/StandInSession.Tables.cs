@@ -10,7 +10,6 @@ public sealed partial class StandInSession
     /// <summary>The requests of this job that this server answers; false for any other.</summary>
     private bool TableRequest(StandInPacket p)
     {
-        int seat;
         if (p.Cmd == ProtocolSend.CMD_MJBINGO_CTRL && p.I16() == fish_code.protocol_game_mjbingo.fish_game_type_client_to_gs.MSG_MJBINGO_OPEN)
         {
             // Whether mahjong bingo is open (cs_mjbingo_control.onSvrGameState): i32 count, u16 each open game.
@@ -20,7 +19,7 @@ public sealed partial class StandInSession
         // Back at a fish hunter 2 table the loading screen waits for the seat (counted from 1, 0 = refused); the
         // login itself is answered as at any table.
         if (p.Cmd == (int)NET_CMD.CS_RE_LOGIN && _gameId == DefGameID.FISHHUNTER2)
-            Send(CtrlHead(_gameId, FishHunter2SitResult).U8((seat = Seat(-1, FishHunter2Seats)) + 1));
+            Send(CtrlHead(_gameId, FishHunter2SitResult).U8(Seat(-1, FishHunter2Seats) + 1));
         return false;
     }
 
@@ -288,8 +287,7 @@ public sealed partial class StandInSession
     /// <summary>Takes the wanted seat (or the first free one) of a table of this many seats; -1 (logged) when full.</summary>
     private int Seat(int wanted, int count)
     {
-        uint[] seats;
-        int seat = _server.TakeSeat(_tableId, wanted, _netId, out seats, count);
+        int seat = _server.TakeSeat(_tableId, wanted, _netId, out _, count);
         if (seat < 0) Log("table " + _tableId + " is full");
         else _seat = seat;
         return seat;

@@ -497,7 +497,7 @@ public class SocialJobTests
         RunUntil(() => Label("obj_scroll_view/svi00/label_level") == "1", "the board");
         cs_dailyRank_control board = cs_main.getInstance.getCsDailyRank;
         Assert.Equal(1, board.myRank);
-        Assert.Equal(me.Id, (uint)board.getDailyRankData(0).AccId);
+        Assert.Equal(me.Id, board.getDailyRankData(0).AccId);
         // Its titles are string rows, not their ids.
         Assert.Equal("Ends in", Label("panel_dailyRank(Clone)/left/forward_page/time/label_info_2"));
         // Today's page shows first; the prize page and yesterday's wait behind.
