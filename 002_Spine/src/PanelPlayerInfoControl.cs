@@ -125,10 +125,7 @@ public class PanelPlayerInfoControl : UIBasePanelControl
 
         if (_accId != accId)
         {
-            foreach (PageType type in Enum.GetValues(typeof(PageType)))
-            {
-                _isUpdata[type] = false;
-            }
+            ClearPagesUpdated();
         }
 
         _accId = accId;
@@ -183,10 +180,7 @@ public class PanelPlayerInfoControl : UIBasePanelControl
 
         if (_accId != accId)
         {
-            foreach (PageType type in Enum.GetValues(typeof(PageType)))
-            {
-                _isUpdata[type] = false;
-            }
+            ClearPagesUpdated();
         }
 
         _accId = accId;
@@ -259,14 +253,20 @@ public class PanelPlayerInfoControl : UIBasePanelControl
     /// The cache flags are cleared, so the next opening refetches every page, even for the same
     /// account.
     /// </summary>
-    private void Reset()
+    /// <summary>Every page asks for its data again on its next opening.</summary>
+    private void ClearPagesUpdated()
     {
-        _accId = 0;
-
         foreach (PageType type in Enum.GetValues(typeof(PageType)))
         {
             _isUpdata[type] = false;
         }
+    }
+
+    private void Reset()
+    {
+        _accId = 0;
+
+        ClearPagesUpdated();
 
 
         _objectProfile.Reset();
