@@ -181,8 +181,8 @@ public class FH2Gacha
             }
             else if (e.fromGameObj.Equals(_btnMessageBox_Confirm_1))
             {
-                // Both confirm buttons send the same request. The result arrives through
-                // StartGachaShow, and the mask blocks input until the reveal opens.
+                // The result arrives through StartGachaShow, and the mask blocks input until the
+                // reveal opens.
                 NetSenderFH2.getInstance.sendGacha(_nFocusGacha.GetGachaId(), _nGachaNum);
                 SetAndShowMessageBox(false);
                 MaskActive(true);
@@ -191,10 +191,8 @@ public class FH2Gacha
             }
             else if (e.fromGameObj.Equals(_btnMessageBox_Confirm_2))
             {
-                NetSenderFH2.getInstance.sendGacha(_nFocusGacha.GetGachaId(), _nGachaNum);
+                // The second box only tells the player the pearls are too few; confirming closes it.
                 SetAndShowMessageBox(false);
-                MaskActive(true);
-                SetNewGachaflag(true);
             }
             else if (e.fromGameObj.Equals(_btnMessageBox_Cancel))
             {
