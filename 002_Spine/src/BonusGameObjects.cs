@@ -11,8 +11,8 @@ using Holoville.HOTween.Plugins;
 public class BonusGameObject : ABonusGameObjectBase, IBonusGameEventListener
 {
 	/// <summary>
-	/// Children that get OnUpdate, OnFixedUpdate and OnLateUpdate calls, keyed by id. Create never
-	/// adds to this map.
+	/// Children that get OnUpdate, OnFixedUpdate and OnLateUpdate calls, keyed by id; Create adds
+	/// each child it builds.
 	/// </summary>
 	Dictionary<int, BonusGameObject> _childs;
 	/// <summary>
@@ -368,6 +368,7 @@ public class BonusGameObject : ABonusGameObjectBase, IBonusGameEventListener
 		int id = child.GetHashCode();
 		
 		_register_objs[id] = child;
+		_childs[id] = child;
 		
 		child.SetListener(this);
 		child.Init( init_param );
