@@ -73,5 +73,7 @@ public class FH2BGShipwreck : FH2BackgroundBase{
                 FH2Tool.PlayShake(new Vector3(8, 5, 0), Vector3.zero, 0.1f, 4);
                 break;
         }
+
+        _mainlv = level;
     }
 }
