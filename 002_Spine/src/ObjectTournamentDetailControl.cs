@@ -58,10 +58,8 @@ public class ObjectTournamentDetailControl : UIBaseObjectControl
 
     public void UpdateLeaderInfo(int datatype,double prize, double score, double totalPirze, string name)
     {
-        _panelDetail.LabelAreaPrize.text = GMethod.conversionCash(prize, 1);
+        _panelDetail.LabelLeaderPirze.text = GMethod.conversionCash(prize, 1);
         _panelDetail.LabelLeaderScore.text = GMethod.conversionCash(score, 0);
-        // This overwrites the area prize text set above, so only the total prize with three
-        // decimals and comma separators is shown.
         _panelDetail.LabelAreaPrize.text = GMethod.conversionCashPoint(totalPirze, 3, ",");
 
         _face.Hide();

@@ -1,3 +1,4 @@
+extern alias server;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -5,7 +6,7 @@ using static GameTestKit;
 
 /// <summary>
 /// Jobs of the lobby against the stand-in server from the guest login: reaching the table list's later cards by
-/// dragging it, the pools the cards show, the top bar's pool, the news ticker.
+/// dragging it, the pools the cards show, the top bar's pool, the news ticker, the tournament's details.
 /// </summary>
 public class LobbyJobTests
 {
@@ -83,6 +84,32 @@ public class LobbyJobTests
             Run(100);
             Assert.True(Shown("Carousel/JP/LabelJP"));
             Assert.False(Shown("Carousel/LotteryJP") || Shown("Carousel/FishJP"));
+        }
+    }
+
+    [Fact]
+    public void TheTournamentDetailShowsTheLeadersPrizeAndTheAreasPool()
+    {
+        // No boss fight or unions battle takes the tournament button's place; the player has bet in tournament 1's round.
+        Server.RunningActivities = new System.Collections.Generic.HashSet<int>();
+        try
+        {
+            GuestLoginToLobby();
+            int left;
+            long round = server::StandInServer.TournamentRound(Server.Tournaments[0], out left);
+            Server.ById(cs_player_self_data.getInstance.full_show_info.accID).Tournaments[1] = new server::StandInTournamentPlay { Round = round, Bets = 5000 };
+            double pool = Server.Known().Sum(a => a.Tournaments.TryGetValue(1, out var p) && p.Round == round ? p.Bets : 0);
+            Click("ButtonTournament");
+            RunUntil(() => Label("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/LabelGold") == "$ " + Coins(pool), "the pool");
+            Click("TournamentsPage/ObjectTournamentRow(Clone)/GroupInfo/ButtonInfo");
+            RunUntil(() => !string.IsNullOrEmpty(Label("ObjectTournamentDetail(Clone)/group_player/LabelPlayerRank")), "the details");
+            // The leader's prize is rank 1's share, half the pool (tournamentprize.xml); the area's label the pool.
+            Assert.Equal(GMethod.conversionCash(pool / 2, 1), Label("ObjectTournamentDetail(Clone)/group_leader/LabelLeaderPirze"));
+            Assert.Equal(GMethod.conversionCashPoint(pool, 3, ","), Label("ObjectTournamentDetail(Clone)/LabelAreaPrize"));
+        }
+        finally
+        {
+            Server.RunningActivities = null;
         }
     }
 }
