@@ -40,7 +40,7 @@ public class cs_classic_prize_manager : MonoBehaviour
             return;
         }
 
-        GameObject prize_object_generic = null;
+        GameObject prize_object_generic = GameObject.Find("prize_generic_object");
         int childCount = prize_object.transform.childCount;
         _prize_buffer = new GameObject[childCount];
         for (int ii = 0; ii < childCount; ii++)
