@@ -91,6 +91,9 @@ public class cs_pachislot_score_texture : MonoBehaviour {
 		// the count-up duration in seconds.
 		if(this._coinBase > 0)
 		{
+			// scrollTextureAni and scrollAddTextureAni step by the amount over 30 ticks a second of
+			// _frameTime, in whole steps of at least 1.
+			this._frameNum = System.Math.Max(1.0, System.Math.Floor(_coin / System.Math.Max(1, 30 * (int)_frameTime)));
 			this.PlayScrollValue(_coin, _frameTime);
 		}
 		else
