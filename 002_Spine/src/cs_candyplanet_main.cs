@@ -113,7 +113,9 @@ public class cs_candyplanet_main : cs_slot_main {
 
     public override void onSvrConnectClose(bool is_client_drive)
     {
-        // Reconnect data is saved only while reconnect is still allowed. Free spins turn it off.
+        // The reconnect target is saved only while reconnect is still allowed (free spins turn it
+        // off). The auto-spin and slot settings are saved every time, as cs_slot_main saves them;
+        // they are read back only when a reconnect is enabled.
         cs_reconnect_data reconnect_data = cs_main.getInstance.getReConnectData;
         if (reconnect_data != null && reconnect_data.isEnableReConnect)//斷線重連
         {
