@@ -14,14 +14,14 @@ public abstract class UIBasePanel : UIBaseObject
         var panel = gameObject.GetComponent<UIPanel>();
         if (panel != null)
         {
-            // Child panel depths, including this panel's own, are shifted by this value. Calling
-            // this twice adds the shift twice.
-            panel.depth = (int)newOrder * -1;
+            // Child panel depths, including this panel's own, are shifted by this value, so this
+            // panel ends at -newOrder and the children keep their depths relative to it.
+            int offset = (int)newOrder * -1 - panel.depth;
 
             var UIPanel_components = gameObject.GetComponentsInChildren<UIPanel>(true);
 
             foreach (UIPanel uipanel in UIPanel_components)
-                uipanel.depth += panel.depth;
+                uipanel.depth += offset;
         }
         else
             Debug.LogError("[SetOrder] UIPanel is null");

@@ -99,15 +99,15 @@ public abstract class cs_ngui_base : IOldNGUIBase
             {
                 // NGUI draws higher depth on top, so a larger order sinks the window: order 10
                 // gives the root depth -10.
-                rootUIPanel.depth = -((int)newOrder);
+                int offset = -((int)newOrder) - rootUIPanel.depth;
 
-                // The returned array also holds the root panel, so the root ends at twice the
-                // offset (-10 becomes -20) while each child becomes its own depth plus -10;
-                // calling this twice adds the offset again.
+                // The returned array also holds the root panel: all move by the same offset, so the
+                // root ends at -10, each child keeps its depth relative to the root, and a later
+                // call moves them to the new order.
                 UIPanel[] allPanels = _panelGameObj.GetComponentsInChildren<UIPanel>(true);
                 foreach (UIPanel curPanel in allPanels)
                 {
-                    curPanel.depth += rootUIPanel.depth;
+                    curPanel.depth += offset;
                 }
             }
             else

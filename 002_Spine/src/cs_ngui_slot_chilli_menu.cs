@@ -50,7 +50,7 @@ public class cs_ngui_slot_chilli_menu : cs_ngui_slot_menu
         UIPanel panel = obj.AddComponent<UIPanel>();
         // Negating (NEWS + 1) gives a depth below zero, so this panel and everything under it
         // draws beneath the news overlay.
-        panel.depth = ((int)DefNguiOrder.NEWS + 1) * -1;
+        int offset = ((int)DefNguiOrder.NEWS + 1) * -1;
 
         // The includeInactive flag is set, so hidden child panels are shifted too and do not pop
         // above the news overlay when they are shown later.
@@ -60,7 +60,7 @@ public class cs_ngui_slot_chilli_menu : cs_ngui_slot_menu
         {
             // Child panels keep their relative order but are shifted down by the same amount, so
             // none of them ends up in front of the news overlay.
-            p.depth += panel.depth;
+            p.depth += offset;
         }
     }
 

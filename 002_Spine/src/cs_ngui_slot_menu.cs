@@ -2116,12 +2116,12 @@ public class cs_ngui_slot_menu : cs_ngui_base
 			obj.layer = 30;
 			// The depth is set to the negative of TOP_BAR - 1, and every child panel's depth is
 			// shifted by that same amount. The list from GetComponentsInChildren includes the new
-			// panel itself, so its own depth is added twice.
-			_panel.depth = -(int)(DefNguiOrder.TOP_BAR - 1);
+			// panel itself, which the same shift brings to that depth.
+			int offset = -(int)(DefNguiOrder.TOP_BAR - 1);
 			UIPanel[] _childPanel = _panel.GetComponentsInChildren<UIPanel>(true);
 			foreach (var child in _childPanel)
 			{
-				child.depth += _panel.depth;
+				child.depth += offset;
 			}
 		}
 		else
