@@ -114,19 +114,12 @@ public class PELMEVOTimer
 	}
 
 	/// <summary>
-	/// The finaliser runs on the GC thread and calls into the Unity component. _cnt only counts
-	/// finalised timers for the debug log.
+	/// The finaliser runs on the GC thread, so it leaves the Unity component alone: a running
+	/// timer's coroutine holds it, so it has stopped before it can be collected, and Close releases
+	/// the resume handler on the main thread. _cnt only counts finalised timers for the debug log.
 	/// </summary>
 	~PELMEVOTimer()
 	{
-		if (PELMEVOTimer._cs_timer != null)
-		{
-			PELMEVOTimer._cs_timer.StopCRTimer(this);
-			if (this._resumeHandler != null)
-			{
-				PELMEVOTimer._cs_timer.ResumeHandlerList.Remove(this.ID);
-			}
-		}
 		PELMEVOTimer._cnt++;
 		if (GameConfig.DEBUG)
 		{
@@ -158,6 +151,10 @@ public class PELMEVOTimer
 	public void Close()
 	{
 		this.Stop();
+		if (PELMEVOTimer._cs_timer != null && this._resumeHandler != null)
+		{
+			PELMEVOTimer._cs_timer.ResumeHandlerList.Remove(this.ID);
+		}
 	}
 
 	private static int _sn;
