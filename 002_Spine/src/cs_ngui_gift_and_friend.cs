@@ -268,15 +268,16 @@ public class cs_ngui_gift_and_friend : cs_ngui_base
         }
     }
     /// <summary>
-    /// Rebuilds the friend request list from the gift system on every call and then sorts it with
-    /// giftSortRule. It records RecvGiftDataVersion as its own version and clears the friend row
-    /// map, not the request row map.
+    /// Rebuilds the friend request list from the gift system, only when the gift system's version
+    /// has moved on, and then sorts it with giftSortRule. It records RecvGiftDataVersion as its own
+    /// version and clears the friend row map, not the request row map.
     /// </summary>
     private void CheckFriendRequestItemUIDatas()
     {
         //判斷是否需檢查雙方的版本
         bool isCheckVersion = false;
 
+        if (_friendRequestDataVersion != _giftSystem.RecvGiftDataVersion)
         {
             isCheckVersion = true;
 

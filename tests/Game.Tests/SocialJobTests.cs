@@ -218,6 +218,28 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void TheEmptyRequestPageListsARecommendedPlayerWhoseAcceptInvitesThem()
+    {
+        // The first guest is recommended to a second (RTS_FC2C_RECOMMEND_PLAYER, which the stand-in does not send: u16 web
+        // type, u16 uid length, u32 account, u16 name length, f64 exp, f64 money, u32 points, f64 logout, f64, u8 image,
+        // u16 frame, 20 u16 and a u8, 10 of u16 u8 u16 f64, the uid, the name).
+        GuestLoginToLobby();
+        uint firstId = cs_player_self_data.getInstance.full_show_info.accID;
+        string firstName = cs_player_self_data.getInstance.full_show_info.nickname.Trim('\0');
+        GuestLoginToLobby();
+        byte[] uid = Encoding.UTF8.GetBytes(firstId.ToString()), name = Encoding.UTF8.GetBytes(firstName);
+        Feed(new Pkt(RTSFlag.RTS_FC2C_RECOMMEND_PLAYER).U16(2).U16(uid.Length).U32(firstId).U16(name.Length).F64(0).F64(0).U32(0)
+            .F64(0).F64(0).U8(0).U16(0).Zero(2 * 20 + 1 + 13 * 10).Bytes(uid).Bytes(name));
+        // With no request the page lists the recommended player, whose accept invites them (no full-list notice).
+        Click("ButtonFriend");
+        Click("Main/ButtonFriendRequest");
+        RunUntil(() => Label("FriendRequest/Content/svi00/LabelName") == firstName, "the recommended player listed");
+        Click("FriendRequest/Content/svi00/Buttons/ButtonAccept");
+        RunUntil(() => Label("PanelMessageYes(Clone)/Content") == "Friend invite sent.", "the invite's answer");
+        Assert.Single(Server.ById(firstId).Gifts, g => g.Reason == 7);
+    }
+
+    [Fact]
     public void FacebookShareWithoutSignInStillCollectsTheDailyReward()
     {
         GuestLoginToLobby();
