@@ -1143,7 +1143,7 @@ public class cs_gift_system
         {
 			data = gs.getGameSocialUserDataByAccID(roster[idx]);
 
-			if (isCanSendOrAskGiftToFriend(reason, data.getLoginWebType(), data.getUid(), data.getAccID()))
+			if (data != null && isCanSendOrAskGiftToFriend(reason, data.getLoginWebType(), data.getUid(), data.getAccID()))
             {
                 return true;
             }

@@ -1768,8 +1768,8 @@ public class cs_ngui_gift_and_friend : cs_ngui_base
         }
     }
     /// <summary>
-    /// Builds one SortItem per account ID in roster order, sorts the items, and returns only the
-    /// account IDs in the new order.
+    /// Builds one SortItem per account ID with social data, in roster order, sorts the items, and
+    /// returns only the account IDs in the new order.
     /// </summary>
     List<uint> SortFriendsByType(DefFriendSortType sortType , List<uint> friends)
     {
@@ -1786,7 +1786,8 @@ public class cs_ngui_gift_and_friend : cs_ngui_base
 
             sItem = GetSortItem(GSUData);
 
-            sortItems.Add(sItem);
+            if (sItem != null)
+                sortItems.Add(sItem);
         }
 
         List<uint> sortAccIDs = Sort(sortItems, sortType);
@@ -1794,8 +1795,8 @@ public class cs_ngui_gift_and_friend : cs_ngui_base
         return sortAccIDs;
     }
     /// <summary>
-    /// Returns null when the social data for an account is missing. That null is still added to the
-    /// list being sorted, and the comparers read its fields.
+    /// Returns null when the social data for an account is missing. SortFriendsByType leaves that
+    /// friend out of the list until the data has arrived.
     /// </summary>
     SortItem GetSortItem(cs_game_social_user_data GSUData)
     {

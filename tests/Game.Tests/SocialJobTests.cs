@@ -240,6 +240,27 @@ public class SocialJobTests
     }
 
     [Fact]
+    public void AFriendWhoseProfileHasNotComeIsCountedAndListedOnceItComes()
+    {
+        // A friend added (RTS_FC2C_SYNC_FRIEND_RESPONSE: u8 operation, u32 n, the accounts) whose shared profile this
+        // server does not answer: the friend page counts them and lists no row for them.
+        using var net = NetCapture.LoginToLobby();
+        Feed(new Pkt(RTSFlag.RTS_FC2C_SYNC_FRIEND_RESPONSE).U8(1).U32(1).U32(77));
+        Click("ButtonFriend");
+        Click("Main/ButtonFriend");
+        RunUntil(() => Label("FriendCountInfo/Count") == "1/1000", "the friend counted");
+        Assert.False(Shown("Friend/Content/svi00/ButtonFriendFace"));
+        lock (Errors) Assert.DoesNotContain(Errors, e => e.Contains("Exception"));
+        // Their profile (RTS_FC2C_SHARE, in the recommended player's layout) lists them when the page is drawn again.
+        byte[] name = Encoding.UTF8.GetBytes("Pal");
+        Feed(new Pkt(RTSFlag.RTS_FC2C_SHARE).U16(2).U16(0).U32(77).U16(name.Length).F64(0).F64(0).U32(0)
+            .F64(0).F64(0).U8(0).U16(0).Zero(2 * 20 + 1 + 13 * 10).Bytes(name));
+        Click("Main/ButtonFriendRequest");
+        Click("Main/ButtonFriend");
+        RunUntil(() => Label("Friend/Content/svi00/LabelName") == "Pal", "the friend listed");
+    }
+
+    [Fact]
     public void FacebookShareWithoutSignInStillCollectsTheDailyReward()
     {
         GuestLoginToLobby();
