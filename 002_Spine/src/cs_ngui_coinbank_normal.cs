@@ -547,7 +547,7 @@ public sealed class cs_ngui_coinbank_normal : cs_ngui_base
 
     /// <summary>
     /// Plays the break once. If a web view is open and nothing is queued yet, it only stores a
-    /// callback and returns; the same check repeats whenever hitBroken is called again.
+    /// callback, which the web view's closing runs once, and returns.
     /// </summary>
     public void hitBroken()
     {
@@ -628,6 +628,7 @@ public sealed class cs_ngui_coinbank_normal : cs_ngui_base
     private void cbHitBrokenAfterWebClosed()
     {
         if (GameConfig.DEBUG) Debug.LogWarning("~~~~~ cbHitBrokenAfterWebClosed ");
+        delegateHitBroken = null;
         
         // The break runs only if the window is still shown when the callback fires.
         if (visible)
@@ -713,6 +714,13 @@ public sealed class cs_ngui_coinbank_normal : cs_ngui_base
 
                         // The window is refreshed whether or not the reply succeeded.
                         init();
+                    }
+                    break;
+
+                case CommonObs.NotifyKind_Webview_Closed:
+                    if (delegateHitBroken != null)
+                    {
+                        delegateHitBroken();
                     }
                     break;
 

@@ -284,6 +284,25 @@ public class ActivityJobTests
     }
 
     [Fact]
+    public void CoinBankBrokenUnderTheContactPageBreaksWhenThePageCloses()
+    {
+        // The bank open, the side bar's contact page (Setting2) opens the web view; a break that went through
+        // (RTS_FC2C_COINBANKRESULT: u8 bank, u8 ok, u64 coins left) waits under it and plays once it closes.
+        GuestLoginToLobby();
+        Click("ButtonLuckybank");
+        const string Enter = "panel_coinbank_view(Clone)/obj_scroll_view/svi00/coinbank/ScaleTarget/button_enter";
+        RunUntil(() => Shown(Enter), "the coin bank window");
+        Click("Content/ButtonSetting");
+        Click("SettingSelect");
+        Click("Setting2");
+        Feed(new Pkt(RTSFlag.RTS_FC2C_COINBANKRESULT).U8(0).U8(1).I64(0));
+        Run(3);
+        Assert.True(Shown(Enter));
+        Click("panel_webview(Clone)/button_close");
+        RunUntil(() => !Shown(Enter), "the break");
+    }
+
+    [Fact]
     public void DailyBankOpensWithItsSevenDaysAndItsPurchaseEndsAtTheStoresRefusal()
     {
         GuestLoginToLobby();
