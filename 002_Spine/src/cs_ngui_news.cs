@@ -329,15 +329,15 @@ public sealed class cs_ngui_news : cs_ngui_base
     }
     bool TryShowWnd(cs_news_content newsContent)
     {
+        if (IsCanShow(newsContent) == false)
+        {
+            return false;
+        }
         // With nothing shown, the new item is compared against itself in IsCanAllAreaNewsOverride.
         // Equal game id and equal weight then always pass.
         if (_newsContent == null)
         {
             _newsContent = newsContent;
-        }
-        if (IsCanShow(newsContent) == false)
-        {
-            return false;
         }
         if (IsCanAllAreaNewsOverride(newsContent, _newsContent) == false)
         {
@@ -346,8 +346,7 @@ public sealed class cs_ngui_news : cs_ngui_base
         InitAllUI();
         SettingMode(newsContent);
         ContentAnalysis(newsContent);
-        // Set only after a successful layout. A rejected item leaves the current one in place,
-        // except when _newsContent was null, since it was already set above.
+        // Set only after a successful layout. A rejected item leaves the current one in place.
         _newsContent = newsContent;
         V_postVisible(true);
         FrameIn();
