@@ -534,7 +534,7 @@ public partial class cs_main : cs_proc_base
         }
         prt.readUnsignedByte();
 
-        // Skips 10 fixed records of short, byte, short and double (15 bytes each, 150 bytes in
+        // Skips 10 fixed records of short, byte, short and double (13 bytes each, 130 bytes in
         // all). None of them are kept, but they must still be read to reach the strings.
         for (int i = 0; i < 10; i++)
         {
