@@ -166,7 +166,7 @@ public class PanelAdsControl : UIBasePanelControl
     }
 
     /// <summary>
-    /// Runs once a second from a System.Timers timer, so it fires off Unity's main thread. With the
+    /// Runs once a second from a PELMEVOTimer, which cs_timer's coroutine steps on the main thread. With the
     /// 1000 ms interval, the page advances every third tick, about 3 s.
     /// </summary>
     public void onSec(object source, System.Timers.ElapsedEventArgs e)

@@ -510,8 +510,8 @@ public sealed class cs_ngui_top_bar : cs_ngui_base
     }
 
     /// <summary>
-    /// The timer must be stopped and closed here, or its thread keeps firing onDecSec after the
-    /// panel is gone.
+    /// The timer must be stopped and closed here, or cs_timer's coroutine keeps firing onDecSec
+    /// after the panel is gone.
     /// </summary>
     protected override void V_Destroy()
     {
@@ -810,7 +810,7 @@ public sealed class cs_ngui_top_bar : cs_ngui_base
     }
 
     /// <summary>
-    /// Runs on a System.Timers thread, not Unity's main thread, once per second while the timer
+    /// Runs on the main thread (cs_timer's coroutine steps PELMEVOTimer), once per second while the timer
     /// runs. Each tick takes one second off PRemainSec and redraws the clock; at zero it stops the
     /// timer and hides the clock.
     /// </summary>

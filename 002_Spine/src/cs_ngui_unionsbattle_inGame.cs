@@ -1522,8 +1522,8 @@ public class cs_ngui_unionsbattle_inGame : cs_ngui_base
 
 	void onDecSec(object source, ElapsedEventArgs e)
 	{
-		// Runs on the System.Timers thread pool, not the Unity main thread, yet it reaches into
-		// setRemainSec, which writes UI labels.
+		// Runs on the main thread: PELMEVOTimer's ticks come from cs_timer's coroutine, so it may
+		// reach into setRemainSec, which writes UI labels.
 		if( _collect_remain_sec > 0)
 		{
 			long now = cs_main.getInstance.getCsUnionsBattle.NowTimeLocal();

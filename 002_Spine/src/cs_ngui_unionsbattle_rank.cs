@@ -567,8 +567,8 @@ public class cs_ngui_unionsbattle_rank:cs_ngui_base
         // The timers are created enabled and then stopped at once. The countdowns start only when
         // setRemainSec or setRemainSec2 is called.
         _collect_timer = new PELMEVOTimer();
-        // The timers are System.Timers based, so onDecSec may run off the Unity main thread while
-        // it writes to UILabel objects.
+        // PELMEVOTimer's ticks come from cs_timer's coroutine, so onDecSec runs on the main thread
+        // while it writes to UILabel objects.
         _collect_timer.Elapsed += new System.Timers.ElapsedEventHandler(onDecSec);
         _collect_timer.Interval = 1000;  // 持續時間
         _collect_timer.Enabled = true;
